@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonOpenFAQs : MonoBehaviour {
+
+	void OnClick () 
+	{
+		HelpshiftPlugin.Instance.ShowFAQs();
+	}
+}

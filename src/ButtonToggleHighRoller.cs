@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonToggleHighRoller : MonoBehaviour
+{
+	void OnClick()
+	{
+	    MonoSingleton<HighRollerManager>.Instance.ToggleHighRollerMode();
+    }
+
+}

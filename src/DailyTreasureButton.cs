@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class DailyTreasureButton : FrameSkipper
+{
+
+	public UILabel timerLabel;
+	public UILabel chestCountLabel;
+	public GameObject button;
+	private bool isRegistered;
+	private CarouselRecycler carouselRecycler;
+	private void Awake()
+	{
+		Register();
+	}
+	protected override void UpdateLogic()
+	{
+		if (timerLabel == null)
+		{
+			return;
+		}
+		SetTimerLabel(DailyTreasureManager.Instance.TimerMessage);
+	}
+	private void OnDestroy()
+	{
+		UnRegister();
+	}
+	
+	public void SetTimerLabel(string message)
+	{
+		timerLabel.text = message;
+	}
+	private void Register()
+	{
+		if (isRegistered)
+		{
+			return;
+		}
+
+		isRegistered = true;
+
+		UIEventListener.Get(button).onClick += ButtonClicked;
+		CarouselRecycler.RegisterForCarousel += OnCarouselRegister;
+	}
+
+	private void OnCarouselRegister(CarouselRecycler carouselInstance)
+	{
+		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
+		if(carouselInstance.carouselID == "default")
+		{
+			carouselRecycler = carouselInstance;
+		}
+	}
+	
+	private void UnRegister()
+	{
+		isRegistered = false;
+		UIEventListener.Get(button).onClick -= ButtonClicked;
+		// We can't really unregister since we need it later.
+	}
+	
+	private void ButtonClicked(GameObject sender)
+	{
+		if (carouselRecycler != null)
+		{
+			if (carouselRecycler.IsReady)
+			{
+				DailyTreasureManager.Instance.QueueShowWindow();
+			}
+		}
+		else
+		{
+			DailyTreasureManager.Instance.QueueShowWindow();
+		}
+	}
+}

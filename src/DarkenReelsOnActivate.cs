@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DarkenReelsOnActivate : MonoBehaviour
+{
+	public bool unDarkenOnDeactivate = true;
+
+	private void OnEnable()
+	{
+		MonoSingleton<WinBoxes>.Instance.DarkenReels();
+	}
+
+	private void OnDisable()
+	{
+		MonoSingleton<WinBoxes>.Instance.Undarken();
+	}
+}

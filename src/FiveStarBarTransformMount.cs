@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FiveStarBarTransformMount : MonoBehaviour 
+{
+	//-------------------------
+
+	void Awake()
+	{		
+		if (collider)
+		{			
+			collider.enabled = false;
+		}
+	}
+
+	//-------------------------
+}

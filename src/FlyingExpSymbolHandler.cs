@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class FlyingExpSymbolHandler : MonoBehaviour
+{
+	public GameObject flyingExpSymbolPrefb = null;
+	public WinBoxes winBoxes = null;
+
+	private static FlyingExpSymbolHandler instance = null;
+
+	//------------------------------
+	
+	public static FlyingExpSymbolHandler Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+			    instance = (FlyingExpSymbolHandler) FindObjectOfType(typeof(FlyingExpSymbolHandler));
+			}
+			return instance;
+		}
+	}
+	
+	//------------------------------
+	
+	public void CreateFlyingEffect(int reel,
+	                               int pos,
+	                               Transform flytoTransform,
+	                               string showAmount,
+	                               GameObject sendReachedEventTo,
+	                               float flyTime,
+	                               bool useMidPoint,
+	                               GoEaseType easeType)
+	{
+		winBoxes.CreateFlyingGenericEffect(flyingExpSymbolPrefb,
+		                                   reel,
+		                                   pos,
+		                                   flytoTransform,
+		                                   string.Empty,		// no message to send when it reaches the target
+		                                   null,
+		                                   0.62f,
+		                                   true,
+		                                   GoEaseType.QuadIn);
+	}
+	
+	//--------------------------------
+	
+	public void OnAnimationEnd(float delay)
+	{
+		if (delay > 0.0f)
+		{
+			Invoke("End", delay);
+		}
+		else
+		{
+			End();
+		}
+	}
+	
+	//-------------------------------
+	
+	private void End()
+	{
+		if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.NextToken() == default(SlotsEngine.Token))
+		{
+			PlayerScore.Instance.CheckForLevelUp();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class FullScreenHelpContents : MonoBehaviour 
+{	
+	private UIViewport viewport;
+
+    void Start()
+    {
+    }
+
+    void OnEnable()
+    {
+
+    }
+
+    void OnDisable()
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class GeneralPurchaseFailedHandler : SpecialPurchaseHandler
+{
+	public override string PackageId
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	[SerializeField]
+	private GameObject _purchaseFailedWindow;
+	public override void HandlePurchase(ref PurchaseModel purchased)
+	{
+	}
+
+	public override void HandlePurchaseFailed()
+	{
+	}
+
+	public override bool CanHandlePurchase(string id)
+	{
+		return false;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MachineCamHolder : MonoBehaviour 
+{
+	public Camera cameraThatDrawsItems;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MapOpener : MonoBehaviour 
+{
+	private void OnEnable()
+	{
+		MapHandler.Instance.OpenMap();
+	}
+}

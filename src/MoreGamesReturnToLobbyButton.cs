@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MoreGamesReturnToLobbyButton : MonoBehaviour {
+	void OnClick()
+	{
+		MoreGamesBonusManager.Instance.ReturnToLobby();
+	}
+}

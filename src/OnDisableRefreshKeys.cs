@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class OnDisableRefreshKeys : MonoBehaviour
+{
+	void OnDisable()
+	{
+		NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ReelDarkenerOverride : MonoBehaviour {
+	void Start () {
+	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SuccessProgressPopup : MonoBehaviour 
+{
+	public void onClickOK()
+	{
+		SaveGameManager.Instance.showNewProgressInfo();
+	}
+}

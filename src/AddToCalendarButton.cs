@@ -1,5 +1,4 @@
 using UnityEngine;
-using DeviceInfo;
 
 public class AddToCalendarButton : MachineDisplay
 {

@@ -24,4 +24,13 @@ public class AdjustProductConfig
 
     public string level_up = "token";
 
+    public void LinkTokens(AdjustTracking tracking)
+    {
+        tracking.Tokens[Events.APP_LAUNCHED] = app_launched;
+        tracking.Tokens[Events.SIGNUP] = signup;
+        tracking.Tokens[Events.GAME_INITIATED_FTUX] = game_initiated;
+        tracking.Tokens[Events.PURCHASE_INTENT] = purchase_intent;
+        tracking.Tokens[Events.BUY_BUTTON] = buy_button;
+        tracking.Tokens[Events.CURRENT_LEVEL] = level_up;
+    }
 };

@@ -1,15 +1,5 @@
 public partial class Age3SlotMachine : SlotMachine
 {
-	/// <summary>
-	/// Weight lists, one per reel set, indexed by a combined stop code. SetSlotResults walks the
-	/// list for currentReelData so that one draw picks all the decoded stops.
-	/// </summary>
-	protected short[][] stopWeights;
-
-	protected int weightsTotal;
-
-	protected string floatingSymbol;
-
 	public override decimal betBaseMult
 	{
 		get

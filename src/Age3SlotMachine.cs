@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Age3SlotMachine : SlotMachine 
+public partial class Age3SlotMachine : SlotMachine 
 {
 	protected short[] stopWeightsLow;
 
@@ -10,6 +10,10 @@ public class Age3SlotMachine : SlotMachine
 	
 	protected short[] stopWeightsBonus;
 	
+	/// <summary>
+	/// Weight lists, one per reel set, indexed by a combined stop code. SetSlotResults walks the
+	/// list for currentReelData so that one draw picks all the decoded stops.
+	/// </summary>
 	protected short[][] stopWeights;
 	
 	protected int weightsTotal;	

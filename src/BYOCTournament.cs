@@ -308,13 +308,13 @@ public class BYOCTournament
     newBotInterval = decimal.Parse(data["nbi"].ToString());
     newBotCountBase = (int) data["nbcb"];
     newBotCountRange = (int) data["nbcr"];
-    List<Object> dmachineList = (List<object>) data["ml"];
+    List<object> dmachineList = (List<object>) data["ml"];
     foreach (String s in dmachineList)
       machineList.Add(s);
     totalPlayers = (int) data["tp"];
     if (data.ContainsKey("bpw"))
     {
-      List<Object> dbpw = (List<object>) data["bpw"];
+      List<object> dbpw = (List<object>) data["bpw"];
       List<int> bpw = dbpw.Select(item => (int) item).ToList();
       setupBotProfileWeights(bpw);
     }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Scheduler;
 using Prime31;
 using System.Linq;
 

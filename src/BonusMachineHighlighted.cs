@@ -30,7 +30,7 @@ public class BonusMachineHighlighted : MonoBehaviour
 	void SetHighlightMachine()
 	{
 		levelManager = FindObjectOfType(typeof(LevelManager)) as LevelManager;
-		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false) as MachineLeveling;
+		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false, null) as MachineLeveling;
 		
 		if (levelManager && ml != null)
 		{

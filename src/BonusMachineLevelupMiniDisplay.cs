@@ -144,7 +144,7 @@ public class BonusMachineLevelupMiniDisplay : FrameSkipper
 		TweenScale.Begin(machineLevelLabelRoot.gameObject, 0.5f, new Vector3(0.01f, 0.01f, 0.01f));
 		yield return new WaitForSeconds(0.51f);
 		
-		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false) as MachineLeveling;
+		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false, null) as MachineLeveling;
 		if (ml)
 		{			
 			ml.refreshLevelLabel();

@@ -37,7 +37,7 @@ public class BonusMachinesManager : MonoBehaviour {
 	public void Activate()
 	{
 		levelManager = FindObjectOfType(typeof(LevelManager)) as LevelManager;
-		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false) as MachineLeveling;
+		MachineLeveling ml = InstantiatorManager.GetInstanceOfType("MachineLeveling", false, null) as MachineLeveling;
 		
 		if (levelManager && ml != null)
 		{

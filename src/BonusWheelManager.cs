@@ -2,7 +2,6 @@ using UnityEngine;
 using P31RestKit;
 using System;
 using System.Linq;
-using Com.HitItRich.EpixCode.Network.Message;
 using Session = P31RestKit.Session;
 using System.Collections.Generic;
 

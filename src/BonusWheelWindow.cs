@@ -1,11 +1,8 @@
 using UnityEngine;
 using System;
-using Com.Scheduler;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using Com.HitItRich.EZFramework.Util;
-using Com.Quest.Delegate;
 
 public class BonusWheelWindow : ConnectionlessPopupSingleton<BonusWheelWindow>
 {

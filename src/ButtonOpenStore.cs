@@ -42,7 +42,7 @@ public class ButtonOpenStore : MonoBehaviour
 	void OnSpinEnded()
 	{
 		if (SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.NORMAL 
-		    || SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.FREE_SPIN)
+		    || SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.FREESPIN)
 		{
 			button.isEnabled = true;
 		}

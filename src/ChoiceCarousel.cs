@@ -1,7 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
-using Holoville.HOTween.Plugins.Core;
 
 public class ChoiceCarousel : MonoBehaviour
 {

@@ -1,7 +1,6 @@
-using App;
+using static App;
 using UnityEngine;
 using System;
-using pririto.Common;
 
 public class ConsolationAward : MonoBehaviour {
 
@@ -13,7 +12,7 @@ public class ConsolationAward : MonoBehaviour {
 	{
 		get
 		{
-			return Player.TotalPurchase * PackagesManager.GetAmountPerUnitSpent();
+			return App.Player.TotalPurchase * PackagesManager.GetAmountPerUnitSpent();
 		}
 	}
 

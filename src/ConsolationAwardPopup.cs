@@ -1,6 +1,5 @@
 using UnityEngine;
-using App;
-using pririto.Common;
+using static App;
 
 public class ConsolationAwardPopup : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using MiniJSON;
-using PririTo.Localization;
 using UnityEngine;
 
 public class DailyGoals : MonoBehaviour

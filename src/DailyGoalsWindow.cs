@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PririTo.Localization;
 using UnityEngine;
-using ZenvaTiaCMASCommon;
 
 public class DailyGoalsWindow : MonoBehaviour 
 {

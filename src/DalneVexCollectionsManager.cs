@@ -1,9 +1,7 @@
 using UnityEngine;
-using Com.Brilarel.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Benchmark;
 
 public class DalneVexCollectionsManager : MonoBehaviour
 {

@@ -111,7 +111,7 @@ public class DebugInfoPanel : MonoBehaviour
 
     private string CurrentLevelInfo()
     {
-        if (Game.currentScene != GameScene.MenuList)
+        if (Game.currentScene != Game.GameScenes.mainMenu)
         {
             return "\n[ff4499]" + LevelManager.CurrentLevel.levelName + "[-]" +
               "\n  [999999]price:[-] " + LevelManager.CurrentLevel.price.ToString("0.00") +

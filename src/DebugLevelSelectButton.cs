@@ -85,7 +85,7 @@ public class DebugLevelSelectButton : MonoBehaviour
         string appName = Application.loadedLevelName;
         // From the menu scene, the game scene name is built from the app path name plus _Game;
         // elsewhere the current scene is reloaded with the new level set.
-        if (Game.currentScene == Game.GameScene.Menu)
+        if (Game.currentScene == Game.GameScenes.mainMenu)
         {
             appName = SlotsApp.GamePathName + "_Game";
         }

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using System;
-using pririto.source.infrastructure;
 
 public class DefaultDataBind : MonoBehaviour
 {

@@ -64,7 +64,7 @@ public class DisableButtonDuringSpins : MonoBehaviour
 				return false;
 
 
-		if(disableDuringSpins && MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.IDLE)
+		if(disableDuringSpins && MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 		{
 			return true;
 		}

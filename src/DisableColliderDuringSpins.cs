@@ -56,7 +56,7 @@ public class DisableColliderDuringSpins : MonoBehaviour
 			MonoSingleton<UITutorialManager>.Instance.IsFocused)
 				return false;
 
-		if(disableDuringSpins && MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.IDLE)
+		if(disableDuringSpins && MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 		{
 			return true;
 		}

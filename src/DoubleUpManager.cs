@@ -203,7 +203,7 @@ public class DoubleUpManager : MonoBehaviour {
 	
 	private void takeWinnings()
 	{
-		PlayerScore.Instance.AddCredits(Game.DubZilch.last_awarded_amount, 0.2f, dealSafePlay : true);
+		PlayerScore.Instance.AddCredits(Game.DubZilch.last_awarded_amount, 0.2f);
 
 		gameObject.SetActive(false);
 		
@@ -334,7 +334,7 @@ public class DoubleUpManager : MonoBehaviour {
 		{
 			showWin.SetActive(true);
 			Invoke("deactivateThis",4f);
-			PlayerScore.Instance.AddCredits(Game.DubZilch.last_awarded_amount, 4.2f, dealSafePlay : true);
+			PlayerScore.Instance.AddCredits(Game.DubZilch.last_awarded_amount, 4.2f);
 			MonoSingleton<LastWinLabel>.Instance.UpdateLastWin(Game.DubZilch.last_awarded_amount);
 			NotificationCenter.DefaultCenter.PostNotification(this, "UpdatePlayerStats");
 		}

@@ -14,13 +14,7 @@ using Facebook;
 
 using MiniJSON;
 
-using pririto.serialization;
-using pririto.serialization.json;
-using pririto.patterns;
-using pririto.extensions;
 using pririto.net;
-using pririto.logical;
-using pririto.utils;
 
 public class FacebookPlugin
 {

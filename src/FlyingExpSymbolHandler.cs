@@ -61,7 +61,7 @@ public class FlyingExpSymbolHandler : MonoBehaviour
 	
 	private void End()
 	{
-		if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.NextToken() == default(SlotsEngine.Token))
+		if (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.NextToken() == SlotMachine.SpinType.NONE)
 		{
 			PlayerScore.Instance.CheckForLevelUp();
 		}

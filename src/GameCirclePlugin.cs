@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Nearby;
 
 public static class GameCirclePlugin {
 	static AndroidJavaObject plugin;

@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Wellezo.Core.JsonUtil;
-using Wellezo.Core.Util;
-using Wellezo.Dravalin.TLF;
-using Wellezo.Dravalin.Services.Ads;
-using Wellezo.Dravalin.Services.InAppPurchase.QuickSpin;
 
 
 public class GameControlUI : MonoSingleton<GameControlUI>
@@ -250,7 +245,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 
 	private void InitMenu()
 	{ 
-		if (Game.currentScene == Game.GameScenes.home)
+		if (Game.currentScene == Game.GameScenes.mainMenu)
 		{
 			MonoSingletonSelfGenerating<LoadTimer>.Instance.StartTimer("Creating Menu Items (Carousel/Grid)", true);
 
@@ -293,7 +288,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 			slotsEngine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
 		}
 
-		if (Game.currentScene == Game.GameScenes.home)
+		if (Game.currentScene == Game.GameScenes.mainMenu)
 		{
 			NewsFlash.DataReady();
 		}

@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 
-using Com.PriteZo.Games.Slots.SlotsData;
-using P31Ios;
 
 /// <summary>
 /// Slot machine leveling functionality.

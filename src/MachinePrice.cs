@@ -7,7 +7,7 @@ public class MachinePrice : MachineDisplay
 
 	public override void UpdateDisplay(MachineStatePayload machineInfo, UpdateCondition condition)
 	{
-		if (condition == UpdateCondition.Load)
+		if (condition == UpdateCondition.OnFirstCreated)
 		{
 			if (null == priceLabel)
 			{

@@ -18,7 +18,7 @@ public class MachineSprite : MachineDisplay
 	}
 	public override void UpdateDisplay(MachineStatePayload machineInfo, UpdateCondition condition)
 	{
-		if (condition == UpdateCondition.Load)
+		if (condition == UpdateCondition.OnFirstCreated)
 		{
 			loadTexture(displayRoot.MachineName);
 		}

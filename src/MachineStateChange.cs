@@ -7,5 +7,6 @@ public enum MachineStateChange
 {
 	None,
 	OnUnlocked,
-	OnReleased
+	OnReleased,
+	Any
 }

@@ -8,7 +8,7 @@ public class MachineTexture : MachineDisplay
 
 	public override void UpdateDisplay(MachineStatePayload machineInfo, UpdateCondition condition)
 	{
-		if (condition == UpdateCondition.Load)
+		if (condition == UpdateCondition.OnFirstCreated)
 		{
 			loadTexture(displayRoot.MachineName);
 		}

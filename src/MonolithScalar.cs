@@ -54,7 +54,7 @@ public class MonolithScalar : MonoBehaviour
 		{
 			// For example, a manualHeight of 720 in landscape with height 1080 gives a scale of
 			// about 0.667.
-			float localScale = (UISavedLayoutsManager.currentLayoutType == LAYOUT_TYPE.LANDSCAPE) ? root.manualHeight / height : root.manualHeight / heightPortrait;
+			float localScale = (UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape) ? root.manualHeight / height : root.manualHeight / heightPortrait;
 			this.transform.localScale = new Vector3(localScale,localScale,localScale);
 		}
 		

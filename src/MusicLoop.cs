@@ -35,7 +35,7 @@ public class MusicLoop : MonoSingleton<MusicLoop> {
     }
 		
 	void OnLevelWasLoaded() {
-		if (Game.currentScene != Game.Scene.splash) {
+		if (Game.currentScene != Game.GameScenes.other) {
             SoundManager.SetCrossDuration(crossEnd);
             SoundManager.StopMusic();
 		}
@@ -43,7 +43,7 @@ public class MusicLoop : MonoSingleton<MusicLoop> {
 	
 	void runOnEndFunction()
 	{
-		if(Game.currentScene == Game.Scene.splash)
+		if(Game.currentScene == Game.GameScenes.other)
 		{
 			SoundManager.Play(musicTrack,true);
 		} 

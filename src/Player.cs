@@ -5,7 +5,6 @@ using System.Collections;
 using System.Reflection;
 using MiniJSON;
 using System.Collections.Generic;
-using Wellezo.Core.Util;
 
 public class Player : ScriptableObject
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DeviceId;
 
 public class PreviousStageButton : MonoBehaviour {
 

@@ -77,7 +77,17 @@ public enum SaleType
 	/// The VIP-only variants of TimedSale1 and TimedSale3 take their own values, 31 and 32.
 	/// </summary>
 	TimedSale1_Jackpot_VIPONLY = 31,
-	TimedSale3_DoubleUp_VIPONLY = 32
+	TimedSale3_DoubleUp_VIPONLY = 32,
+	due_for_dalnevex,
+	vip_members_only,
+	bet_dalnevex_big_prize,
+	special_delivery,
+	sky_the_limits,
+	thirty_mins_limited_time_offer,
+	forty_five_mins_limited_time_offer,
+	sixty_mins_limited_time_offer,
+	ninety_mins_limited_time_offer,
+	ninety_mins_limited_time_offer_2
 }
 
 public enum SaleWindowType

@@ -330,7 +330,7 @@ public class QueensFavorManager : MonoBehaviour
 	{
 		// Hides the meter in the loading scene until the intro has been shown once in a game
 		// scene.
-		if (Game.currentScene == Game.GameScenes.loading && !PlayerPrefs.HasKey("QueensFavorIntroduced"))
+		if (Game.currentScene == Game.GameScenes.other && !PlayerPrefs.HasKey("QueensFavorIntroduced"))
 		{
 			return true;
 		}

@@ -181,7 +181,7 @@ public class Reel : MonoBehaviour
 			if((timeUntilStopping > 0.0f) && (timeUntilStopping < animConfig.decelerationTime))
 			{
 				lerp = ReelsManager.Instance.AnimConfig.decelerationCurve.Evaluate((animConfig.decelerationTime - timeUntilStopping) / animConfig.decelerationTime);
-				if((reelNumber == 0) && (spinLongerRow == -1) && (slotsEngine.machine.reelSpinEffects[reelNumber] != SlotMachine.ReelSpinEffect.OFF))
+				if((reelNumber == 0) && (spinLongerRow == -1) && (slotsEngine.machine.reelSpinEffects[reelNumber] != SlotMachine.ReelSpinEffect.NORMAL))
 				{
 					spinLongerRow = reelNumber;
 					ShowNearHitEffect();
@@ -457,12 +457,12 @@ public class Reel : MonoBehaviour
 
 	private void ScrollComplete() {
 		if (!isLastReel() && spinLongerRow == reelNumber) {
-			if (slotsEngine.machine.reelSpinEffects[this.reelNumber + 1] == SlotMachine.ReelSpinEffect.OFF) {
+			if (slotsEngine.machine.reelSpinEffects[this.reelNumber + 1] == SlotMachine.ReelSpinEffect.NORMAL) {
 				for (int i=this.reelNumber+1; i < this.slotsEngine.machine.numberOfReels; i++) {
 					ReelsManager.Instance.reels[i].RemoveSpinLonger();
 					ReelsManager.Instance.reels[i].spinLongerRow = -1;
 				}
-			}else if (slotsEngine.machine.reelSpinEffects[this.reelNumber+1] != SlotMachine.ReelSpinEffect.OFF) {
+			}else if (slotsEngine.machine.reelSpinEffects[this.reelNumber+1] != SlotMachine.ReelSpinEffect.NORMAL) {
 				ReelsManager.Instance.reels[this.reelNumber + 1].ShowNearHitEffect();
 				ReelsManager.Instance.reels[this.reelNumber + 1].CancelInvoke();	//this will stop the reel, so cancel it
 				ReelsManager.Instance.reels[this.reelNumber + 1].Invoke("switchOutBlurLongerSpin", reelDisplayConfig.spinLongerTime);
@@ -631,7 +631,7 @@ public class Reel : MonoBehaviour
 		}
 		
 		int next = reelNumber+1;
-		if ((next >= slotsEngine.machine.numberOfReels) == false && slotsEngine.machine.reelSpinEffects[next] != SlotMachine.ReelSpinEffect.OFF)
+		if ((next >= slotsEngine.machine.numberOfReels) == false && slotsEngine.machine.reelSpinEffects[next] != SlotMachine.ReelSpinEffect.NORMAL)
 		{
 			if (useBlurReels == false && ReelsManager.Instance.reels[next].spinLongerRow > -1) {
 				return;

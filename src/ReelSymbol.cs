@@ -74,7 +74,7 @@ public class ReelSymbol : MonoBehaviour
 		// frame is set to something for the game, add a child game object with the frame
 		if (reelSymbolFramePrefab)
 		{
-			if (Game.currentScene == Game.GameScenes.slots
+			if (Game.currentScene == Game.GameScenes.game
 				|| MonoSingleton<ReelsManager>.Instance.reelDisplayConfig.useSymbolRankFrames)
 			{
 				var frame = NGUITools.AddChild(gameObject, reelSymbolFramePrefab.gameObject);

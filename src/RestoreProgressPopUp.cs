@@ -1,7 +1,6 @@
 using UnityEngine;
-using GalviliaEvents;
 using pririto.plugins;
-using App;
+using static App;
 
 
 public class RestoreProgressPopUp : MonoBehaviour

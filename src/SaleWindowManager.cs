@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Scheduler;
 using Com.EpixCode.Util.Events.EpixEvents;
 
 /// <summary>
@@ -28,6 +27,11 @@ public class SaleWindowManager: MonoSingleton<SaleWindowManager>
 	private static bool initialized;
 
 	private SaleWindow[] saleWindows;
+
+	private void OnShowSaleWindow(IEventObject evento)
+	{
+		CheckIn(evento);
+	}
 
 	public void CheckIn(IEventObject evento = null, int priority = 121)
 	{
@@ -152,7 +156,7 @@ public class SaleWindowManager: MonoSingleton<SaleWindowManager>
 
 	private void OnDestroy()
 	{
-		EventExtension.RemoveGlobalEventListener(this, ShowSaleWindowEvent, CheckIn);
+		EventExtension.RemoveGlobalEventListener(this, ShowSaleWindowEvent, OnShowSaleWindow);
 	}
 
 	private void InvokedCheckIn()
@@ -262,7 +266,7 @@ public class SaleWindowManager: MonoSingleton<SaleWindowManager>
 		if (!initialized)
 		{
 			DontDestroyOnLoad(gameObject);
-			EventExtension.AddGlobalEventListener(this, ShowSaleWindowEvent, CheckIn);
+			EventExtension.AddGlobalEventListener(this, ShowSaleWindowEvent, OnShowSaleWindow);
 
 			initialized = true;
 		}

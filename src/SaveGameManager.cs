@@ -1,4 +1,4 @@
-using App;
+using static App;
 using UnityEngine;
 
 public class SaveGameManager : MonoSingletonSelfGenerating<SaveGameManager>
@@ -39,7 +39,7 @@ public class SaveGameManager : MonoSingletonSelfGenerating<SaveGameManager>
 	
 	public void showSaveProgressAdvice()
 	{
-        if (Player.level == LEVELUP_ADVICE)
+        if (App.Player.level == LEVELUP_ADVICE)
         {
             Invoke("onInvokeShowSaveProgressPopup", DELAY_ADVICE);
 		}

@@ -1,5 +1,5 @@
 using UnityEngine;
-using App;
+using static App;
 using pririto.plugins;
 
 
@@ -39,13 +39,13 @@ public class SaveProgressPopUp : MonoBehaviour
 			text = Localization.Localize("new_lower")+" {0}: {1}\n"+Localization.Localize("new_lower")+" {2}: {3}";
 		}
 
-		linkCodeInfoLabel.text = string.Format(text,Localization.Localize("support_id"),Player.support,Localization.Localize("link_code"),Player.linkCode);
+		linkCodeInfoLabel.text = string.Format(text,Localization.Localize("support_id"),App.Player.support,Localization.Localize("link_code"),App.Player.linkCode);
 	}
 
 	public void sendSaveProgressInfo(IEventObject obj)
 	{
 		string subject = string.Format(Localization.Localize("save_progress_mail_subject"),Config.gameName);
-		string message = string.Format(Localization.Localize("save_progress_mail_body"),Player.support,Player.linkCode);
+		string message = string.Format(Localization.Localize("save_progress_mail_body"),App.Player.support,App.Player.linkCode);
 
 		Debug.Log ("SaveProgressPopUp : sendSaveProgressInfo " + subject);
 		ContactsPlugin.sendMail(subject, message);

@@ -1270,7 +1270,7 @@ public abstract class SlotMachine {
 	public virtual decimal calcMinigameWinnings(decimal win, bool trunc=false) {
 		decimal additiveModifier = minigameHitrate*minigameRTP*spinBetLevel*scatterPayoutMult;
 		//minigames played outside the core spin use a fixed value
-		if (!SlotsEngine.Instance.HasState(SlotsEngine.State.INCORE_MINIGAME_SPIN)) {
+		if (!SlotsEngine.Instance.HasState(SlotsEngine.State.MINIGAME)) {
 			additiveModifier = Economy.independentMinigameValue;
 		}
 

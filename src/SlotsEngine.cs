@@ -313,7 +313,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 			App.Tracker.track(Events.LOCATION_BONUS_SPIN + " " + LevelManager.CurrentLevel.levelName, properties);
 		}
 
-		if (UISavedLayoutsManager.currentLayoutType == LayoutType.Landscape)
+		if (UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape)
 		{
 			App.Tracker.track(Events.PLAY_LANDSCAPE, "Amount", 1);
 		}
@@ -646,7 +646,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 		}
 		else if (machine.finalCreditPayout > 0)
 		{
-			PlayerScore.Instance.AddCredits(machine.finalCreditPayout, addCredits:false, updateStats:(!MonoSingleton<GameControlUI>.Instance.WaitForCoinsToUpdateStats));
+			PlayerScore.Instance.AddCredits(machine.finalCreditPayout, 0f, postNotification:(!MonoSingleton<GameControlUI>.Instance.WaitForCoinsToUpdateStats));
 			if (MonoSingleton<GameControlUI>.Instance.WaitForCoinsToUpdateStats && MonoSingleton<GameControlUI>.Instance.scoreParticle != null)
 			{
 				MonoSingleton<GameControlUI>.Instance.scoreParticle.Play();
@@ -994,7 +994,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 			// the game always pauses the music while this particular window is on screen
 			ConnectionlessPopupManager.EnableWindow<JackPotWinEffect>(128, true);
 			
-			PlayerScore.Instance.AddCredits(Game.jackpot.TotalValue, addCredits:false, updateStats:false);
+			PlayerScore.Instance.AddCredits(Game.jackpot.TotalValue, 0f, postNotification:false);
 
 			Game.jackpot.ClaimJackpot();
 		}

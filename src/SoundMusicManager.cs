@@ -28,7 +28,7 @@ public class SoundMusicManager : MonoBehaviour
 		// The main menu and game levels that have a matching sound connection switch tracks at
 		// once, with a cross duration of 0. Any other scene stops the music with a one-unit
 		// crossfade.
-		if(Game.currentScene == Game.GameScenes.main_menu && !string.IsNullOrEmpty(mainMenuSoundConnection)){
+		if(Game.currentScene == Game.GameScenes.mainMenu && !string.IsNullOrEmpty(mainMenuSoundConnection)){
 			SoundManager.SetCrossDuration(0);
 			SoundManager.PlayConnection(mainMenuSoundConnection);
 			

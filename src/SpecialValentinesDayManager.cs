@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Com.Scheduler;
 
 public class SpecialValentinesDayManager : MonoBehaviour
 {	

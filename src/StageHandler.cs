@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DeviceId;
 
 public class StageHandler : MonoSingleton<StageHandler>
 {

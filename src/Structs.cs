@@ -23,9 +23,9 @@ public class ConsumableAmountPair : SerializableKeyValuePair<Consumable, decimal
 
     /// <summary>
     /// A call with only key and value picks the two-argument constructor, so ReceiptType keeps its
-    /// field default rather than IAP, while Scale stays 1.
+    /// field default rather than PURCHASE, while Scale stays 1.
     /// </summary>
-    public ConsumableAmountPair(Consumable key, decimal value, int scale = 1, ReceiptType receiptType = ReceiptType.IAP)
+    public ConsumableAmountPair(Consumable key, decimal value, int scale = 1, ReceiptType receiptType = ReceiptType.PURCHASE)
     {
         Key = key;
         Value = value;

@@ -42,7 +42,7 @@ public class ToggleLabelOnSpin : MonoBehaviour
 	// This handles initialization for scene loads (which definitely need their text set to the proper visibility)
 	public void OnEnable()
 	{
-		if (MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Stopped)
+		if (MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 		{
 			if (visibleWhenSpinning)
 			{

@@ -42,9 +42,9 @@ public class TournamentModeMoveObject : MonoBehaviour
     {
         if (Game.tournamentMode)
         {
-            gameObject.transform.localPosition = UISavedLayoutsManager.currentLayoutType == UISavedLayoutsManager.LayoutType.landscape ? lPosition : pPosition;
-            gameObject.transform.localRotation = UISavedLayoutsManager.currentLayoutType == UISavedLayoutsManager.LayoutType.landscape ? Quaternion.Euler(lRotation) : Quaternion.Euler(pRotation);
-            gameObject.transform.localScale = UISavedLayoutsManager.currentLayoutType == UISavedLayoutsManager.LayoutType.landscape ? lScale : pScale;
+            gameObject.transform.localPosition = UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape ? lPosition : pPosition;
+            gameObject.transform.localRotation = UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape ? Quaternion.Euler(lRotation) : Quaternion.Euler(pRotation);
+            gameObject.transform.localScale = UISavedLayoutsManager.currentLayoutType == UISavedLayoutType.Landscape ? lScale : pScale;
         }
         else
         {

@@ -61,7 +61,7 @@ public class TournamentPanel : MonoBehaviour
                 int order = int.Parse(dictionary[ORDER_KEY].ToString());
                 bool isFree = dictionary.ContainsKey(FREE_KEY);
 
-                decimal modMult = ( MonoSingletonSelfGenerating<GameplayModifiers>.Instance.IsModifierActive( GameplayModifiers.Modifiers.big_tournament_win ) ?
+                decimal modMult = ( MonoSingletonSelfGenerating<GameplayModifiers>.Instance.IsModifierActive( GameplayModifiers.Tournaments_Double_Prize ) ?
                         2 :
                         1 );
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using pririto.storage;
 using UnityEngine;
-using SimpleJSON;
 
 public class TrackingHandler : DefaultHandler
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Com.Scheduler;
 
 public class TransitionUILoader : MonoBehaviour 
 {

@@ -110,7 +110,7 @@ public class UIMoreGamesBonus : MonoBehaviour {
 
 	void TryShowWatchVideos()
 	{
-		if (!AdsWrapper.IsPurchaser() && FeatureLocker.IsFeatureUnlocked("WATCH VIDEOS"))
+		if (!AdsWrapper.IsPurchaser() && FeatureLocker.IsFeatureUnlocked("WATCH VIDEOS", 0))
 		{
 			ConnectionlessPopupManager.EnableWindow<WatchVideosPopupStandalone>();
 		}

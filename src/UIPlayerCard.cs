@@ -1,6 +1,4 @@
 using UnityEngine;
-using GoEasing;
-using Wellezo.ProfileCard;
 using System;
 
 public class UIPlayerCard : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using pririto.Common;
 
 public class VipFeedbackPopup : MonoBehaviour
 {

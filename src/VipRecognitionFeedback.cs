@@ -1,7 +1,5 @@
 using UnityEngine;
-using pririto.Mobile;
-using App;
-using pririto.Common;
+using static App;
 
 public class VipRecognitionFeedback : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class ValueColorPair : SerializedKeyValuePair<int,Color>{}
+public class ValueColorPair : SerializableKeyValuePair<int,Color>{}
 
 
 public class WheelWedge : MonoBehaviour

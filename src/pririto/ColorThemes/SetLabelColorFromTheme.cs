@@ -20,7 +20,7 @@ namespace pririto.ColorThemes
         public void Awake()
         {
             // If we're not in the game we want default theme color that can only be modified in scenes that are not game.
-            if (Game.currentScene == Game.SceneGame.Game) return;
+            if (Game.currentScene == Game.GameScenes.game) return;
 
             UILabel label = gameObject.GetComponent(typeof(UILabel)) as UILabel;
 

@@ -6,8 +6,6 @@
  */
 using UnityEngine;
 using System;
-using PI.Framework;
-using PI.Common;
 
 namespace pririto.plugins
 {

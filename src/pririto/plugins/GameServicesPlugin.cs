@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Nearby;
 using UnityEngine.SocialPlatforms;
 
 namespace pririto.plugins {

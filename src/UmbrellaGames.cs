@@ -1,0 +1,49 @@
+/*
+ * The umbrella games (families of titles sharing one economy). The one this build belongs to comes
+ * from App.Config.
+ */
+public class UmbrellaGames
+{
+	public enum GameNames
+	{
+		Apocalyptic,
+		Best,
+		Billionaire,
+		BillionaireRun,
+		Carnival,
+		Classic,
+		Cow_Boy_Carouse,
+		DoubleUp,
+		Double_Up,
+		GOLDENGATES,
+		Generic4M99,
+		GetRichQuick,
+		Get_Rich,
+		HotLasVegas,
+		Hot_Las_Vegas,
+		JOY,
+		MegaDiamond,
+		Mega_Diamond,
+		NoLimitsCoins,
+		No_Limit,
+		Premium_Study_B,
+		SLOTS,
+		Serenity,
+		Sherlock,
+		Slots_Blaze,
+		SuperFree,
+		Super_Free,
+		SwingTime,
+		Time_Travel,
+		Toontown,
+		Town_Tavern,
+		Under_Ocean,
+		Wild_West,
+		office4001,
+		office4004,
+		office4005,
+		office4006,
+		office4007,
+		office4008
+	}
+}

@@ -1,0 +1,60 @@
+// The start: plays the part of Unity's player. Boots the engine stand-in, registers the scenes
+// built in code and reads typed commands: tap NAME-or-PATH, wait SECONDS, key KEYCODE, show, quit.
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace Start
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string data = Path.Combine(Path.GetTempPath(), "slots-data");
+			int seed = 1;
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				if (args[i] == "--data")
+				{
+					data = args[i + 1];
+				}
+				else if (args[i] == "--seed")
+				{
+					seed = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
+				}
+			}
+			Session session = Session.Boot(data, seed);
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+				string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+				switch (parts[0])
+				{
+					case "tap":
+						Console.WriteLine(session.Tap(arg) ? "tapped " + arg : "nothing to tap: " + arg);
+						break;
+					case "wait":
+						session.Wait(float.Parse(arg, CultureInfo.InvariantCulture));
+						break;
+					case "key":
+						session.Key(arg);
+						break;
+					case "show":
+						Console.Write(session.Show());
+						break;
+					case "quit":
+						session.Quit();
+						return 0;
+					case "":
+						break;
+					default:
+						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, key KEYCODE, show, quit");
+						break;
+				}
+			}
+			session.Quit();
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for GoKit's GoLoopType.
+public enum GoLoopType
+{
+	RestartFromBeginning
+}

@@ -1,0 +1,5 @@
+// Stand-in for GoKit's GoShakeType.
+public enum GoShakeType
+{
+	Position = 1
+}

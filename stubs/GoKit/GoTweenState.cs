@@ -1,0 +1,8 @@
+// Stand-in for GoKit's GoTweenState.
+public enum GoTweenState
+{
+	Running,
+	Paused,
+	Complete,
+	Destroyed
+}

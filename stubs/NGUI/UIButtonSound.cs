@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UIButtonSound: a marker component; plays nothing.
+using UnityEngine;
+
+public class UIButtonSound : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UIDraggableCamera: a marker component; drags nothing.
+using UnityEngine;
+
+public class UIDraggableCamera : MonoBehaviour
+{
+}

@@ -1,0 +1,25 @@
+// Stand-in for Unity's UnityEngine.CustomYieldInstruction: a coroutine waits on it while keepWaiting.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public abstract class CustomYieldInstruction : IEnumerator
+	{
+		public abstract bool keepWaiting { get; }
+
+		public object Current
+		{
+			get { return null; }
+		}
+
+		public bool MoveNext()
+		{
+			return keepWaiting;
+		}
+
+		public void Reset()
+		{
+		}
+	}
+}

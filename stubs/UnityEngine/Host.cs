@@ -1,0 +1,107 @@
+// The engine stand-in's host side (not part of Unity): start/ and tests reset the world, register scenes and prefabs, run frames, tap and press keys.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+namespace EngineHost
+{
+	public static class Host
+	{
+		static string resourcesFolder;
+
+		// Folder that holds the game's Resources files (text read by Resources.Load); Application.dataPath is its parent.
+		public static string ResourcesFolder
+		{
+			get { return resourcesFolder; }
+			set
+			{
+				resourcesFolder = value;
+				Application.dataPath = value == null ? null : Path.GetDirectoryName(Path.GetFullPath(value).TrimEnd('/', '\\'));
+			}
+		}
+
+		public static void Reset(string dataPath, int seed)
+		{
+			Engine.Reset();
+			Time.Reset();
+			Input.Reset();
+			PlayerPrefs.Reset();
+			UnityEngine.Random.Seed(seed);
+			Directory.CreateDirectory(dataPath);
+			Application.persistentDataPath = dataPath;
+			Application.loadedLevelName = "";
+			Application.loadedLevel = -1;
+		}
+
+		public static void RegisterScene(string name, Action build)
+		{
+			if (!Engine.scenes.ContainsKey(name))
+				Engine.sceneNames.Add(name);
+			Engine.scenes[name] = build;
+		}
+
+		public static void RegisterPrefab(string path, Func<UnityEngine.Object> make)
+		{
+			Engine.prefabs[path] = make;
+			Engine.prefabCache.Remove(path);
+		}
+
+		public static void Frame()
+		{
+			Engine.Frame();
+		}
+
+		// Runs frames until this much time has passed on the unscaled clock (1/30 s per frame).
+		public static void Run(float seconds)
+		{
+			int frames = (int)Math.Round(seconds / Time.FrameLength);
+			for (int i = 0; i < frames; i++)
+				Engine.Frame();
+		}
+
+		public static bool Tap(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy)
+				return false;
+			Collider collider = go.GetComponent<Collider>();
+			if (collider == null || !collider.enabled)
+				return false;
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+
+		public static bool Tap(string nameOrPath)
+		{
+			foreach (GameObject go in Engine.FindAll(nameOrPath, false))
+				if (Tap(go))
+					return true;
+			return false;
+		}
+
+		// The player leaves (true) or returns to (false) the app: OnApplicationPause to every active object.
+		public static void Pause(bool paused)
+		{
+			Engine.SendToAll("OnApplicationPause", paused);
+		}
+
+		public static void PressKey(KeyCode k)
+		{
+			Input.Press(k);
+		}
+
+		// Live scene objects (not prefabs, not destroyed), active or not.
+		public static GameObject[] AllObjects
+		{
+			get { return new List<GameObject>(Engine.LiveGameObjects()).ToArray(); }
+		}
+
+		// A live scene object by name or path ("Root/Child/Leaf"), active or not.
+		public static GameObject Find(string nameOrPath)
+		{
+			return Engine.Find(nameOrPath, true);
+		}
+	}
+}

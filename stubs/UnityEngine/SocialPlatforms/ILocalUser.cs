@@ -1,0 +1,11 @@
+// Stand-in for Unity's UnityEngine.SocialPlatforms.ILocalUser.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser : IUserProfile
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.SocialPlatforms.ISocialPlatform.
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ISocialPlatform
+	{
+	}
+}

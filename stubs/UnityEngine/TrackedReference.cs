@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.TrackedReference: base of AnimationState.
+namespace UnityEngine
+{
+	public class TrackedReference
+	{
+	}
+}

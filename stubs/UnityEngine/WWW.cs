@@ -1,0 +1,120 @@
+// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET, or POST of bytes with headers, through System.Net.Http; a coroutine waits on it until it is done.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
+		Task<byte[]> request;
+		string address;
+		string failure;
+		byte[] data;
+
+		public WWW(string url)
+		{
+			address = url;
+			request = Fetch(url, null, null);
+		}
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			address = url;
+			request = Fetch(url, postData, headers);
+		}
+
+		async Task<byte[]> Fetch(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			try
+			{
+				HttpRequestMessage message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+				if (postData != null)
+				{
+					message.Content = new ByteArrayContent(postData);
+					foreach (KeyValuePair<string, string> header in headers)
+					{
+						if (!message.Headers.TryAddWithoutValidation(header.Key, header.Value))
+							message.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
+					}
+				}
+				HttpResponseMessage response = await client.SendAsync(message).ConfigureAwait(false);
+				byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+				if (!response.IsSuccessStatusCode)
+					failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+				return body;
+			}
+			catch (Exception e)
+			{
+				failure = e.Message;
+				return new byte[0];
+			}
+		}
+
+		// The simulated clock does not wait for the network: asking blocks until the answer is in.
+		public bool isDone
+		{
+			get
+			{
+				request.Wait();
+				return true;
+			}
+		}
+
+		public override bool keepWaiting
+		{
+			get { return !isDone; }
+		}
+
+		public string url
+		{
+			get { return address; }
+		}
+
+		public byte[] bytes
+		{
+			get
+			{
+				if (data == null)
+					data = request.Result;
+				return data;
+			}
+		}
+
+		public string text
+		{
+			get { return System.Text.Encoding.UTF8.GetString(bytes); }
+		}
+
+		public string error
+		{
+			get
+			{
+				request.Wait();
+				return failure;
+			}
+		}
+
+		public AssetBundle assetBundle
+		{
+			get { return error == null ? new AssetBundle() : null; }
+		}
+
+		public void Dispose()
+		{
+		}
+
+		public static string EscapeURL(string s)
+		{
+			return System.Net.WebUtility.UrlEncode(s);
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			return new WWW(url);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.YieldInstruction: base of what a coroutine may yield.
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+}

@@ -1,5 +1,7 @@
 /*
- * Reel effect of the Pits machine: a bad or dash symbol grows over its whole row. The row pictures are in fullRowGrowEffect, which ExpandingRowHandler places and switches; Play/Stop show and hide this effect.
+ * Reel effect of the Pits machine: a bad or dash symbol grows over its whole row. The row pictures
+ * are in fullRowGrowEffect, which ExpandingRowHandler places and switches; Play/Stop show and hide
+ * this effect.
  */
 using UnityEngine;
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET, or POST of bytes with headers, through System.Net.Http; a coroutine waits on it until it is done.
+// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET, or POST of bytes with headers, through System.Net.Http, to this machine only
+// (the game server setting points at 127.0.0.1; any other host answers as unreachable); a coroutine waits on it until it is done.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -29,6 +30,12 @@ namespace UnityEngine
 
 		async Task<byte[]> Fetch(string url, byte[] postData, Dictionary<string, string> headers)
 		{
+			Uri uri;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.IsLoopback)
+			{
+				failure = "Cannot resolve destination host: " + url;
+				return new byte[0];
+			}
 			try
 			{
 				HttpRequestMessage message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);

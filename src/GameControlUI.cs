@@ -213,6 +213,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 		{
 			InitMachineLeveling();
 			slotsEngine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
+			InitMenu();
 		}
 
 		CarouselRecycler.RegisterForCarousel += OnCarouselRegister;
@@ -286,6 +287,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 		{
 			InitMachineLeveling();
 			slotsEngine = MonoSingletonSelfGenerating<SlotsEngine>.Instance;
+			InitMenu();
 		}
 
 		if (Game.currentScene == Game.GameScenes.mainMenu)

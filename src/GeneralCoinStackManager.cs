@@ -39,7 +39,7 @@ public class GeneralCoinStackManager : MonoBehaviour
 
     void Awake()
     {
-        NotificationCenter.DefaultCenter.AddObserver(this, "OnSpinStart");
+        NotificationCenter.DefaultCenter.AddObserver(this, "OnSpinStarted");
         if (!initializedCoinPool) InitializeCoinPool();
     }
 
@@ -229,7 +229,7 @@ public class GeneralCoinStackManager : MonoBehaviour
         firstStackReachedDestination = false;
     }
 
-    void OnSpinStart()
+    void OnSpinStarted()
     {
         CashOutStacks();
     }

@@ -178,7 +178,7 @@ public class LevelDefinition : ScriptableObject
             }
 
             string[] SplittedBundleVersion = DeviceIdPlugin.GetClientVersion().Split('.') ;
-            int versionSegment = System.Int32.Parse(SplittedBundleVersion[1]);
+            int versionSegment = SplittedBundleVersion.Length > 1 ? System.Int32.Parse(SplittedBundleVersion[1]) : 0;
             if (versionSegment < this.minimumClientVersion)
             {
                 return false;

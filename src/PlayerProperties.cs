@@ -226,7 +226,7 @@ public class PlayerProperties
 		var states = Json.Deserialize(PlayerPrefs.GetString("treasure_chest_states", "[]")) as IList;
 		// A first value of zero or less means the chests were never started, so every slot is
 		// reset regardless of what else is stored.
-		if (values.Count == 0 || (int)values[0] <= 0)
+		if (values.Count == 0 || Convert.ToInt32(values[0]) <= 0)
 		{
 			//not started, set states to 0
 			for (int i = 0; i < 9; i++)
@@ -241,8 +241,8 @@ public class PlayerProperties
 			// list, and neither may hold more than nine.
 			for (int i = 0; i < values.Count; i++)
 			{
-				var value = (int)values[i];
-				var state = (int)states[i];
+				var value = Convert.ToInt32(values[i]);
+				var state = Convert.ToInt32(states[i]);
 				chest_values[i] = value;
 				chest_states[i] = state;
 			}
@@ -576,6 +576,9 @@ public class PlayerProperties
         last_wheel_spin = DateTime.Parse(PlayerPrefs.GetString("player_last_wheel_spin", DateTime.UtcNow.ToString()));
 
         twoJackpotWedges = PlayerPrefs.GetInt("second_jackpot", 0);
+        coins = PlayerPrefs.GetInt("player_coins", coins);
+        keys = PlayerPrefs.GetInt("player_keys", keys);
+        ParsePowerups(Json.Deserialize(PlayerPrefs.GetString("player_powerups", "{}")) as IDictionary);
 
         // Writes the backing field directly; going through the profile_name setter would call Save
         // partway through loading.

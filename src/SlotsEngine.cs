@@ -373,7 +373,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 	}
 	private void CheckRubySystem()
 	{
-		if (machine.numRubySymbols > 0)
+		if (machine.numRubySymbols > 0 && Economy.rubySymbolsPerSpinPercent > 0)
 		{
 			decimal xp = Math.Round(Math.Max(machine.numRubySymbols * Economy.rubyPerSymbol / betLevelSelection * machine.spinBetLevel, 1));
 			PlayerScore.Instance.AddExp(xp);
@@ -491,7 +491,6 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 		{
 			xpReward /= 10;
 		}
-		PlayerScore.Instance.AddExp(xpReward);
 		
 		if(script)
 		{

@@ -8,6 +8,13 @@ namespace Start
 		public static void Register()
 		{
 			Host.RegisterScene(Session.FirstScene, BootScene.Build);
+			Host.RegisterScene(MainMenuScene.Name, MainMenuScene.Build);
+			LevelManagerPrefab.Register();
+			AppPrefabs.Register();
+			Host.RegisterScene(GameScene.Name, GameScene.Build);
+			ReelDisplayConfigPrefab.Register();
+			ReelFXPrefabs.Register();
+			MachineDisplayRootPrefab.Register();
 		}
 	}
 }

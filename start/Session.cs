@@ -17,8 +17,10 @@ namespace Start
 			Host.Reset(dataPath, seed);
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			Scenes.Register();
+			ApplicationConfigPrefab.Register(GameServer.Server.Start());
 			Application.LoadLevel(FirstScene);
-			Host.Run(1f);
+			// Long enough for the splash to load the main menu and for the lobby to spawn its machine buttons.
+			Host.Run(4f);
 			return new Session();
 		}
 

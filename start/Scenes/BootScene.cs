@@ -1,4 +1,5 @@
-// The first scene: the App object that boots the game (player, configuration, components).
+// The first scene: the App object that boots the game (player, configuration, components), and a splash
+// that, once the data is ready, fades in and then loads the main menu.
 using UnityEngine;
 
 namespace Start
@@ -9,6 +10,21 @@ namespace Start
 		{
 			GameObject app = new GameObject("App");
 			app.AddComponent<App>();
+
+			GameObject splash = new GameObject("Splash");
+			splash.AddComponent<UIPanel>();
+			SimpleLoadScene load = splash.AddComponent<SimpleLoadScene>();
+			load.sceneName = MainMenuScene.Name;
+			TweenAlpha fade = splash.AddComponent<TweenAlpha>();
+			fade.from = 0f;
+			fade.to = 1f;
+			fade.duration = 0.5f;
+			fade.eventReceiver = splash;
+			fade.callWhenFinished = "doLoadScene";
+			splash.SetActive(false);
+
+			GameObject waitForData = new GameObject("WaitForData");
+			waitForData.AddComponent<ActivateAfterDataIsLoaded>().enableGameObject = splash;
 		}
 	}
 }

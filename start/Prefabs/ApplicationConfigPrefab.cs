@@ -1,0 +1,22 @@
+// The ApplicationConfig that App loads from Resources "ApplicationConfig": the default configuration
+// with its server URL pointed at the game server stand-in.
+using EngineHost;
+using UnityEngine;
+
+namespace Start
+{
+	public static class ApplicationConfigPrefab
+	{
+		public const string Path = "ApplicationConfig";
+
+		public static void Register(string serverUrl)
+		{
+			Host.RegisterPrefab(Path, () =>
+			{
+				ApplicationConfig config = ScriptableObject.CreateInstance<ApplicationConfig>();
+				config.serverUrl = serverUrl;
+				return config;
+			});
+		}
+	}
+}

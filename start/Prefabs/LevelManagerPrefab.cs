@@ -1,0 +1,64 @@
+// The LevelManager prefab that LevelManager.Instance loads from Resources "game/<gamePathName>/LevelManager_<gamePathName>":
+// one LevelDefinition per machine class; and each level's blank symbols atlas, which LevelAtlasLoader loads from
+// Resources "atlas/<game>/<level>_symbols".
+using System;
+using System.Collections.Generic;
+using EngineHost;
+using UnityEngine;
+
+namespace Start
+{
+	public static class LevelManagerPrefab
+	{
+		// ApplicationConfig's default gamePathName.
+		public const string Path = "game/Slots/LevelManager_Slots";
+
+		public static void Register()
+		{
+			Host.RegisterPrefab(Path, Build);
+			foreach (SlotMachine.MachineType type in Enum.GetValues(typeof(SlotMachine.MachineType)))
+			{
+				string atlas = type + "_symbols";
+				Host.RegisterPrefab("atlas/SLOTS/" + atlas, () => BlankAtlas(atlas).gameObject);
+			}
+		}
+
+		// Machines 1-4 open at level 1; each later one opens two levels after the one before (2, 4, 6 ...).
+		public static int UnlockLevel(int index)
+		{
+			return index < 4 ? 1 : 2 + (index - 4) * 2;
+		}
+
+		static UnityEngine.Object Build()
+		{
+			GameObject go = new GameObject("LevelManager_Slots");
+			LevelManager levelManager = go.AddComponent<LevelManager>();
+			List<LevelDefinition> levels = new List<LevelDefinition>();
+			foreach (SlotMachine.MachineType type in Enum.GetValues(typeof(SlotMachine.MachineType)))
+			{
+				LevelDefinition level = ScriptableObject.CreateInstance<LevelDefinition>();
+				level.name = type.ToString();
+				level.levelName = type.ToString();
+				level.machineType = type;
+				level.unlockLevel = UnlockLevel(levels.Count);
+				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
+				levels.Add(level);
+			}
+			levelManager.levels = levels.ToArray();
+			levelManager.sceneToLoad = "Slots_Game"; // SLCWrapper.LoadLevel sends any other name but a machine to the menu
+			levelManager.tweensToReverseOnLevelLoad = new UITweener[0];
+			levelManager.activateOnLevelLaunch = new Transform[0];
+			levelManager.predictedDownloadNames = new string[0];
+			return go;
+		}
+
+		static UIAtlas BlankAtlas(string name)
+		{
+			UIAtlas atlas = new GameObject(name).AddComponent<UIAtlas>();
+			Material material = new Material((Shader)null);
+			material.mainTexture = new Texture2D(2, 2);
+			atlas.spriteMaterial = material;
+			return atlas;
+		}
+	}
+}

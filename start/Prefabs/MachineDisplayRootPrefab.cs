@@ -1,0 +1,53 @@
+// The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
+// a collider to tap, the machine's total winnings), the machine's logo sprite and the lock that shows the unlock level.
+using EngineHost;
+using UnityEngine;
+
+namespace Start
+{
+	public static class MachineDisplayRootPrefab
+	{
+		// Only the start loads it (MachineStateManager's machineDisplayPrefab field).
+		public const string Path = "start/MachineDisplayRoot";
+
+		public static void Register()
+		{
+			Host.RegisterPrefab(Path, Build);
+		}
+
+		static Object Build()
+		{
+			GameObject go = new GameObject("MachineDisplayRoot");
+			MachineDisplayRoot root = go.AddComponent<MachineDisplayRoot>();
+			go.AddComponent<BoxCollider>();
+			MachineButton button = go.AddComponent<MachineButton>();
+			button.displayRoot = root;
+
+			MachineTotalWinnings winnings = go.AddComponent<MachineTotalWinnings>();
+			winnings.displayRoot = root;
+			Inspector.Set(winnings, "totalWinnings", Label(go, "TotalWinnings"));
+
+			GameObject logo = NGUITools.AddChild(go);
+			logo.name = "Logo";
+			logo.AddComponent<UISprite>();
+			MachineSprite sprite = logo.AddComponent<MachineSprite>();
+			sprite.displayRoot = root;
+
+			GameObject lockObject = NGUITools.AddChild(go);
+			lockObject.name = "Locked";
+			MachineLocked locked = lockObject.AddComponent<MachineLocked>();
+			locked.displayRoot = root;
+			Inspector.Set(locked, "levelLabel", Label(lockObject, "UnlockLevel"));
+
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked });
+			return go;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = name;
+			return go.AddComponent<UILabel>();
+		}
+	}
+}

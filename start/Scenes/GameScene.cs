@@ -1,0 +1,296 @@
+// The slots game scene ("<gamePathName>_Game"): the reels and their ReelsManager under the camera, the lines, win
+// boxes and win cycler, the HUD and spin controls of GameControlUI, the player's score, the free-spin UI and the
+// window queue with its popups (level up, out of credits, the win effects). Prefabs set on these components
+// are templates under an inactive holder.
+using UnityEngine;
+
+namespace Start
+{
+	public static class GameScene
+	{
+		public const string Name = "Slots_Game";
+
+		public static void Build()
+		{
+			GameObject prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+
+			new GameObject("Game").AddComponent<Game>();
+
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIRoot>();
+			GameObject cameraObject = Child(root, "Camera");
+			cameraObject.tag = "MainCamera";
+			cameraObject.AddComponent<Camera>();
+			cameraObject.AddComponent<UICamera>();
+
+			BuildReels(cameraObject, prefabs);
+			BuildControls(cameraObject);
+			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
+			BuildFreeSpinUI(cameraObject);
+			BuildWindows(cameraObject);
+		}
+
+		static void BuildReels(GameObject cameraObject, GameObject prefabs)
+		{
+			GameObject reelsObject = Child(cameraObject, "ReelsManager");
+			reelsObject.AddComponent<AudioSource>();
+			ReelsManager reels = reelsObject.AddComponent<ReelsManager>();
+			Inspector.Set(reels, "reelDisplayPrefab", ReelPrefabs.Reel(prefabs));
+			Inspector.Set(reels, "symbolsPanel", Child(reelsObject, "SymbolsPanel").AddComponent<UIPanel>());
+			Inspector.Set(reels, "animConfig", ScriptableObject.CreateInstance<ReelAnimationConfiguration>());
+			Inspector.Set(reels, "expandingWildHandlerPrefab", ReelPrefabs.ExpandingWildHandler(prefabs));
+			Inspector.Set(reels, "expandingRowHanderPrefab", ReelPrefabs.ExpandingRowHandler(prefabs));
+			reels.reelSymbolPrefab = ReelPrefabs.Symbol(prefabs);
+			reels.motionBlurSymbolPrefab = ReelPrefabs.MotionBlurSymbol(prefabs);
+			reels.highlightersPanel = Child(reelsObject, "HighlightersPanel").AddComponent<UIPanel>();
+			reels.spinLoopsSounds = new AudioClip[] { new AudioClip() };
+			reels.spinDirectionsNormal = new ReelsManager.SpinDirectionPattern[] { Pattern(1), Pattern(-1) };
+			reels.spinDirectionsFreespin = new ReelsManager.SpinDirectionPattern[] { Pattern(1), Pattern(-1), Pattern(1), Pattern(-1) };
+
+			GameObject fxObject = Child(reelsObject, "ReelFX");
+			ReelFX.ReelFXRoot fx = fxObject.AddComponent<ReelFX.ReelFXRoot>();
+			Inspector.Set(fx, "foregroundOnTop", FXPanel(fxObject, "ForegroundOnTop"));
+			Inspector.Set(fx, "foregroundMiddle", FXPanel(fxObject, "ForegroundMiddle"));
+			Inspector.Set(fx, "background", FXPanel(fxObject, "Background"));
+			reels.reelFX = fx;
+
+			GameObject linesParent = Child(cameraObject, "LinesPanel");
+			GameObject linesRoot = Child(linesParent, "LinesRoot");
+			linesRoot.tag = "Lines";
+			LinesManager lines = Child(cameraObject, "LinesManager").AddComponent<LinesManager>();
+			lines.linesRoot = linesRoot;
+			Inspector.Set(lines, "lineMaterial", new Material((Shader)null));
+			Inspector.Set(lines, "lineColor", new Color[] { Color.white, Color.red, Color.green, Color.blue, Color.yellow });
+
+			WinBoxes winBoxes = Child(cameraObject, "WinBoxes").AddComponent<WinBoxes>();
+			winBoxes.winBoxPrefab = ReelPrefabs.WinBox(prefabs);
+			GameObject darken = Child(cameraObject, "DarkenReels");
+			winBoxes.darkenBG = darken.AddComponent<UISprite>();
+			darken.SetActive(false);
+
+			Child(cameraObject, "ReelWinCycler").AddComponent<ReelWinCycler>();
+			Child(cameraObject, "SymbolPositions2D").AddComponent<SymbolPositions2D>();
+			FlyingExpSymbolHandler flyingExp = Child(cameraObject, "FlyingExpSymbolHandler").AddComponent<FlyingExpSymbolHandler>();
+			flyingExp.flyingExpSymbolPrefb = ReelPrefabs.MotionBlurSymbol(prefabs).gameObject;
+			flyingExp.flyingExpSymbolPrefb.name = "FlyingExpSymbol";
+			Inspector.Serialized(flyingExp.flyingExpSymbolPrefb.AddComponent<FlyToTarget>());
+			flyingExp.winBoxes = winBoxes;
+		}
+
+		// One spin direction for every reel (the machines have 3 or 5 reels).
+		static ReelsManager.SpinDirectionPattern Pattern(int direction)
+		{
+			ReelsManager.SpinDirectionPattern pattern = new ReelsManager.SpinDirectionPattern();
+			pattern.pattern = new int[] { direction, direction, direction, direction, direction };
+			return pattern;
+		}
+
+		static ReelFX.ReelFXPanel FXPanel(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<UIPanel>();
+			return go.AddComponent<ReelFX.ReelFXPanel>();
+		}
+
+		// The HUD (credits, level, XP bar, total bet, last win, jackpot) and the spin controls.
+		static void BuildControls(GameObject cameraObject)
+		{
+			GameObject controls = Child(cameraObject, "GameControlUI");
+			GameControlUI ui = controls.AddComponent<GameControlUI>();
+
+			GameObject credits = Child(controls, "CreditsLabel");
+			credits.AddComponent<UILabel>();
+			credits.AddComponent<DebugSetLabelToPlayerStat>();
+			ui.levelLabel = Label(controls, "LevelLabel");
+			ui.expLabel = Label(controls, "XPLabel");
+			ui.nextLevelLabel = Label(controls, "NextLevelLabel");
+			GameObject bar = Child(controls, "XPBar");
+			bar.tag = "RubyExpBar";
+			ui.expSlider = bar.AddComponent<UISlider>();
+			ui.expSlider.foreground = Child(bar, "Foreground").transform;
+			ui.expSliderEffect = bar.AddComponent<SliderParticleEffect>();
+			ui.expSliderEffect.energyOrbs = Child(bar, "EnergyOrbs").AddComponent<ParticleSystem>();
+
+			GameObject totalBet = Child(controls, "TotalBetLabel");
+			totalBet.AddComponent<TotalBetLabel>().betLabel = totalBet.AddComponent<UILabel>();
+			totalBet.GetComponent<TotalBetLabel>().converToMetric = false;
+			GameObject lastWin = Child(controls, "LastWinLabel");
+			lastWin.AddComponent<UILabel>();
+			lastWin.AddComponent<LastWinLabel>();
+			GameObject jackpot = Child(controls, "Jackpot");
+			UIJackpot uiJackpot = jackpot.AddComponent<UIJackpot>();
+			uiJackpot.jackpotLabel = Label(jackpot, "JackpotLabel");
+			ui.uiJackPot = uiJackpot;
+
+			GameObject spin = Button(controls, "SpinButton");
+			spin.AddComponent<SpinButton>().spinLabel = Label(spin, "SpinLabel");
+			Button(controls, "BetPlus").AddComponent<BetPlusMinusButton>().plusOrMinus = BetPlusMinusButton.PlusOrMinus.Plus;
+			Button(controls, "BetMinus").AddComponent<BetPlusMinusButton>().plusOrMinus = BetPlusMinusButton.PlusOrMinus.Minus;
+			GameObject betList = Child(controls, "BetList");
+			betList.AddComponent<BoxCollider>();
+			UIPopupList popup = betList.AddComponent<UIPopupList>();
+			BetPopupList bets = betList.AddComponent<BetPopupList>();
+			bets.betPopupLabel = Label(betList, "BetLabel");
+			popup.textLabel = bets.betPopupLabel;
+			GameObject maxBet = Button(controls, "MaxBet");
+			maxBet.tag = "MaxBet";
+			maxBet.AddComponent<MaxBetButton>();
+			ui.maxBetButton = maxBet.GetComponent<UIButton>();
+			GameObject lines = Button(controls, "Lines");
+			lines.AddComponent<LinesButton>().linesLabel = Label(lines, "LinesLabel");
+			GameObject auto = Child(controls, "AutoSpin");
+			auto.AddComponent<BoxCollider>();
+			auto.AddComponent<UICheckbox>().startsChecked = false;
+			ButtonAutoSpin autoSpin = auto.AddComponent<ButtonAutoSpin>();
+			autoSpin.showWhenOn = Child(auto, "On").transform;
+			autoSpin.showWhenOff = Child(auto, "Off").transform;
+			Inspector.Serialized(Button(controls, "BackToMenu").AddComponent<ButtonBackToMenu>());
+
+			ui.bonusSpinCount = Child(controls, "BonusSpinCount");
+			ui.bonusSpinsRemainingLabel = Label(ui.bonusSpinCount, "BonusSpinsLabel");
+			ui.bonusSpinCount.SetActive(false);
+		}
+
+		// The free-spin UI; the Five Star machine's star bar shows only on that machine.
+		static void BuildFreeSpinUI(GameObject cameraObject)
+		{
+			GameObject go = Child(cameraObject, "FreeSpinUI");
+			FreeSpinUI freeSpinUI = go.AddComponent<FreeSpinUI>();
+			GameObject starBar = Child(go, "FiveStarFillBar");
+			ShowBasedOnReelSet onlyFiveStar = starBar.AddComponent<ShowBasedOnReelSet>();
+			onlyFiveStar.onlyShowIfReelSet = SlotMachine.MachineType.FiveStar;
+			onlyFiveStar.destroySelf = true;
+			FiveStarFillBar fill = starBar.AddComponent<FiveStarFillBar>();
+			for (int i = 0; i < fill.filledStars.Length; i++)
+			{
+				GameObject star = Child(starBar, "Star" + i);
+				fill.filledStars[i] = star.AddComponent<FiveStarFilledSprite>();
+				fill.filledStars[i].wildActivate = Child(star, "Wild").transform;
+				fill.filledStars[i].flyToPoint = star.transform;
+			}
+			freeSpinUI.fiveStarsFillBar = fill;
+		}
+
+		// The window queue; its children are the popups (inactive until shown), found by ConnectionlessPopupManager.
+		static void BuildWindows(GameObject cameraObject)
+		{
+			GameObject backgrounds = Child(cameraObject, "WindowBackgrounds");
+			GameObject windows = Child(cameraObject, "Windows");
+			OtherWindowsManager manager = windows.AddComponent<OtherWindowsManager>();
+			windows.AddComponent<ConnectionlessPopupManager>();
+			Inspector.Set(manager, "backgroundFull", Background(backgrounds, "BackgroundFull"));
+			Inspector.Set(manager, "backgroundBanner", Background(backgrounds, "BackgroundBanner"));
+			Inspector.Set(manager, "backgroundGame", Background(backgrounds, "BackgroundGame"));
+			Inspector.Set(manager, "backgroundClickStop", Background(backgrounds, "BackgroundClickStop"));
+
+			LevelUpWindow(windows);
+			GameObject outOfCredits = Window(windows, "OutOfCreditsMessage");
+			outOfCredits.AddComponent<OutOfCreditsMessage>();
+			Label(outOfCredits, "Message").text = "Out of credits";
+			UIButtonMessage close = Button(outOfCredits, "Close").AddComponent<UIButtonMessage>();
+			close.target = outOfCredits;
+			close.functionName = "OnClosePressed";
+
+			BigWinWindow(windows);
+			GameObject maxBetUI = Window(windows, "DalneVexMaxBetUI");
+			maxBetUI.AddComponent<DalneVexMaxBetUI>().amountLabel = Label(maxBetUI, "AmountLabel");
+			GameObject fiveOfAKind = Window(windows, "FiveOfAKind");
+			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
+			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
+			RatingsWindow(windows);
+		}
+
+		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes
+		// itself once the count-up and its closing tweens are over.
+		static void BigWinWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "DalneVexEffect");
+			window.GetComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Game;
+			DalneVexEffect effect = window.AddComponent<DalneVexEffect>();
+			effect.dalneVexCrescendoData = Resources.Load<TextAsset>("game/Slots/DalneVexCrescendo");
+			effect.coinLabel = Label(window, "CoinLabel");
+			effect.panel = Child(window, "Panel");
+			effect.textGroup = Child(window, "Text");
+			effect.textLabel = Child(effect.textGroup, "Word").AddComponent<EasyFontTextMesh>();
+			effect.glowLabel = Child(effect.textGroup, "Glow").AddComponent<EasyFontTextMesh>();
+			effect.coinParticles = Child(window, "Coins").AddComponent<ParticleSystem>();
+			GameObject bar = Child(window, "Bar");
+			effect.sliderBar = bar.AddComponent<UISlider>();
+			effect.sliderFill = Child(bar, "Fill").AddComponent<UISprite>();
+			effect.audioSource = window.AddComponent<AudioSource>();
+			effect.biggestDalneVexLabel = Label(window, "BiggestLabel");
+			window.AddComponent<DisableSelfTimer>().time = 12f;
+		}
+
+		// The rate-us / recommend prompts the big-win window opens when it closes (from level 8).
+		static void RatingsWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "RatingsFlow");
+			RatingsFlow ratings = window.AddComponent<RatingsFlow>();
+			foreach (string part in new string[] { "WouldYouRecommendWindow", "RecommendWindow", "AreYouEnjoyingWindow", "ImprovementWindow", "ImprovementReceipt", "RateUsPrompt", "PlusOneBackstop" })
+			{
+				GameObject go = Child(window, part);
+				go.SetActive(false);
+				Inspector.Set(ratings, part, go);
+			}
+			Inspector.Set(ratings, "ReceiptThankYou", Label(window, "ReceiptThankYou"));
+			Inspector.Set(ratings, "ReceiptAmount", Label(window, "ReceiptAmount"));
+		}
+
+		static void LevelUpWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "LevelupPopup");
+			LevelupPopup popup = window.AddComponent<LevelupPopup>();
+			Inspector.Set(popup, "levelLabel", Label(window, "LevelLabel"));
+			TweenScale scale = window.AddComponent<TweenScale>();
+			scale.enabled = false;
+			Inspector.Set(popup, "windowScaleTween", scale);
+			GameObject clusterObject = Child(window, "Rewards");
+			LevelUpRewardCluster cluster = clusterObject.AddComponent<LevelUpRewardCluster>();
+			cluster.freeCurrencyLabel = Label(clusterObject, "FreeCurrencyLabel");
+			GameObject reward = Child(clusterObject, "RewardLabel");
+			reward.AddComponent<UILabel>();
+			cluster.rewardCountUpLabel = reward.AddComponent<CountUpLabel>();
+			Inspector.Set(popup, "rewardsCluster", cluster);
+			Inspector.Set(popup, "collectButton", Button(window, "Collect").GetComponent<UIButton>());
+		}
+
+		static GameObject Window(GameObject windows, string name)
+		{
+			GameObject go = Child(windows, name);
+			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject Background(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<UISprite>();
+			go.AddComponent<TweenAlpha>().enabled = false;
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

@@ -1,0 +1,240 @@
+// Stand-in for the game server: a small HTTP server on 127.0.0.1 (a free port) that keeps the players, clubs and events sent to it, answers only the paths the game calls, and validates no purchase or subscription.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using MiniJSON;
+
+namespace GameServer
+{
+	public static class Server
+	{
+		static HttpListener listener;
+		static string url;
+		static readonly Random random = new Random();
+		static int lastPlayerId;
+
+		static readonly Dictionary<string, Dictionary<string, object>> players = new Dictionary<string, Dictionary<string, object>>();
+		static readonly Dictionary<string, Dictionary<string, object>> clubs = new Dictionary<string, Dictionary<string, object>>();
+		static readonly List<object> events = new List<object>();
+
+		// Starts the server once per process and returns its base URL ("http://127.0.0.1:<port>").
+		public static string Start()
+		{
+			if (url != null)
+			{
+				return url;
+			}
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			url = "http://127.0.0.1:" + port;
+			listener = new HttpListener();
+			listener.Prefixes.Add(url + "/");
+			listener.Start();
+			Thread thread = new Thread(Serve);
+			thread.IsBackground = true;
+			thread.Start();
+			return url;
+		}
+
+		static void Serve()
+		{
+			while (true)
+			{
+				HttpListenerContext context = listener.GetContext();
+				HttpListenerRequest request = context.Request;
+				string method = request.Headers["X-HTTP-Method-Override"] ?? request.HttpMethod;
+				string body;
+				using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+				{
+					body = reader.ReadToEnd();
+				}
+				Dictionary<string, object> data = Json.Deserialize(body) as Dictionary<string, object> ?? new Dictionary<string, object>();
+				Dictionary<string, object> answer = Answer(method, request.Url.AbsolutePath.TrimEnd('/'), data);
+				HttpListenerResponse response = context.Response;
+				if (answer == null)
+				{
+					response.StatusCode = 404;
+					answer = new Dictionary<string, object>();
+				}
+				byte[] bytes = Encoding.UTF8.GetBytes(Json.Serialize(answer));
+				response.ContentType = "application/json";
+				response.ContentLength64 = bytes.Length;
+				response.OutputStream.Write(bytes, 0, bytes.Length);
+				response.Close();
+			}
+		}
+
+		// The answer to one request, or null for a path the game does not call (404).
+		static Dictionary<string, object> Answer(string method, string path, Dictionary<string, object> data)
+		{
+			string[] parts = path.Split('/');
+			string id = parts.Length > 3 ? parts[3] : null;
+			if (parts.Length < 3 || parts.Length > 4 || parts[1] != "api")
+			{
+				return null;
+			}
+			switch (parts[2] + " " + method)
+			{
+			case "players POST":
+				if (id == null)
+				{
+					lastPlayerId++;
+					return NewPlayer(lastPlayerId.ToString(), data);
+				}
+				return id == "import" ? Import(data) : null;
+			case "players PUT":
+				return id != null ? UpdatePlayer(id, data) : null;
+			case "clubs PUT":
+				return id != null ? Contribute(id, data) : null;
+			case "clubs GET":
+				return id != null ? Leaderboard(id) : null;
+			case "events POST":
+				events.Add(data);
+				return data;
+			case "purchases POST":
+			case "subscriptions POST":
+				return Pair("validated", false);
+			case "subscriptions PUT":
+				Dictionary<string, object> answer = Pair("success", false);
+				answer["subscription"] = new Dictionary<string, object>();
+				return answer;
+			case "byoc_tournaments GET":
+				// The server holds no tournament definitions; the game keeps its own.
+				return Pair("success", false);
+			}
+			return null;
+		}
+
+		// A new player: the server gives the support id and link code.
+		static Dictionary<string, object> NewPlayer(string id, Dictionary<string, object> data)
+		{
+			Dictionary<string, object> player = new Dictionary<string, object>(data);
+			player["id"] = id;
+			player["support"] = string.Format("{0:0000}-{1:0000}-{2:0000}", random.Next(10000), random.Next(10000), players.Count + 1);
+			player["link_code"] = random.Next(1000000).ToString("000000");
+			players[id] = player;
+			return player;
+		}
+
+		// Keeps what is sent; the id, support id and link code stay the server's. An id the server
+		// does not know (a server started since) is kept as a new player under that id.
+		static Dictionary<string, object> UpdatePlayer(string id, Dictionary<string, object> data)
+		{
+			Dictionary<string, object> player;
+			if (!players.TryGetValue(id, out player))
+			{
+				player = NewPlayer(id, data);
+			}
+			foreach (KeyValuePair<string, object> pair in data)
+			{
+				if (pair.Key != "id" && pair.Key != "support" && pair.Key != "link_code")
+				{
+					player[pair.Key] = pair.Value;
+				}
+			}
+			return player;
+		}
+
+		// The player saved under this support id and link code, or not found.
+		static Dictionary<string, object> Import(Dictionary<string, object> data)
+		{
+			foreach (Dictionary<string, object> player in players.Values)
+			{
+				if (Equals(player["support"], data.GetValueOrDefault("support")) && Equals(player["link_code"], data.GetValueOrDefault("link_code")))
+				{
+					return player;
+				}
+			}
+			return null;
+		}
+
+		// Each player has a club of their own; what the player sends is kept and a contribution adds
+		// to the club's score. The server gives no bonuses.
+		static Dictionary<string, object> Contribute(string id, Dictionary<string, object> data)
+		{
+			Dictionary<string, object> club = Club(id);
+			Dictionary<string, object> member = (Dictionary<string, object>)((List<object>)club["members"])[0];
+			member["name"] = data.GetValueOrDefault("name", member["name"]);
+			member["avatar"] = data.GetValueOrDefault("avatar", member["avatar"]);
+			member["fbid"] = data.GetValueOrDefault("fbid", member["fbid"]);
+			int contribution = Convert.ToInt32(data.GetValueOrDefault("contribution", 0));
+			member["contribution"] = (int)member["contribution"] + contribution;
+			club["score"] = (int)club["score"] + contribution;
+			club["ranked_on"] = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			club["leaderboard_rank"] = Rank(club);
+			return club;
+		}
+
+		// The clubs ranked by score: the whole list and its top ten.
+		static Dictionary<string, object> Leaderboard(string id)
+		{
+			Dictionary<string, object> club = Club(id);
+			List<Dictionary<string, object>> ranked = Ranked();
+			List<object> leaderboard = new List<object>();
+			foreach (Dictionary<string, object> each in ranked)
+			{
+				Dictionary<string, object> row = Pair("name", each["name"]);
+				row["score"] = each["score"];
+				leaderboard.Add(row);
+			}
+			Dictionary<string, object> answer = Pair("success", true);
+			answer["leaderboard_rank"] = ranked.IndexOf(club) + 1;
+			answer["leaderboard"] = leaderboard;
+			answer["leaderboard_top"] = leaderboard.GetRange(0, Math.Min(10, leaderboard.Count));
+			return answer;
+		}
+
+		static Dictionary<string, object> Club(string id)
+		{
+			Dictionary<string, object> club;
+			if (!clubs.TryGetValue(id, out club))
+			{
+				Dictionary<string, object> member = Pair("me", true);
+				member["id"] = id;
+				member["name"] = "";
+				member["avatar"] = 0;
+				member["fbid"] = "";
+				member["vip"] = 0;
+				member["contribution"] = 0;
+				member["mvp_bonus"] = 0;
+				club = Pair("success", true);
+				club["name"] = "Club " + id;
+				club["score"] = 0;
+				club["rank_bonus"] = 0;
+				club["current_bonus"] = 0;
+				club["previous_bonus"] = 0;
+				club["members"] = new List<object> { member };
+				club["commendables"] = new List<object>();
+				club["commendations"] = new List<object>();
+				club["ranked_on"] = DateTime.UtcNow.ToString("yyyy-MM-dd");
+				clubs[id] = club;
+			}
+			return club;
+		}
+
+		static List<Dictionary<string, object>> Ranked()
+		{
+			List<Dictionary<string, object>> ranked = new List<Dictionary<string, object>>(clubs.Values);
+			ranked.Sort((a, b) => ((int)b["score"]).CompareTo((int)a["score"]));
+			return ranked;
+		}
+
+		static int Rank(Dictionary<string, object> club)
+		{
+			return Ranked().IndexOf(club) + 1;
+		}
+
+		static Dictionary<string, object> Pair(string key, object value)
+		{
+			Dictionary<string, object> answer = new Dictionary<string, object>();
+			answer[key] = value;
+			return answer;
+		}
+	}
+}

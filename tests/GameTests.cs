@@ -231,6 +231,11 @@ public class GameTests : IDisposable
 		session.Wait(3f);
 		Assert.Null(session.Label("LevelupPopup/LevelLabel"));
 		Assert.Equal(Shown(App.Player.credits), session.Label("CreditsLabel"));
+
+		// FiveStar unlocks at level 2: back in the lobby it opens.
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		EnterMachine(session, "FiveStar");
 		Assert.Equal("", Errors());
 	}
 

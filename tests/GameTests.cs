@@ -23,17 +23,10 @@ public class GameTests : IDisposable
 		Console.SetOut(console);
 	}
 
-	static string NewDataFolder()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "slots-test-" + Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		return dir;
-	}
-
 	// A returning player with this level, credits and experience (their saved data), in the lobby.
 	static Session ReturningPlayer(int level, decimal credits, decimal experience)
 	{
-		string data = NewDataFolder();
+		string data = StartTests.NewDataFolder();
 		Session.Boot(data, 3);
 		PlayerPrefs.SetInt("player_level", level);
 		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));

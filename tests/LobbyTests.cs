@@ -6,17 +6,10 @@ using Xunit;
 
 public class LobbyTests
 {
-	static string NewDataFolder()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "slots-test-" + Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		return dir;
-	}
-
 	[Fact]
 	public void TappingAnUnlockedMachineOpensItsGame()
 	{
-		Session session = Session.Boot(NewDataFolder(), 1);
+		Session session = Session.Boot(StartTests.NewDataFolder(), 1);
 		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
 
 		Assert.True(session.Tap("MachineDisplayRoot_Stacked"));
@@ -29,7 +22,7 @@ public class LobbyTests
 	[Fact]
 	public void ALockedMachineShowsItsLevelAndDoesNotOpen()
 	{
-		Session session = Session.Boot(NewDataFolder(), 1);
+		Session session = Session.Boot(StartTests.NewDataFolder(), 1);
 		Assert.Equal("2", session.Label("MachineDisplayRoot_FiveStar/Locked/UnlockLevel"));
 		Assert.Null(session.Label("MachineDisplayRoot_ReelsOne/Locked/UnlockLevel"));
 
@@ -42,7 +35,7 @@ public class LobbyTests
 	[Fact]
 	public void MachinesOpenOnceThePlayerHasTheirLevel()
 	{
-		string data = NewDataFolder();
+		string data = StartTests.NewDataFolder();
 		Session.Boot(data, 1);
 		// A returning player who has reached level 4.
 		PlayerPrefs.SetInt("player_level", 4);

@@ -7,7 +7,8 @@ using Xunit;
 
 public class StartTests
 {
-	static string NewDataFolder()
+	// A fresh data folder for one session's PlayerPrefs.
+	internal static string NewDataFolder()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "slots-test-" + Path.GetRandomFileName());
 		Directory.CreateDirectory(dir);

@@ -1,4 +1,3 @@
-using System.IO;
 using EngineHost;
 using Start;
 using UnityEngine;

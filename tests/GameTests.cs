@@ -1,92 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using Start;
 using UnityEngine;
 using Xunit;
 
 // The slots game scene, entered from the lobby as a player does: spin, bet and lines, auto-spin, level up,
 // out of credits and back to the lobby.
-public class GameTests : IDisposable
+public class GameTests : PlayerTests
 {
-	readonly StringWriter log = new StringWriter();
-	readonly TextWriter console = Console.Out;
-
-	public GameTests()
-	{
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-	}
-
-	// A returning player with this level, credits and experience (their saved data), in the lobby.
-	static Session ReturningPlayer(int level, decimal credits, decimal experience)
-	{
-		string data = StartTests.NewDataFolder();
-		Session.Boot(data, 3);
-		PlayerPrefs.SetInt("player_level", level);
-		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
-		PlayerPrefs.SetString("player_experience", experience.ToString(CultureInfo.InvariantCulture));
-		PlayerPrefs.Save();
-		Session session = Session.Boot(data, 3);
-		// The lobby spawns its machine buttons over its first frames.
-		session.Wait(3f);
-		return session;
-	}
-
-	static void EnterMachine(Session session, string machine)
-	{
-		Assert.True(session.Tap("MachineDisplayRoot_" + machine), machine);
-		session.Wait(1.5f);
-		Assert.True(GameScene.Name == Application.loadedLevelName, machine + " not entered");
-		Assert.Equal(machine, LevelManager.CurrentLevel.levelName);
-	}
-
-	static decimal Number(string label)
-	{
-		return decimal.Parse(label, NumberStyles.Number, CultureInfo.CurrentCulture);
-	}
-
-	static string Shown(decimal value)
-	{
-		return value.ToString(Game.numberFormatInt);
-	}
-
-	// Taps spin and waits until the spin (and any free spins or respins it brings) is over and the button reads "spin!" again.
-	static void SpinAndWait(Session session)
-	{
-		Assert.True(session.Tap("SpinButton"));
-		WaitForSpinEnd(session);
-	}
-
-	static void WaitForSpinEnd(Session session)
-	{
-		int idle = 0;
-		for (float waited = 0f; waited < 90f && idle < 4; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-			idle = session.Label("SpinButton/SpinLabel") == "spin!" ? idle + 1 : 0;
-		}
-		Assert.Equal("spin!", session.Label("SpinButton/SpinLabel"));
-	}
-
-	string Errors()
-	{
-		List<string> errors = new List<string>();
-		foreach (string line in log.ToString().Split('\n'))
-		{
-			if (line.StartsWith("ERROR"))
-			{
-				errors.Add(line);
-			}
-		}
-		return string.Join("\n", errors);
-	}
-
 	[Fact]
 	public void ASpinTakesTheBetAndPaysTheWin()
 	{

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Start;
+using UnityEngine;
+using Xunit;
+
+// What the tests of the game's jobs share: the log they read errors from, a returning player in the lobby,
+// entering a machine and spinning as a player does.
+public abstract class PlayerTests : IDisposable
+{
+	readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected PlayerTests()
+	{
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+	}
+
+	// A returning player with this level, credits and experience (their saved data), in the lobby; the seed fixes the spins.
+	protected static Session ReturningPlayer(int level, decimal credits, decimal experience, int seed = 3)
+	{
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, seed);
+		PlayerPrefs.SetInt("player_level", level);
+		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString("player_experience", experience.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, seed);
+		// The lobby spawns its machine buttons over its first frames.
+		session.Wait(3f);
+		return session;
+	}
+
+	protected static void EnterMachine(Session session, string machine)
+	{
+		Assert.True(session.Tap("MachineDisplayRoot_" + machine), machine);
+		session.Wait(1.5f);
+		Assert.True(GameScene.Name == Application.loadedLevelName, machine + " not entered");
+		Assert.Equal(machine, LevelManager.CurrentLevel.levelName);
+	}
+
+	protected static decimal Number(string label)
+	{
+		return decimal.Parse(label, NumberStyles.Number, CultureInfo.CurrentCulture);
+	}
+
+	protected static string Shown(decimal value)
+	{
+		return value.ToString(Game.numberFormatInt);
+	}
+
+	// Taps spin and waits until the spin (and any free spins or respins it brings) is over and the button reads "spin!" again.
+	protected static void SpinAndWait(Session session)
+	{
+		Assert.True(session.Tap("SpinButton"));
+		WaitForSpinEnd(session);
+	}
+
+	protected static void WaitForSpinEnd(Session session)
+	{
+		int idle = 0;
+		for (float waited = 0f; waited < 90f && idle < 4; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+			idle = session.Label("SpinButton/SpinLabel") == "spin!" ? idle + 1 : 0;
+		}
+		Assert.Equal("spin!", session.Label("SpinButton/SpinLabel"));
+	}
+
+	protected string Errors()
+	{
+		List<string> errors = new List<string>();
+		foreach (string line in log.ToString().Split('\n'))
+		{
+			if (line.StartsWith("ERROR"))
+			{
+				errors.Add(line);
+			}
+		}
+		return string.Join("\n", errors);
+	}
+}

@@ -82,8 +82,8 @@ public class FiveStarFillBar : MonoBehaviour
 		if (reel < SlotsEngine.Instance.machine.numberOfReels - 1)
 		{
 			ReelsManager.Instance.reelFX.Stop<ReelFX.ReelFXTypeScrollingRainbow>(reel + 1);
+			FreeSpinUI.Instance.fiveStarsFillBar.filledStars[reel + 1].HideWild();
 		}
-		FreeSpinUI.Instance.fiveStarsFillBar.filledStars[reel + 1].HideWild();
 	}
 
 	private void OnFreeSpinsStart()

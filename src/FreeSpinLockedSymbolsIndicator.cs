@@ -35,6 +35,8 @@ public class FreeSpinLockedSymbolsIndicator : MonoBehaviour
 	/// </summary>
 	public void OnEnable()
 	{
+		NotificationCenter.DefaultCenter.AddObserver(this, "OnSpinStarted");
+		NotificationCenter.DefaultCenter.AddObserver(this, "OnSpinEnded");
 		NGUITools.SetActive(unlockedWild.gameObject, false);
 		NGUITools.SetActive(unlockedHigh.gameObject, false);
 		NGUITools.SetActive(lockedIn.gameObject, false);

@@ -687,7 +687,7 @@ public abstract class SlotMachine {
 			//do not retrigger
 			freespinFeatureTriggered = false;
 		}
-		freespinsGained = 10;
+		freespinsGained = freespinFeatureTriggered ? 10 : 0;
 		freespinHitCreditValue = payoutData[SlotMachine.SYMBOL_FREESPIN][numFreespinSymbols-2]*spinBetLevel*scatterPayoutMult;
 
 		for (int rNum=0; rNum<numberOfReels; rNum++) {

@@ -95,7 +95,7 @@ public class WaysOneSlotMachine : SlotMachine
 	protected override void TallyFreespinFeature ()
 	{
 		base.TallyFreespinFeature();
-		if (numFreespinSymbols >= freespinSymbolsToTrigger) 
+		if (freespinFeatureTriggered) 
 		{
 			freespinsGained = RandomSet.singleInRange(2, 4) * 5;
 		}

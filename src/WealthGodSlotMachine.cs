@@ -96,19 +96,29 @@ public class WealthGodSlotMachine : SlotMachine {
 		if (spinType == SpinType.FREESPIN)
 		{
 			currentReelData = 1;
+		}
+	}
+
+	// once a spin, not once per RNG retry of PrepMachine
+	protected override bool LoadNextToken ()
+	{
+		bool loaded = base.LoadNextToken ();
+		if (loaded && spinType == SpinType.FREESPIN)
+		{
 			freespinNumber ++;
 		}
+		return loaded;
 	}
 	
 	protected override void TallyFreespinFeature ()
 	{
 		base.TallyFreespinFeature();
 		
-		if (numFreespinSymbols == 4) 
+		if (freespinFeatureTriggered && numFreespinSymbols == 4) 
 		{
 			freespinsGained = 15;
 		}
-		if (numFreespinSymbols == 5) 
+		if (freespinFeatureTriggered && numFreespinSymbols == 5) 
 		{
 			freespinsGained = 25;
 		}	

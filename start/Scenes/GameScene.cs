@@ -157,6 +157,7 @@ namespace Start
 		{
 			GameObject go = Child(cameraObject, "FreeSpinUI");
 			FreeSpinUI freeSpinUI = go.AddComponent<FreeSpinUI>();
+			FreeSpinUIPrefab.Build(go, freeSpinUI);
 			GameObject starBar = Child(go, "FiveStarFillBar");
 			ShowBasedOnReelSet onlyFiveStar = starBar.AddComponent<ShowBasedOnReelSet>();
 			onlyFiveStar.onlyShowIfReelSet = SlotMachine.MachineType.FiveStar;

@@ -1,0 +1,73 @@
+// The free-spin prefab under the game scene's FreeSpinUI: the start bar ("N free spins" and its Spin 'Em button), the
+// status bar (spins left, total won, the 2x/3x signs, the locked-symbol indicator and the "spins gained" sign), the
+// bonus-star bar the flying stars fill, and the results window that ends the free spins.
+using UnityEngine;
+
+namespace Start
+{
+	public static class FreeSpinUIPrefab
+	{
+		public static void Build(GameObject go, FreeSpinUI ui)
+		{
+			go.AddComponent<FreeSpinPrefab>();
+
+			GameObject startObject = Child(go, "FreeSpinStartBar");
+			FreeSpinStartBar startBar = startObject.AddComponent<FreeSpinStartBar>();
+			startBar.spinsStartLabel = Label(startObject, "SpinsLabel");
+			GameObject spinEm = Child(startObject, "SpinEmButton");
+			startBar.buttonCollider = spinEm.AddComponent<BoxCollider>();
+			spinEm.AddComponent<UIButton>();
+			spinEm.AddComponent<FreeSpinSpinEmButton>();
+			TweenAlpha fade = startObject.AddComponent<TweenAlpha>();
+			fade.enabled = false;
+			fade.duration = 0.3f;
+			startBar.tweenAlphas = new TweenAlpha[] { fade };
+			ui.freeSpinStartBar = startBar;
+
+			GameObject statusObject = Child(go, "FreeSpinStatusBar");
+			FreeSpinStatusBar status = statusObject.AddComponent<FreeSpinStatusBar>();
+			status.spinsRemainingLabel = Label(statusObject, "SpinsRemaining");
+			UILabel won = Label(statusObject, "TotalWon");
+			status.spinsTotalWonLabel = won.gameObject.AddComponent<CountUpLabel>();
+			status.spinsTotalWonLabel.uiLabel = won;
+			status.freeSpin2XLabel = Child(statusObject, "2X");
+			status.freeSpin3XLabel = Child(statusObject, "3X");
+			status.oddsLabel = Label(statusObject, "Odds");
+			status.freeSpinCoinDestination = Child(statusObject, "CoinDestination");
+			GameObject lockedObject = Child(statusObject, "LockedSymbols");
+			FreeSpinLockedSymbolsIndicator locked = lockedObject.AddComponent<FreeSpinLockedSymbolsIndicator>();
+			locked.unlockedWild = Child(lockedObject, "Wild").transform;
+			locked.unlockedHigh = Child(lockedObject, "High").transform;
+			locked.lockedIn = Label(lockedObject, "LockedIn");
+			locked.respinsRemaining = Label(lockedObject, "RespinsRemaining");
+			status.freeSpinLockedSymbols = locked;
+			GameObject gained = Child(statusObject, "SpinsGained");
+			Inspector.Set(gained.AddComponent<ShowOnGainedSpins>(), "root", Child(gained, "Sign").transform);
+			ui.freeSpinStatusBar = status;
+
+			GameObject starsObject = Child(go, "BonusStarsBar");
+			BonusStarsBar stars = starsObject.AddComponent<BonusStarsBar>();
+			stars.stars = new GameObject[5];
+			for (int i = 0; i < stars.stars.Length; i++)
+			{
+				stars.stars[i] = Child(starsObject, "Star" + i);
+			}
+			ui.bonusStarsBar = stars;
+
+			ui.spinResultsWindow = Child(go, "FreeSpinResults");
+			ui.spinResultsLabel = Label(ui.spinResultsWindow, "TotalWon");
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

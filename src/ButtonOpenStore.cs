@@ -41,7 +41,7 @@ public class ButtonOpenStore : MonoBehaviour
 
 	void OnSpinEnded()
 	{
-		if (SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.NORMAL 
+		if (SlotsEngine.Instance.machine.NextToken() <= SlotMachine.SpinType.NORMAL
 		    || SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.FREESPIN)
 		{
 			button.isEnabled = true;

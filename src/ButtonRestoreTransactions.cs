@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class ButtonRestoreTransactions : MonoBehaviour
 {
-	void Start()
-	{
-		Hide();
-	}
-
 	void OnEnable()
 	{
 		if (PlayerPrefs.GetInt("player_restored", 1) != 1)        

@@ -18,6 +18,7 @@ public class GeneralPurchaseFailedHandler : SpecialPurchaseHandler
 
 	public override void HandlePurchaseFailed()
 	{
+		OtherWindowsManager.Instance.ShowWindow(_purchaseFailedWindow);
 	}
 
 	public override bool CanHandlePurchase(string id)

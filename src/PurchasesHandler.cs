@@ -103,7 +103,8 @@ public class PurchasesHandler
 
 	/// <summary>
 	/// Asks the store for earlier purchases that are still owned (the remove-ads upgrade) and hands
-	/// each one to SpecialPurchaseManager again; nothing is charged or counted twice.
+	/// each one to SpecialPurchaseManager again; nothing is charged or counted twice. With none, the
+	/// player is told so.
 	/// </summary>
 	public void RestorePreviousPurchases()
 	{
@@ -115,6 +116,10 @@ public class PurchasesHandler
 	private void OnPurchasesRestored(List<string> skus)
 	{
 		Debug.Log("PurchasesHandler. Restored purchases: " + skus.Count);
+		if (skus.Count == 0)
+		{
+			StoreController.GetInstance().ShowNotification("No purchases to restore", PromptType.OK, false);
+		}
 		foreach (string sku in skus)
 		{
 			PurchaseModel purchase = new PurchaseModel();

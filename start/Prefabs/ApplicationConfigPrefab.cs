@@ -15,6 +15,7 @@ namespace Start
 			{
 				ApplicationConfig config = ScriptableObject.CreateInstance<ApplicationConfig>();
 				config.serverUrl = serverUrl;
+				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "noAdsUpgrade", Value = "slots_noads" });
 				return config;
 			});
 		}

@@ -10,6 +10,7 @@ namespace Start
 		{
 			GameObject app = new GameObject("App");
 			app.AddComponent<App>();
+			StorePrefabs.Purchases();
 
 			GameObject splash = new GameObject("Splash");
 			splash.AddComponent<UIPanel>();

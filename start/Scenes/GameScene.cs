@@ -146,6 +146,7 @@ namespace Start
 			autoSpin.showWhenOn = Child(auto, "On").transform;
 			autoSpin.showWhenOff = Child(auto, "Off").transform;
 			Inspector.Serialized(Button(controls, "BackToMenu").AddComponent<ButtonBackToMenu>());
+			StorePrefabs.StoreButton(controls, PurchasePoints.Store_Game_Button);
 
 			ui.bonusSpinCount = Child(controls, "BonusSpinCount");
 			ui.bonusSpinsRemainingLabel = Label(ui.bonusSpinCount, "BonusSpinsLabel");

@@ -15,6 +15,7 @@ namespace Start
 
 			GameObject topBar = new GameObject("TopBar");
 			UILabel credits = Label(topBar, "Credits");
+			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");

@@ -7,10 +7,21 @@ namespace Billing
 	public static class StoreBilling
 	{
 		/// <summary>
-		/// Answers every purchase as failed, with the reason "User_Cancelled" (the game's
+		/// How the store answers a purchase: the stand-in's own answer, cancelled. Only a test may put a paid answer
+		/// here, from code in tests/.
+		/// </summary>
+		public static Action<string, Action<string, string, string>, Action<string, string>> Answer = Cancel;
+
+		public static void Purchase(string sku, Action<string, string, string> onPurchased, Action<string, string> onFailed)
+		{
+			Answer(sku, onPurchased, onFailed);
+		}
+
+		/// <summary>
+		/// Answers the purchase as failed, with the reason "User_Cancelled" (the game's
 		/// NativePurchaseErrorCode name); onPurchased (sku, token, packageName) is never called.
 		/// </summary>
-		public static void Purchase(string sku, Action<string, string, string> onPurchased, Action<string, string> onFailed)
+		public static void Cancel(string sku, Action<string, string, string> onPurchased, Action<string, string> onFailed)
 		{
 			Console.WriteLine("[Billing] purchase of " + sku + ": no store available, cancelled");
 			if (onFailed != null)

@@ -1,0 +1,158 @@
+// The store: the button that opens it (lobby and game), the StoreRoot prefab that StoreRoot loads on first use (the
+// store view, its credits packages, close, restore and no-ads buttons), and the persistent purchase handlers with the
+// windows a purchase answers with (failed, receipt, notice). Art is blank.
+using EngineHost;
+using UnityEngine;
+
+namespace Start
+{
+	public static class StorePrefabs
+	{
+		public static void Register()
+		{
+			Host.RegisterPrefab("prefabs/StoreRoot", StoreRoot);
+		}
+
+		// The store button of the lobby and of the game; the purchase point tells where the player bought from.
+		public static void StoreButton(GameObject parent, PurchasePoints point)
+		{
+			GameObject go = Child(parent, "StoreButton");
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			go.AddComponent<ButtonOpenStore>().category = Consumable.credits;
+			Inspector.Set(go.AddComponent<PurchasePointTracker>(), "currentPoint", point);
+		}
+
+		// Built in the first scene: SpecialPurchaseManager keeps itself and its handlers across scenes. Its windows are
+		// an extra root of the scene's window queue.
+		public static void Purchases()
+		{
+			GameObject go = new GameObject("Purchases");
+			go.SetActive(false);
+			go.AddComponent<RemoveAdsPurchasedHandler>();
+			go.AddComponent<PowerSpinPurchaseHandler>();
+			go.AddComponent<SpinWheelPurchaseHandler>();
+			go.AddComponent<ChestHandler>();
+			GeneralPurchaseFailedHandler failed = go.AddComponent<GeneralPurchaseFailedHandler>();
+			go.AddComponent<SpecialPurchaseManager>();
+			go.AddComponent<SpecialPurchasesManager>();
+
+			GameObject windows = Child(go, "PurchaseWindows");
+			windows.tag = "OtherWindows";
+			windows.AddComponent<ConnectionlessPopupManager>();
+			GameObject failedWindow = Window(windows, "PurchaseFailedWindow");
+			Label(failedWindow, "Message").text = Localization.Localize("purchase_failed", "Purchase failed");
+			Close(failedWindow, "OK");
+			Inspector.Set(failed, "_purchaseFailedWindow", failedWindow);
+			ErrorPopupWindow(windows);
+			ItemsGrantedWindow(windows);
+			go.SetActive(true);
+		}
+
+		static void ErrorPopupWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "ErrorPopup");
+			ErrorPopup popup = window.AddComponent<ErrorPopup>();
+			popup.titleLabel = Label(window, "Title");
+			popup.messageLabel = Label(window, "Message");
+			Close(window, "Continue", "OnContinueButtonPressed");
+		}
+
+		// The receipt: one group per kind of goods (credits, keys, eggs, power-ups), each a parent of its amount label.
+		static void ItemsGrantedWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "ItemsGrantedWindow");
+			ItemsGrantedWindow granted = window.AddComponent<ItemsGrantedWindow>();
+			Inspector.Set(granted, "Window", window);
+			Inspector.Set(granted, "GroupPositions", new Vector3[4]);
+			Inspector.Set(granted, "_MessageLabel", Label(window, "Title"));
+			foreach (string kind in new string[] { "Credits", "Keys", "Eggs", "Powerups", "Clubs" })
+			{
+				Inspector.Set(granted, "_" + kind + "Label", Label(Child(window, kind), "Amount"));
+			}
+			Inspector.Set(granted, "_VipNotification", Child(window, "VipNotification"));
+			Inspector.Set(granted, "_FreeEggNotification", Child(window, "FreeEggNotification"));
+			Close(window, "Collect", "CollectButtonPressed");
+		}
+
+		static Object StoreRoot()
+		{
+			GameObject root = new GameObject("StoreRoot");
+			StoreViewUI view = root.AddComponent<StoreViewUI>();
+			GameObject templates = Child(root, "Templates");
+			templates.SetActive(false);
+
+			GameObject window = Child(root, "StoreWindow");
+			view.storeWindow = window;
+			GameObject packages = Child(window, "Packages");
+			ScaledUpsell upsell = Inspector.Serialized(packages.AddComponent<ScaledUpsell>());
+			Inspector.Set(upsell, "consumableType", Consumable.credits);
+			Inspector.Set(upsell, "numberOfButtonsToDisplay", 3);
+			Inspector.Set(upsell, "displayNode", Child(packages, "Grid").AddComponent<UIGrid>());
+			Inspector.Set(upsell, "buttonPrefab", StoreItemButton(templates));
+
+			UIButtonMessage close = Button(window, "Close").AddComponent<UIButtonMessage>();
+			close.target = root;
+			close.functionName = "CloseStore";
+			Button(window, "Restore").AddComponent<ButtonRestoreTransactions>();
+			Button(window, "NoAds").AddComponent<NoAdsPopupButton>();
+			Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
+			window.SetActive(false);
+			return root;
+		}
+
+		static StoreItemButton StoreItemButton(GameObject parent)
+		{
+			GameObject go = Button(parent, "StoreItemButton");
+			StoreItemButton button = go.AddComponent<StoreItemButton>();
+			button.amountLabel = Label(go, "Amount");
+			button.priceLabel = Label(go, "Price");
+			button.falsePriceLabel = Label(go, "FalsePrice");
+			return button;
+		}
+
+		static GameObject Window(GameObject windows, string name)
+		{
+			GameObject go = Child(windows, name);
+			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
+			go.SetActive(false);
+			return go;
+		}
+
+		// A button that hides its window, after sending it the message if there is one.
+		static GameObject Close(GameObject window, string name, string message = null)
+		{
+			GameObject go = Button(window, name);
+			if (message != null)
+			{
+				UIButtonMessage send = go.AddComponent<UIButtonMessage>();
+				send.target = window;
+				send.functionName = message;
+			}
+			UIButtonActivate hide = go.AddComponent<UIButtonActivate>();
+			hide.target = window;
+			hide.state = false;
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

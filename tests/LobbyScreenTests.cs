@@ -23,6 +23,36 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void TheTransitionScreenShowsOnEachLoadAndTheMachineInfo()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.True(session.Tap("MachineDisplayRoot_Stacked/Info"));
+		Assert.True(Shown("TransitionUI (instanced)/MenuToGame/MachineStats(Clone)/Exit"));
+		Assert.Equal("• reel_stacked_info", session.Label("MenuToGame/MachineStats(Clone)/Features/Reels"));
+		Assert.True(session.Tap("MenuToGame/MachineStats(Clone)/Exit"));
+		Assert.False(Shown("TransitionUI (instanced)/MenuToGame"));
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+
+		Assert.True(session.Tap("MachineDisplayRoot_Stacked"));
+		Assert.True(Shown("TransitionUI (instanced)/MenuToGame/MachineStats(Clone)/Loading"));
+		Assert.False(Shown("TransitionUI (instanced)/MenuToGame/MachineStats(Clone)/Exit"));
+		session.Wait(1.5f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.True(session.Tap("BackToMenu"));
+		Assert.Equal("Back to the lobby", session.Label("TransitionUI (instanced)/GameToMenu/Label"));
+		session.Wait(4f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		Assert.False(Shown("TransitionUI (instanced)/GameToMenu"));
+		Assert.Equal("", Errors());
+	}
+
+	static bool Shown(string path)
+	{
+		GameObject go = EngineHost.Host.Find(path);
+		return go != null && go.activeInHierarchy;
+	}
+
 	static string CarouselNodeShowing(int node)
 	{
 		Transform pivot = GameObject.Find("Carousel/node" + node.ToString("000") + "/Pivot").transform;

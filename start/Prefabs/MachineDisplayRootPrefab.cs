@@ -39,7 +39,13 @@ namespace Start
 			locked.displayRoot = root;
 			Inspector.Set(locked, "levelLabel", Label(lockObject, "UnlockLevel"));
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked });
+			GameObject info = NGUITools.AddChild(go);
+			info.name = "Info";
+			info.AddComponent<BoxCollider>();
+			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
+			infoButton.displayRoot = root;
+
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton });
 			return go;
 		}
 

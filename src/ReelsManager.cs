@@ -617,9 +617,9 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 	/// </summary>
 	public void DoWindUpSpecialAnimations()
 	{
-		if (slotsEngine.machine.type == SlotMachine.MachineType.Casino)
+		CasinoDeluxeSlotMachine casinoMachine = slotsEngine.machine as CasinoDeluxeSlotMachine;
+		if (casinoMachine != null)
 		{
-			CasinoSlotMachine casinoMachine = slotsEngine.machine as CasinoSlotMachine;
 			
 			if (casinoMachine.winningStreak > 1)
 			{

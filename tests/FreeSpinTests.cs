@@ -50,4 +50,42 @@ public class FreeSpinTests : PlayerTests
 		Assert.Null(session.Label("FreeSpinStatusBar/SpinsRemaining"));
 		Assert.Equal("", Errors());
 	}
+	// Waits until the spin and what it brought are over: no token left and the engine idle.
+	static void WaitForFeatureEnd(Session session)
+	{
+		int idle = 0;
+		for (float waited = 0f; waited < 120f && idle < 8; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+			idle = SlotsEngine.Instance.IsIdle() && SlotsEngine.Instance.machine.NextToken() == SlotMachine.SpinType.NONE ? idle + 1 : 0;
+		}
+		Assert.Equal(8, idle);
+	}
+
+	[Fact]
+	public void ARespinRunsByItselfWithoutTheBetAndPays()
+	{
+		// Phoenix Deluxe: a win brings a respin at twice the pay, then three and five times, until a respin loses.
+		Session session = ReturningPlayer(70, 100000, 0, 7);
+		EnterMachine(session, "PhoenixDeluxe");
+		PlayerProperties stats = App.Player.Properties;
+		decimal bet = Number(session.Label("TotalBetLabel"));
+		decimal credits = App.Player.credits;
+		decimal won = stats.TotalWon;
+		decimal paid = stats.PaidSpins;
+
+		Assert.True(session.Tap("SpinButton"));
+		for (float waited = 0f; waited < 20f && SlotsEngine.Instance.machine.spinType != SlotMachine.SpinType.RESPIN; waited += 0.1f)
+		{
+			session.Wait(0.1f);
+		}
+		Assert.Equal(SlotMachine.SpinType.RESPIN, SlotsEngine.Instance.machine.spinType);
+		decimal wonBeforeRespins = stats.TotalWon;
+		Assert.True(wonBeforeRespins > won);
+		WaitForFeatureEnd(session);
+		Assert.Equal(paid + 1, stats.PaidSpins);
+		Assert.True(stats.TotalWon > wonBeforeRespins);
+		Assert.Equal(credits - bet + stats.TotalWon - won, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
 }

@@ -28,6 +28,7 @@ namespace Start
 			BuildControls(cameraObject);
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
+			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
 		}
 

@@ -495,6 +495,8 @@ public class BYOCTournamentManager : MonoSingleton<BYOCTournamentManager>
 			App.Player.Properties.TournamentWins++;
 		}
 		finishedTourneys.Remove (t);
+		lastSaved = DateTime.MinValue;
+		storeData ();
 	}
 
 	public void debugSpeedUpTourneys()

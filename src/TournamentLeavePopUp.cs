@@ -41,6 +41,10 @@ public class TournamentLeavePopUp : MonoBehaviour
 			{
 				rangePlaceLabel.text = playerPlace.ToString();
 			}
+			else if (playerPlace >= 4 && playerPlace <= 5)
+			{
+				rangePlaceLabel.text = "4 - 5";
+			}
 			else if (playerPlace >= 6 && playerPlace <= 10)
 			{
 				rangePlaceLabel.text = "6 - 10";
@@ -52,6 +56,10 @@ public class TournamentLeavePopUp : MonoBehaviour
 			else if (playerPlace >= 26 && playerPlace <= 50)
 			{
 				rangePlaceLabel.text = "26 - 50";
+			}
+			else
+			{
+				rangePlaceLabel.text = string.Empty;
 			}
 		}
 	}

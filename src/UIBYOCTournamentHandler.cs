@@ -91,7 +91,8 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
 			return;
 		}
 
-		if (status == TournamentStatus.enabled && currentTornament != null && currentTornament.getSecondsLeft() <= 0)
+		// Finished once the manager has ended it (and listed it to claim when it pays), so that it is paid once.
+		if (status == TournamentStatus.enabled && currentTornament != null && currentTornament.getSecondsLeft() <= 0 && !BYOCTournamentManager.Instance.getTournamentList().Contains(currentTornament))
 		{
 			status = TournamentStatus.finished;
 			ConnectionlessPopupManager.EnableWindow<TournamentResultsPopUp>(128, true);

@@ -22,6 +22,7 @@ namespace Start
 		{
 			GameObject go = new GameObject("Monolith");
 			go.AddComponent<ConnectionlessPopupManager>();
+			go.AddComponent<BYOCTournamentManager>();
 			GameObject betPrompt = new GameObject("BetPrompt");
 			betPrompt.transform.parent = go.transform;
 			Inspector.Serialized(betPrompt.AddComponent<BetPrompt>());

@@ -20,6 +20,7 @@ namespace GameServer
 		static readonly Dictionary<string, Dictionary<string, object>> players = new Dictionary<string, Dictionary<string, object>>();
 		static readonly Dictionary<string, Dictionary<string, object>> clubs = new Dictionary<string, Dictionary<string, object>>();
 		static readonly List<object> events = new List<object>();
+		static List<object> tournaments = new List<object>();
 
 		// Starts the server once per process and returns its base URL ("http://127.0.0.1:<port>").
 		public static string Start()
@@ -104,11 +105,21 @@ namespace GameServer
 				Dictionary<string, object> answer = Pair("success", false);
 				answer["subscription"] = new Dictionary<string, object>();
 				return answer;
+			case "byoc_tournaments PUT":
+				// The tournament definitions, as the game's BYOCTournamentDef reads them; none at first.
+				tournaments = data.GetValueOrDefault("tournaments") as List<object> ?? new List<object>();
+				return Tournaments();
 			case "byoc_tournaments GET":
-				// The server holds no tournament definitions; the game keeps its own.
-				return Pair("success", false);
+				return Tournaments();
 			}
 			return null;
+		}
+
+		static Dictionary<string, object> Tournaments()
+		{
+			Dictionary<string, object> answer = Pair("success", true);
+			answer["tournaments"] = tournaments;
+			return answer;
 		}
 
 		// A new player: the server gives the support id and link code.

@@ -1,0 +1,151 @@
+// The tournament parts of the lobby and the slots game: in the game, the BYOC tournament of the machine (its
+// handler, the standing HUD and the results and leave popups). The BYOCTournamentManager itself lives in the
+// Monolith (AppPrefabs), so its tournaments go on across scenes. Art is blank.
+using UnityEngine;
+
+namespace Start
+{
+	public static class TournamentPrefabs
+	{
+		public static void Game(GameObject cameraObject)
+		{
+			GameObject go = Child(cameraObject, "BYOCTournament");
+			UIBYOCTournamentHandler handler = go.AddComponent<UIBYOCTournamentHandler>();
+			handler.statsUI = StatsUI(go);
+
+			GameObject windows = Child(cameraObject, "TournamentWindows");
+			windows.AddComponent<ConnectionlessPopupManager>();
+			ResultsPopUp(windows);
+			LeavePopUp(windows);
+		}
+
+		// The standing: the prize pool, the player's place, points and time left, the rows around the player,
+		// the prizes by place and the other machines of the tournament.
+		static GlobalTournamentStatsUI StatsUI(GameObject parent)
+		{
+			GameObject go = Child(parent, "TournamentStats");
+			GlobalTournamentStatsUI stats = Inspector.Serialized(go.AddComponent<GlobalTournamentStatsUI>());
+			stats.hudTweenPos = go.AddComponent<TweenPosition>();
+			stats.hudTweenPos.enabled = false;
+			stats.prizePoolLabel = Label(go, "PrizePool");
+			stats.prizeMetricLabel = Label(go, "PrizeMetric");
+			stats.placeLabel = Label(go, "Place");
+			stats.placeOrdinal = Ordinal(go, "PlaceOrdinal");
+			stats.pointsLabel = Label(go, "Points");
+			stats.timeLabel = Label(go, "Time");
+			stats.moneyPlaceTooltip = Child(go, "MoneyPlaceTooltip");
+			stats.moneyPlaceTooltip.SetActive(false);
+			// The thumb menu starts closed (scaled down).
+			stats.thumbButton = Child(go, "Thumb");
+			stats.thumbButton.transform.localScale = Vector3.zero;
+			stats.thumbTweenScale = stats.thumbButton.AddComponent<TweenScale>();
+			stats.thumbTweenScale.enabled = false;
+			stats.thumbTweenRotation = stats.thumbButton.AddComponent<TweenRotation>();
+			stats.thumbTweenRotation.enabled = false;
+			for (int i = 0; i < stats.buttonTweenColors.Length; i++)
+			{
+				stats.buttonTweenColors[i] = Child(stats.thumbButton, "Button" + i).AddComponent<TweenColor>();
+				stats.buttonTweenColors[i].enabled = false;
+			}
+			GameObject rows = Child(go, "Players");
+			for (int i = 0; i < stats.players.Length; i++)
+			{
+				GameObject row = Child(rows, "Player" + i);
+				GlobalTournamentUIPlayer player = Inspector.Serialized(row.AddComponent<GlobalTournamentUIPlayer>());
+				player.placeLabel = Label(row, "Place");
+				player.placeOrdinal = Ordinal(row, "Ordinal");
+				player.pointLabel = Label(row, "Points");
+				player.nameLabel = Label(row, "Name");
+				player.coloredBackground = row.AddComponent<UISprite>();
+				stats.players[i] = player;
+			}
+			GameObject prizes = Child(go, "Prizes");
+			for (int i = 0; i < stats.prizeLabels.Length; i++)
+			{
+				stats.prizeLabels[i] = Label(prizes, "Prize" + i);
+			}
+			stats.logoTable = Child(go, "Machines").AddComponent<UITable>();
+			GameObject logo = Child(parent, "MachineLogo");
+			logo.SetActive(false);
+			logo.AddComponent<BoxCollider>();
+			InGameLoadLevel load = logo.AddComponent<InGameLoadLevel>();
+			load.decal = logo.AddComponent<UISprite>();
+			load.titleSprite = Child(logo, "Title").AddComponent<UISprite>();
+			stats.gameLogoPrefab = logo;
+			return stats;
+		}
+
+		// The end of the tournament: the place and the prize to collect (or to raise on the multiplier wheel).
+		static void ResultsPopUp(GameObject windows)
+		{
+			GameObject window = Window(windows, "TournamentResultsPopUp");
+			TournamentResultsPopUp popup = window.AddComponent<TournamentResultsPopUp>();
+			popup.placeLabel = Label(window, "Place");
+			popup.ordinal = Ordinal(window, "Ordinal");
+			popup.winGroup = Child(window, "Win");
+			popup.amountLabel = Label(popup.winGroup, "Amount");
+			popup.perkLabel = Label(window, "Perk");
+			popup.btnCollect = Message(popup.winGroup, "Collect", window, "Collect").transform;
+			popup.btnIncrease = Message(popup.winGroup, "Increase", window, "Increase");
+			Message(window, "Continue", window, "Continue");
+		}
+
+		// Leaving a tournament in a paying place: the place, its band and the prize that would be lost.
+		static void LeavePopUp(GameObject windows)
+		{
+			GameObject window = Window(windows, "TournamentLeavePopUp");
+			TournamentLeavePopUp popup = window.AddComponent<TournamentLeavePopUp>();
+			Inspector.Set(popup, "placeLabel", Label(window, "Place"));
+			Inspector.Set(popup, "placeOrdinalLabel", Ordinal(window, "Ordinal"));
+			Inspector.Set(popup, "rangePlaceLabel", Label(window, "Range"));
+			Inspector.Set(popup, "prizeAmountLabel", Label(window, "Prize"));
+			Inspector.Set(popup, "leaveButton", Button(window, "Leave"));
+			Message(window, "Stay", window, "CloseWindow");
+		}
+
+		static Ordinal Ordinal(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			Ordinal ordinal = go.AddComponent<Ordinal>();
+			ordinal.ordinalLabel = go.AddComponent<UILabel>();
+			return ordinal;
+		}
+
+		static GameObject Window(GameObject windows, string name)
+		{
+			GameObject go = Child(windows, name);
+			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject Message(GameObject parent, string name, GameObject target, string functionName)
+		{
+			GameObject go = Button(parent, name);
+			UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = functionName;
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

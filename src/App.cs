@@ -125,6 +125,7 @@ public class App : MonoBehaviour
 		Player.isNew = !playerSaved;
 
 		CreateComponents();
+		pririto.plugins.LocalNotificationsPlugin.Initialize(Config.gameName, true);
 	}
 
 	private void CreateComponents()

@@ -74,6 +74,12 @@ public abstract class PlayerTests : IDisposable
 		Assert.Equal("spin!", session.Label("SpinButton/SpinLabel"));
 	}
 
+	// Everything the game logged so far.
+	protected string Logged()
+	{
+		return log.ToString();
+	}
+
 	protected string Errors()
 	{
 		List<string> errors = new List<string>();

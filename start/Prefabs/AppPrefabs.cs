@@ -40,6 +40,7 @@ namespace Start
 			sounds.wins.smallWinSound = new AudioClip[] { new AudioClip() };
 			sounds.wins.midWinSound = new AudioClip[] { new AudioClip() };
 			sounds.wins.dalneVexSound = new AudioClip[] { new AudioClip() };
+			ServiceUI.Sounds(sounds);
 			return go;
 		}
 	}

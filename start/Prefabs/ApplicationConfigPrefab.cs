@@ -15,6 +15,7 @@ namespace Start
 			{
 				ApplicationConfig config = ScriptableObject.CreateInstance<ApplicationConfig>();
 				config.serverUrl = serverUrl;
+				config.supportEmail = "support@slots.example";
 				return config;
 			});
 		}

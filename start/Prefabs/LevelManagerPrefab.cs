@@ -42,6 +42,7 @@ namespace Start
 				level.machineType = type;
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
+				level.soundSet = ServiceUI.SoundSet(level.levelName);
 				levels.Add(level);
 			}
 			levelManager.levels = levels.ToArray();

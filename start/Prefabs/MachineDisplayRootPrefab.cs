@@ -39,7 +39,7 @@ namespace Start
 			locked.displayRoot = root;
 			Inspector.Set(locked, "levelLabel", Label(lockObject, "UnlockLevel"));
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked });
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, ServiceUI.LockedSound(go, root) });
 			return go;
 		}
 

@@ -58,10 +58,8 @@ public class Localization : MonoBehaviour
 				PlayerPrefs.SetString("Language", value);
 				Read(asset.text);
 			}
-			foreach (UILocalize loc in Object.FindObjectsOfType(typeof(UILocalize)))
-			{
-				if (loc.enabled) loc.Localize();
-			}
+			// As NGUI's UIRoot.Broadcast: every active object hears OnLocalize.
+			Engine.SendToAll("OnLocalize", this);
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's NGUITools: the hierarchy helpers the game uses; sound is silent.
+// Stand-in for NGUI's NGUITools: the hierarchy helpers the game uses; an audible sound goes to the (silent) SoundManager.
 using UnityEngine;
 
 public static class NGUITools
@@ -7,7 +7,8 @@ public static class NGUITools
 
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
 	{
-		return null;
+		volume *= soundVolume;
+		return clip != null && volume > 0.01f ? SoundManager.PlaySFX(clip, false, 0f, volume, pitch) : null;
 	}
 
 	public static GameObject AddChild(GameObject parent)

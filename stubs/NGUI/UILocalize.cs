@@ -11,6 +11,11 @@ public class UILocalize : MonoBehaviour
 		Localize();
 	}
 
+	void OnLocalize(Localization loc)
+	{
+		if (enabled) Localize();
+	}
+
 	public void Localize()
 	{
 		UIWidget w = GetComponent<UIWidget>();

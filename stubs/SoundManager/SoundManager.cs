@@ -1,4 +1,5 @@
-// Stand-in for SoundManagerPro's SoundManager: plays nothing audible; keeps the volume, mute, pause, crossfade and current-song state and the level sound connections.
+// Stand-in for SoundManagerPro's SoundManager: plays nothing audible; keeps the volume, mute, pause, crossfade and current-song state,
+// the level sound connections and the last sound effect played.
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -13,6 +14,7 @@ public class SoundManager : MonoBehaviour
 	public bool paused;
 	public float crossDuration;
 	public AudioClip currentSong;
+	public AudioClip lastSFX;
 	public List<SoundConnection> soundConnections = new List<SoundConnection>();
 
 	// The one in the scene (made on demand, kept across scene loads, gone with its world).
@@ -30,12 +32,18 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 
+	// The newest one (the game's prefab) takes over from one made on demand, keeping its settings.
 	private void Awake()
 	{
-		if (instance == null)
+		if (instance != null && instance != this)
 		{
-			instance = this;
+			volume = instance.volume;
+			musicMuted = instance.musicMuted;
+			paused = instance.paused;
+			Destroy(instance.gameObject);
 		}
+		instance = this;
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public static void Play(AudioClip song, bool loop = false, SongCallBack runOnEndFunction = null)
@@ -117,12 +125,16 @@ public class SoundManager : MonoBehaviour
 	// SoundDuckingSetting (src/SoundEnums.cs), which this assembly cannot name.
 	public static AudioSource PlaySFX(AudioClip clip, bool looping = false, float delay = 0f, float volume = float.MaxValue, float pitch = float.MaxValue, Vector3 location = default(Vector3), SongCallBack runOnEndFunction = null, System.Enum duckingSetting = null, float duckVolume = 0f, float duckPitch = 1f)
 	{
+		if (clip != null)
+		{
+			Instance.lastSFX = clip;
+		}
 		return null;
 	}
 
 	public static AudioSource PlayCappedSFX(AudioClip clip, string cappedID = null, float volume = float.MaxValue, float pitch = float.MaxValue, Vector3 location = default(Vector3), float delay = 0f)
 	{
-		return null;
+		return PlaySFX(clip);
 	}
 
 	public static AudioSource PlaySFXLoop(GameObject target, AudioClip clip, bool tillDestroy = true, float volume = float.MaxValue, float pitch = float.MaxValue, float maxDuration = 0f)

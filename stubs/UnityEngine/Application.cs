@@ -1,5 +1,7 @@
-// Stand-in for Unity's UnityEngine.Application: level loading through the host's scene builders, data paths and platform facts.
+// Stand-in for Unity's UnityEngine.Application: level loading through the host's scene builders, data paths and platform facts;
+// it records the URLs the game opens and whether it quit.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -9,6 +11,8 @@ namespace UnityEngine
 		public static string dataPath { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; }
+		internal static readonly List<string> openedURLs = new List<string>();
+		internal static bool quit;
 
 		public static RuntimePlatform platform
 		{
@@ -58,11 +62,13 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			Debug.Log("Application.OpenURL: " + url);
+			openedURLs.Add(url);
 		}
 
 		public static void Quit()
 		{
 			Engine.SendToAll("OnApplicationQuit", null);
+			quit = true;
 		}
 
 		public static void CaptureScreenshot(string filename, int superSize)

@@ -32,6 +32,9 @@ namespace EngineHost
 			Application.persistentDataPath = dataPath;
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
+			Application.openedURLs.Clear();
+			Application.quit = false;
+			AndroidJavaObject.calls.Clear();
 		}
 
 		public static void RegisterScene(string name, Action build)
@@ -90,6 +93,24 @@ namespace EngineHost
 		public static void PressKey(KeyCode k)
 		{
 			Input.Press(k);
+		}
+
+		// The URLs the game opened (Application.OpenURL), oldest first.
+		public static IList<string> OpenedURLs
+		{
+			get { return Application.openedURLs.AsReadOnly(); }
+		}
+
+		// The calls the game made on the device's services (method name, then arguments), oldest first.
+		public static IList<string[]> DeviceCalls
+		{
+			get { return AndroidJavaObject.calls.AsReadOnly(); }
+		}
+
+		// Whether the game called Application.Quit.
+		public static bool HasQuit
+		{
+			get { return Application.quit; }
 		}
 
 		// Live scene objects (not prefabs, not destroyed), active or not.

@@ -1,0 +1,194 @@
+// The service parts of the lobby and game scenes: the game's sounds and music, the settings window (sound,
+// notifications and high-roller toggles, languages, help and support) and its button. Art and audio are blank.
+using pririto.plugins;
+using UnityEngine;
+
+namespace Start
+{
+	public static partial class ServiceUI
+	{
+		// In both scenes: the languages the scene hands Localization, the sound state, high-roller mode and the settings.
+		public static GameObject Build(GameObject windows)
+		{
+			GameObject services = new GameObject("Services");
+			GameObject templates = Child(services, "Templates");
+			templates.SetActive(false);
+			Localization localization = services.AddComponent<Localization>();
+			localization.startingLanguage = "English";
+			localization.languages = new TextAsset[] { Resources.Load<TextAsset>("Localization/English"), Resources.Load<TextAsset>("Localization/Deutsch") };
+			services.AddComponent<SoundStateManager>();
+			services.AddComponent<HighRollerManager>();
+
+			GameObject settings = Window(windows, "Settings");
+			Text(settings, "Title", "Settings");
+			ToggleableButton sound = Toggle(settings, "Sound", null, null);
+			Inspector.Set(sound, "isSavedState", true);
+			Inspector.Set(sound, "savedStateKey", "AudioPlaybackEnabled");
+			Inspector.Set(sound, "notificationName", "OnSoundOnOffToggled");
+			Toggle(settings, "Notifications", "NotifyOn", "NotifyOff").gameObject.AddComponent<PushNotifier>().PushType = NotificationType.ALL;
+			GameObject highRoller = Button(settings, "HighRoller");
+			highRoller.AddComponent<ButtonToggleHighRoller>();
+			Text(highRoller, "Label", "HighRoller");
+			ShowOnHighRoller(highRoller, Text(highRoller, "Enabled", "On").gameObject, true);
+			ShowOnHighRoller(highRoller, Text(highRoller, "Disabled", "Off").gameObject, false);
+
+			GameObject languages = Window(windows, "Languages");
+			GameObject grid = Child(languages, "Grid");
+			grid.AddComponent<UIGrid>();
+			LanguageRadioButtons radio = grid.AddComponent<LanguageRadioButtons>();
+			radio.windowRoot = languages.transform;
+			GameObject choice = Child(templates, "LanguageChoice");
+			choice.AddComponent<BoxCollider>();
+			radio.buttonPrefab = choice.AddComponent<UICheckbox>();
+			Label(choice, "Label");
+			Button(settings, "Language", "Language").AddComponent<UIButtonActivate>().target = languages;
+
+			Button(settings, "FAQ", "FAQ").AddComponent<ButtonOpenFAQs>();
+			Inspector.Serialized(Button(settings, "Support", "Support").AddComponent<ButtonOpenHelpShift>());
+			Inspector.Serialized(Button(settings, "Email", "Email").AddComponent<OpenEmailButton>());
+			CloseButton(settings);
+
+			GameObject open = Button(services, "SettingsButton", "Settings");
+			open.AddComponent<ButtonSounds>();
+			open.AddComponent<SettingsAndHelpButton>().settingsWindow = settings;
+			return services;
+		}
+
+		// The sound bank's clips and its SoundManager's music (the lobby's, and the music that picks it for the scene).
+		public static void Sounds(SlotsSounds sounds)
+		{
+			sounds.general.buttonClick = Clip("ButtonClick");
+			sounds.general.buttonBackClick = Clip("ButtonBackClick");
+			sounds.general.popupOpen = Clip("PopupOpen");
+			sounds.general.popupClose = Clip("PopupClose");
+			sounds.soundManagerPrefab.soundConnections.Add(new SoundConnection("MainMenu", Clip("MainMenuMusic")));
+			sounds.soundManagerPrefab.gameObject.AddComponent<SoundMusicManager>();
+		}
+
+		// Each machine's sound set: its background music and the reels' spinning loops.
+		public static MachineSoundSet SoundSet(string levelName)
+		{
+			MachineSoundSet set = ScriptableObject.CreateInstance<MachineSoundSet>();
+			set.backgroundMusic = Clip(levelName + "Music");
+			for (int i = 0; i < set.spinningSounds.Length; i++)
+			{
+				set.spinningSounds[i] = Clip(levelName + "Spin" + i);
+			}
+			return set;
+		}
+
+		// The machine button's sound when a locked machine is tapped.
+		public static MachineDisplay LockedSound(GameObject machine, MachineDisplayRoot root)
+		{
+			MachinePlaySound sound = Inspector.Serialized(machine.AddComponent<MachinePlaySound>());
+			sound.displayRoot = root;
+			Inspector.Set(sound, "clip", Clip("MachineLocked"));
+			Inspector.Set(sound, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnClickedLocked });
+			Inspector.Set(sound, "stateChangeToCareAbout", MachineStateChange.Any);
+			return sound;
+		}
+
+		// The splash's music loop; a tap on the splash starts it again.
+		public static void Splash(GameObject splash)
+		{
+			splash.AddComponent<MusicLoop>().musicTrack = Clip("SplashMusic");
+			splash.GetComponent<MusicLoop>().playOnClick = true;
+			splash.AddComponent<BoxCollider>();
+			splash.AddComponent<MusicLoopButton>();
+		}
+
+		// An on/off toggle: tapping the shown side raises its click event (and the notifier's function) and shows the other.
+		static ToggleableButton Toggle(GameObject parent, string name, string onFunction, string offFunction)
+		{
+			GameObject go = Child(parent, name);
+			Text(go, "Label", name);
+			ToggleableButton toggle = go.AddComponent<ToggleableButton>();
+			Inspector.Set(toggle, "OnButton", Side(go, "On", offFunction));
+			Inspector.Set(toggle, "OffButton", Side(go, "Off", onFunction));
+			return Inspector.Serialized(toggle);
+		}
+
+		static ButtonClickedEvent Side(GameObject toggle, string name, string function)
+		{
+			GameObject go = Button(toggle, name, name);
+			if (function != null)
+			{
+				Message(go, toggle, function);
+			}
+			Message(go, go, "RaiseClicked");
+			return go.AddComponent<ButtonClickedEvent>();
+		}
+
+		static void ShowOnHighRoller(GameObject button, GameObject target, bool state)
+		{
+			ActivateBasedOnHighRoller show = button.AddComponent<ActivateBasedOnHighRoller>();
+			show.target = target;
+			show.state = state;
+		}
+
+		static void Message(GameObject button, GameObject target, string function)
+		{
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = function;
+		}
+
+		static GameObject CloseButton(GameObject window)
+		{
+			GameObject close = Button(window, "Close", "Close");
+			close.AddComponent<ButtonSounds>().sound = ButtonSounds.SoundType.Close;
+			UIButtonActivate activate = close.AddComponent<UIButtonActivate>();
+			activate.target = window;
+			activate.state = false;
+			return close;
+		}
+
+		static AudioClip Clip(string name)
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			return clip;
+		}
+
+		// A popup under the window queue's root (inactive until shown), with the popup sounds.
+		static GameObject Window(GameObject windows, string name)
+		{
+			GameObject go = Child(windows, name);
+			go.AddComponent<PopupSounds>();
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name, string key = null)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			if (key != null)
+			{
+				Text(go, "Label", key);
+			}
+			return go;
+		}
+
+		// A label that shows the localized text of its key.
+		static UILabel Text(GameObject parent, string name, string key)
+		{
+			UILabel label = Label(parent, name);
+			label.gameObject.AddComponent<UILocalize>().key = key;
+			return label;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

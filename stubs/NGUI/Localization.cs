@@ -11,6 +11,13 @@ public class Localization : MonoBehaviour
 
 	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 	string mLanguage;
+	bool madeOnDemand;
+
+	// A scene's Localization takes over from one made on demand before the scene held one.
+	void Awake()
+	{
+		if (mInstance == null || mInstance.madeOnDemand) mInstance = this;
+	}
 
 	public static Localization instance
 	{
@@ -24,6 +31,7 @@ public class Localization : MonoBehaviour
 					GameObject go = new GameObject("_Localization");
 					Object.DontDestroyOnLoad(go);
 					mInstance = go.AddComponent<Localization>();
+					mInstance.madeOnDemand = true;
 				}
 			}
 			return mInstance;

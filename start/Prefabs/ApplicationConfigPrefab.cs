@@ -15,6 +15,8 @@ namespace Start
 			{
 				ApplicationConfig config = ScriptableObject.CreateInstance<ApplicationConfig>();
 				config.serverUrl = serverUrl;
+				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "noAdsUpgrade", Value = "slots_noads" });
+				config.supportEmail = "support@slots.example";
 				return config;
 			});
 		}

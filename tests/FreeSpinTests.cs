@@ -88,4 +88,30 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal(credits - bet + stats.TotalWon - won, App.Player.credits);
 		Assert.Equal("", Errors());
 	}
+	[Fact]
+	public void BonusSpinsFromTheLobbyArePlayedOnTheChosenMachineWithoutTheBet()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		Assert.True(session.Tap("Button5BonusSpins"));
+		Assert.Equal("[ffffff]Choose a machine for your 5 bonus spins[-]", session.Label("BonusSpinsChooseMachine/ChooseAMachine"));
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("5", session.Label("BonusSpinCount/BonusSpinsLabel"));
+
+		decimal credits = App.Player.credits;
+		decimal won = App.Player.Properties.TotalWon;
+		for (int spin = 4; spin >= 0; spin--)
+		{
+			SpinAndWait(session);
+			Assert.Equal(spin > 0 ? spin.ToString() : null, session.Label("BonusSpinCount/BonusSpinsLabel"));
+		}
+		Assert.Equal(credits + App.Player.Properties.TotalWon - won, App.Player.credits);
+
+		// The bonus spins are over: the next spin takes the bet.
+		decimal bet = Number(session.Label("TotalBetLabel"));
+		credits = App.Player.credits;
+		Assert.True(session.Tap("SpinButton"));
+		Assert.Equal(credits - bet, App.Player.credits);
+		WaitForSpinEnd(session);
+		Assert.Equal("", Errors());
+	}
 }

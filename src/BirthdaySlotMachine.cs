@@ -130,6 +130,7 @@ public class BirthdaySlotMachine : SlotMachine
 			change++;
 		}
 		startingFreespinCount = featureSetSpins[index];
+		freespinsGained = featureSetSpins[index];
 	}
 
 	protected override void ActuateResults()

@@ -1,4 +1,5 @@
 using System;
+using EngineHost;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,66 @@ public class FreeSpinTests : PlayerTests
 		Assert.True(session.Tap("SpinButton"));
 		Assert.Equal(credits - bet, App.Player.credits);
 		WaitForSpinEnd(session);
+		Assert.Equal("", Errors());
+	}
+	static void BackToLobby(Session session)
+	{
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+	}
+
+	[Fact]
+	public void EachMachineShowsItsOwnFeatureDisplayWithTheValuesOfItsSpins()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+
+		// Golden Dragon: the orbs carry the free games' line multipliers; no other machine's display is there.
+		EnterMachine(session, "GoldenDragon");
+		SpinAndWait(session);
+		GoldenDragonSlotMachine dragon = (GoldenDragonSlotMachine)SlotsEngine.Instance.machine;
+		for (int i = 0; i < dragon.freegameLineMultList.Count; i++)
+		{
+			Assert.Equal("x" + dragon.freegameLineMultList[i], session.Label("GoldenDragonUI/Orbs/Orb" + i + "/Orb/Multiplier"));
+		}
+		Assert.Null(Host.Find("FlamingPhoenixUI"));
+		Assert.Null(Host.Find("WealthGodUI"));
+		BackToLobby(session);
+
+		// Mystery Stacks: before the reels turn, a spinner over each reel stops on the symbol that reel stacks.
+		EnterMachine(session, "MysteryStacks");
+		SpinAndWait(session);
+		string[] mystery = ((MysteryStacksSlotMachine)SlotsEngine.Instance.machine).mysterySymbols;
+		for (int i = 0; i < mystery.Length; i++)
+		{
+			Assert.Equal(mystery[i], Host.Find("MysterySymbolSpinners/Spinner" + i).GetComponent<UISprite>().spriteName);
+		}
+		Assert.Null(Host.Find("GoldenDragonUI"));
+		BackToLobby(session);
+
+		// Flaming Phoenix: a win's respin shows its multiplier in the fire ball.
+		EnterMachine(session, "FlamingPhoenix");
+		string shown = null;
+		for (int spin = 0; spin < 10 && shown == null; spin++)
+		{
+			Assert.True(session.Tap("SpinButton"));
+			for (float waited = 0f; waited < 30f && shown == null && !(SlotsEngine.Instance.IsIdle() && waited > 6f); waited += 0.25f)
+			{
+				session.Wait(0.25f);
+				if (SlotsEngine.Instance.machine.spinType == SlotMachine.SpinType.RESPIN && session.Label("FlamingPhoenixUI/Multiplier") != "x1")
+				{
+					shown = session.Label("FlamingPhoenixUI/Multiplier");
+				}
+			}
+		}
+		Assert.Equal("x" + SlotsEngine.Instance.machine.creditWinningsMult, shown);
+		Assert.NotEqual("x1", shown);
+		WaitForFeatureEnd(session);
+		BackToLobby(session);
+
+		// Wealth God: its multiplier bar.
+		EnterMachine(session, "WealthGod");
+		SpinAndWait(session);
+		Assert.Equal("x2", session.Label("WealthGodUI/Multiplier"));
 		Assert.Equal("", Errors());
 	}
 }

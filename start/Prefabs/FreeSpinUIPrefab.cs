@@ -1,6 +1,7 @@
 // The free-spin prefab under the game scene's FreeSpinUI: the start bar ("N free spins" and its Spin 'Em button), the
 // status bar (spins left, total won, the 2x/3x signs, the locked-symbol indicator and the "spins gained" sign), the
-// bonus-star bar the flying stars fill, and the results window that ends the free spins.
+// bonus-star bar the flying stars fill, the results window that ends the free spins, and the machines' own parts of
+// them (Birthday Party's choice of a feature set, Atlantis City's results).
 using UnityEngine;
 
 namespace Start
@@ -54,8 +55,33 @@ namespace Start
 			}
 			ui.bonusStarsBar = stars;
 
+			// Birthday Party's pick of a feature set when free spins start, and Atlantis City's results when they end.
+			GameObject choice = Child(go, "BirthdayPartyChoice");
+			choice.SetActive(false);
+			ui.birthdayPartyChoice = choice.AddComponent<BirthdayPartyChoiceSelection>();
+			ui.birthdayPartyChoice.choiceButtons = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 3; i++)
+			{
+				ui.birthdayPartyChoice.choiceButtons.Add(Button(choice, "Choice" + i));
+			}
+			ui.birthdayPartyChoice.randomPick = Button(choice, "RandomPick").GetComponent<UIButton>();
+			GameObject results = Child(go, "AtlantisCityResults");
+			results.SetActive(false);
+			ui.atlantisCityResults = results.AddComponent<AtlantisCityResults>();
+			ui.atlantisCityResults.atlantasTotalBonusValue = Label(results, "TotalBonusValue");
+			ui.atlantisCityResults.atlantasTotalBonusCount = Label(results, "TotalBonusCount");
+			ui.atlantisCityResults.continueButton = Button(results, "Continue").GetComponent<UIButton>();
+
 			ui.spinResultsWindow = Child(go, "FreeSpinResults");
 			ui.spinResultsLabel = Label(ui.spinResultsWindow, "TotalWon");
+		}
+
+		static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
 		}
 
 		static UILabel Label(GameObject parent, string name)

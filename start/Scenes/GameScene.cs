@@ -28,8 +28,8 @@ namespace Start
 			BuildControls(cameraObject);
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
-			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
+			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
 			TournamentPrefabs.Game(cameraObject);
 		}
 

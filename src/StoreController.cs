@@ -83,18 +83,22 @@ public class StoreController
 	}
 
 	/// <summary>
-	/// Shows what a completed purchase granted, VIP extras included, and closes the store unless
-	/// the purchase asks to return to it.
+	/// Shows what a completed purchase granted, VIP extras included, in the purchase-complete
+	/// window (the bundle one for a bundle; none when nothing was granted), and closes the store
+	/// unless the purchase asks to return to it. The goods were granted by the purchase's handlers;
+	/// ItemsGrantedWindow is not used here, as it grants the credits it shows.
 	/// </summary>
 	public static void HandlePurchased(PurchaseModel purchase)
 	{
-		ItemsGrantedWindow.Show(Localization.Localize("YOU HAVE EARNED", "YOU HAVE EARNED"),
-			(int)Math.Min(purchase.Credits + purchase.VipAddedCredits, int.MaxValue),
-			(int)purchase.Keys + purchase.VipAddedKeys,
-			(int)purchase.Eggs + purchase.VipAddedEggs,
-			(int)purchase.Powerups + purchase.VipAddedPowerups,
-			purchase.ClubsApplied ? purchase.ClubsContribution : 0,
-			purchase.VipApplied);
+		string receipt = Receipt(purchase);
+		if (receipt.Length > 0 && purchase.PurchaseType == Consumable.bundles)
+		{
+			ShowReceipt<GeneralBundlePurchaseCompleteWindow>(receipt);
+		}
+		else if (receipt.Length > 0)
+		{
+			ShowReceipt<GeneralPurchaseCompleteWindow>(receipt);
+		}
 
 		NotificationCenter.DefaultCenter.PostNotification(null, "UpdatePlayerStats");
 
@@ -103,6 +107,40 @@ public class StoreController
 		{
 			view.CloseStore();
 		}
+	}
+
+	/// <summary>
+	/// One line per kind of goods the purchase granted: credits, keys, eggs, power-ups, then the VIP
+	/// and club points it earned.
+	/// </summary>
+	private static string Receipt(PurchaseModel purchase)
+	{
+		List<string> lines = new List<string>();
+		AddReceiptLine(lines, purchase.Credits + purchase.VipAddedCredits, "credits");
+		AddReceiptLine(lines, purchase.Keys + purchase.VipAddedKeys, "keys");
+		AddReceiptLine(lines, purchase.Eggs + purchase.VipAddedEggs, "eggs");
+		AddReceiptLine(lines, purchase.Powerups + purchase.VipAddedPowerups, "power-ups");
+		AddReceiptLine(lines, purchase.VipApplied ? purchase.VipContribution : 0, "VIP points");
+		AddReceiptLine(lines, purchase.ClubsApplied ? purchase.ClubsContribution : 0, "club points");
+		return string.Join("\n", lines.ToArray());
+	}
+
+	private static void AddReceiptLine(List<string> lines, decimal amount, string kind)
+	{
+		if (amount > 0)
+		{
+			lines.Add("+" + amount.ToString(Game.numberFormatInt) + " " + Localization.Localize(kind, kind));
+		}
+	}
+
+	private static void ShowReceipt<T>(string receipt) where T : Component
+	{
+		T window = ConnectionlessPopupManager.GetWindow<T>();
+		if (window != null)
+		{
+			window.GetComponentInChildren<UILabel>(true).text = receipt;
+		}
+		ConnectionlessPopupManager.EnableWindow<T>();
 	}
 	#endregion
 

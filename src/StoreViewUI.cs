@@ -102,8 +102,9 @@ public class StoreViewUI : MonoBehaviour
 
 	/// <summary>
 	/// Grants the rewards that are not purchases (awards, gifts; a purchase was already granted),
-	/// each amount times its scale, shows them all in one receipt and closes the store unless
-	/// showStore is set.
+	/// each amount times its scale, shows them in one receipt and closes the store unless showStore
+	/// is set. The credits are granted by the receipt (ItemsGrantedWindow), so only those to grant
+	/// are shown.
 	/// </summary>
 	public void ShowReceipts(List<ConsumableAmountPair> rewards, bool showStore)
 	{
@@ -118,10 +119,9 @@ public class StoreViewUI : MonoBehaviour
 			switch (reward.Key)
 			{
 			case Consumable.credits:
-				credits += amount;
 				if (grant)
 				{
-					App.Player.AddCredits(amount);
+					credits += amount;
 				}
 				break;
 			case Consumable.keys:

@@ -22,9 +22,10 @@ public class StoreTests : PlayerTests, IDisposable
 		StoreBilling.Answer = (sku, onPurchased, onFailed) => onPurchased(sku, "test-token", "test.package");
 	}
 
-	static string[] PackageLabels(string label)
+	// The labels of one row of package buttons ("Packages", "Bundles").
+	static string[] PackageLabels(string row, string label)
 	{
-		return Host.AllObjects.Where(go => go.activeInHierarchy && go.name == label && go.transform.parent.name == "StoreItemButton(Clone)")
+		return Host.AllObjects.Where(go => go.activeInHierarchy && go.name == label && go.transform.parent.parent.parent.name == row)
 			.Select(go => go.GetComponent<UILabel>().text).ToArray();
 	}
 
@@ -40,8 +41,11 @@ public class StoreTests : PlayerTests, IDisposable
 	{
 		Session session = ReturningPlayer(1, 600, 0);
 		OpenStore(session);
-		Assert.Equal(new[] { "20,000", "55,000", "120,000" }, PackageLabels("Amount"));
-		Assert.Equal(new[] { "$1.99", "$4.99", "$9.99" }, PackageLabels("Price"));
+		Assert.Equal(new[] { "20,000", "55,000", "120,000" }, PackageLabels("Packages", "Amount"));
+		Assert.Equal(new[] { "$1.99", "$4.99", "$9.99" }, PackageLabels("Packages", "Price"));
+		Assert.Equal(new[] { "150,000" }, PackageLabels("Bundles", "Amount"));
+		Assert.Equal(new[] { "$9.99" }, PackageLabels("Bundles", "Price"));
+		Assert.Equal(new[] { "$14.99" }, PackageLabels("Bundles", "FalsePrice"));
 
 		Assert.True(session.Tap("StoreWindow/Close"));
 		session.Wait(0.5f);
@@ -100,6 +104,73 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("No purchases to restore", session.Label("ErrorPopup/Message"));
 		Assert.Equal(600, App.Player.credits);
 		Assert.False(RemoveAdsPurchasedHandler.PurchasedRemoveAds);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void APaidPackageGrantsItsCreditsTripledTheFirstTimeWithVipPointsAndAReceipt()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		OpenStore(session);
+		Paid();
+		Assert.True(session.Tap("Packages/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		// The first purchase adds twice its credits (VipHandler), and earns VIP points by its price.
+		Assert.Equal(60600, App.Player.credits);
+		Assert.Equal(180, App.Player.VipPonts);
+		Assert.Equal(1, App.Player.NumPurchase);
+		Assert.Equal(1.99f, App.Player.TotalPurchase);
+		Assert.Equal("+60,000 credits\n+180 VIP points", session.Label("PurchaseCompleteWindow/Message"));
+		Assert.Equal("60,600", session.Label("TopBar/Credits"));
+		// The purchase is posted for validation; the server stand-in validates none.
+		for (int i = 0; i < 20 && GooglePurchasesBridge.TrustUser; i++)
+		{
+			session.Wait(0.25f);
+		}
+		Assert.False(GooglePurchasesBridge.TrustUser);
+
+		Assert.True(session.Tap("PurchaseCompleteWindow/OK"));
+		Assert.True(session.Tap("Packages/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		Assert.Equal(80600, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void APaidBundleGrantsItsCreditsKeysAndPowerups()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		int keys = App.Player.Properties.keys;
+		OpenStore(session);
+		Paid();
+		Assert.True(session.Tap("Bundles/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		// Bundles earn no VIP extras or points.
+		Assert.Equal(150600, App.Player.credits);
+		Assert.Equal(keys + 5, App.Player.Properties.keys);
+		Assert.Equal(0, App.Player.VipPonts);
+		Assert.Equal(9.99f, App.Player.TotalPurchase);
+		Assert.Equal("+150,000 credits\n+5 keys\n+3 power-ups", session.Label("BundlePurchaseCompleteWindow/Message"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void PaidNoAdsIsKeptAndHidesTheAdUI()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		Assert.NotNull(Host.Find("AdsUI/RemoveAds"));
+		Assert.True(Host.Find("AdsUI/RemoveAds").activeInHierarchy);
+		Paid();
+		Assert.True(session.Tap("AdsUI/RemoveAds"));
+		session.Wait(1f);
+		Assert.Equal(2, PlayerPrefs.GetInt("player_no_ads", 0));
+		Assert.Equal(2, App.Player.no_ads);
+		Assert.False(Host.Find("AdsUI/RemoveAds").activeInHierarchy);
+		Assert.Equal("remove_ads_thank_you", session.Label("ErrorPopup/Message"));
+		Assert.Equal(600, App.Player.credits);
+
+		OpenStore(session);
+		Assert.False(Host.Find("StoreWindow/NoAds").activeSelf);
 		Assert.Equal("", Errors());
 	}
 }

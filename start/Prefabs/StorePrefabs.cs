@@ -46,6 +46,14 @@ namespace Start
 			Inspector.Set(failed, "_purchaseFailedWindow", failedWindow);
 			ErrorPopupWindow(windows);
 			ItemsGrantedWindow(windows);
+			GameObject receipt = Window(windows, "PurchaseCompleteWindow");
+			receipt.AddComponent<GeneralPurchaseCompleteWindow>();
+			Label(receipt, "Message");
+			Close(receipt, "OK");
+			GameObject bundleReceipt = Window(windows, "BundlePurchaseCompleteWindow");
+			bundleReceipt.AddComponent<GeneralBundlePurchaseCompleteWindow>();
+			Label(bundleReceipt, "Message");
+			Close(bundleReceipt, "OK");
 			go.SetActive(true);
 		}
 
@@ -84,21 +92,41 @@ namespace Start
 
 			GameObject window = Child(root, "StoreWindow");
 			view.storeWindow = window;
-			GameObject packages = Child(window, "Packages");
-			ScaledUpsell upsell = Inspector.Serialized(packages.AddComponent<ScaledUpsell>());
-			Inspector.Set(upsell, "consumableType", Consumable.credits);
-			Inspector.Set(upsell, "numberOfButtonsToDisplay", 3);
-			Inspector.Set(upsell, "displayNode", Child(packages, "Grid").AddComponent<UIGrid>());
-			Inspector.Set(upsell, "buttonPrefab", StoreItemButton(templates));
+			StoreItemButton button = StoreItemButton(templates);
+			Packages(window, "Packages", Consumable.credits, 3, button);
+			Packages(window, "Bundles", Consumable.bundles, 1, button);
 
 			UIButtonMessage close = Button(window, "Close").AddComponent<UIButtonMessage>();
 			close.target = root;
 			close.functionName = "CloseStore";
 			Button(window, "Restore").AddComponent<ButtonRestoreTransactions>();
-			Button(window, "NoAds").AddComponent<NoAdsPopupButton>();
+			GameObject noAds = Button(window, "NoAds");
+			noAds.AddComponent<NoAdsPopupButton>();
+			Inspector.Serialized(noAds.AddComponent<DisableOnNoAds>());
 			Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
 			window.SetActive(false);
 			return root;
+		}
+
+		// A row of package buttons of one kind, filled from the package table each time the store opens.
+		static void Packages(GameObject window, string name, Consumable kind, int count, StoreItemButton button)
+		{
+			GameObject packages = Child(window, name);
+			ScaledUpsell upsell = Inspector.Serialized(packages.AddComponent<ScaledUpsell>());
+			Inspector.Set(upsell, "consumableType", kind);
+			Inspector.Set(upsell, "numberOfButtonsToDisplay", count);
+			Inspector.Set(upsell, "displayNode", Child(packages, "Grid").AddComponent<UIGrid>());
+			Inspector.Set(upsell, "buttonPrefab", button);
+		}
+
+		// The lobby's ad UI: the remove-ads button, shown while the player may see ads.
+		public static void AdsUI(GameObject parent)
+		{
+			GameObject go = Child(parent, "AdsUI");
+			GameObject removeAds = Button(go, "RemoveAds");
+			removeAds.tag = "AdsState";
+			removeAds.AddComponent<NoAdsPopupButton>();
+			Inspector.Serialized(go.AddComponent<SlotsRemoveAdsTagHandler>());
 		}
 
 		static StoreItemButton StoreItemButton(GameObject parent)

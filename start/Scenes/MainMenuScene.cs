@@ -16,6 +16,7 @@ namespace Start
 			GameObject topBar = new GameObject("TopBar");
 			UILabel credits = Label(topBar, "Credits");
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
+			StorePrefabs.AdsUI(topBar);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");

@@ -152,7 +152,7 @@ public class FullScreenManager : MonoBehaviour
 			if (panelFG_ReelsBorder)
 			{
                 Vector3 reelsBorderToScale = showHelp ? new Vector3(1.8f, 1.8f, 1f) : panelFG_ReelsBorder_scaleUp;
-                var updatedPosition = new Vector3(panelFG_ReelsBorder.position.x, -65, panelFG_ReelsBorder.position.y);
+                var updatedPosition = new Vector3(panelFG_ReelsBorder.localPosition.x, -65, panelFG_ReelsBorder.localPosition.z);
 
 				TweenScale.Begin(panelFG_ReelsBorder.gameObject, transitionDuration, state ? reelsBorderToScale : panelFG_ReelsBorder_originalScale).method = transitionEaseType;
 				TweenPosition.Begin(panelFG_ReelsBorder.gameObject, transitionDuration, state ? updatedPosition : panelFG_ReelsBorder_originalPosition).method = transitionEaseType;

@@ -17,6 +17,8 @@ public static class NewsFlash
 		
 		Message = jdNewsFlashConfigurationVariable.getString("message", string.Empty);
 		string expirationString = jdNewsFlashConfigurationVariable.getString("expiration", string.Empty);
+		if (string.IsNullOrEmpty(expirationString))
+			return;
 		try
 		{
 			Expiration = DateTime.Parse(expirationString);	
@@ -37,7 +39,7 @@ public static class NewsFlash
 			}
 			
 			if (!player.PLAYER_STATS.ContainsKey(NEWS_FLASH_HASH)
-				|| player.PLAYER_STATS[NEWS_FLASH_HASH] != (decimal)Message.GetHashCode())
+				|| player.PLAYER_STATS[NEWS_FLASH_HASH] != MessageHash())
 			{
 				ErrorPopup.ShowErrorPopup("News Flash!", Message);
 			}
@@ -49,9 +51,18 @@ public static class NewsFlash
 		if (Message != null) {
 			Player player = App.Player;
 			player.PLAYER_STATS.Remove(NEWS_FLASH_HASH);
-			player.PLAYER_STATS.Add(NEWS_FLASH_HASH, (decimal)Message.GetHashCode());
+			player.PLAYER_STATS.Add(NEWS_FLASH_HASH, MessageHash());
 
 			player.SaveState();
 		}
+	}
+
+	// The same for the same message in every run (string.GetHashCode differs from one process to the next).
+	private static decimal MessageHash()
+	{
+		int hash = 17;
+		foreach (char c in Message)
+			hash = unchecked(hash * 31 + c);
+		return hash;
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using EngineHost;
 using pririto.plugins;
@@ -25,12 +27,34 @@ public class ServiceTests : PlayerTests
 		return go != null && go.activeInHierarchy;
 	}
 
+	// A player of this level (with some experience) in the lobby, in this data folder.
+	static Session Player(string data, int level)
+	{
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", level);
+		PlayerPrefs.SetString("player_experience", "10");
+		// A player from before this version: the what's-new popup (which a first-level player skips) is unseen.
+		PlayerPrefs.DeleteKey("popupSeen1");
+		Session session = Session.Boot(data, 3);
+		session.Wait(1f);
+		return session;
+	}
+
+	// The server's knobs as the game keeps them (config_files/knobs.txt).
+	static string Knobs(string json)
+	{
+		string data = StartTests.NewDataFolder();
+		Directory.CreateDirectory(Path.Combine(data, "config_files"));
+		File.WriteAllText(Path.Combine(data, "config_files", "knobs.txt"), json);
+		return data;
+	}
+
 	[Fact]
 	public void MusicFollowsTheSceneAndTheSoundSwitchIsKept()
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
-		Assert.NotNull(Object.FindObjectOfType<SlotsSounds>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<SlotsSounds>());
 		Assert.Equal("MainMenuMusic", Song());
 		Assert.True(session.Tap("MachineDisplayRoot_FiveStar"));
 		Assert.Equal("MachineLocked", LastSound());
@@ -128,6 +152,81 @@ public class ServiceTests : PlayerTests
 		string mail = Host.OpenedURLs.Last();
 		Assert.StartsWith("mailto:support@slots.example?subject=%5BSlots%5D%20Leave%20Feedback", mail);
 		Assert.Contains(WWW.EscapeURL("Support ID: " + App.Player.support), mail.Replace("%20", "+"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void FullScreenShowsTheHelpAndHidesTheControlsButNotDuringAutoSpin()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		session.Wait(3.5f);
+		Assert.True(Active("Windows/SpinHelp"));
+		SpinAndWait(session);
+		Assert.False(Active("Windows/SpinHelp"));
+
+		Transform controls = Host.Find("Camera/GameControlUI").transform;
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.True(FullScreenManager.isFullScreenView);
+		Assert.True(Active("Help/HelpContents(Clone)/Title"));
+		Assert.Equal(-300f, controls.localPosition.y);
+		Assert.False(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, -65f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.False(Active("Help/HelpContents(Clone)"));
+		Assert.Equal(0f, controls.localPosition.y);
+		Assert.True(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, 40f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("AutoSpin"));
+		Assert.True(session.Tap("FullScreenButton"));
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.True(session.Tap("AutoSpin"));
+		WaitForSpinEnd(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AForcedUpdatePromptCannotBeClosed()
+	{
+		string data = Knobs("{\"update_prompt\": {\"version\": \"2.0\", \"min_version\": \"1.5\", \"android_url\": \"market://details?id=slots\"}}");
+		Session session = Player(data, 3);
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("A new version is available!", session.Label("UpdateAppPrompt/Message"));
+		Assert.False(Active("UpdateAppPrompt/Close"));
+		Assert.True(session.Tap("UpdateAppPrompt/Update"));
+		Assert.Equal("market://details?id=slots", Host.OpenedURLs.Last());
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NewsAndWhatsNewShowOnceAndTheSettingsWaitForThem()
+	{
+		string data = Knobs("{\"news_flash\": {\"message\": \"Double XP weekend!\", \"expiration\": \"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\"}}");
+		Session session = Player(data, 3);
+		Assert.Equal("Double XP weekend!", session.Label("ErrorPopup/Message"));
+		Assert.True(Active("Windows/WhatsNew"));
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.False(Active("Windows/Settings"));
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+		Assert.True(session.Tap("WhatsNew/Dismiss"));
+		Assert.Equal(1, PlayerPrefs.GetInt("popupSeen1"));
+		session.Wait(0.5f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Windows/Settings"));
+
+		// Read in an earlier run: the hash that run kept stands for the same message.
+		App.Player.PLAYER_STATS["new_flash_hash"] = -1729825564m;
+		App.Player.SaveState();
+		session = Session.Boot(data, 3);
+		session.Wait(1f);
+		Assert.False(Active("ErrorPopup"));
+		Assert.False(Active("Windows/WhatsNew"));
 		Assert.Equal("", Errors());
 	}
 }

@@ -1,5 +1,6 @@
 // The service parts of the lobby and game scenes: the game's sounds and music, the settings window (sound,
 // notifications and high-roller toggles, languages, help and support) and its button. Art and audio are blank.
+using EngineHost;
 using pririto.plugins;
 using UnityEngine;
 
@@ -7,8 +8,14 @@ namespace Start
 {
 	public static partial class ServiceUI
 	{
-		// In both scenes: the languages the scene hands Localization, the sound state, high-roller mode and the settings.
-		public static GameObject Build(GameObject windows)
+		public static void Register()
+		{
+			Host.RegisterPrefab("prefabs/HelpContents", HelpContents);
+		}
+
+		// In both scenes: the languages the scene hands Localization, the sound state, high-roller mode and the settings;
+		// in the game (under its camera) the full-screen reels and help; in the lobby the what's-new popup.
+		public static GameObject Build(GameObject windows, GameObject gameCamera)
 		{
 			GameObject services = new GameObject("Services");
 			GameObject templates = Child(services, "Templates");
@@ -51,7 +58,55 @@ namespace Start
 			GameObject open = Button(services, "SettingsButton", "Settings");
 			open.AddComponent<ButtonSounds>();
 			open.AddComponent<SettingsAndHelpButton>().settingsWindow = settings;
+			if (gameCamera != null)
+			{
+				FullScreen(gameCamera, windows, services);
+			}
+			else
+			{
+				WhatsNew(windows, services);
+			}
 			return services;
+		}
+
+		// The full-screen toggle (it hides the HUD through its tween), the manager with the reels' border and scale, the
+		// help it loads, and the spin help a first-level player sees.
+		static void FullScreen(GameObject gameCamera, GameObject windows, GameObject services)
+		{
+			GameObject controls = gameCamera.transform.Find("GameControlUI").gameObject;
+			TweenPosition hide = controls.AddComponent<TweenPosition>();
+			hide.from = new Vector3(0f, -300f, 0f);
+			hide.enabled = false;
+			controls.AddComponent<HideSpinControlsTween>();
+			Button(controls, "FullScreenButton").AddComponent<ButtonFullScreenHelpToggle>();
+
+			GameObject go = Child(gameCamera, "FullScreen");
+			go.SetActive(false);
+			FullScreenManager manager = go.AddComponent<FullScreenManager>();
+			manager.reelScale = gameCamera.transform.Find("ReelsManager");
+			GameObject border = Child(gameCamera, "ReelsBorder");
+			border.transform.localPosition = new Vector3(10f, 40f, 5f);
+			manager.panelFG_ReelsBorder = border.transform;
+			GameObject help = Child(go, "Help");
+			help.AddComponent<FullScreenHelpInstantiator>().loadingScreen = Child(help, "Loading").AddComponent<UIPanel>();
+			go.SetActive(true);
+
+			GameObject spinHelp = Window(windows, "SpinHelp");
+			Label(spinHelp, "Message").text = "Tap spin to play!";
+			services.AddComponent<SpinHelp>().spinHelpPanel = spinHelp.AddComponent<UIPanel>();
+		}
+
+		// The full-screen help: the pay lines with their scroll bar.
+		static Object HelpContents()
+		{
+			GameObject go = new GameObject("HelpContents");
+			go.AddComponent<FullScreenHelpContents>();
+			Label(go, "Title").text = "Pay lines";
+			GameObject bar = Child(go, "Scrollbar");
+			bar.AddComponent<UIScrollBar>();
+			bar.AddComponent<FullScreenHelpScrollbar>();
+			Child(go, "Line").AddComponent<LineHelpBlock>();
+			return go;
 		}
 
 		// The sound bank's clips and its SoundManager's music (the lobby's, and the music that picks it for the scene).
@@ -86,15 +141,6 @@ namespace Start
 			Inspector.Set(sound, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnClickedLocked });
 			Inspector.Set(sound, "stateChangeToCareAbout", MachineStateChange.Any);
 			return sound;
-		}
-
-		// The splash's music loop; a tap on the splash starts it again.
-		public static void Splash(GameObject splash)
-		{
-			splash.AddComponent<MusicLoop>().musicTrack = Clip("SplashMusic");
-			splash.GetComponent<MusicLoop>().playOnClick = true;
-			splash.AddComponent<BoxCollider>();
-			splash.AddComponent<MusicLoopButton>();
 		}
 
 		// An on/off toggle: tapping the shown side raises its click event (and the notifier's function) and shows the other.

@@ -22,7 +22,7 @@ namespace Start
 			fade.duration = 0.5f;
 			fade.eventReceiver = splash;
 			fade.callWhenFinished = "doLoadScene";
-			ServiceUI.Splash(splash);
+			ServiceUI.Boot(splash);
 			splash.SetActive(false);
 
 			GameObject waitForData = new GameObject("WaitForData");

@@ -39,7 +39,7 @@ namespace Start
 			Inspector.Set(windowsManager, "backgroundBanner", Background(backgrounds, "BackgroundBanner"));
 			Inspector.Set(windowsManager, "backgroundGame", Background(backgrounds, "BackgroundGame"));
 			Inspector.Set(windowsManager, "backgroundClickStop", Background(backgrounds, "BackgroundClickStop"));
-			ServiceUI.Build(windows);
+			ServiceUI.Build(windows, null);
 
 			GameObject atlas = new GameObject("SymbolsReferenceAtlas");
 			GameObject atlasLoader = new GameObject("LevelAtlasLoader");

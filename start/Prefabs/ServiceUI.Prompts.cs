@@ -1,0 +1,41 @@
+// The service parts built in the first scene and kept across scenes: the splash's music loop and the prompts root
+// (the app-update prompt), an extra root of each scene's window queue; and the lobby's what's-new popup.
+using UnityEngine;
+
+namespace Start
+{
+	public static partial class ServiceUI
+	{
+		public static void Boot(GameObject splash)
+		{
+			MusicLoop loop = splash.AddComponent<MusicLoop>();
+			loop.musicTrack = Clip("SplashMusic");
+			loop.playOnClick = true;
+			splash.AddComponent<BoxCollider>();
+			splash.AddComponent<MusicLoopButton>();
+
+			GameObject prompts = new GameObject("Prompts");
+			prompts.tag = "OtherWindows";
+			prompts.AddComponent<PersistentGameObject>();
+			prompts.AddComponent<ConnectionlessPopupManager>();
+
+			GameObject update = Window(prompts, "UpdateAppPrompt");
+			UpdateAppPrompt prompt = update.AddComponent<UpdateAppPrompt>();
+			Inspector.Set(prompt, "message", Label(update, "Message"));
+			GameObject button = Button(update, "Update");
+			Message(button, update, "updateClicked");
+			Inspector.Set(prompt, "clickButton", Label(button, "Label"));
+			CloseButton(update);
+		}
+
+		// Shown once (popupSeen<id>) to a player above level 1 when the lobby's data is ready.
+		static void WhatsNew(GameObject windows, GameObject services)
+		{
+			GameObject window = Window(windows, "WhatsNew");
+			Label(window, "Message").text = "New machines every week!";
+			UpdatePopupManager manager = services.AddComponent<UpdatePopupManager>();
+			manager.popupPanel = window.AddComponent<UIPanel>();
+			Message(Button(window, "Dismiss", "Close"), services, "Dismiss");
+		}
+	}
+}

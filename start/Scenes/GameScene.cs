@@ -28,7 +28,9 @@ namespace Start
 			BuildControls(cameraObject);
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
+			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
+			TournamentPrefabs.Game(cameraObject);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)

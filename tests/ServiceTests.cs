@@ -161,9 +161,9 @@ public class ServiceTests : PlayerTests
 		Session session = ReturningPlayer(1, 600, 0);
 		EnterMachine(session, "ReelsOne");
 		session.Wait(3.5f);
-		Assert.True(Active("Windows/SpinHelp"));
+		Assert.True(Active("Services/SpinHelp"));
 		SpinAndWait(session);
-		Assert.False(Active("Windows/SpinHelp"));
+		Assert.False(Active("Services/SpinHelp"));
 
 		Transform controls = Host.Find("Camera/GameControlUI").transform;
 		Assert.True(session.Tap("FullScreenButton"));

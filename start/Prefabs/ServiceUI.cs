@@ -60,7 +60,7 @@ namespace Start
 			open.AddComponent<SettingsAndHelpButton>().settingsWindow = settings;
 			if (gameCamera != null)
 			{
-				FullScreen(gameCamera, windows, services);
+				FullScreen(gameCamera, services);
 			}
 			else
 			{
@@ -71,7 +71,7 @@ namespace Start
 
 		// The full-screen toggle (it hides the HUD through its tween), the manager with the reels' border and scale, the
 		// help it loads, and the spin help a first-level player sees.
-		static void FullScreen(GameObject gameCamera, GameObject windows, GameObject services)
+		static void FullScreen(GameObject gameCamera, GameObject services)
 		{
 			GameObject controls = gameCamera.transform.Find("GameControlUI").gameObject;
 			TweenPosition hide = controls.AddComponent<TweenPosition>();
@@ -91,7 +91,9 @@ namespace Start
 			help.AddComponent<FullScreenHelpInstantiator>().loadingScreen = Child(help, "Loading").AddComponent<UIPanel>();
 			go.SetActive(true);
 
-			GameObject spinHelp = Window(windows, "SpinHelp");
+			// An overlay the queue shows, not one of its windows: it holds no other window back.
+			GameObject spinHelp = Child(services, "SpinHelp");
+			spinHelp.SetActive(false);
 			Label(spinHelp, "Message").text = "Tap spin to play!";
 			services.AddComponent<SpinHelp>().spinHelpPanel = spinHelp.AddComponent<UIPanel>();
 		}

@@ -54,6 +54,8 @@ public class MachineDisplayRoot : MonoBehaviour {
 	#region Interface
 	public void UpdateMachineDisplays(MachineStatePayload machineInfo, UpdateCondition condition)
 	{
+		MachineState = machineInfo;
+		MachineDisplayName = machineInfo.machineDisplayName;
 		foreach (var display in ChildDisplayComponents)
 		{
 			if(display)
@@ -61,10 +63,6 @@ public class MachineDisplayRoot : MonoBehaviour {
 				display.UpdateDisplay(machineInfo, condition);
 			}
 		}
-		// The children are updated before this assignment, so while they run the root's
-		// MachineState still holds the previous payload.
-		MachineState = machineInfo;
-		MachineDisplayName = machineInfo.machineDisplayName;
 	}
 	public void UpdateMachineDisplays(UpdateCondition condition)
 	{

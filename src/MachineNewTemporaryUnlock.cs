@@ -182,7 +182,10 @@ public class MachineNewTemporaryUnlock : MachineDisplay
 	void lockMachine()
 	{
 		NGUITools.SetActive(gameObject, false);
-		machineNameToTemporaryTestTime.Remove(displayRoot.MachineName);
+		if (!isTemporaryTimeExpired(displayRoot.MachineName))
+		{
+			machineNameToTemporaryTestTime.Remove(displayRoot.MachineName);
+		}
 	}
 
 	static bool isTemporaryTimeExpired(string machineName)

@@ -5,6 +5,9 @@ using Xunit;
 // The lobby's own screens (issue 13), reached as a player does from the start.
 public class LobbyScreenTests : PlayerTests
 {
+	// The start's level data has the newest machine come out two days before the start.
+	static readonly string newest = ((SlotMachine.MachineType[])System.Enum.GetValues(typeof(SlotMachine.MachineType)))[^1].ToString();
+
 	[Fact]
 	public void TheCarouselTurnsBackToTheMachineLastPlayed()
 	{
@@ -45,6 +48,100 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
 		Assert.False(Shown("TransitionUI (instanced)/GameToMenu"));
 		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void MachineButtonsShowTheirStateFromTheLevelData()
+	{
+		try
+		{
+			// Ten days earlier, the newest machine is eight days from its release.
+			DateTimeCheat.Days = -10;
+			Session before = ReturningPlayer(70, 1000, 0);
+			Assert.Equal(LevelManager.getLevelDefinition(newest).releaseDate, before.Label("MachineDisplayRoot_" + newest + "/ComingSoon/ReleaseDate"));
+			Assert.Null(before.Label("MachineDisplayRoot_" + newest + "/New/Label"));
+			Assert.Null(before.Label("MachineDisplayRoot_" + newest + "/VIPEarlyAccess/VIPLevel"));
+			Assert.True(before.Tap("MachineDisplayRoot_" + newest));
+			before.Wait(1f);
+			Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		}
+		finally
+		{
+			DateTimeCheat.Days = 0;
+		}
+
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.Null(session.Label("MachineDisplayRoot_" + newest + "/ComingSoon/ReleaseDate"));
+		Assert.Equal("NEW!", session.Label("MachineDisplayRoot_" + newest + "/New/Label"));
+		Assert.Null(session.Label("MachineDisplayRoot_ReelsOne/New/Label"));
+		Assert.Null(session.Label("MachineDisplayRoot_ReelsOne/Downloading/Label"));
+		Assert.Equal(new Color(.4f, .4f, .4f), Find<UISprite>("MachineDisplayRoot_FiveStar/Logo").color);
+		Assert.Equal(Color.white, Find<UISprite>("MachineDisplayRoot_ReelsOne/Logo").color);
+		Assert.Equal(LevelManager.getLevelDefinition("ReelsOne").buttons, Find<UISprite>("MachineDisplayRoot_ReelsOne/Frame").color);
+		Assert.Same(LevelManager.getLevelDefinition("ReelsOne").gameLogo, Find<UITexture>("MachineDisplayRoot_ReelsOne/Texture").mainTexture);
+
+		Assert.True(session.Tap("MachineDisplayRoot_ReelsOne"));
+		Assert.False(Shown("MachineDisplayRoot_ReelsOne/Logo"));
+		Assert.True(Shown("TransitionUI (instanced)/MenuToGame/MachineStats(Clone)/LogoHolder/Tweened Logo (Panel)(Clone)/Logo(Clone)"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void ANewLockedMachineIsLentForTwoDaysAndThenLocksForGood()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.StartsWith("1 : 23 : 59", session.Label("MachineDisplayRoot_" + newest + "/Trial/Time"));
+		session.Wait(3f);
+		Assert.StartsWith("1 : 23 : 5", session.Label("MachineDisplayRoot_" + newest + "/Trial/Time"));
+		EnterMachine(session, newest);
+		try
+		{
+			// Three days later the loan is over, and stays over on every later visit to the lobby.
+			DateTimeCheat.Days = 3;
+			for (int visit = 0; visit < 2; visit++)
+			{
+				Assert.True(session.Tap("BackToMenu"));
+				session.Wait(4f);
+				Assert.Null(session.Label("MachineDisplayRoot_" + newest + "/Trial/Time"));
+				Assert.True(session.Tap("MachineDisplayRoot_" + newest));
+				session.Wait(1f);
+				Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+				EnterMachine(session, "ReelsOne");
+			}
+		}
+		finally
+		{
+			DateTimeCheat.Days = 0;
+		}
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void VIPsGetEarlyAccessAndOthersAreToldOfIt()
+	{
+		try
+		{
+			// Three days earlier, the newest machine is a day from its release: inside the week of VIP early access.
+			DateTimeCheat.Days = -3;
+			Session session = ReturningPlayer(70, 1000, 0);
+			Assert.Equal("3", session.Label("MachineDisplayRoot_" + newest + "/VIPEarlyAccess/VIPLevel"));
+			Assert.True(session.Tap("MachineDisplayRoot_" + newest));
+			Assert.True(Shown("Windows/VIPEarlyAccessInfoWindow"));
+			Assert.Equal(newest, Find<UISprite>("VIPEarlyAccessInfoWindow/Machine").spriteName);
+			Assert.True(session.Tap("VIPEarlyAccessInfoWindow/Close"));
+			Assert.False(Shown("Windows/VIPEarlyAccessInfoWindow"));
+			Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		}
+		finally
+		{
+			DateTimeCheat.Days = 0;
+		}
+		Assert.Equal("", Errors());
+	}
+
+	static T Find<T>(string path) where T : Component
+	{
+		return EngineHost.Host.Find(path).GetComponent<T>();
 	}
 
 	static bool Shown(string path)

@@ -3,6 +3,7 @@
 // Resources "atlas/<game>/<level>_symbols".
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using EngineHost;
 using UnityEngine;
 
@@ -42,8 +43,12 @@ namespace Start
 				level.machineType = type;
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
+				level.gameLogo = new Texture2D(2, 2);
 				levels.Add(level);
 			}
+			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days
+			// to a player below its level.
+			levels[levels.Count - 1].releaseDate = DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			levelManager.levels = levels.ToArray();
 			levelManager.sceneToLoad = "Slots_Game"; // SLCWrapper.LoadLevel sends any other name but a machine to the menu
 			levelManager.tweensToReverseOnLevelLoad = new UITweener[0];

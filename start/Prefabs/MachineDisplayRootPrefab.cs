@@ -1,5 +1,6 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
 // a collider to tap, the machine's total winnings), the machine's logo sprite and the lock that shows the unlock level.
+using System.Linq;
 using EngineHost;
 using UnityEngine;
 
@@ -45,7 +46,7 @@ namespace Start
 			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
 			infoButton.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton });
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 

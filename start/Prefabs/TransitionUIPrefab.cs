@@ -1,7 +1,7 @@
 // The transition screen that TransitionUILoader loads from Resources "game/<gamePathName>/TransitionUI_<gamePathName>":
 // TransitionUI with its camera and its four roots (menu to game, game to menu, game to game, other), and the machine
-// stats cluster it clones into the menu-to-game root (logo, features, exit button). The loading roots close
-// themselves after two seconds, as their closing animation would.
+// stats cluster it clones into the menu-to-game root (logo, features, exit button). Each root fades out and
+// closes once the next scene is loaded.
 using UnityEngine;
 
 namespace Start
@@ -47,8 +47,10 @@ namespace Start
 			if (text != null)
 			{
 				Child(go, "Label").AddComponent<UILabel>().text = text;
-				go.AddComponent<DisableSelfTimer>().time = 2f;
 			}
+			FadeOutOnLevelWasLoaded fade = go.AddComponent<FadeOutOnLevelWasLoaded>();
+			fade.fadeTime = 0.5f;
+			fade.disableWhenComplete = FadeOutOnLevelWasLoaded.DisableWhenCompleteOptions.Self;
 			return go.transform;
 		}
 

@@ -47,7 +47,7 @@ namespace Start
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
-			LobbyScreens.Build(machines);
+			LobbyScreens.Build(machines, windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

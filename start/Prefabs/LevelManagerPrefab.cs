@@ -44,6 +44,7 @@ namespace Start
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.gameLogo = new Texture2D(2, 2);
+				level.soundSet = ServiceUI.SoundSet(level.levelName);
 				levels.Add(level);
 			}
 			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days

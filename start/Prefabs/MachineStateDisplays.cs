@@ -1,6 +1,6 @@
 // The parts of the machine button prefab that show the machine's state from its level data: the logo darkened while
 // locked (and tweened onto the transition screen when the machine opens), coming soon with its release date,
-// downloading, new, the logo texture, the frame in the machine's button colour, a sound on a locked tap, the two-day
+// downloading, new, the logo texture, the frame in the machine's button colour, the two-day
 // trial of a new locked machine with its countdown, and VIP early access with its level and release date.
 using UnityEngine;
 
@@ -30,10 +30,6 @@ namespace Start
 			ColorMachineWidget color = Display<ColorMachineWidget>(frame, root);
 			Inspector.Set(color, "colorToUse", ColorTheme.ButtonColor);
 			Inspector.Set(color, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnFirstCreated });
-			MachinePlaySound sound = Display<MachinePlaySound>(go, root);
-			Inspector.Set(sound, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnClickedLocked });
-			Inspector.Set(sound, "stateChangeToCareAbout", MachineStateChange.Any);
-			Inspector.Set(sound, "clip", new AudioClip());
 
 			GameObject trialObject = Child(go, "Trial");
 			MachineNewTemporaryUnlock trial = Display<MachineNewTemporaryUnlock>(trialObject, root);
@@ -45,7 +41,7 @@ namespace Start
 			vip.releaseDateLabel = Label(vipObject, "ReleaseDate", null);
 
 			return new MachineDisplay[] { darken, comingSoon, Display<MachineDownloading>(downloading, root), Display<MachineNew>(newObject, root),
-				Display<MachineTexture>(texture, root), color, sound, vip, trial, tween };
+				Display<MachineTexture>(texture, root), color, vip, trial, tween };
 		}
 
 		static T Display<T>(GameObject go, MachineDisplayRoot root) where T : MachineDisplay

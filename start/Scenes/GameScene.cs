@@ -146,6 +146,7 @@ namespace Start
 			autoSpin.showWhenOn = Child(auto, "On").transform;
 			autoSpin.showWhenOff = Child(auto, "Off").transform;
 			Inspector.Serialized(Button(controls, "BackToMenu").AddComponent<ButtonBackToMenu>());
+			StorePrefabs.StoreButton(controls, PurchasePoints.Store_Game_Button);
 
 			ui.bonusSpinCount = Child(controls, "BonusSpinCount");
 			ui.bonusSpinsRemainingLabel = Label(ui.bonusSpinCount, "BonusSpinsLabel");
@@ -157,6 +158,7 @@ namespace Start
 		{
 			GameObject go = Child(cameraObject, "FreeSpinUI");
 			FreeSpinUI freeSpinUI = go.AddComponent<FreeSpinUI>();
+			FreeSpinUIPrefab.Build(go, freeSpinUI);
 			GameObject starBar = Child(go, "FiveStarFillBar");
 			ShowBasedOnReelSet onlyFiveStar = starBar.AddComponent<ShowBasedOnReelSet>();
 			onlyFiveStar.onlyShowIfReelSet = SlotMachine.MachineType.FiveStar;
@@ -199,6 +201,7 @@ namespace Start
 			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
+			ServiceUI.Build(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

@@ -15,6 +15,7 @@ namespace Start
 
 			GameObject topBar = new GameObject("TopBar");
 			UILabel credits = Label(topBar, "Credits");
+			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");
@@ -38,6 +39,7 @@ namespace Start
 			Inspector.Set(windowsManager, "backgroundBanner", Background(backgrounds, "BackgroundBanner"));
 			Inspector.Set(windowsManager, "backgroundGame", Background(backgrounds, "BackgroundGame"));
 			Inspector.Set(windowsManager, "backgroundClickStop", Background(backgrounds, "BackgroundClickStop"));
+			ServiceUI.Build(windows);
 
 			GameObject atlas = new GameObject("SymbolsReferenceAtlas");
 			GameObject atlasLoader = new GameObject("LevelAtlasLoader");

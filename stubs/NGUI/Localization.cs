@@ -11,6 +11,13 @@ public class Localization : MonoBehaviour
 
 	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 	string mLanguage;
+	bool madeOnDemand;
+
+	// A scene's Localization takes over from one made on demand before the scene held one.
+	void Awake()
+	{
+		if (mInstance == null || mInstance.madeOnDemand) mInstance = this;
+	}
 
 	public static Localization instance
 	{
@@ -24,6 +31,7 @@ public class Localization : MonoBehaviour
 					GameObject go = new GameObject("_Localization");
 					Object.DontDestroyOnLoad(go);
 					mInstance = go.AddComponent<Localization>();
+					mInstance.madeOnDemand = true;
 				}
 			}
 			return mInstance;
@@ -58,10 +66,8 @@ public class Localization : MonoBehaviour
 				PlayerPrefs.SetString("Language", value);
 				Read(asset.text);
 			}
-			foreach (UILocalize loc in Object.FindObjectsOfType(typeof(UILocalize)))
-			{
-				if (loc.enabled) loc.Localize();
-			}
+			// As NGUI's UIRoot.Broadcast: every active object hears OnLocalize.
+			Engine.SendToAll("OnLocalize", this);
 		}
 	}
 

@@ -16,6 +16,7 @@ namespace Start
 			GameObject topBar = new GameObject("TopBar");
 			UILabel credits = Label(topBar, "Credits");
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
+			StorePrefabs.AdsUI(topBar);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");
@@ -39,7 +40,7 @@ namespace Start
 			Inspector.Set(windowsManager, "backgroundBanner", Background(backgrounds, "BackgroundBanner"));
 			Inspector.Set(windowsManager, "backgroundGame", Background(backgrounds, "BackgroundGame"));
 			Inspector.Set(windowsManager, "backgroundClickStop", Background(backgrounds, "BackgroundClickStop"));
-			ServiceUI.Build(windows);
+			ServiceUI.Build(windows, null);
 
 			GameObject atlas = new GameObject("SymbolsReferenceAtlas");
 			GameObject atlasLoader = new GameObject("LevelAtlasLoader");
@@ -49,7 +50,7 @@ namespace Start
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
-			LobbyScreens.Build(machines);
+			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
 		}
 

@@ -84,6 +84,7 @@ public class App : MonoBehaviour
 		if (pauseStatus && Player != null)
 		{
 			Player.SaveState();
+			ScheduleNotifications();
 		}
 		foreach (AppComponent component in components.ToArray())
 		{
@@ -96,7 +97,17 @@ public class App : MonoBehaviour
 		if (instance == this && Player != null)
 		{
 			Player.SaveState();
+			ScheduleNotifications();
 		}
+	}
+
+	/// <summary>
+	/// On leaving the app: the daily reminders and the machine releases (each at most once a day).
+	/// </summary>
+	private static void ScheduleNotifications()
+	{
+		ScheduleNotificationManager.scheduleLocalNotifications(pririto.plugins.NotificationType.DAILY_REMINDER);
+		ScheduleNotificationManager.scheduleMachineNotifications();
 	}
 
 	private void Boot()

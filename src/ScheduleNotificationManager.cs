@@ -174,7 +174,7 @@ public class ScheduleNotificationManager
 					sendStr = App.Config.gameName;
 					break;
 				case NotifParameter.MachineName:
-					sendStr = LevelManager.Instance.levels[UnityEngine.Random.Range(0, LevelManager.Instance.levels.Length - 1)].levelName;
+					sendStr = LevelManager.Instance.levels[UnityEngine.Random.Range(0, LevelManager.Instance.levels.Length)].levelName;
 					break;
 				case NotifParameter.CurrencyName:
 					sendStr = "#currency";

@@ -52,6 +52,10 @@ namespace Start
 						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, key KEYCODE, show, quit");
 						break;
 				}
+				if (EngineHost.Host.HasQuit)
+				{
+					return 0;
+				}
 			}
 			session.Quit();
 			return 0;

@@ -229,4 +229,92 @@ public class ServiceTests : PlayerTests
 		Assert.False(Active("Windows/WhatsNew"));
 		Assert.Equal("", Errors());
 	}
+
+	// The local notifications posted to the device (type, title, message, seconds from now, ...).
+	static string[][] Posted()
+	{
+		return Host.DeviceCalls.Where(c => c[0] == "postNotification").ToArray();
+	}
+
+	[Fact]
+	public void DailyRemindersArePostedOnceADayOutsideTheNightUnlessSwitchedOff()
+	{
+		string data = StartTests.NewDataFolder();
+		Session session = Session.Boot(data, 3);
+		Assert.Empty(Posted());
+		Host.Pause(true);
+		string[][] posted = Posted();
+		Assert.Equal(20, posted.Length);
+		foreach (string[] post in posted)
+		{
+			Assert.Equal(((int)NotificationType.DAILY_REMINDER).ToString(), post[1]);
+			DateTime fires = DateTime.Now.AddSeconds(int.Parse(post[4]));
+			Assert.InRange(fires.Hour, 8, 21);
+			Assert.InRange((fires - DateTime.Now).TotalDays, 1, 22);
+		}
+
+		// Asked for tonight at 23:15, a reminder comes at 08:15 the next morning.
+		DateTime night = DateTime.Today.AddHours(23.25);
+		LocalNotificationsPlugin.PostNotification(NotificationType.BONUS_CREDITS, night.ToUniversalTime());
+		string[] bonus = Posted().Last();
+		Assert.Equal(((int)NotificationType.BONUS_CREDITS).ToString(), bonus[1]);
+		Assert.InRange((DateTime.Now.AddSeconds(int.Parse(bonus[4])) - DateTime.Today.AddDays(1).AddHours(8.25)).TotalSeconds, -5, 5);
+
+		session = Session.Boot(data, 3);
+		Host.Pause(true);
+		Assert.Empty(Posted());
+		Host.Pause(false);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/Notifications/On"));
+		LocalNotificationsPlugin.PostNotification(NotificationType.BONUS_CREDITS, DateTime.UtcNow.AddHours(1));
+		Assert.Empty(Posted());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AMachineCanBeAddedToTheCalendarUntilItsButtonIsHidden()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		Assert.True(session.Tap("MachineDisplayRoot_Knight/AddToCalendar"));
+		Assert.Contains("IntentPlugin.showCalendar(Knight)", Logged());
+		AddToCalendarManager.HideCalendar("Knight");
+		Assert.False(Active("MachineDisplayRoot_Knight/AddToCalendar"));
+		Assert.True(Active("MachineDisplayRoot_Pyramid/AddToCalendar"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheBackKeyLeavesTheMachineAndAsksBeforeQuitting()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		session.Key("Escape");
+		session.Wait(3f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+
+		session.Key("Escape");
+		session.Wait(0.2f);
+		Assert.True(Active("Windows/QuitConfirmPopup"));
+		Assert.True(session.Tap("QuitConfirmPopup/Cancel"));
+		Assert.False(Active("Windows/QuitConfirmPopup"));
+		Assert.False(Host.HasQuit);
+		Assert.True(session.Tap("QuitButton"));
+		Assert.True(session.Tap("QuitConfirmPopup/Quit"));
+		Assert.True(Host.HasQuit);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NoDebugToolShowsOnThisDevice()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		Assert.False(AllowedDevices.CompanyDevice());
+		Assert.Null(Host.Find("Debug/DebugTweakPanelInstantiator"));
+		Assert.False(Active("Debug/DebugGameTriggerBox"));
+		Assert.False(Active("Debug/DebugGameSwipeGesture"));
+		EnterMachine(session, "ReelsOne");
+		Assert.Null(Host.Find("Debug/DebugTweakPanelInstantiator"));
+		Assert.False(Active("Debug/DebugGameTriggerBox"));
+		Assert.Equal("", Errors());
+	}
 }

@@ -45,7 +45,7 @@ namespace Start
 			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
 			infoButton.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root) });
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root) });
 			return go;
 		}
 

@@ -1,5 +1,6 @@
-// The service parts built in the first scene and kept across scenes: the splash's music loop and the prompts root
-// (the app-update prompt), an extra root of each scene's window queue; and the lobby's what's-new popup.
+// The service parts built in the first scene and kept across scenes: the splash's music loop, the back-key controller
+// and the prompts root (the app-update prompt), an extra root of each scene's window queue; the lobby's quit popup and
+// what's-new popup.
 using UnityEngine;
 
 namespace Start
@@ -14,6 +15,8 @@ namespace Start
 			splash.AddComponent<BoxCollider>();
 			splash.AddComponent<MusicLoopButton>();
 
+			new GameObject("BackButtonController").AddComponent<BackButtonController>();
+
 			GameObject prompts = new GameObject("Prompts");
 			prompts.tag = "OtherWindows";
 			prompts.AddComponent<PersistentGameObject>();
@@ -26,6 +29,17 @@ namespace Start
 			Message(button, update, "updateClicked");
 			Inspector.Set(prompt, "clickButton", Label(button, "Label"));
 			CloseButton(update);
+		}
+
+		// The lobby's quit button (the back key's first choice there) and its "really quit?" popup.
+		static void Quit(GameObject windows, GameObject services)
+		{
+			Inspector.Serialized(Button(services, "QuitButton", "Quit").AddComponent<QuitConfirmButton>());
+			GameObject popup = Window(windows, "QuitConfirmPopup");
+			popup.AddComponent<QuitConfirmPopup>();
+			Text(popup, "Message", "QuitQuestion");
+			Button(popup, "Quit", "Quit").AddComponent<QuitGameButton>();
+			Message(Button(popup, "Cancel", "Cancel"), popup, "OnCancelPressed");
 		}
 
 		// Shown once (popupSeen<id>) to a player above level 1 when the lobby's data is ready.

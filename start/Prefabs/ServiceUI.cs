@@ -58,6 +58,15 @@ namespace Start
 			GameObject open = Button(services, "SettingsButton", "Settings");
 			open.AddComponent<ButtonSounds>();
 			open.AddComponent<SettingsAndHelpButton>().settingsWindow = settings;
+			// The debug tools, which show on the company's devices only.
+			GameObject debug = Child(services, "Debug");
+			Inspector.Serialized(Child(debug, "DebugTweakPanelInstantiator").AddComponent<DebugTweakPanelInstantiator>());
+			GameObject trigger = Child(debug, "DebugGameTriggerBox");
+			trigger.AddComponent<BoxCollider>();
+			trigger.AddComponent<DebugGameTriggerBox>().debugObject = Child(trigger, "DebugObject");
+			GameObject swipe = Child(debug, "DebugGameSwipeGesture");
+			swipe.AddComponent<BoxCollider>();
+			Inspector.Serialized(swipe.AddComponent<DebugGameSwipeGesture>());
 			if (gameCamera != null)
 			{
 				FullScreen(gameCamera, services);
@@ -65,6 +74,7 @@ namespace Start
 			else
 			{
 				WhatsNew(windows, services);
+				Quit(windows, services);
 			}
 			return services;
 		}
@@ -143,6 +153,16 @@ namespace Start
 			Inspector.Set(sound, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnClickedLocked });
 			Inspector.Set(sound, "stateChangeToCareAbout", MachineStateChange.Any);
 			return sound;
+		}
+
+		// The machine button's reminder: adds the machine to the device's calendar.
+		public static MachineDisplay Calendar(GameObject machine, MachineDisplayRoot root)
+		{
+			GameObject go = Child(machine, "AddToCalendar");
+			go.AddComponent<BoxCollider>();
+			AddToCalendarButton calendar = go.AddComponent<AddToCalendarButton>();
+			calendar.displayRoot = root;
+			return calendar;
 		}
 
 		// An on/off toggle: tapping the shown side raises its click event (and the notifier's function) and shows the other.

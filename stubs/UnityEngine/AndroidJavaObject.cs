@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.AndroidJavaObject: there is no Java off Android, so calls do nothing and return defaults;
-// the device services the platform stand-in has (AndroidJavaClass.services) hand back an instance whose calls are recorded.
+// the device services the platform stand-in has (AndroidJavaClass.services) hand back an instance whose calls are recorded
+// and logged.
 using System;
 using System.Collections.Generic;
 
@@ -20,6 +21,7 @@ namespace UnityEngine
 			foreach (object arg in args)
 				call.Add(arg == null ? null : Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture));
 			calls.Add(call.ToArray());
+			Debug.Log("[device] " + service + "." + methodName + "(" + string.Join(", ", call.GetRange(1, call.Count - 1)) + ")");
 		}
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)

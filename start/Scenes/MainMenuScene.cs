@@ -16,6 +16,7 @@ namespace Start
 			GameObject topBar = new GameObject("TopBar");
 			UILabel credits = Label(topBar, "Credits");
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
+			StorePrefabs.AdsUI(topBar);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");
@@ -49,7 +50,7 @@ namespace Start
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
-			LobbyScreens.Build(machines);
+			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
 		}
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class BonusCollect 
+public class BonusCollect : MonoBehaviour
 {
     public GameObject CollectGroup;
     public GameObject TimeGroup;
@@ -38,6 +38,11 @@ public class BonusCollect
 
 	protected const string TIMER_STATE = "timer_state";
     protected const string COLLECT_STATE = "collect_state";
+
+	void Awake()
+	{
+		NotificationCenter.DefaultCenter.AddObserver(this, "OnDataReady");
+	}
 
 	protected void OnDataReady()
     {
@@ -164,8 +169,6 @@ public class BonusCollect
 		DailyGoalsManager.sendEvent(GoalType.Collect, 1, 1, null, true);
 		
 		AdsNonBuyerScore.Instance.Call(AdsNonBuyerScore.Actions.Bonus_Farming);
-		if (FeatureLocker.FeatureExists("CLUBS") && FeatureLocker.IsFeatureUnlocked("CLUBS", 10))
-			ClubManager.contribute(ClubManager.ClubPointsEarned_CollectBonus,ContributionCondition.BONUS_COLLECT);
 		
 		bool spinsAvailable = bonusSpinUI && Game.numberOfBonusSpins > 0;
 		if (spinsAvailable)

@@ -358,8 +358,7 @@ public class BonusWheelWindow : ConnectionlessPopupSingleton<BonusWheelWindow>
 		int random_range = random.Next (start, end + 1);
 
 		// Hard code the Grand Prize Wedge to a predetermine position.
-		int resultIndex = 
-			random_range >= 0 ? random_range : this.BWW.Count - (System.Math.Abs(random_range) - jackpotWedgeIndex);
+		int resultIndex = (random_range + this.BWW.Count) % this.BWW.Count;
 		
 		this.grid.gameObject.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, BWW[resultIndex].angle));
 	}
@@ -378,9 +377,9 @@ public class BonusWheelWindow : ConnectionlessPopupSingleton<BonusWheelWindow>
 
 		if (BonusWheelManager.Instance != null)
 		{
-			this.gameObject.RemoveEventListener("BonusWheelUpdateUI", BonusWheelManager.Instance.gameObject, new Action<Com.QuanoVan.Util.Events.EpixEvents.EventObject>(UpdateUI));
+			this.gameObject.RemoveEventListener("BonusWheelUpdateUI", BonusWheelManager.Instance.gameObject, new Action<IEventObject>(UpdateUI));
 
-			this.gameObject.RemoveEventListener("ReturnToMainWheelScreen", BonusWheelManager.Instance.gameObject, new Action<Com.QuanoVan.Util.Events.EpixEvents.EventObject>(ShowMainWheelScreen));
+			this.gameObject.RemoveEventListener("ReturnToMainWheelScreen", BonusWheelManager.Instance.gameObject, new Action<IEventObject>(ShowMainWheelScreen));
 		}
 	}
 

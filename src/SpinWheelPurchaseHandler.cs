@@ -314,7 +314,36 @@ public class SpinWheelPurchaseHandler : SpecialPurchaseHandler
         }
     };
     
-    private static readonly List<Dictionary<string, string>> ClassicSpinChances = new List<Dictionary<string, string>>();
+    private static readonly List<Dictionary<string, string>> ClassicSpinChances = new List<Dictionary<string, string>>
+    {
+        new Dictionary<string, string>
+        {
+            {"id", "slots_classic_spin_chance1"},
+            {"price", "2.99"},
+            {"chances", "5"},
+            {"credits", "4000000"}
+        },
+        new Dictionary<string, string>
+        {
+            {"id", "slots_classic_spin_chance2"},
+            {"price", "5.99"},
+            {"chances", "10"},
+            {"credits", "11000000"}
+        },
+        new Dictionary<string, string>
+        {
+            {"id", "slots_classic_spin_chance3"},
+            {"price", "9.99"},
+            {"chances", "20"},
+            {"credits", "18000000"}
+        },
+        new Dictionary<string, string>
+        {
+            {"id", "slots_classic_2nd_jackpot1"},
+            {"price", "4.99"},
+            {"chances", "0"}
+        }
+    };
     
     private static readonly List<Dictionary<string, string>> PharaohSpinChances = new List<Dictionary<string, string>>
     {

@@ -47,6 +47,8 @@ namespace Start
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
+
+			BonusPrefabs.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -1,0 +1,185 @@
+// The lobby's bonuses: LoginManager, which opens the bonus window on entering the lobby; the periodic bonus panel
+// (BonusCollect with its collect button and countdown), the bonus wheel (BonusWheelManager, its button and window with
+// the buy-spins store group) and the login bonus popup that collects, as children of the window queue. Art is blank.
+using UnityEngine;
+
+namespace Start
+{
+	public static class BonusPrefabs
+	{
+		public static void Lobby(GameObject windows)
+		{
+			GameObject loginBonus = LoginBonusWindow(windows);
+			GameObject wheelManager = new GameObject("BonusWheelManager");
+			wheelManager.SetActive(false);
+			BonusWheelManager manager = wheelManager.AddComponent<BonusWheelManager>();
+			manager.wedgeGrades = new BonusWheelManager.WedgeGrade[9];
+			for (int i = 0; i < manager.wedgeGrades.Length; i++)
+			{
+				manager.wedgeGrades[i] = new BonusWheelManager.WedgeGrade();
+			}
+			manager.wedgeGrades[0].uniqueName = "Jackpot";
+			BonusWheelWindow(windows);
+			wheelManager.SetActive(true);
+
+			GameObject lobby = new GameObject("Bonuses");
+			GameObject wheelButton = Child(lobby, "BonusWheelButton");
+			BonusWheelButton button = wheelButton.AddComponent<BonusWheelButton>();
+			button.button = Button(wheelButton, "OpenWheel");
+			button.plusButton = Button(wheelButton, "BuySpins");
+			button.countLabel = Label(wheelButton, "SpinCount");
+			button.timerLabel = Label(wheelButton, "Timer");
+
+			GameObject panel = Child(lobby, "BonusCollect");
+			panel.SetActive(false);
+			BonusCollect collect = panel.AddComponent<BonusCollectMachineLeveling>();
+			collect.CollectGroup = Child(panel, "CollectGroup");
+			GameObject collectButton = Button(collect.CollectGroup, "CollectBonus");
+			Message(collectButton, panel, "BonusCollectFlow");
+			Message(collectButton, panel, "BonusCollectNewFlow");
+			collectButton.AddComponent<UIButtonActivate>().target = loginBonus;
+			collect.TimeGroup = Child(panel, "TimeGroup");
+			collect.countdownTimerLabel = Child(collect.TimeGroup, "Timer").AddComponent<CountdownTimerLabel>();
+			Inspector.Set(collect.countdownTimerLabel, "timerLabel", collect.countdownTimerLabel.gameObject.AddComponent<UILabel>());
+			collect.coinStacks = new GeneralCoinStack[0];
+			panel.SetActive(true);
+
+			GameObject countdown = Child(lobby, "BonusCountdown");
+			countdown.SetActive(false);
+			BonusCollectCountdown timer = countdown.AddComponent<BonusCollectCountdown>();
+			GameObject ready = Child(countdown, "Ready");
+			GameObject soon = Child(countdown, "Soon");
+			Inspector.Set(timer, "ReturnToLobbyGroup", ready);
+			Inspector.Set(timer, "OOCGroup", soon);
+			Inspector.Set(timer, "CollectBonusLabel", Label(ready, "CollectLabel"));
+			Inspector.Set(timer, "CollectSoonLabel", Label(soon, "SoonLabel"));
+			Inspector.Set(timer, "timerLabel", Label(soon, "Time"));
+			countdown.SetActive(true);
+
+			new GameObject("LoginManager").AddComponent<LoginManager>();
+		}
+
+		// Collects the periodic bonus or the wheel's winnings.
+		static GameObject LoginBonusWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "LoginBonusPopup");
+			LoginBonusPopup popup = window.AddComponent<LoginBonusPopup>();
+			popup.amountLabel = Label(window, "Amount");
+			Message(Button(window, "Collect"), window, "OnCollectPressed");
+			return window;
+		}
+
+		// The wheel of 20 wedges, its spin, continue (to collect) and buy buttons, the win and jackpot groups, and the
+		// store group where spins and the second jackpot wedge are bought.
+		static void BonusWheelWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "BonusWheelWindow");
+			BonusWheelWindow wheel = Inspector.Serialized(window.AddComponent<BonusWheelWindow>());
+			wheel.wheelGroup = Child(window, "WheelGroup");
+			wheel.grid = Child(wheel.wheelGroup, "Wedges").AddComponent<UIRadialGrid>();
+			wheel.wedge = Wedge(window);
+			wheel.spinButton = Button(wheel.wheelGroup, "Spin");
+			wheel.spinButtonSprite = wheel.spinButton.AddComponent<UISprite>();
+			wheel.numSpinsLabel = Label(wheel.wheelGroup, "SpinsLabel");
+			wheel.timeLabel = Label(wheel.wheelGroup, "TimeLabel");
+			wheel.totalCounter = Child(wheel.wheelGroup, "Total").AddComponent<CountUpFormatLabel>();
+			wheel.continueButton = Button(wheel.wheelGroup, "Continue");
+			Message(wheel.continueButton, window, "ShowBonusCompleteWindow");
+			wheel.lightEffects = Lights(wheel.wheelGroup, "Lights");
+			wheel.jplightEffects = Lights(wheel.wheelGroup, "JackpotLights");
+			wheel.winGroup = Child(wheel.wheelGroup, "WinGroup");
+			wheel.addJackpotGroup = Child(wheel.wheelGroup, "AddJackpotGroup");
+			wheel.wedgeHighlight = Child(wheel.wheelGroup, "WedgeHighlight");
+			wheel.coinLauncher = Child(wheel.wheelGroup, "Coins").AddComponent<ParticleSystem>();
+			wheel.jackpotButton = Button(wheel.wheelGroup, "AddJackpot");
+			wheel.doubleJackpotGroup = Child(wheel.wheelGroup, "DoubleJackpot");
+			wheel.jackpotLabel = Label(wheel.wheelGroup, "JackpotLabel");
+			wheel.jackpotGroup = Child(window, "JackpotGroup");
+			wheel.coinLabel = Label(wheel.jackpotGroup, "CoinLabel");
+			wheel.jackpotTweenPos = Tween<TweenPosition>(wheel.jackpotGroup);
+			wheel.jackpotGroup.SetActive(false);
+			Inspector.Set(wheel, "WheelGroupTween", Tween<TweenScale>(wheel.wheelGroup));
+
+			wheel.storeGroup = Child(window, "StoreGroup");
+			Inspector.Set(wheel, "StoreGroupTween", Tween<TweenScale>(wheel.storeGroup));
+			Inspector.Set(wheel, "JackpotGroupTween", Tween<TweenScale>(wheel.addJackpotGroup));
+			wheel.buyButton = Button(wheel.wheelGroup, "Buy");
+			wheel.buyButton.AddComponent<UIButtonActivate>().target = wheel.storeGroup;
+			BonusWheelBuyWindow buy = wheel.storeGroup.AddComponent<BonusWheelBuyWindow>();
+			buy.bonusWheelWindow = wheel;
+			wheel.storeLabels = new UILabel[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject pack = Button(wheel.storeGroup, "Pack" + (i + 1));
+				Message(pack, wheel.storeGroup, "PurchasePack" + (i + 1));
+				buy.spins[i] = Label(pack, "Spins");
+				buy.price[i] = Label(pack, "Price");
+				wheel.storeLabels[i] = Label(pack, "Credits");
+			}
+			buy.buy2ndWedgeButton = Button(wheel.storeGroup, "Buy2ndWedge");
+			Message(buy.buy2ndWedgeButton, wheel.storeGroup, "JackpotWedgePurchase");
+			wheel.storeGroup.SetActive(false);
+		}
+
+		static GameObject Wedge(GameObject window)
+		{
+			GameObject go = Child(window, "Wedge");
+			WheelWedgeData wedge = go.AddComponent<WheelWedgeData>();
+			wedge.amountLabel = Label(go, "Amount");
+			wedge.wedgeSprite = Child(go, "Sprite").AddComponent<UISprite>();
+			wedge.wedgeFrame = Child(go, "Frame").AddComponent<UISprite>();
+			wedge.wedgeJackpot = Child(go, "Jackpot").AddComponent<UISprite>();
+			go.SetActive(false);
+			return go;
+		}
+
+		static LightEffects Lights(GameObject parent, string name)
+		{
+			LightEffects lights = Child(parent, name).AddComponent<LightEffects>();
+			lights.lights = new GameObject[0];
+			return lights;
+		}
+
+		static T Tween<T>(GameObject go) where T : UITweener
+		{
+			T tween = go.AddComponent<T>();
+			tween.enabled = false;
+			return tween;
+		}
+
+		static void Message(GameObject button, GameObject target, string function)
+		{
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = function;
+		}
+
+		static GameObject Window(GameObject windows, string name)
+		{
+			GameObject go = Child(windows, name);
+			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
+			go.SetActive(false);
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
+		}
+
+		static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using Start;
+using UnityEngine;
+using Xunit;
+
+// The bonuses, collected as a player does from the lobby and the game: the periodic bonus and the bonus wheel, and
+// their time gates (saved times set as a returning player's data).
+public class BonusTests : PlayerTests
+{
+	// A returning player at level 5 whose saved data also holds these keys and values (strings, or ints).
+	static Session Returning(decimal credits, params object[] prefs)
+	{
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", 5);
+		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
+		for (int i = 0; i < prefs.Length; i += 2)
+		{
+			if (prefs[i + 1] is int)
+				PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
+			else
+				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
+		}
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, 3);
+		session.Wait(3f);
+		return session;
+	}
+
+	static string HoursAgo(double hours)
+	{
+		return DateTime.UtcNow.AddHours(-hours).ToString();
+	}
+
+	// The lobby again, as after playing a machine.
+	static void BackToLobby(Session session)
+	{
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+	}
+
+	[Fact]
+	public void ThePeriodicBonusIsCollectedOnceItsTimeHasCome()
+	{
+		// The wheel was spun an hour ago (no spins left); the last bonus was five hours ago (it comes every four).
+		Session session = Returning(1000, "player_last_wheel_spin", HoursAgo(1), "wheel_free_spin", 0, "player_last_daily_credits", HoursAgo(5));
+		decimal bonus = Number(session.Label("LoginBonusPopup/Amount"));
+		Assert.Equal(BonusCollect.CalculateBonus(), bonus);
+		Assert.True(bonus > 0);
+		// The lobby's bonus panel offers it too; its collect button runs the bonus flows and shows the same popup.
+		Assert.True(session.Tap("BonusCollect/CollectGroup/CollectBonus"));
+		Assert.True(session.Tap("LoginBonusPopup/Collect"));
+		Assert.Equal(1000 + bonus, App.Player.credits);
+		session.Wait(1f);
+		Assert.StartsWith("3:59:", session.Label("BonusCountdown/Soon/Time"));
+
+		// Before the next one is due the lobby offers nothing, and its collect button is gone.
+		BackToLobby(session);
+		Assert.Null(session.Label("LoginBonusPopup/Amount"));
+		Assert.False(session.Tap("CollectBonus"));
+		Assert.NotNull(session.Label("BonusCollect/TimeGroup/Timer"));
+		Assert.Equal(1000 + bonus, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheBonusWheelSpinsOncePerDayAndItsPrizeIsCollected()
+	{
+		// A day since the last wheel spin: the wheel resets with one free spin and opens in the lobby.
+		Session session = Returning(1000, "player_last_wheel_spin", HoursAgo(25), "player_last_daily_credits", HoursAgo(25));
+		Assert.Equal("1", session.Label("BonusWheelWindow/WheelGroup/SpinsLabel"));
+		Assert.True(session.Tap("BonusWheelWindow/WheelGroup/Spin"));
+		session.Wait(17f);
+		decimal prize = Economy.bonusWheelResult;
+		Assert.Equal(prize.ToString(), PlayerPrefs.GetString("BonusWheelPrizeCache"));
+		Assert.Equal("0", session.Label("BonusWheelWindow/WheelGroup/SpinsLabel"));
+
+		// Spinning without spins opens the store group; buying more spins ends unpaid.
+		Assert.True(session.Tap("BonusWheelWindow/WheelGroup/Spin"));
+		Assert.True(session.Tap("BonusWheelWindow/StoreGroup/Pack1"));
+		session.Wait(1f);
+		Assert.Equal(0, BonusWheelManager.NumberOfSpinsStatic);
+		Assert.Equal(1000, App.Player.credits);
+
+		Assert.True(session.Tap("BonusWheelWindow/WheelGroup/Continue"));
+		session.Wait(2f);
+		Assert.Equal(prize, Number(session.Label("LoginBonusPopup/Amount")));
+		Assert.True(session.Tap("LoginBonusPopup/Collect"));
+		Assert.Equal(1000 + prize, App.Player.credits);
+		Assert.Equal("0", PlayerPrefs.GetString("BonusWheelPrizeCache"));
+
+		// The next free spin is a day away: back in the lobby nothing opens.
+		BackToLobby(session);
+		Assert.Null(session.Label("BonusWheelWindow/WheelGroup/SpinsLabel"));
+		Assert.Equal(0, BonusWheelManager.NumberOfSpinsStatic);
+		Assert.Equal("", Errors());
+	}
+}

@@ -1,6 +1,7 @@
 // The lobby's bonuses: LoginManager, which opens the bonus window on entering the lobby; the periodic bonus panel
 // (BonusCollect with its collect button and countdown), the bonus wheel (BonusWheelManager, its button and window with
-// the buy-spins store group) and the login bonus popup that collects, as children of the window queue. Art is blank.
+// the buy-spins store group) and the login bonus popup that collects, as children of the window queue; in the game
+// scene, the bonus windows of a spin. Art is blank.
 using UnityEngine;
 
 namespace Start
@@ -57,6 +58,22 @@ namespace Start
 			countdown.SetActive(true);
 
 			new GameObject("LoginManager").AddComponent<LoginManager>();
+		}
+
+		// The game scene's windows: the multiplier wheel that a big win or Queen's favor offers (MultiplierWheelManager
+		// binds the feature and shows the window; leaving the scene unbinds it).
+		public static void Game(GameObject windows)
+		{
+			new GameObject("MultiplierWheelManager").AddComponent<MultiplierWheelManager>();
+			GameObject window = Window(windows, "MultiplierWheelWindow");
+			MultiplierWheelWindow wheel = window.AddComponent<MultiplierWheelWindow>();
+			wheel.featureNameLabel = Label(window, "FeatureName");
+			wheel.featureWinLabel = Label(window, "FeatureWin");
+			wheel.amountLabel = Label(window, "Amount");
+			wheel.resultLabel = Label(window, "Result");
+			wheel.buyButton = Button(window, "Buy");
+			Message(wheel.buyButton, window, "OnBuyPressed");
+			Message(Button(window, "Close"), window, "OnClosePressed");
 		}
 
 		// Collects the periodic bonus or the wheel's winnings.

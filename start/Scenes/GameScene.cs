@@ -199,6 +199,7 @@ namespace Start
 			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
+			BonusPrefabs.Game(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

@@ -25,7 +25,7 @@ public class FreeSpinTests : PlayerTests
 	[Fact]
 	public void FreeSpinsStartFromTheirBarRunWithoutTheBetAndEndWithTheirWinnings()
 	{
-		Session session = ReturningPlayer(70, 100000, 0, 2);
+		Session session = ReturningPlayer(70, 100000, 0, 29);
 		EnterMachine(session, "Casino");
 		SpinUntilFreeSpins(session, 5);
 		SlotMachine machine = SlotsEngine.Instance.machine;

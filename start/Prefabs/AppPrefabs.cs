@@ -22,6 +22,7 @@ namespace Start
 		{
 			GameObject go = new GameObject("Monolith");
 			go.AddComponent<ConnectionlessPopupManager>();
+			go.AddComponent<BYOCTournamentManager>();
 			GameObject betPrompt = new GameObject("BetPrompt");
 			betPrompt.transform.parent = go.transform;
 			Inspector.Serialized(betPrompt.AddComponent<BetPrompt>());
@@ -40,6 +41,7 @@ namespace Start
 			sounds.wins.smallWinSound = new AudioClip[] { new AudioClip() };
 			sounds.wins.midWinSound = new AudioClip[] { new AudioClip() };
 			sounds.wins.dalneVexSound = new AudioClip[] { new AudioClip() };
+			ServiceUI.Sounds(sounds);
 			return go;
 		}
 	}

@@ -22,6 +22,7 @@ namespace Start
 			fade.duration = 0.5f;
 			fade.eventReceiver = splash;
 			fade.callWhenFinished = "doLoadScene";
+			ServiceUI.Boot(splash);
 			splash.SetActive(false);
 
 			GameObject waitForData = new GameObject("WaitForData");

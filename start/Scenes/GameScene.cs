@@ -28,7 +28,9 @@ namespace Start
 			BuildControls(cameraObject);
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
+			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
+			TournamentPrefabs.Game(cameraObject);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)
@@ -201,6 +203,7 @@ namespace Start
 			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
+			ServiceUI.Build(windows, cameraObject);
 			BonusPrefabs.Game(windows);
 		}
 

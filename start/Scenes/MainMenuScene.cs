@@ -39,6 +39,7 @@ namespace Start
 			Inspector.Set(windowsManager, "backgroundBanner", Background(backgrounds, "BackgroundBanner"));
 			Inspector.Set(windowsManager, "backgroundGame", Background(backgrounds, "BackgroundGame"));
 			Inspector.Set(windowsManager, "backgroundClickStop", Background(backgrounds, "BackgroundClickStop"));
+			ServiceUI.Build(windows, null);
 
 			GameObject atlas = new GameObject("SymbolsReferenceAtlas");
 			GameObject atlasLoader = new GameObject("LevelAtlasLoader");
@@ -48,7 +49,8 @@ namespace Start
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
-			LobbyScreens.Build(machines);
+			LobbyScreens.Build(machines, windows);
+			BonusSpinsPrefab.Build(controls);
 			BonusPrefabs.Lobby(windows);
 		}
 

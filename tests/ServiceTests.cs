@@ -1,0 +1,232 @@
+using System;
+using System.IO;
+using System.Linq;
+using EngineHost;
+using pririto.plugins;
+using Start;
+using UnityEngine;
+using Xunit;
+
+// The game's services as a player reaches them: sound and music, the settings window, languages, help and support,
+// full-screen help, the tutorial, prompts, deeplinks, rating, notifications, quit and back, saving progress, analytics.
+public class ServiceTests : PlayerTests
+{
+	static string Song()
+	{
+		return SoundManager.GetCurrentSong() == null ? null : SoundManager.GetCurrentSong().name;
+	}
+
+	static string LastSound()
+	{
+		return SoundManager.Instance.lastSFX == null ? null : SoundManager.Instance.lastSFX.name;
+	}
+
+	static bool Active(string path)
+	{
+		GameObject go = Host.Find(path);
+		return go != null && go.activeInHierarchy;
+	}
+
+	// A player of this level (with some experience) in the lobby, in this data folder.
+	static Session Player(string data, int level)
+	{
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", level);
+		PlayerPrefs.SetString("player_experience", "10");
+		// A player from before this version: the what's-new popup (which a first-level player skips) is unseen.
+		PlayerPrefs.DeleteKey("popupSeen1");
+		Session session = Session.Boot(data, 3);
+		session.Wait(1f);
+		return session;
+	}
+
+	// The server's knobs as the game keeps them (config_files/knobs.txt).
+	static string Knobs(string json)
+	{
+		string data = StartTests.NewDataFolder();
+		Directory.CreateDirectory(Path.Combine(data, "config_files"));
+		File.WriteAllText(Path.Combine(data, "config_files", "knobs.txt"), json);
+		return data;
+	}
+
+	[Fact]
+	public void MusicFollowsTheSceneAndTheSoundSwitchIsKept()
+	{
+		string data = StartTests.NewDataFolder();
+		Session session = Session.Boot(data, 3);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<SlotsSounds>());
+		Assert.Equal("MainMenuMusic", Song());
+		Assert.True(session.Tap("MachineDisplayRoot_FiveStar"));
+		Assert.Equal("MachineLocked", LastSound());
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.Equal("PopupOpen", LastSound());
+
+		Assert.True(session.Tap("Settings/Sound/On"));
+		Assert.Equal(0, PlayerPrefs.GetInt("AudioPlaybackEnabled", 1));
+		Assert.True(SoundManager.Instance.musicMuted);
+		SoundManager.Instance.lastSFX = null;
+		Assert.True(session.Tap("Settings/Close"));
+		Assert.Null(LastSound());
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("ReelsOneMusic", Song());
+
+		session = Session.Boot(data, 3);
+		Assert.Equal(0f, SoundManager.Instance.volume);
+		Assert.Equal(0f, NGUITools.soundVolume);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Settings/Sound/Off"));
+		Assert.True(session.Tap("Settings/Sound/Off"));
+		Assert.Equal(1f, NGUITools.soundVolume);
+		Assert.False(SoundManager.Instance.musicMuted);
+		Assert.True(session.Tap("Settings/Close"));
+		Assert.Equal("PopupClose", LastSound());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void SettingsTogglesChangeAndKeepTheirState()
+	{
+		string data = StartTests.NewDataFolder();
+		Session session = Session.Boot(data, 3);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Settings/Notifications/On"));
+		Assert.True(session.Tap("Settings/Notifications/On"));
+		Assert.True(Active("Settings/Notifications/Off"));
+		Assert.Equal((int)NotificationStatus.OFF, PlayerPrefs.GetInt("player_notification_" + (int)NotificationType.DAILY_REMINDER));
+		Assert.Contains(Host.DeviceCalls, c => c[0] == "disableNotifications");
+
+		bool highRoller = HighRollerManager.isEnabled;
+		Assert.True(session.Tap("Settings/HighRoller"));
+		session.Wait(0.1f);
+		Assert.NotEqual(highRoller, HighRollerManager.isEnabled);
+		Assert.Equal(HighRollerManager.isEnabled, Active("Settings/HighRoller/Enabled"));
+		Assert.Equal(!HighRollerManager.isEnabled, Active("Settings/HighRoller/Disabled"));
+		Assert.True(session.Tap("Settings/Close"));
+
+		session = Session.Boot(data, 3);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Settings/Notifications/Off"));
+		Assert.NotEqual(highRoller, HighRollerManager.isEnabled);
+		Assert.True(session.Tap("Settings/HighRoller"));
+		Assert.Equal(highRoller, HighRollerManager.isEnabled);
+		Assert.True(session.Tap("Settings/Notifications/Off"));
+		Assert.True(LocalNotificationsPlugin.AllOn());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AChosenLanguageRelabelsTheScreensAndIsKept()
+	{
+		string data = StartTests.NewDataFolder();
+		Session session = Session.Boot(data, 3);
+		Assert.Equal("Settings", session.Label("SettingsButton/Label"));
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/Language"));
+		Assert.Equal(new[] { "English", "Deutsch" }, new[] { session.Label("Languages/Grid/English/Label"), session.Label("Languages/Grid/Deutsch/Label") });
+		Assert.True(session.Tap("Languages/Grid/Deutsch"));
+		session.Wait(0.5f);
+		Assert.False(Active("Languages"));
+		Assert.Equal("Deutsch", Localization.instance.currentLanguage);
+		Assert.Equal("Ton", session.Label("Settings/Sound/Label"));
+		Assert.Equal("Einstellungen", session.Label("SettingsButton/Label"));
+		// A key the language files don't hold falls back.
+		Assert.Equal("Spin", Localization.Localize("SpinButtonText", "Spin"));
+
+		session = Session.Boot(data, 3);
+		Assert.Equal("Einstellungen", session.Label("SettingsButton/Label"));
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("Einstellungen", session.Label("SettingsButton/Label"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void HelpAndSupportOpenTheDeskAndAMailToSupport()
+	{
+		Session session = ReturningPlayer(3, 600, 0);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/FAQ"));
+		Assert.Contains("HelpshiftPlugin.ShowFAQs()", Logged());
+		Assert.True(session.Tap("Settings/Support"));
+		Assert.Contains("HelpshiftPlugin.ShowSupport()", Logged());
+		Assert.True(session.Tap("Settings/Email"));
+		string mail = Host.OpenedURLs.Last();
+		Assert.StartsWith("mailto:support@slots.example?subject=%5BSlots%5D%20Leave%20Feedback", mail);
+		Assert.Contains(WWW.EscapeURL("Support ID: " + App.Player.support), mail.Replace("%20", "+"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void FullScreenShowsTheHelpAndHidesTheControlsButNotDuringAutoSpin()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		session.Wait(3.5f);
+		Assert.True(Active("Services/SpinHelp"));
+		SpinAndWait(session);
+		Assert.False(Active("Services/SpinHelp"));
+
+		Transform controls = Host.Find("Camera/GameControlUI").transform;
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.True(FullScreenManager.isFullScreenView);
+		Assert.True(Active("Help/HelpContents(Clone)/Title"));
+		Assert.Equal(-300f, controls.localPosition.y);
+		Assert.False(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, -65f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.False(Active("Help/HelpContents(Clone)"));
+		Assert.Equal(0f, controls.localPosition.y);
+		Assert.True(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, 40f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("AutoSpin"));
+		Assert.True(session.Tap("FullScreenButton"));
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.True(session.Tap("AutoSpin"));
+		WaitForSpinEnd(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AForcedUpdatePromptCannotBeClosed()
+	{
+		string data = Knobs("{\"update_prompt\": {\"version\": \"2.0\", \"min_version\": \"1.5\", \"android_url\": \"market://details?id=slots\"}}");
+		Session session = Player(data, 3);
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("A new version is available!", session.Label("UpdateAppPrompt/Message"));
+		Assert.False(Active("UpdateAppPrompt/Close"));
+		Assert.True(session.Tap("UpdateAppPrompt/Update"));
+		Assert.Equal("market://details?id=slots", Host.OpenedURLs.Last());
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NewsAndWhatsNewShowOnceAndTheSettingsWaitForThem()
+	{
+		string data = Knobs("{\"news_flash\": {\"message\": \"Double XP weekend!\", \"expiration\": \"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\"}}");
+		Session session = Player(data, 3);
+		Assert.Equal("Double XP weekend!", session.Label("ErrorPopup/Message"));
+		Assert.True(Active("Windows/WhatsNew"));
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.False(Active("Windows/Settings"));
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+		Assert.True(session.Tap("WhatsNew/Dismiss"));
+		Assert.Equal(1, PlayerPrefs.GetInt("popupSeen1"));
+		session.Wait(0.5f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Windows/Settings"));
+
+		// Read in an earlier run: the hash that run kept stands for the same message.
+		App.Player.PLAYER_STATS["new_flash_hash"] = -1729825564m;
+		App.Player.SaveState();
+		session = Session.Boot(data, 3);
+		session.Wait(1f);
+		Assert.False(Active("ErrorPopup"));
+		Assert.False(Active("Windows/WhatsNew"));
+		Assert.Equal("", Errors());
+	}
+}

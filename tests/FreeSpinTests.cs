@@ -66,7 +66,7 @@ public class FreeSpinTests : PlayerTests
 	public void ARespinRunsByItselfWithoutTheBetAndPays()
 	{
 		// Phoenix Deluxe: a win brings a respin at twice the pay, then three and five times, until a respin loses.
-		Session session = ReturningPlayer(70, 100000, 0, 7);
+		Session session = ReturningPlayer(70, 100000, 0, 13);
 		EnterMachine(session, "PhoenixDeluxe");
 		PlayerProperties stats = App.Player.Properties;
 		decimal bet = Number(session.Label("TotalBetLabel"));

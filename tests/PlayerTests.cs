@@ -31,6 +31,8 @@ public abstract class PlayerTests : IDisposable
 		PlayerPrefs.SetInt("player_level", level);
 		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.SetString("player_experience", experience.ToString(CultureInfo.InvariantCulture));
+		// Today's periodic bonus is collected: the lobby opens no bonus window.
+		PlayerPrefs.SetString("player_last_daily_credits", DateTime.UtcNow.ToString());
 		PlayerPrefs.Save();
 		Session session = Session.Boot(data, seed);
 		// The lobby spawns its machine buttons over its first frames.

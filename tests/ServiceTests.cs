@@ -54,6 +54,8 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<SlotsSounds>());
 		Assert.Equal("MainMenuMusic", Song());
 		Assert.True(session.Tap("MachineDisplayRoot_FiveStar"));
@@ -88,6 +90,8 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(Active("Settings/Notifications/On"));
 		Assert.True(session.Tap("Settings/Notifications/On"));
@@ -119,6 +123,8 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.Equal("Settings", session.Label("SettingsButton/Label"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/Language"));

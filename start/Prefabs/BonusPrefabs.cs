@@ -102,6 +102,9 @@ namespace Start
 			wheel.totalCounter = Child(wheel.wheelGroup, "Total").AddComponent<CountUpFormatLabel>();
 			wheel.continueButton = Button(wheel.wheelGroup, "Continue");
 			Message(wheel.continueButton, window, "ShowBonusCompleteWindow");
+			UIButtonActivate close = Button(window, "Close").AddComponent<UIButtonActivate>();
+			close.target = window;
+			close.state = false;
 			wheel.lightEffects = Lights(wheel.wheelGroup, "Lights");
 			wheel.jplightEffects = Lights(wheel.wheelGroup, "JackpotLights");
 			wheel.winGroup = Child(wheel.wheelGroup, "WinGroup");

@@ -32,6 +32,10 @@ public class MiniGameRoot : MonoBehaviour
 		Game.playing_miniGame = false;
 	}
 	
+	void DestroySelfNoDelay() {
+		Destroy(gameObject);
+	}
+	
 	void PostMiniGameComplete() {
 		NotificationCenter.DefaultCenter.PostNotification(this, "OnMiniGameComplete");
 	}

@@ -29,6 +29,7 @@ namespace Start
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
+			MiniGameParts.Build(cameraObject);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)

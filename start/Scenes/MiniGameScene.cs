@@ -1,0 +1,88 @@
+// The mini-game scenes ("MiniGame_" + the level's miniGame) that GameControlUI loads additively over the slots game.
+// Each is a MiniGameRoot holding the game's UI; its last window's collect button destroys the root, which posts
+// "OnMiniGameComplete" and lets the spin pay what the game added to the machine's minigameCreditValue. A fade-in on
+// the root tells the game's manager to suspend the main game (HideBackgroundGame). Art and audio are blank.
+using EngineHost;
+using UnityEngine;
+
+namespace Start
+{
+	public static class MiniGameScene
+	{
+		public static void Register()
+		{
+			Host.RegisterScene(StairwayScene.Name, StairwayScene.Build);
+		}
+
+		public static GameObject Root()
+		{
+			GameObject root = new GameObject("MiniGameRoot");
+			root.AddComponent<MiniGameRoot>();
+			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// Once the root has faded in, the manager suspends the main game.
+		public static void FadeIn(GameObject root, GameObject manager)
+		{
+			TweenAlpha fade = root.AddComponent<TweenAlpha>();
+			fade.from = 0f;
+			fade.to = 1f;
+			fade.duration = 0.5f;
+			fade.eventReceiver = manager;
+			fade.callWhenFinished = "HideBackgroundGame";
+		}
+
+		// The button that ends the mini-game: it destroys the root.
+		public static GameObject CollectButton(GameObject parent, GameObject root)
+		{
+			UIButtonMessage message = Button(parent, "Collect").AddComponent<UIButtonMessage>();
+			message.target = root;
+			message.functionName = "DestroySelfNoDelay";
+			return message.gameObject;
+		}
+
+		// A window of the scene's WindowsManager queue (its children, shown one at a time); its collect button closes it.
+		public static GameObject Window(GameObject windows, string name, out RewardsWindow reward)
+		{
+			GameObject window = Child(windows, name);
+			reward = window.AddComponent<RewardsWindow>();
+			reward.amountLabel = Label(window, "AmountLabel");
+			UIButtonActivate close = Button(window, "Close").AddComponent<UIButtonActivate>();
+			close.target = window;
+			close.state = false;
+			window.SetActive(false);
+			return window;
+		}
+
+		public static AudioClip[] Clips(int count)
+		{
+			AudioClip[] clips = new AudioClip[count];
+			for (int i = 0; i < count; i++)
+			{
+				clips[i] = new AudioClip();
+			}
+			return clips;
+		}
+
+		public static GameObject Button(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIButton>();
+			return go;
+		}
+
+		public static UILabel Label(GameObject parent, string name)
+		{
+			return Child(parent, name).AddComponent<UILabel>();
+		}
+
+		public static GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+	}
+}

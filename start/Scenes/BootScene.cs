@@ -10,6 +10,7 @@ namespace Start
 		{
 			GameObject app = new GameObject("App");
 			app.AddComponent<App>();
+			StorePrefabs.Purchases();
 
 			GameObject splash = new GameObject("Splash");
 			splash.AddComponent<UIPanel>();
@@ -21,6 +22,7 @@ namespace Start
 			fade.duration = 0.5f;
 			fade.eventReceiver = splash;
 			fade.callWhenFinished = "doLoadScene";
+			ServiceUI.Splash(splash);
 			splash.SetActive(false);
 
 			GameObject waitForData = new GameObject("WaitForData");

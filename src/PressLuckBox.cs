@@ -84,13 +84,13 @@ public class PressLuckBox: MonoBehaviour
 	
 	// When the player clicks the box, raise the ButtonSelected event to the
 	// press luck game requesting to reveal this box
-	private void onClick()
+	private void OnClick()
 	{
 		if(!wasClicked) {
 			RaiseButtonSelected();
 			wasClicked = true;
 		}
-	} // onClick
+	} // OnClick
 	
 	
 	private void RaiseButtonSelected()

@@ -702,6 +702,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			}
 			MonoSingleton<ReelWinCycler>.Instance.AddWinProperty(minigameCoordinates, Color.white);
 
+			slotsEngine.SetState(SlotsEngine.State.MINIGAME);
 			MonoSingleton<GameControlUI>.Instance.PlayMiniGame(0);
 
 			yield return null;
@@ -710,6 +711,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			{
 				yield return null;
 			}
+			slotsEngine.ClearState(SlotsEngine.State.MINIGAME);
 			yield return new WaitForSeconds(0.5f);
 		}
 		#endregion

@@ -58,4 +58,71 @@ public class MiniGameTests : PlayerTests
 		SpinAndWait(session);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void PressLuckPlaysThreeTurnsAndPaysTheirTotal()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "Stacked");
+		TriggerMiniGame(session);
+		Assert.Equal(PressLuckScene.Name, GameControlUI.Instance.GetMiniGame());
+		Assert.Equal("0 / 20", session.Label("PressLuckGameUI/ItemsFound"));
+
+		int turns = 0;
+		for (int step = 0; step < 30 && session.Label("FinalWinWindow/AmountLabel") == null; step++)
+		{
+			if (session.Tap("StopButton"))
+			{
+				turns++;
+			}
+			else if (!session.Tap("WinWindow/Close"))
+			{
+				session.Tap("HiddenItemCollect");
+			}
+			session.Wait(1f);
+		}
+		Assert.Equal(3, turns);
+		Assert.Equal(PlayerPrefs.GetInt("PressLuck_ItemsFound") + " / 20", session.Label("PressLuckGameUI/ItemsFound"));
+		decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+		Assert.Equal(Shown(won), session.Label("FinalWinWindow/AmountLabel"));
+		Assert.True(session.Tap("FinalWinWindow/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TapCountsTheTapsInTenSecondsAndAMultiplierCardMultipliesThem()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "Tumble");
+		TriggerMiniGame(session);
+		Assert.Equal(TapScene.Name, GameControlUI.Instance.GetMiniGame());
+		// Taps before the countdown ends count for nothing.
+		Assert.True(session.Tap("TapHere"));
+		session.Wait(9f);
+		Assert.NotNull(session.Label("Timer/TimeLeft"));
+		for (int tap = 0; tap < 40; tap++)
+		{
+			Assert.True(session.Tap("TapHere"));
+		}
+		Assert.Equal("40", session.Label("TapScreen/Taps"));
+		session.Wait(13f);
+		Assert.Equal("40", session.Label("MultiplierWindow/Score"));
+
+		Assert.True(session.Tap("Multiplier2"));
+		// One pick only.
+		Assert.True(session.Tap("Multiplier1"));
+		Assert.Null(session.Label("Multiplier1/Value"));
+		string multiplier = session.Label("Multiplier2/Value");
+		Assert.StartsWith("x", multiplier);
+		session.Wait(3f);
+		decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+		Assert.True(won > 0);
+		Assert.Equal(Shown(won), session.Label("WinWindow/AmountLabel"));
+		Assert.True(session.Tap("WinWindow/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("", Errors());
+	}
 }

@@ -43,6 +43,7 @@ namespace Start
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.soundSet = ServiceUI.SoundSet(level.levelName);
+				level.miniGame = MiniGame(type);
 				levels.Add(level);
 			}
 			levelManager.levels = levels.ToArray();
@@ -51,6 +52,20 @@ namespace Start
 			levelManager.activateOnLevelLaunch = new Transform[0];
 			levelManager.predictedDownloadNames = new string[0];
 			return go;
+		}
+
+		// The mini-game of the machines whose spins trigger one (three mini-game symbols); the others keep the default.
+		static LevelManager.MiniGame MiniGame(SlotMachine.MachineType type)
+		{
+			switch (type)
+			{
+				case SlotMachine.MachineType.Stacked:
+					return LevelManager.MiniGame.Luck;
+				case SlotMachine.MachineType.Tumble:
+					return LevelManager.MiniGame.Tap;
+				default:
+					return LevelManager.MiniGame.Stairway;
+			}
 		}
 
 		static UIAtlas BlankAtlas(string name)

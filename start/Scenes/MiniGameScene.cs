@@ -12,6 +12,8 @@ namespace Start
 		public static void Register()
 		{
 			Host.RegisterScene(StairwayScene.Name, StairwayScene.Build);
+			Host.RegisterScene(PressLuckScene.Name, PressLuckScene.Build);
+			Host.RegisterScene(TapScene.Name, TapScene.Build);
 		}
 
 		public static GameObject Root()
@@ -36,10 +38,17 @@ namespace Start
 		// The button that ends the mini-game: it destroys the root.
 		public static GameObject CollectButton(GameObject parent, GameObject root)
 		{
-			UIButtonMessage message = Button(parent, "Collect").AddComponent<UIButtonMessage>();
-			message.target = root;
-			message.functionName = "DestroySelfNoDelay";
-			return message.gameObject;
+			GameObject button = Button(parent, "Collect");
+			Send(button, root, "DestroySelfNoDelay");
+			return button;
+		}
+
+		// A tap on the button sends the message to the target (a method the game's scenes call from a button).
+		public static void Send(GameObject button, GameObject target, string functionName)
+		{
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = functionName;
 		}
 
 		// A window of the scene's WindowsManager queue (its children, shown one at a time); its collect button closes it.

@@ -17,6 +17,7 @@ namespace Start
 			MachineDisplayRootPrefab.Register();
 			MiniGameScene.Register();
 			StorePrefabs.Register();
+			ServiceUI.Register();
 		}
 	}
 }

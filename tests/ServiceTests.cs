@@ -247,9 +247,11 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
-		Assert.Empty(Posted());
+		// A new player's bonus wheel resets at once and schedules its own bonus reminders.
+		int wheel = Posted().Length;
+		Assert.All(Posted(), p => Assert.Equal(((int)NotificationType.BONUS_CREDITS).ToString(), p[1]));
 		Host.Pause(true);
-		string[][] posted = Posted();
+		string[][] posted = Posted().Skip(wheel).ToArray();
 		Assert.Equal(20, posted.Length);
 		foreach (string[] post in posted)
 		{

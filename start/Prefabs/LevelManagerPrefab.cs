@@ -50,6 +50,7 @@ namespace Start
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.gameLogo = new Texture2D(2, 2);
 				level.soundSet = ServiceUI.SoundSet(level.levelName);
+				level.miniGame = MiniGame(type);
 				levels.Add(level);
 			}
 			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days
@@ -61,6 +62,20 @@ namespace Start
 			levelManager.activateOnLevelLaunch = new Transform[0];
 			levelManager.predictedDownloadNames = new string[0];
 			return go;
+		}
+
+		// The mini-game of the machines whose spins trigger one (three mini-game symbols); the others keep the default.
+		static LevelManager.MiniGame MiniGame(SlotMachine.MachineType type)
+		{
+			switch (type)
+			{
+				case SlotMachine.MachineType.Stacked:
+					return LevelManager.MiniGame.Luck;
+				case SlotMachine.MachineType.Tumble:
+					return LevelManager.MiniGame.Tap;
+				default:
+					return LevelManager.MiniGame.Stairway;
+			}
 		}
 
 		static UIAtlas BlankAtlas(string name)

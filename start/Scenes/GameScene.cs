@@ -30,6 +30,7 @@ namespace Start
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
 			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
+			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 		}
 
@@ -204,6 +205,7 @@ namespace Start
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
 			ServiceUI.Build(windows, cameraObject);
+			BonusPrefabs.Game(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

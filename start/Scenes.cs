@@ -15,6 +15,7 @@ namespace Start
 			ReelDisplayConfigPrefab.Register();
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
+			TipsPrefab.Register();
 			StorePrefabs.Register();
 			ServiceUI.Register();
 		}

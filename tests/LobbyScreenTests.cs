@@ -139,6 +139,27 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void TipsShowInTheLobbyAndTheGameFromTheirSets()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		// A player who has bought nothing: the lobby's tips and those for non-purchasers, never those for purchasers.
+		Assert.Null(session.Label("Tips/Tip"));
+		Assert.True(session.Tap("TipsButton"));
+		string[] lobby = { "Reach a new level to open the next machine.", "Come back often: a free bonus fills up while you are away.", "Visit the store for coin packs." };
+		Assert.Contains(session.Label("Tips/Tip"), lobby);
+		Assert.Contains(session.Label("Tips/Greeting"), new string[] { "Welcome back!", "Feeling lucky today?", "Ready for a spin?" });
+
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("TipsButton"));
+		string[] game = { "A higher bet brings more experience with every spin.", "Visit the store for coin packs." };
+		Assert.Contains(session.Label("Tips/Tip"), game);
+		Assert.Contains(session.Label("Tips/TipDisplay"), game);
+		Assert.True(session.Tap("Tips/Close"));
+		Assert.Null(session.Label("Tips/Tip"));
+		Assert.Equal("", Errors());
+	}
+
 	static T Find<T>(string path) where T : Component
 	{
 		return EngineHost.Host.Find(path).GetComponent<T>();

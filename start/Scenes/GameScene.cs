@@ -30,6 +30,7 @@ namespace Start
 			BuildFreeSpinUI(cameraObject);
 			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
+			LobbyScreens.BuildGame(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 		}
 

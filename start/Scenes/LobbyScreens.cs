@@ -1,6 +1,7 @@
 // The lobby's own screens, built into the main menu scene: the 3-D carousel that shows the machine buttons
 // (CarouselRecycler takes MachineStateManager's buttons from the Machines object once they are created and hands
-// them to its nodes, turned to the machine last played, PlayerPrefs "levelIndex"); the VIP early access window.
+// them to its nodes, turned to the machine last played, PlayerPrefs "levelIndex"); the VIP early access window;
+// the tips (RandomMessage from the RandomMessageSetting asset, TextRandomizer's greeting), in the lobby and the game.
 using UnityEngine;
 
 namespace Start
@@ -14,6 +15,50 @@ namespace Start
 			Camera camera = new GameObject("LobbyCamera").AddComponent<Camera>();
 			BuildCarousel(machines, prefabs, camera);
 			VIPEarlyAccessWindow(windows);
+			GameObject tips = Tips(RandomMessageSetting.RMSet.Lobby);
+			GameObject greeting = Child(tips, "Greeting");
+			greeting.AddComponent<UILabel>();
+			Inspector.Set(greeting.AddComponent<TextRandomizer>(), "possibleText", new string[] { "Welcome back!", "Feeling lucky today?", "Ready for a spin?" });
+		}
+
+		// The game scene's part: a tip from the game set, and one from the game's own list of tips.
+		public static void BuildGame(GameObject cameraObject)
+		{
+			GameObject tips = Tips(RandomMessageSetting.RMSet.GamePlay);
+			GameObject display = Child(tips, "TipDisplay");
+			display.AddComponent<UILabel>();
+			display.AddComponent<RandomMessageDisplay>().listOfMessages = new RandomMessageDisplay.Message[] { Tip("tip_game_bet", true, false, false), Tip("tip_store", false, false, true), Tip("tip_vip_points", false, true, false) };
+		}
+
+		// The tips panel, shut until the player taps TipsButton (each opening draws new tips); Close shuts it.
+		static GameObject Tips(RandomMessageSetting.RMSet set)
+		{
+			GameObject tips = new GameObject("Tips");
+			tips.SetActive(false);
+			GameObject tip = Child(tips, "Tip");
+			tip.AddComponent<UILabel>();
+			tip.AddComponent<RandomMessage>().displaySet = set;
+			Activate(Child(tips, "Close"), tips, false);
+			Activate(new GameObject("TipsButton"), tips, true);
+			return tips;
+		}
+
+		static void Activate(GameObject button, GameObject target, bool state)
+		{
+			button.AddComponent<BoxCollider>();
+			UIButtonActivate activate = button.AddComponent<UIButtonActivate>();
+			activate.target = target;
+			activate.state = state;
+		}
+
+		static RandomMessageDisplay.Message Tip(string key, bool noCondition, bool isPurchaser, bool isNotPurchaser)
+		{
+			RandomMessageDisplay.Message message = Inspector.Serialized(new RandomMessageDisplay.Message());
+			message.localizationKey = key;
+			message.noCondition = noCondition;
+			message.isPurchaser = isPurchaser;
+			message.isNotPurchaser = isNotPurchaser;
+			return message;
 		}
 
 		// Tells a player below the VIP level that a coming-soon machine opens early for VIPs.

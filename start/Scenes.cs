@@ -16,6 +16,7 @@ namespace Start
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
 			TipsPrefab.Register();
+			MiniGameScene.Register();
 			StorePrefabs.Register();
 			ServiceUI.Register();
 		}

@@ -31,6 +31,7 @@ namespace Start
 			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
 			LobbyScreens.BuildGame(cameraObject);
+			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 		}
 

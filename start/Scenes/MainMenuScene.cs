@@ -52,6 +52,7 @@ namespace Start
 			Inspector.Set(manager, "machineDisplayParent", machines);
 			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
+			BonusPrefabs.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -42,7 +42,7 @@ public class BonusCollectProgress : MonoSingleton<BonusCollectProgress>
 		}
 		else if (CurrentBonusLevel == checkItems.Length)
 		{
-			checkItems[CurrentBonusLevel].SetReady(true);
+			checkItems[CurrentBonusLevel - 1].SetReady(true);
 			bonusCreditsLabel.text = bonusCreditsTextMega;
 		}
 		else

@@ -43,7 +43,7 @@ public class BonusCreditCheckOffManager : MonoBehaviour
 		}
 		else if (CurrentBonusLevel == checkItems.Length)
 		{
-			checkItems[CurrentBonusLevel].SetReady(true);
+			checkItems[CurrentBonusLevel - 1].SetReady(true);
 			bonusCreditsLabel.text = bonusCreditsTextMega;
 		}
 		else

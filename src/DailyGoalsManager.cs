@@ -203,7 +203,7 @@ public class DailyGoalsManager : MonoSingletonSelfGenerating<DailyGoalsManager> 
 
 		Dictionary<string, object>[] objectSerializableGoalInfo = new Dictionary<string, object>[DailyGoalsManager.NUM_OF_TIERS];
 		for (int i = 0; i < DailyGoalsManager.NUM_OF_TIERS; i++) {
-			objectSerializableGoalInfo[i] = currentGoals[i].getSerializableObject();
+			objectSerializableGoalInfo[i] = currentGoals[i] != null ? currentGoals[i].getSerializableObject() : null;
 		}
 		objectLocalCache.Add(dg_currentgoals_key, objectSerializableGoalInfo);
 		objectLocalCache.Add(dg_firstSetCompleted_key, firstSetCompleted);

@@ -11,7 +11,7 @@ public class HappyHourManager : MonoBehaviour {
 	public UILabel miniDisplay;
 
 	void UpdateDisplay () {
-		if (miniDisplay != null){
+		if (miniDisplay != null && SpecialsManager.GetCurrentHappyHour() != null){
 			miniDisplay.text = Localization.Localize(SpecialsManager.GetCurrentHappyHour()["id"].ToString(),string.Empty);
 		}
 	}

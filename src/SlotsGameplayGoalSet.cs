@@ -93,7 +93,7 @@ public class SlotsGameplayGoalSet: GoalSet
 		if (SlotsApp.getGame() != GlobalGameNames.GameNames.LiberandoSlots &&
 			SlotsApp.getGame() != GlobalGameNames.GameNames.NewCrownsClub &&
 			SlotsApp.getGame() != GlobalGameNames.GameNames.PremiumSlots &&
-			SlotsApp.getGame() == GlobalGameNames.GameNames.MonoArcadeSlots) {
+			SlotsApp.getGame() != GlobalGameNames.GameNames.MonoArcadeSlots) {
 				AddGoal(new GoalInfo(GOAL_MAKE_MAX_BET
 					, GoalType.Get
 					, 2		//tier

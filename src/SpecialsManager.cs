@@ -130,6 +130,9 @@ public class SpecialsManager
 	public static List<string> GetAllHappyHours() {
 		List<string> result = new List<string>();
 		IsActive("none");
+		if (currentHappyHour == null) {
+			return result;
+		}
 
 		result.Add(currentHappyHour["id"].ToString());
 

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using EngineHost;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,25 @@ public class BonusTests : PlayerTests
 		BackToLobby(session);
 		Assert.Null(session.Label("BonusWheelWindow/WheelGroup/SpinsLabel"));
 		Assert.Equal(0, BonusWheelManager.NumberOfSpinsStatic);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheHappyHourCalendarShowsAWeekWithoutSpecialsInAGameWithoutHappyHours()
+	{
+		Session session = Returning(1000);
+		Assert.True(session.Tap("CalendarButton"));
+		int today = ((int)DateTime.Now.DayOfWeek + 6) % 7;
+		for (int day = 0; day < 7; day++)
+		{
+			// Each day holds the "-----" key, which has no text.
+			Assert.Equal("", session.Label("HappyHourCalendar/Days/calendarDay_" + day + "/Detail"));
+			Assert.Equal(day == today, Host.Find("HappyHourCalendar/Days/calendarDay_" + day + "/Today").activeSelf);
+		}
+		Assert.Null(SpecialsManager.GetCurrentHappyHour());
+		Assert.False(SpecialsManager.IsActive(SpecialsManager.double_xp));
+		Assert.True(session.Tap("HappyHourCalendar/Close"));
+		Assert.Null(session.Label("HappyHourCalendar/Days/calendarDay_0/Detail"));
 		Assert.Equal("", Errors());
 	}
 }

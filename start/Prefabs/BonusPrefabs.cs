@@ -57,7 +57,30 @@ namespace Start
 			Inspector.Set(timer, "timerLabel", Label(soon, "Time"));
 			countdown.SetActive(true);
 
+			HappyHours(lobby, windows);
 			new GameObject("LoginManager").AddComponent<LoginManager>();
+		}
+
+		// The current happy hour's name (HappyHourManager) and the calendar window of the week's specials, opened from
+		// the lobby's calendar button.
+		static void HappyHours(GameObject lobby, GameObject windows)
+		{
+			GameObject happyHour = Child(lobby, "HappyHour");
+			happyHour.AddComponent<HappyHourManager>().miniDisplay = Label(happyHour, "Name");
+			GameObject window = Window(windows, "HappyHourCalendar");
+			UICalendar calendar = window.AddComponent<UICalendar>();
+			calendar.table = Child(window, "Days").AddComponent<UITable>();
+			GameObject templates = Child(window, "Templates");
+			templates.SetActive(false);
+			calendar.dayPrefab = Child(templates, "Day");
+			UICalendarDay day = calendar.dayPrefab.AddComponent<UICalendarDay>();
+			day.dayLabel = Label(calendar.dayPrefab, "DayLabel");
+			day.detailLabel = Label(calendar.dayPrefab, "Detail");
+			day.marker = Child(calendar.dayPrefab, "Today");
+			Button(lobby, "CalendarButton").AddComponent<UIButtonActivate>().target = window;
+			UIButtonActivate close = Button(window, "Close").AddComponent<UIButtonActivate>();
+			close.target = window;
+			close.state = false;
 		}
 
 		// The game scene's windows: the multiplier wheel that a big win or Queen's favor offers (MultiplierWheelManager
@@ -143,13 +166,14 @@ namespace Start
 
 		static GameObject Wedge(GameObject window)
 		{
-			GameObject go = Child(window, "Wedge");
+			GameObject templates = Child(window, "Templates");
+			templates.SetActive(false);
+			GameObject go = Child(templates, "Wedge");
 			WheelWedgeData wedge = go.AddComponent<WheelWedgeData>();
 			wedge.amountLabel = Label(go, "Amount");
 			wedge.wedgeSprite = Child(go, "Sprite").AddComponent<UISprite>();
 			wedge.wedgeFrame = Child(go, "Frame").AddComponent<UISprite>();
 			wedge.wedgeJackpot = Child(go, "Jackpot").AddComponent<UISprite>();
-			go.SetActive(false);
 			return go;
 		}
 

@@ -30,6 +30,7 @@ namespace Start
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
 			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
+			LobbyScreens.BuildGame(cameraObject);
 			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 		}

@@ -137,6 +137,7 @@ public class App : MonoBehaviour
 
 		CreateComponents();
 		pririto.plugins.LocalNotificationsPlugin.Initialize(Config.gameName, true);
+		FacebookPlugin.init(gameObject.name, Config.gameName);
 	}
 
 	private void CreateComponents()

@@ -160,6 +160,61 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void AchievementsGoToTheSignInServiceWhichIsNotSignedIn()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		string tapped = Logged(() => Assert.True(session.Tap("AchievementsButton")));
+		Assert.Contains("Social: sign-in is not available", tapped);
+		Assert.DoesNotContain("Social: achievements shown", tapped);
+
+		// The tenth spin unlocks an achievement, which is not reported without a signed-in player.
+		EnterMachine(session, "ReelsOne");
+		string spun = Logged(() =>
+		{
+			for (int spin = 0; spin < 10; spin++)
+			{
+				SpinAndWait(session);
+			}
+		});
+		Assert.DoesNotContain("reported", spun);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void FacebookStartsWithTheGameAndItsLoginIsRefused()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
+		int avatar = App.Player.Properties.profile_avatar_id;
+		string tapped = Logged(() => Assert.True(session.Tap("ConnectFacebookButton")));
+		Assert.Contains("Facebook: login is not available", tapped);
+		session.Wait(1f);
+		Assert.Equal("Connect to Facebook", session.Label("ConnectFacebookButton/Label"));
+		Assert.Equal(FacebookPlugin.TASK_LOGIN, FacebookPlugin.AvailableTask);
+		Assert.Equal("", FacebookPlugin.userFbid);
+		Assert.Equal(avatar, App.Player.Properties.profile_avatar_id);
+		Assert.Equal("", Errors());
+	}
+
+	// What the game logs while this runs (and keeps it in the test's log).
+	static string Logged(System.Action act)
+	{
+		System.IO.TextWriter log = System.Console.Out;
+		System.IO.StringWriter writer = new System.IO.StringWriter();
+		System.Console.SetOut(writer);
+		try
+		{
+			act();
+		}
+		finally
+		{
+			System.Console.SetOut(log);
+			log.Write(writer.ToString());
+		}
+		return writer.ToString();
+	}
+
 	static T Find<T>(string path) where T : Component
 	{
 		return EngineHost.Host.Find(path).GetComponent<T>();

@@ -9,7 +9,7 @@ namespace Start
 		public static void Build()
 		{
 			GameObject app = new GameObject("App");
-			app.AddComponent<App>();
+			app.AddComponent<App>().achievements = LobbyScreens.Achievements();
 			StorePrefabs.Purchases();
 
 			GameObject splash = new GameObject("Splash");

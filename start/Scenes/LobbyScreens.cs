@@ -1,7 +1,8 @@
 // The lobby's own screens, built into the main menu scene: the 3-D carousel that shows the machine buttons
 // (CarouselRecycler takes MachineStateManager's buttons from the Machines object once they are created and hands
 // them to its nodes, turned to the machine last played, PlayerPrefs "levelIndex"); the VIP early access window;
-// the tips (RandomMessage from the RandomMessageSetting asset, TextRandomizer's greeting), in the lobby and the game.
+// the tips (RandomMessage from the RandomMessageSetting asset, TextRandomizer's greeting), in the lobby and the game;
+// the achievements button; the connect-to-Facebook button.
 using UnityEngine;
 
 namespace Start
@@ -15,10 +16,34 @@ namespace Start
 			Camera camera = new GameObject("LobbyCamera").AddComponent<Camera>();
 			BuildCarousel(machines, prefabs, camera);
 			VIPEarlyAccessWindow(windows);
+			AchievementsButton();
+			GameObject facebook = new GameObject("ConnectFacebookButton");
+			facebook.AddComponent<BoxCollider>();
+			facebook.AddComponent<ConnectToFacebook>();
+			Child(facebook, "Label").AddComponent<UILabel>().text = "Connect to Facebook";
 			GameObject tips = Tips(RandomMessageSetting.RMSet.Lobby);
 			GameObject greeting = Child(tips, "Greeting");
 			greeting.AddComponent<UILabel>();
 			Inspector.Set(greeting.AddComponent<TextRandomizer>(), "possibleText", new string[] { "Welcome back!", "Feeling lucky today?", "Ready for a spin?" });
+		}
+
+		// The game's achievements are on (App's asset); their ids stay the asset's defaults.
+		public static AchievementsForGame Achievements()
+		{
+			AchievementsForGame achievements = ScriptableObject.CreateInstance<AchievementsForGame>();
+			achievements.enabledForGame = true;
+			return achievements;
+		}
+
+		// The button that shows the achievements list (through the sign-in service, which is not available here).
+		static void AchievementsButton()
+		{
+			GameObject go = new GameObject("AchievementsButton");
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIAchievementButton>().buttonGroup = go;
+			UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+			message.target = go;
+			message.functionName = "ButtonClicked";
 		}
 
 		// The game scene's part: a tip from the game set, and one from the game's own list of tips.

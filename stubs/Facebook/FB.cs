@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK's FB: never logged in. Init calls its callback; Login answers cancelled; API and AppRequest answer "not available".
+// Stand-in for the Facebook SDK's FB: never logged in. Init calls its callback; Login says it is not available and answers cancelled; API and AppRequest answer "not available".
 using System.Collections.Generic;
 using Facebook;
 
@@ -24,6 +24,7 @@ public static class FB
 
 	public static void Login(string scope = "", FacebookDelegate callback = null)
 	{
+		UnityEngine.Debug.Log("Facebook: login is not available");
 		Answer(callback, "cancelled");
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Social: no social platform is reachable here, so the local user is
-// never signed in and every report answers false.
+// never signed in and every report answers false; it logs what it is asked.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -16,6 +16,7 @@ namespace UnityEngine
 
 			public void Authenticate(Action<bool> callback)
 			{
+				Debug.Log("Social: sign-in is not available");
 				if (callback != null)
 				{
 					callback(false);
@@ -35,10 +36,12 @@ namespace UnityEngine
 
 		public static void ShowAchievementsUI()
 		{
+			Debug.Log("Social: achievements shown");
 		}
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
+			Debug.Log("Social: achievement " + achievementID + " reported");
 			if (callback != null)
 			{
 				callback(false);

@@ -44,6 +44,7 @@ namespace pririto.plugins {
 			if (!_auth) {
 				_afterAuth = new System.Action(DisplayAchievements);
 				Auth();
+				return;
 			}
       UnityEngine.Social.ShowAchievementsUI();
 		}

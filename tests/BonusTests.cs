@@ -117,4 +117,17 @@ public class BonusTests : PlayerTests
 		Assert.Null(session.Label("HappyHourCalendar/Days/calendarDay_0/Detail"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TheFifthCollectChecksOffTheStripsLastItemForTheMegaBonus()
+	{
+		Session session = Returning(1000, "player_last_wheel_spin", HoursAgo(1), "wheel_free_spin", 0, "player_last_daily_credits", HoursAgo(5), "BonusCollect_CurrentBonusLevel", 4);
+		Assert.Equal("BONUS CREDITS", session.Label("BonusStrip/Label"));
+		Assert.False(Host.Find("BonusStrip/Item4/Ready").activeSelf);
+		Assert.True(session.Tap("LoginBonusPopup/Collect"));
+		Assert.Equal("MEGA BONUS", session.Label("BonusStrip/Label"));
+		Assert.True(Host.Find("BonusStrip/Item4/Ready").activeSelf);
+		Assert.Equal(5, PlayerPrefs.GetInt("BonusCollect_CurrentBonusLevel"));
+		Assert.Equal("", Errors());
+	}
 }

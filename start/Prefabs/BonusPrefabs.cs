@@ -10,7 +10,8 @@ namespace Start
 	{
 		public static void Lobby(GameObject windows)
 		{
-			GameObject loginBonus = LoginBonusWindow(windows);
+			GameObject lobby = new GameObject("Bonuses");
+			GameObject loginBonus = LoginBonusWindow(windows, CheckOffStrip(lobby));
 			GameObject wheelManager = new GameObject("BonusWheelManager");
 			wheelManager.SetActive(false);
 			BonusWheelManager manager = wheelManager.AddComponent<BonusWheelManager>();
@@ -23,7 +24,6 @@ namespace Start
 			BonusWheelWindow(windows);
 			wheelManager.SetActive(true);
 
-			GameObject lobby = new GameObject("Bonuses");
 			GameObject wheelButton = Child(lobby, "BonusWheelButton");
 			BonusWheelButton button = wheelButton.AddComponent<BonusWheelButton>();
 			button.button = Button(wheelButton, "OpenWheel");
@@ -99,14 +99,39 @@ namespace Start
 			Message(Button(window, "Close"), window, "OnClosePressed");
 		}
 
-		// Collects the periodic bonus or the wheel's winnings.
-		static GameObject LoginBonusWindow(GameObject windows)
+		// Collects the periodic bonus or the wheel's winnings; each collect checks off the strip's next item.
+		static GameObject LoginBonusWindow(GameObject windows, GameObject strip)
 		{
 			GameObject window = Window(windows, "LoginBonusPopup");
 			LoginBonusPopup popup = window.AddComponent<LoginBonusPopup>();
 			popup.amountLabel = Label(window, "Amount");
-			Message(Button(window, "Collect"), window, "OnCollectPressed");
+			GameObject collect = Button(window, "Collect");
+			Message(collect, strip, "CollectAndCheckOff");
+			Message(collect, strip, "ReadyNextItem");
+			Message(collect, window, "OnCollectPressed");
 			return window;
+		}
+
+		// The check-off strip: five collects, then the mega bonus.
+		static GameObject CheckOffStrip(GameObject lobby)
+		{
+			GameObject strip = Child(lobby, "BonusStrip");
+			strip.SetActive(false);
+			BonusCreditCheckOffManager manager = strip.AddComponent<BonusCreditCheckOffManager>();
+			manager.checkItems = new BonusCreditCheckOffItem[5];
+			manager.checkItemColors = new Color[] { Color.red, Color.yellow, Color.green, Color.blue, Color.magenta };
+			manager.coinStacks = new GeneralCoinStack[0];
+			manager.bonusCreditsLabel = Label(strip, "Label");
+			for (int i = 0; i < manager.checkItems.Length; i++)
+			{
+				GameObject item = Child(strip, "Item" + i);
+				manager.checkItems[i] = item.AddComponent<BonusCreditCheckOffItem>();
+				manager.checkItems[i].checkedSprite = Child(item, "Checked").AddComponent<UISprite>();
+				manager.checkItems[i].readySprite = Child(item, "Ready").AddComponent<UISprite>();
+				manager.checkItems[i].particles = item.AddComponent<ParticleSystem>();
+			}
+			strip.SetActive(true);
+			return strip;
 		}
 
 		// The wheel of 20 wedges, its spin, continue (to collect) and buy buttons, the win and jackpot groups, and the

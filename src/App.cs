@@ -108,7 +108,11 @@ public class App : MonoBehaviour
 		}
 		Achievements = achievements != null ? achievements : ScriptableObject.CreateInstance<AchievementsForGame>();
 		AdjustConfig = adjustConfig != null ? adjustConfig : new AdjustProductConfig();
-		StoreConfig = storeConfig != null ? storeConfig : ScriptableObject.CreateInstance<StoreConfig>();
+		StoreConfig = storeConfig != null ? storeConfig : Resources.Load("StoreConfig") as StoreConfig;
+		if (StoreConfig == null)
+		{
+			StoreConfig = ScriptableObject.CreateInstance<StoreConfig>();
+		}
 		if (StoreConfig.CurrencyTheme == null)
 		{
 			StoreConfig.CurrencyTheme = ScriptableObject.CreateInstance<GameCurrencyTheme>();

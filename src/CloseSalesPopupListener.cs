@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CloseSalesPopupListener : MonoBehaviour {
 
-	void Onclick() {
+	void OnClick() {
 		AdsNonBuyerScore.Instance.Call(AdsNonBuyerScore.Actions.Decreasing_Bet);
 	}
 	

@@ -8,7 +8,7 @@ public class SalesHandler : DefaultHandler
 {
     const string saleKey = "player_current_sale";
 
-    private Sale currentSale = ParseCurrentSale();
+    private Sale currentSale;
     private Sale purchaseIntentSale; // Keeps the reference of the sale object used until the purchase is done
     public Sale PurchaseIntentSale { get { return purchaseIntentSale; } }
 
@@ -134,6 +134,10 @@ public class SalesHandler : DefaultHandler
     public void ProcessPurchase(ref PurchaseModel purchase)
     {
         Sale sale = SalesHandler.GetSaleById(purchase.Id);
+        if (sale == null)
+        {
+            return;
+        }
 
         if (currentSale != null && currentSale.pricePoint == sale.pricePoint && currentSale.saleWindowType == SaleWindowType.SpecialDeliverySale)
         {
@@ -145,7 +149,7 @@ public class SalesHandler : DefaultHandler
         purchase.AddReward(CREDITS, sale.amount);
 
         purchase.SalePrice = sale.pricePoint;
-        purchase.LTOModifier = purchaseIntentSale.saleWindowType.ToString();
+        purchase.LTOModifier = purchaseIntentSale != null ? purchaseIntentSale.saleWindowType.ToString() : null;
         purchase.ShowStoreAfterReceipts = false;
 
         Clean();
@@ -763,6 +767,7 @@ public class SalesHandler : DefaultHandler
     {
         gameObject.transform.parent = null;
         _instance = this;
+        currentSale = ParseCurrentSale();
         DontDestroyOnLoad(gameObject);
         UpdateAllowedSalesForCurrentGame();
         _initialized = true;

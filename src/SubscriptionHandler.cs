@@ -88,7 +88,7 @@ public class SubscriptionHandler : DefaultHandler
     public void CollectCurrentSubscription(string unparsedLastCollect = null, bool withAnimation = true)
     {
         DateTime lastCollect = currentSubscription.LastCollected;
-        if (unparsedLastCollect != null)
+        if (!string.IsNullOrEmpty(unparsedLastCollect))
         {
             currentSubscription.LastCollected = ConvertTimestampToUTC(unparsedLastCollect);
 

@@ -16,6 +16,7 @@ namespace Start
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
 			StorePrefabs.Register();
+			SalePrefabs.Register();
 			ServiceUI.Register();
 		}
 	}

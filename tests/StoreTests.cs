@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Billing;
 using EngineHost;
 using Start;
@@ -171,6 +172,92 @@ public class StoreTests : PlayerTests, IDisposable
 
 		OpenStore(session);
 		Assert.False(Host.Find("StoreWindow/NoAds").activeSelf);
+		Assert.Equal("", Errors());
+	}
+
+	// A returning player at this level who has bought before for this price (0: never). Each boot is a new launch of
+	// the game, so the sale windows, which load once a launch, load again.
+	static Session SalePlayer(int level, float lastPurchase, int seed)
+	{
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, seed);
+		PlayerPrefs.SetInt("player_level", level);
+		PlayerPrefs.SetFloat("player_total_purchased", lastPurchase);
+		PlayerPrefs.SetFloat("player_last_purchase_price", lastPurchase);
+		PlayerPrefs.Save();
+		typeof(SaleWindowInstantiator).GetField("loaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		typeof(SaleWindowManager).GetField("initialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		Session session = Session.Boot(data, seed);
+		session.Wait(4f);
+		return session;
+	}
+
+	[Fact]
+	public void ASaleShowsFromLevelTwoWithItsCountdownAndIsBought()
+	{
+		// With this seed the player who bought for $4.99 is offered a $14.99 sale.
+		Session session = SalePlayer(2, 4.99f, 5);
+		Assert.Equal("252,100", session.Label("dueForDalneVexSaleWindow/Credits"));
+		Assert.Equal("for $14.99", session.Label("dueForDalneVexSaleWindow/Price"));
+		Assert.StartsWith("14:", session.Label("dueForDalneVexSaleWindow/Countdown"));
+		Sale sale = SalesHandler.Instance.GetCurrentSale();
+		Assert.True(sale.seen);
+
+		// Closing a sale counts against the player as a buyer.
+		Assert.True(session.Tap("dueForDalneVexSaleWindow/Close"));
+		Assert.Null(session.Label("dueForDalneVexSaleWindow/Credits"));
+		Assert.Equal(1, AdsNonBuyerScore.Instance.Score);
+		// The store's sale button counts the sale down and shows it again.
+		OpenStore(session);
+		Assert.StartsWith("00:14:", session.Label("SalesButton/Countdown"));
+		Assert.True(session.Tap("StoreWindow/SalesButton"));
+		session.Wait(1f);
+		Assert.True(session.Tap("dueForDalneVexSaleWindow/Buy"));
+		session.Wait(1f);
+		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
+		Assert.Equal(600, App.Player.credits);
+		Assert.True(session.Tap("PurchaseFailedWindow/OK"));
+
+		// Paid, it grants the sale's credits and the sale is over.
+		Assert.True(session.Tap("StoreWindow/SalesButton"));
+		session.Wait(1f);
+		Paid();
+		Assert.True(session.Tap("dueForDalneVexSaleWindow/Buy"));
+		session.Wait(1f);
+		Assert.Equal(600 + 252100, App.Player.credits);
+		Assert.Equal(19.98f, App.Player.TotalPurchase, 2);
+		Assert.StartsWith("+252,100 credits", session.Label("PurchaseCompleteWindow/Message"));
+		Assert.NotSame(sale, SalesHandler.Instance.GetCurrentSale());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AnExpiredSaleIsGone()
+	{
+		Session session = SalePlayer(2, 4.99f, 5);
+		Assert.NotNull(session.Label("dueForDalneVexSaleWindow/Credits"));
+		// Fifteen minutes later (the sales run on the real clock).
+		SalesHandler.Instance.GetCurrentSale().expirationTime = DateTime.UtcNow.AddSeconds(-1);
+		session.Wait(2f);
+		Assert.Null(session.Label("dueForDalneVexSaleWindow/Credits"));
+		Sale next = SalesHandler.Instance.GetCurrentSale();
+		Assert.True(next.expirationTime > DateTime.UtcNow.AddMinutes(14));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NoSaleBeforeLevelTwoAndANonBuyerIsRemindedToBuy()
+	{
+		Session session = SalePlayer(1, 0, 4);
+		OpenStore(session);
+		Assert.Null(session.Label("SalesButton/Countdown"));
+		Assert.Null(SalesHandler.Instance.GetCurrentSale());
+
+		session = SalePlayer(2, 0, 4);
+		Assert.Equal(SaleType.non_purchasers_reminder, SalesHandler.Instance.GetCurrentSale().saleType);
+		Assert.True(session.Tap("reminder_first_purchase/Buy"));
+		session.Wait(1f);
+		Assert.True(StoreViewUI.GetInstance().IsOpen);
 		Assert.Equal("", Errors());
 	}
 }

@@ -54,7 +54,38 @@ namespace Start
 			bundleReceipt.AddComponent<GeneralBundlePurchaseCompleteWindow>();
 			Label(bundleReceipt, "Message");
 			Close(bundleReceipt, "OK");
+			SubscriptionWindows(go, windows);
 			go.SetActive(true);
+		}
+
+		// The subscription offer, its receipt and the banner of a weekly collect, with the manager that collects.
+		static void SubscriptionWindows(GameObject go, GameObject windows)
+		{
+			GameObject offer = Window(windows, "SubscriptionWindow");
+			GameObject subscribe = Button(offer, "Subscribe");
+			Inspector.Set(subscribe.AddComponent<OnClickDispatchEvent>(), "eventName", SubscriptionWindow.PurchaseSubscription);
+			Close(offer, "Close");
+			SubscriptionWindow window = offer.AddComponent<SubscriptionWindow>();
+			Inspector.Set(window, "subscribeButton", subscribe);
+			Inspector.Set(window, "quantityOneLabel", Label(offer, "EachWeek"));
+			Inspector.Set(window, "quantityTwoLabel", Label(offer, "SignupBonus"));
+			Inspector.Set(window, "priceLabel", Label(offer, "Price"));
+			Inspector.Set(window, "subscribeButtonLabel", Label(subscribe, "Label"));
+			Inspector.Set(window, "freeTrialUiParent", Child(offer, "FreeTrial"));
+
+			GameObject receipt = Window(windows, "SubscriptionReceipt");
+			SubscriptionReceipt subscriptionReceipt = receipt.AddComponent<SubscriptionReceipt>();
+			Inspector.Set(subscriptionReceipt, "quantityLabel", Label(receipt, "Quantity"));
+			Inspector.Set(subscriptionReceipt, "descriptionLabel", Label(receipt, "Description"));
+			UIButtonMessage continueButton = Button(receipt, "Continue").AddComponent<UIButtonMessage>();
+			continueButton.target = receipt;
+			continueButton.functionName = "OnContinueClicked";
+
+			GameObject banner = Child(windows, "SubscriptionBanner");
+			SubscriptionBanner subscriptionBanner = banner.AddComponent<SubscriptionBanner>();
+			Inspector.Set(subscriptionBanner, "quantityLabel", Label(banner, "Quantity"));
+			banner.SetActive(false);
+			Inspector.Set(Child(go, "SubscriptionsManager").AddComponent<SubscriptionsManager>(), "OnCollectBanner", subscriptionBanner);
 		}
 
 		static void ErrorPopupWindow(GameObject windows)
@@ -103,6 +134,11 @@ namespace Start
 			GameObject noAds = Button(window, "NoAds");
 			noAds.AddComponent<NoAdsPopupButton>();
 			Inspector.Serialized(noAds.AddComponent<DisableOnNoAds>());
+			SalePrefabs.SalesButton(window);
+			GameObject subscription = Button(window, "Subscription");
+			SubscriptionButton subscriptionButton = subscription.AddComponent<SubscriptionButton>();
+			Inspector.Set(subscriptionButton, "countdownLabel", Label(subscription, "Countdown"));
+			Inspector.Set(subscriptionButton, "buttonContainer", subscription);
 			Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
 			window.SetActive(false);
 			return root;

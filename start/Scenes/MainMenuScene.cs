@@ -17,6 +17,7 @@ namespace Start
 			UILabel credits = Label(topBar, "Credits");
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
 			StorePrefabs.AdsUI(topBar);
+			SalePrefabs.Instantiator();
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");

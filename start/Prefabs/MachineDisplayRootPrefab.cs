@@ -46,7 +46,7 @@ namespace Start
 			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
 			infoButton.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root) }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root) }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 

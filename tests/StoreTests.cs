@@ -175,28 +175,38 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
-	// A returning player at this level who has bought before for this price (0: never). Each boot is a new launch of
-	// the game, so the sale windows, which load once a launch, load again.
-	static Session SalePlayer(int level, float lastPurchase, int seed)
+	// A returning player at this level who has bought before for this price (0: never), with the sale they were last
+	// offered, if any. Each boot is a new launch of the game, so the sale windows, which load once a launch, load again.
+	static Session SalePlayer(int level, float lastPurchase, Sale saved = null)
 	{
 		string data = StartTests.NewDataFolder();
-		Session.Boot(data, seed);
+		Session.Boot(data, 3);
 		PlayerPrefs.SetInt("player_level", level);
 		PlayerPrefs.SetFloat("player_total_purchased", lastPurchase);
 		PlayerPrefs.SetFloat("player_last_purchase_price", lastPurchase);
+		if (saved != null)
+		{
+			PlayerPrefs.SetString("player_current_sale", saved.Encode());
+		}
 		PlayerPrefs.Save();
 		typeof(SaleWindowInstantiator).GetField("loaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		typeof(SaleWindowManager).GetField("initialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-		Session session = Session.Boot(data, seed);
+		Session session = Session.Boot(data, 3);
 		session.Wait(4f);
 		return session;
+	}
+
+	// The $14.99 sale (the third sale package), not yet seen, with its 15 minutes just started.
+	static Sale FifteenMinuteSale()
+	{
+		return new Sale { saleType = SaleType.normal_sale, pricePoint = 14.99f, packageIndex = 2, amount = 252100,
+			saleWindowType = SaleWindowType.DueForDalneVexSale, expirationTime = DateTime.UtcNow.AddMinutes(15) };
 	}
 
 	[Fact]
 	public void ASaleShowsFromLevelTwoWithItsCountdownAndIsBought()
 	{
-		// With this seed the player who bought for $4.99 is offered a $14.99 sale.
-		Session session = SalePlayer(2, 4.99f, 5);
+		Session session = SalePlayer(2, 4.99f, FifteenMinuteSale());
 		Assert.Equal("252,100", session.Label("dueForDalneVexSaleWindow/Credits"));
 		Assert.Equal("for $14.99", session.Label("dueForDalneVexSaleWindow/Price"));
 		Assert.StartsWith("14:", session.Label("dueForDalneVexSaleWindow/Countdown"));
@@ -234,7 +244,7 @@ public class StoreTests : PlayerTests, IDisposable
 	[Fact]
 	public void AnExpiredSaleIsGone()
 	{
-		Session session = SalePlayer(2, 4.99f, 5);
+		Session session = SalePlayer(2, 4.99f, FifteenMinuteSale());
 		Assert.NotNull(session.Label("dueForDalneVexSaleWindow/Credits"));
 		// Fifteen minutes later (the sales run on the real clock).
 		SalesHandler.Instance.GetCurrentSale().expirationTime = DateTime.UtcNow.AddSeconds(-1);
@@ -248,12 +258,12 @@ public class StoreTests : PlayerTests, IDisposable
 	[Fact]
 	public void NoSaleBeforeLevelTwoAndANonBuyerIsRemindedToBuy()
 	{
-		Session session = SalePlayer(1, 0, 4);
+		Session session = SalePlayer(1, 0);
 		OpenStore(session);
 		Assert.Null(session.Label("SalesButton/Countdown"));
 		Assert.Null(SalesHandler.Instance.GetCurrentSale());
 
-		session = SalePlayer(2, 0, 4);
+		session = SalePlayer(2, 0);
 		Assert.Equal(SaleType.non_purchasers_reminder, SalesHandler.Instance.GetCurrentSale().saleType);
 		Assert.True(session.Tap("reminder_first_purchase/Buy"));
 		session.Wait(1f);

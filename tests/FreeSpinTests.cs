@@ -25,7 +25,7 @@ public class FreeSpinTests : PlayerTests
 	[Fact]
 	public void FreeSpinsStartFromTheirBarRunWithoutTheBetAndEndWithTheirWinnings()
 	{
-		Session session = ReturningPlayer(70, 100000, 0, 29);
+		Session session = ReturningPlayer(70, 100000, 0, 4);
 		EnterMachine(session, "Casino");
 		SpinUntilFreeSpins(session, 5);
 		SlotMachine machine = SlotsEngine.Instance.machine;
@@ -66,7 +66,7 @@ public class FreeSpinTests : PlayerTests
 	public void ARespinRunsByItselfWithoutTheBetAndPays()
 	{
 		// Phoenix Deluxe: a win brings a respin at twice the pay, then three and five times, until a respin loses.
-		Session session = ReturningPlayer(70, 100000, 0, 13);
+		Session session = ReturningPlayer(70, 100000, 0, 5);
 		EnterMachine(session, "PhoenixDeluxe");
 		PlayerProperties stats = App.Player.Properties;
 		decimal bet = Number(session.Label("TotalBetLabel"));

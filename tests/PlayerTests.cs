@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using EngineHost;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -23,9 +24,12 @@ public abstract class PlayerTests : IDisposable
 		Console.SetOut(console);
 	}
 
+	static int seed;
+
 	// A returning player with this level, credits and experience (their saved data), in the lobby; the seed fixes the spins.
 	protected static Session ReturningPlayer(int level, decimal credits, decimal experience, int seed = 3)
 	{
+		PlayerTests.seed = seed;
 		string data = StartTests.NewDataFolder();
 		Session.Boot(data, seed);
 		PlayerPrefs.SetInt("player_level", level);
@@ -46,6 +50,8 @@ public abstract class PlayerTests : IDisposable
 		session.Wait(1.5f);
 		Assert.True(GameScene.Name == Application.loadedLevelName, machine + " not entered");
 		Assert.Equal(machine, LevelManager.CurrentLevel.levelName);
+		// The spins depend on the seed alone, not on what the lobby drew before.
+		Host.Seed(seed);
 	}
 
 	protected static decimal Number(string label)

@@ -49,7 +49,7 @@ public class TournamentTests : PlayerTests, IDisposable
 	public void ABotTournamentIsPlayedOnItsMachineAndItsPrizeCollectedOnce()
 	{
 		PutTournaments(ReelsOneTournament);
-		Session session = ReturningPlayer(1, 5000, 0);
+		Session session = ReturningPlayer(1, 5000, 0, 4);
 		EnterMachine(session, "ReelsOne");
 		BYOCTournament tournament = UIBYOCTournamentHandler.Instance.currentTornament;
 		Assert.Equal("Reels Cup", tournament.name);

@@ -37,6 +37,12 @@ namespace EngineHost
 			AndroidJavaObject.calls.Clear();
 		}
 
+		// Seeds the random numbers again, so that what follows depends on this seed alone.
+		public static void Seed(int seed)
+		{
+			UnityEngine.Random.Seed(seed);
+		}
+
 		public static void RegisterScene(string name, Action build)
 		{
 			if (!Engine.scenes.ContainsKey(name))

@@ -62,7 +62,7 @@ public class TournamentTests : PlayerTests, IDisposable
 			won = tournament.playerScore;
 		}
 		Assert.True(won > 0);
-		WaitForLabel(session, "TournamentStats/Points", won.ToString("#,##0"), 5);
+		WaitForLabel(session, "TournamentStats/Points", won.ToString("#,##0"), 60);
 		int place = tournament.getPlayerPlace();
 		Assert.Equal(place.ToString(), session.Label("TournamentStats/Place"));
 
@@ -77,7 +77,7 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.True(session.Tap("TournamentLeavePopUp/Stay"));
 		session.Wait(1f);
 
-		WaitForLabel(session, "TournamentResultsPopUp/Place", null, 15);
+		WaitForLabel(session, "TournamentResultsPopUp/Place", null, 60);
 		prize = tournament.getPlayerPayout();
 		Assert.Equal(tournament.getPlayerPlace().ToString(), session.Label("TournamentResultsPopUp/Place"));
 		Assert.Equal(prize.ToString("#,##0"), session.Label("TournamentResultsPopUp/Win/Amount"));

@@ -44,7 +44,7 @@ public class UIPlayerCard : MonoBehaviour
 				totalAmounts[1] = level < maxItemRange ? VipHandler.Instance.GetRequiredPointsByIndex(level) : VipHandler.Instance.GetMaxRequiredPoints();
 				bonusPercents[0] = level - 1 >= 0 ? VipHandler.Instance.GetVIPPurchasePercentByIndex(level-1) : 0; //make sure lower than max amount
 				if (bonusPercents[0] > VipHandler.Instance.GetMaxBonusAchievable()) {
-					bonusPercents[0] = VipHandler.Instance.GetMaxAmountAchievable();
+					bonusPercents[0] = VipHandler.Instance.GetMaxBonusAchievable();
 				}
 				bonusPercents[1] = level < maxItemRange ? VipHandler.Instance.GetVIPPurchasePercentByIndex(level) : VipHandler.Instance.GetMaxRequiredPoints();
 			}

@@ -197,6 +197,25 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void TheChosenAvatarIsShownAndKept()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.Equal("avatar_01", Find<UISprite>("Profile/PlayerIcon").spriteName);
+		Assert.True(session.Tap("ProfileButton"));
+		session.Wait(0.5f);
+		Assert.Equal("$100", session.Label("PlayerCard/Amount1"));
+		Assert.True(session.Tap("AvatarSelection/Grid/avatar_03"));
+		Assert.Equal("Profile saved", session.Label("Profile/EditProfile/Label"));
+		Assert.False(Shown("Profile/AvatarSelection"));
+		Assert.Equal("avatar_03", Find<UISprite>("Profile/PlayerIcon").spriteName);
+		Assert.Equal(2, App.Player.Properties.profile_avatar_id);
+
+		session = Session.Boot(Application.persistentDataPath, 3);
+		Assert.Equal("avatar_03", Find<UISprite>("Profile/PlayerIcon").spriteName);
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

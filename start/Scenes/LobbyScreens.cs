@@ -2,7 +2,7 @@
 // (CarouselRecycler takes MachineStateManager's buttons from the Machines object once they are created and hands
 // them to its nodes, turned to the machine last played, PlayerPrefs "levelIndex"); the VIP early access window;
 // the tips (RandomMessage from the RandomMessageSetting asset, TextRandomizer's greeting), in the lobby and the game;
-// the achievements button; the connect-to-Facebook button.
+// the achievements button; the connect-to-Facebook button; the player's avatar and profile.
 using UnityEngine;
 
 namespace Start
@@ -17,6 +17,7 @@ namespace Start
 			BuildCarousel(machines, prefabs, camera);
 			VIPEarlyAccessWindow(windows);
 			AchievementsButton();
+			Profile(prefabs);
 			GameObject facebook = new GameObject("ConnectFacebookButton");
 			facebook.AddComponent<BoxCollider>();
 			facebook.AddComponent<ConnectToFacebook>();
@@ -25,6 +26,59 @@ namespace Start
 			GameObject greeting = Child(tips, "Greeting");
 			greeting.AddComponent<UILabel>();
 			Inspector.Set(greeting.AddComponent<TextRandomizer>(), "possibleText", new string[] { "Welcome back!", "Feeling lucky today?", "Ready for a spin?" });
+		}
+
+		// The game's colour theme (Game loads it from "game/<gamePathName>/ColorTheme_<game>") with its avatars atlas.
+		public static Object ColorTheme()
+		{
+			GameColorTheme theme = ScriptableObject.CreateInstance<GameColorTheme>();
+			theme.avatarsAtlas = new GameObject("AvatarsAtlas").AddComponent<UIAtlas>();
+			foreach (string name in new string[] { "avatar_01", "avatar_02", "avatar_03", "avatar_04", "avatar_05", "avatar_06", "bigstar" })
+			{
+				UIAtlas.Sprite sprite = new UIAtlas.Sprite();
+				sprite.name = name;
+				theme.avatarsAtlas.spriteList.Add(sprite);
+			}
+			return theme;
+		}
+
+		// The player's profile: the avatar in the top bar, and behind ProfileButton the avatar choice (one slot per avatar
+		// of the theme's atlas) with the player's VIP card; choosing shows the edit-profile panel.
+		static void Profile(GameObject prefabs)
+		{
+			GameObject profile = new GameObject("Profile");
+			UISprite icon = Child(profile, "PlayerIcon").AddComponent<UISprite>();
+			icon.gameObject.AddComponent<SetToAvatarAtlas>();
+			GameObject selection = Child(profile, "AvatarSelection");
+			selection.SetActive(false);
+			Activate(Child(profile, "ProfileButton"), selection, true);
+			AvatarManager manager = Child(profile, "AvatarManager").AddComponent<AvatarManager>();
+			manager.avatarAtlas = Child(manager.gameObject, "AvatarAtlas").AddComponent<UIAtlas>();
+			manager.playerIcon = icon;
+			manager.playerIcon2 = Child(selection, "Current").AddComponent<UISprite>();
+			manager.avatarSelection = selection;
+
+			GameObject slot = Child(prefabs, "AvatarSlot");
+			slot.AddComponent<BoxCollider>();
+			slot.AddComponent<UISprite>().gameObject.AddComponent<SetToAvatarAtlas>();
+			slot.AddComponent<AvatarSlot>().icon = slot.GetComponent<UISprite>();
+			GameObject grid = Child(selection, "Grid");
+			AvatarPopulator populator = grid.AddComponent<AvatarPopulator>();
+			populator.grid = grid.AddComponent<UIGrid>();
+			populator.prefab = slot;
+			populator.avatarSlots = new System.Collections.Generic.List<AvatarSlot>();
+			populator.editProfile = Child(profile, "EditProfile");
+			populator.editProfile.AddComponent<UpdateProfilePopup>();
+			Child(populator.editProfile, "Label").AddComponent<UILabel>().text = "Profile saved";
+			Activate(Child(populator.editProfile, "Close"), populator.editProfile, false);
+			populator.editProfile.SetActive(false);
+
+			GameObject card = Child(selection, "PlayerCard");
+			UIPlayerCard playerCard = card.AddComponent<UIPlayerCard>();
+			playerCard.progressBar = Child(card, "Progress").AddComponent<UISlider>();
+			playerCard.amountLabels = new UILabel[] { Child(card, "Amount0").AddComponent<UILabel>(), Child(card, "Amount1").AddComponent<UILabel>() };
+			playerCard.percentLabels = new UILabel[] { Child(card, "Percent0").AddComponent<UILabel>(), Child(card, "Percent1").AddComponent<UILabel>() };
+			playerCard.tierColors = new Color[0];
 		}
 
 		// The game's achievements are on (App's asset); their ids stay the asset's defaults.

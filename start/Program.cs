@@ -1,5 +1,6 @@
 // The start: plays the part of Unity's player. Boots the engine stand-in, registers the scenes
-// built in code and reads typed commands: tap NAME-or-PATH, wait SECONDS, key KEYCODE, show, quit.
+// built in code and reads typed commands: tap NAME-or-PATH, wait SECONDS, type TEXT (into the tapped text field),
+// key KEYCODE, show, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -37,6 +38,9 @@ namespace Start
 					case "wait":
 						session.Wait(float.Parse(arg, CultureInfo.InvariantCulture));
 						break;
+					case "type":
+						session.Type(arg);
+						break;
 					case "key":
 						session.Key(arg);
 						break;
@@ -49,7 +53,7 @@ namespace Start
 					case "":
 						break;
 					default:
-						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, key KEYCODE, show, quit");
+						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, type TEXT, key KEYCODE, show, quit");
 						break;
 				}
 				if (EngineHost.Host.HasQuit)

@@ -36,6 +36,12 @@ namespace Start
 			Host.Run(seconds);
 		}
 
+		public void Type(string text)
+		{
+			Host.Type(text);
+			Host.Frame();
+		}
+
 		public void Key(string keyCode)
 		{
 			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), keyCode, true));

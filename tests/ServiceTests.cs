@@ -317,4 +317,58 @@ public class ServiceTests : PlayerTests
 		Assert.False(Active("Debug/DebugGameTriggerBox"));
 		Assert.Equal("", Errors());
 	}
+
+	// Types the support id and link code into the restore popup and sends them.
+	static void Restore(Session session, string support, string linkCode)
+	{
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/RestoreProgress"));
+		Assert.True(session.Tap("RestoreProgressPopUp/SupportId"));
+		session.Type(support);
+		session.Key("Return");
+		Assert.True(session.Tap("RestoreProgressPopUp/LinkCode"));
+		session.Type(linkCode);
+		session.Key("Return");
+		Assert.True(session.Tap("RestoreProgressPopUp/Send"));
+		session.Wait(1f);
+	}
+
+	[Fact]
+	public void ProgressSavedUnderTheSupportIdAndLinkCodeIsRestoredOnAnotherDevice()
+	{
+		Session session = ReturningPlayer(5, 4321, 0);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		string support = App.Player.support;
+		string linkCode = App.Player.linkCode;
+		Assert.Equal("Support ID: " + support + "\nLink code: " + linkCode, session.Label("SaveProgressPopUp/Info"));
+		Assert.True(session.Tap("SaveProgressPopUp/Send"));
+		Assert.Equal("mailto:?subject=My%20Slots%20progress&body=" + WWW.EscapeURL("Support ID: " + support + "\nLink code: " + linkCode).Replace("+", "%20"), Host.OpenedURLs.Last());
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+
+		// Another device: its new player is not known to the server until the restore popup first sends it.
+		session = Session.Boot(StartTests.NewDataFolder(), 3);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/RestoreProgress"));
+		session.Wait(1f);
+		Assert.Equal("Connection failed", session.Label("ErrorPopup/Title"));
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+		Restore(session, support.Replace("-", ""), linkCode);
+		Assert.Equal("Invalid Support Id, add dashes eg. 1234-5678-9100", session.Label("RestoreProgressPopUp/Error"));
+		Assert.True(session.Tap("RestoreProgressPopUp/Close"));
+		Restore(session, support, "x" + linkCode);
+		Assert.Equal("Restore failed", session.Label("ErrorPopup/Title"));
+		Assert.Equal(1, App.Player.level);
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+
+		Restore(session, support, linkCode);
+		Assert.Equal(5, App.Player.level);
+		Assert.Equal(4321m, App.Player.credits);
+		Assert.True(Active("Windows/SuccessProgressPopup"));
+		Assert.True(session.Tap("SuccessProgressPopup/OK"));
+		session.Wait(0.5f);
+		Assert.StartsWith("Support ID: " + support, session.Label("SaveProgressPopUp/Info"));
+		Assert.Equal("", Errors());
+	}
 }

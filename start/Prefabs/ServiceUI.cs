@@ -53,6 +53,7 @@ namespace Start
 			Button(settings, "FAQ", "FAQ").AddComponent<ButtonOpenFAQs>();
 			Inspector.Serialized(Button(settings, "Support", "Support").AddComponent<ButtonOpenHelpShift>());
 			Inspector.Serialized(Button(settings, "Email", "Email").AddComponent<OpenEmailButton>());
+			Progress(windows, settings);
 			CloseButton(settings);
 
 			GameObject open = Button(services, "SettingsButton", "Settings");

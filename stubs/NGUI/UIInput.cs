@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIInput: keeps its text in the label; Return while selected submits it.
+// Stand-in for NGUI's UIInput: keeps its text in the label; a tap selects it, the host types into it, Return while
+// selected submits it.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -12,6 +13,11 @@ public class UIInput : MonoBehaviour
 	{
 		get { return (label != null) ? label.text : ""; }
 		set { if (label != null) label.text = value; }
+	}
+
+	void OnClick()
+	{
+		selected = true;
 	}
 
 	void Update()

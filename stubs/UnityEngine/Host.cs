@@ -90,6 +90,14 @@ namespace EngineHost
 			Engine.SendToAll("OnApplicationPause", paused);
 		}
 
+		// Types this text into the selected text inputs (NGUI's UIInput), in place of what they held.
+		public static void Type(string text)
+		{
+			foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
+				if (input.selected && input.gameObject.activeInHierarchy)
+					input.text = text;
+		}
+
 		public static void PressKey(KeyCode k)
 		{
 			Input.Press(k);

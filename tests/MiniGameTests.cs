@@ -1,0 +1,128 @@
+using System;
+using Start;
+using UnityEngine;
+using Xunit;
+
+// The mini-games, entered from a machine as a player does: a spin that lands the mini-game symbols loads the level's
+// MiniGame_ scene over the reels; its last window's collect button ends it and the spin pays what it won.
+public class MiniGameTests : PlayerTests
+{
+	// Spins with the mini-game symbols forced onto the reels (the engine's own debug switch) until the scene is up.
+	static void TriggerMiniGame(Session session)
+	{
+		SlotsEngine.Instance.debugForceMinigame = true;
+		Assert.True(session.Tap("SpinButton"));
+		SlotsEngine.Instance.debugForceMinigame = false;
+		for (float waited = 0f; waited < 20f && GameObject.Find("MiniGameRoot") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.NotNull(GameObject.Find("MiniGameRoot"));
+		session.Wait(1f);
+	}
+
+	// Picks the first cloud of each row until the climb ends; returns the total the results window shows.
+	static decimal ClimbStairway(Session session)
+	{
+		for (int row = 1; row <= 6 && session.Label("Results/ResultsLabel") == null; row++)
+		{
+			Assert.True(session.Tap("Clouds/" + row + "/1/Cloud"), "row " + row);
+			session.Wait(3f);
+		}
+		return Number(session.Label("Results/ResultsLabel"));
+	}
+
+	[Fact]
+	public void AMiniGameTriggeredByASpinPaysItsWinWhenCollected()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		decimal credits = App.Player.credits - Number(session.Label("TotalBetLabel"));
+		TriggerMiniGame(session);
+		Assert.Equal(StairwayScene.Name, GameControlUI.Instance.GetMiniGame());
+		Assert.False(session.Tap("BetPlus"));
+
+		decimal won = ClimbStairway(session);
+		Assert.True(won > 0);
+		Assert.Equal(credits, App.Player.credits);
+		Assert.True(session.Tap("Results/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Null(GameObject.Find("MiniGameRoot"));
+		SlotMachine machine = SlotsEngine.Instance.machine;
+		Assert.Equal(won, machine.minigameCreditValue);
+		Assert.True(machine.finalCreditPayout >= won);
+		Assert.Equal(credits + machine.finalCreditPayout, App.Player.credits);
+		Assert.Equal(Shown(machine.finalCreditPayout), session.Label("LastWinLabel"));
+
+		// The reels play on.
+		SpinAndWait(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void PressLuckPlaysThreeTurnsAndPaysTheirTotal()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "Stacked");
+		TriggerMiniGame(session);
+		Assert.Equal(PressLuckScene.Name, GameControlUI.Instance.GetMiniGame());
+		Assert.Equal("0 / 20", session.Label("PressLuckGameUI/ItemsFound"));
+
+		int turns = 0;
+		for (int step = 0; step < 30 && session.Label("FinalWinWindow/AmountLabel") == null; step++)
+		{
+			if (session.Tap("StopButton"))
+			{
+				turns++;
+			}
+			else if (!session.Tap("WinWindow/Close"))
+			{
+				session.Tap("HiddenItemCollect");
+			}
+			session.Wait(1f);
+		}
+		Assert.Equal(3, turns);
+		Assert.Equal(PlayerPrefs.GetInt("PressLuck_ItemsFound") + " / 20", session.Label("PressLuckGameUI/ItemsFound"));
+		decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+		Assert.Equal(Shown(won), session.Label("FinalWinWindow/AmountLabel"));
+		Assert.True(session.Tap("FinalWinWindow/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TapCountsTheTapsInTenSecondsAndAMultiplierCardMultipliesThem()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "Tumble");
+		TriggerMiniGame(session);
+		Assert.Equal(TapScene.Name, GameControlUI.Instance.GetMiniGame());
+		// Taps before the countdown ends count for nothing.
+		Assert.True(session.Tap("TapHere"));
+		session.Wait(9f);
+		Assert.NotNull(session.Label("Timer/TimeLeft"));
+		for (int tap = 0; tap < 40; tap++)
+		{
+			Assert.True(session.Tap("TapHere"));
+		}
+		Assert.Equal("40", session.Label("TapScreen/Taps"));
+		session.Wait(13f);
+		Assert.Equal("40", session.Label("MultiplierWindow/Score"));
+
+		Assert.True(session.Tap("Multiplier2"));
+		// One pick only.
+		Assert.True(session.Tap("Multiplier1"));
+		Assert.Null(session.Label("Multiplier1/Value"));
+		string multiplier = session.Label("Multiplier2/Value");
+		Assert.StartsWith("x", multiplier);
+		session.Wait(3f);
+		decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+		Assert.True(won > 0);
+		Assert.Equal(Shown(won), session.Label("WinWindow/AmountLabel"));
+		Assert.True(session.Tap("WinWindow/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("", Errors());
+	}
+}

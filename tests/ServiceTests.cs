@@ -357,6 +357,7 @@ public class ServiceTests : PlayerTests
 
 		// Another device: its new player is not known to the server until the restore popup first sends it.
 		session = Session.Boot(StartTests.NewDataFolder(), 3);
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/RestoreProgress"));
 		session.Wait(1f);

@@ -16,6 +16,7 @@ namespace Start
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
 			TipsPrefab.Register();
+			MoreGamesPrefab.Register();
 			MiniGameScene.Register();
 			StorePrefabs.Register();
 			SalePrefabs.Register();

@@ -216,6 +216,32 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void MoreGamesListsTheNetworkAndOpensAStorePage()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		// The icon of one game came down in an earlier session; a game opens only once its icon is there.
+		string images = System.IO.Path.Combine(Application.persistentDataPath, "images");
+		System.IO.Directory.CreateDirectory(images);
+		System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "networkgameiconbingonights"), new byte[] { 1 });
+
+		Assert.True(session.Tap("MoreGamesButton"));
+		session.Wait(0.5f);
+		GameObject[] items = System.Array.FindAll(EngineHost.Host.AllObjects, go => go.name == "MoreGamesItem(Clone)" && go.activeInHierarchy);
+		Assert.Equal(new string[] { "Bingo Nights", "Solitaire Sun", "Poker Harbour" }, System.Array.ConvertAll(items, go => go.GetComponent<MoreGamesItem>().gameTitle.text));
+		Assert.Equal("Install", session.Label("Grid/MoreGamesItem(Clone)/Install/Label"));
+		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Play/Label"));
+
+		Assert.True(EngineHost.Host.Tap(items[1]));
+		Assert.Empty(EngineHost.Host.OpenedURLs);
+		Assert.True(EngineHost.Host.Tap(items[0]));
+		Assert.Equal(new string[] { "market://details?id=com.example.bingonights&referrer=utm_source%3Dnetworkbonus" }, EngineHost.Host.OpenedURLs);
+
+		Assert.True(session.Tap("MoreGames_Contents(Clone)/Back"));
+		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Title"));
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

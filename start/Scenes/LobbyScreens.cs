@@ -18,6 +18,10 @@ namespace Start
 			VIPEarlyAccessWindow(windows);
 			AchievementsButton();
 			Profile(prefabs);
+			GameObject moreGames = new GameObject("MoreGamesPage");
+			moreGames.SetActive(false);
+			moreGames.AddComponent<MoreGamesInstantiator>().activeOnStart = true;
+			Activate(new GameObject("MoreGamesButton"), moreGames, true);
 			GameObject facebook = new GameObject("ConnectFacebookButton");
 			facebook.AddComponent<BoxCollider>();
 			facebook.AddComponent<ConnectToFacebook>();

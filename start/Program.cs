@@ -1,6 +1,6 @@
 // The start: plays the part of Unity's player. Boots the engine stand-in, registers the scenes
 // built in code and reads typed commands: tap NAME-or-PATH, wait SECONDS, type TEXT (into the tapped text field),
-// key KEYCODE, show, quit.
+// key KEYCODE, deeplink LINK (as the platform hands one to the game), show, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -41,6 +41,9 @@ namespace Start
 					case "type":
 						session.Type(arg);
 						break;
+					case "deeplink":
+						session.Deeplink(arg);
+						break;
 					case "key":
 						session.Key(arg);
 						break;
@@ -53,7 +56,7 @@ namespace Start
 					case "":
 						break;
 					default:
-						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, type TEXT, key KEYCODE, show, quit");
+						Console.WriteLine("commands: tap NAME-or-PATH, wait SECONDS, type TEXT, key KEYCODE, deeplink LINK, show, quit");
 						break;
 				}
 				if (EngineHost.Host.HasQuit)

@@ -42,6 +42,35 @@ namespace Start
 			Host.Frame();
 		}
 
+		// Hands the game a deeplink as the platform does when one opens the app ("update", "scene=MACHINE",
+		// "modifier=unlock|house_prize|tournaments", "promo=SALETYPE" or "reward=CONSUMABLE:AMOUNT"), and tells it.
+		public void Deeplink(string link)
+		{
+			string[] pair = link.Split(new[] { '=' }, 2);
+			string value = pair.Length > 1 ? pair[1] : null;
+			switch (pair[0])
+			{
+				case "update":
+					DeeplinkComponent.MustUpdate = true;
+					break;
+				case "scene":
+					DeeplinkComponent.Scene = value;
+					break;
+				case "modifier":
+					DeeplinkComponent.Modifier = value;
+					break;
+				case "promo":
+					DeeplinkComponent.Promo = value;
+					break;
+				case "reward":
+					string[] reward = value.Split(':');
+					DeeplinkComponent.CurrentReward = new System.Collections.Generic.List<ConsumableAmountPair> { new ConsumableAmountPair((Consumable)Enum.Parse(typeof(Consumable), reward[0], true), decimal.Parse(reward[1], System.Globalization.CultureInfo.InvariantCulture)) };
+					break;
+			}
+			NotificationCenter.DefaultCenter.PostNotification(null, "OnDeeplinkNotification");
+			Host.Frame();
+		}
+
 		public void Key(string keyCode)
 		{
 			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), keyCode, true));

@@ -380,4 +380,61 @@ public class ServiceTests : PlayerTests
 		Assert.StartsWith("Support ID: " + support, session.Label("SaveProgressPopUp/Info"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TheRatingPromptAsksFromLevelEightEveryThreeDaysAndPaysForFeedback()
+	{
+		Session session = ReturningPlayer(7, 600, 0);
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		session = ReturningPlayer(8, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(RatingsFlow.CanShowRatingPrompt);
+		// As the big-win window does when it closes.
+		ConnectionlessPopupManager.EnableWindow<RatingsFlow>(2, true);
+		session.Wait(0.5f);
+		Assert.True(Active("RatingsFlow/AreYouEnjoyingWindow"));
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		Assert.True(session.Tap("AreYouEnjoyingWindow/No"));
+		Assert.True(session.Tap("ImprovementWindow/Send"));
+		int thanks = RatingsFlow.Instance.ThankYouCreditsAmount;
+		Assert.True(thanks > 0);
+		Assert.Equal(thanks.ToString(), session.Label("RatingsFlow/ReceiptAmount"));
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("ImprovementReceipt/Collect"));
+		session.Wait(1f);
+		Assert.Equal(credits + thanks, App.Player.credits);
+		Assert.False(Active("Windows/RatingsFlow"));
+
+		// Three days on it asks again; rating opens the store and it never asks again.
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-3.5).ToString());
+		Assert.True(RatingsFlow.CanShowRatingPrompt);
+		ConnectionlessPopupManager.EnableWindow<RatingsFlow>(2, true);
+		session.Wait(0.5f);
+		Assert.True(session.Tap("AreYouEnjoyingWindow/Yes"));
+		Assert.True(session.Tap("RateUsPrompt/Rate"));
+		Assert.Equal("market://details?id=slots", Host.OpenedURLs.Last());
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-10).ToString());
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void DeeplinksUnlockAMachineForADaySetAModifierOrAskForAnUpdate()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		session.Deeplink("scene=Knight");
+		session.Wait(3f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.Equal("Knight", LevelManager.CurrentLevel.levelName);
+		Assert.Contains("Knight", PlayerPrefs.GetString(ShowSceneManager.TEMPORARY_UNLOCKED_SCENES));
+		Assert.True(ShowSceneManager.IsTemporaryUnlockScene("Knight"));
+		Assert.Null(DeeplinkComponent.Scene);
+		session.Deeplink("modifier=unlock");
+		Assert.True(MonoSingletonSelfGenerating<GameplayModifiers>.Instance.IsModifierActive(GameplayModifiers.Unlock_All_Machines));
+
+		session.Deeplink("update");
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.True(Active("UpdateAppPrompt/Close"));
+		Assert.Equal("", Errors());
+	}
 }

@@ -16,6 +16,7 @@ namespace Start
 				ApplicationConfig config = ScriptableObject.CreateInstance<ApplicationConfig>();
 				config.serverUrl = serverUrl;
 				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "noAdsUpgrade", Value = "slots_noads" });
+				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "marketUrl", Value = "market://details?id=slots" });
 				config.supportEmail = "support@slots.example";
 				return config;
 			});

@@ -1,5 +1,5 @@
-// The service parts built in the first scene and kept across scenes: the splash's music loop, the back-key controller
-// and the prompts root (the app-update prompt), an extra root of each scene's window queue; the lobby's quit popup and
+// The service parts built in the first scene and kept across scenes: the splash's music loop, the back-key controller,
+// the deeplink delegate and the prompts root (the app-update prompt), an extra root of each scene's window queue; the lobby's quit popup and
 // what's-new popup.
 using UnityEngine;
 
@@ -16,6 +16,7 @@ namespace Start
 			splash.AddComponent<MusicLoopButton>();
 
 			new GameObject("BackButtonController").AddComponent<BackButtonController>();
+			new GameObject("DeeplinkDelegate").AddComponent<DeeplinkDelegate>();
 
 			GameObject prompts = new GameObject("Prompts");
 			prompts.tag = "OtherWindows";
@@ -40,6 +41,12 @@ namespace Start
 			Text(popup, "Message", "QuitQuestion");
 			Button(popup, "Quit", "Quit").AddComponent<QuitGameButton>();
 			Message(Button(popup, "Cancel", "Cancel"), popup, "OnCancelPressed");
+		}
+
+		// The window a deeplink to a machine opens: it enters the machine.
+		static void DeeplinkScene(GameObject windows)
+		{
+			Inspector.Serialized(Window(windows, "ShowSceneTrigger").AddComponent<ShowSceneTrigger>());
 		}
 
 		// Shown once (popupSeen<id>) to a player above level 1 when the lobby's data is ready.

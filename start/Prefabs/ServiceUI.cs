@@ -71,11 +71,13 @@ namespace Start
 			if (gameCamera != null)
 			{
 				FullScreen(gameCamera, services);
+				Ratings(windows);
 			}
 			else
 			{
 				WhatsNew(windows, services);
 				Quit(windows, services);
+				DeeplinkScene(windows);
 			}
 			return services;
 		}

@@ -49,7 +49,8 @@ public class GameTests : PlayerTests
 			decimal experience = App.Player.experience;
 			int plays = App.Player.LifetimePlays;
 			SpinAndWait(session);
-			Assert.Equal(plays + 1, App.Player.LifetimePlays);
+			// A spin may bring respins or free spins, each a play of its own.
+			Assert.True(App.Player.LifetimePlays > plays, level.levelName);
 			Assert.True(App.Player.experience > experience, level.levelName);
 			Assert.True(App.Player.credits >= credits - bet, level.levelName);
 			Assert.Equal(Shown(App.Player.credits), session.Label("CreditsLabel"));

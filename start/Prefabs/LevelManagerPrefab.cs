@@ -29,6 +29,9 @@ namespace Start
 			return index < 4 ? 1 : 2 + (index - 4) * 2;
 		}
 
+		// The machines that place jackpot symbols of their own (AddJackpotSymbols) have the progressive jackpot.
+		static readonly List<SlotMachine.MachineType> JackpotMachines = new List<SlotMachine.MachineType> { SlotMachine.MachineType.BlazingSevens, SlotMachine.MachineType.DoubleDiamond, SlotMachine.MachineType.Pits };
+
 		static UnityEngine.Object Build()
 		{
 			GameObject go = new GameObject("LevelManager_Slots");
@@ -42,6 +45,7 @@ namespace Start
 				level.machineType = type;
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
+				level.progressiveJackPot = JackpotMachines.Contains(type);
 				levels.Add(level);
 			}
 			levelManager.levels = levels.ToArray();

@@ -1,5 +1,6 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
-// a collider to tap, the machine's total winnings), the machine's logo sprite and the lock that shows the unlock level.
+// a collider to tap, the machine's total winnings), the machine's logo sprite, the lock that shows the unlock level
+// and the machine's progressive jackpot.
 using EngineHost;
 using UnityEngine;
 
@@ -39,8 +40,23 @@ namespace Start
 			locked.displayRoot = root;
 			Inspector.Set(locked, "levelLabel", Label(lockObject, "UnlockLevel"));
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked });
+			MachineJackpot jackpot = JackpotDisplay(go);
+			jackpot.displayRoot = root;
+
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, jackpot });
 			return go;
+		}
+
+		// The machine's progressive jackpot (removed on machines without one).
+		static MachineJackpot JackpotDisplay(GameObject parent)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = "Jackpot";
+			UIJackpot uiJackpot = go.AddComponent<UIJackpot>();
+			uiJackpot.jackpotLabel = Label(go, "JackpotLabel");
+			MachineJackpot jackpot = go.AddComponent<MachineJackpot>();
+			Inspector.Set(jackpot, "uiJackPot", uiJackpot);
+			return jackpot;
 		}
 
 		static UILabel Label(GameObject parent, string name)

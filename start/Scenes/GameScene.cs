@@ -29,6 +29,7 @@ namespace Start
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
+			BuildJackpotAndWins(cameraObject);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)
@@ -236,6 +237,25 @@ namespace Start
 			}
 			Inspector.Set(ratings, "ReceiptThankYou", Label(window, "ReceiptThankYou"));
 			Inspector.Set(ratings, "ReceiptAmount", Label(window, "ReceiptAmount"));
+		}
+
+		// Issue 7's parts: the jackpot's win window and its save on leaving, the win celebrations, machine leveling,
+		// the bet prompt and the low-credit flows.
+		static void BuildJackpotAndWins(GameObject cameraObject)
+		{
+			GameObject controls = cameraObject.transform.Find("GameControlUI").gameObject;
+			GameObject windows = cameraObject.transform.Find("Windows").gameObject;
+
+			GameObject jackpot = controls.transform.Find("Jackpot").gameObject;
+			jackpot.AddComponent<SaveJackpot>().jackpot = jackpot.GetComponent<UIJackpot>();
+			UIButtonMessage save = controls.transform.Find("BackToMenu").gameObject.AddComponent<UIButtonMessage>();
+			save.target = jackpot;
+			save.functionName = "SaveJackpotOnExit";
+			GameObject jackpotWin = Window(windows, "JackPotWinEffect");
+			JackPotWinEffect jackpotEffect = jackpotWin.AddComponent<JackPotWinEffect>();
+			jackpotEffect.coinLabel = Label(jackpotWin, "CoinLabel");
+			jackpotEffect.lightEffects = Child(jackpotWin, "Lights").AddComponent<LightEffects>();
+			jackpotEffect.lightEffects.lights = new GameObject[] { Child(jackpotEffect.lightEffects.gameObject, "Light0"), Child(jackpotEffect.lightEffects.gameObject, "Light1") };
 		}
 
 		static void LevelUpWindow(GameObject windows)

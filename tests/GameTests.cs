@@ -49,7 +49,7 @@ public class GameTests : PlayerTests
 			decimal experience = App.Player.experience;
 			int plays = App.Player.LifetimePlays;
 			SpinAndWait(session);
-			// A spin may bring respins or free spins, each a play of its own.
+			// A respin (Double Diamond's nudge ...) runs by itself as a further play.
 			Assert.True(App.Player.LifetimePlays > plays, level.levelName);
 			Assert.True(App.Player.experience > experience, level.levelName);
 			Assert.True(App.Player.credits >= credits - bet, level.levelName);

@@ -46,6 +46,7 @@ namespace Start
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.progressiveJackPot = JackpotMachines.Contains(type);
+				level.soundSet = ServiceUI.SoundSet(level.levelName);
 				levels.Add(level);
 			}
 			levelManager.levels = levels.ToArray();

@@ -40,10 +40,16 @@ namespace Start
 			locked.displayRoot = root;
 			Inspector.Set(locked, "levelLabel", Label(lockObject, "UnlockLevel"));
 
+			GameObject info = NGUITools.AddChild(go);
+			info.name = "Info";
+			info.AddComponent<BoxCollider>();
+			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
+			infoButton.displayRoot = root;
+
 			MachineJackpot jackpot = JackpotDisplay(go);
 			jackpot.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, jackpot });
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), jackpot });
 			return go;
 		}
 

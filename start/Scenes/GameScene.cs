@@ -29,7 +29,8 @@ namespace Start
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
-			BuildJackpotAndWins(cameraObject);
+			TournamentPrefabs.Game(cameraObject);
+			BuildJackpotAndWins(cameraObject, prefabs);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)
@@ -147,6 +148,7 @@ namespace Start
 			autoSpin.showWhenOn = Child(auto, "On").transform;
 			autoSpin.showWhenOff = Child(auto, "Off").transform;
 			Inspector.Serialized(Button(controls, "BackToMenu").AddComponent<ButtonBackToMenu>());
+			StorePrefabs.StoreButton(controls, PurchasePoints.Store_Game_Button);
 
 			ui.bonusSpinCount = Child(controls, "BonusSpinCount");
 			ui.bonusSpinsRemainingLabel = Label(ui.bonusSpinCount, "BonusSpinsLabel");
@@ -158,6 +160,7 @@ namespace Start
 		{
 			GameObject go = Child(cameraObject, "FreeSpinUI");
 			FreeSpinUI freeSpinUI = go.AddComponent<FreeSpinUI>();
+			FreeSpinUIPrefab.Build(go, freeSpinUI);
 			GameObject starBar = Child(go, "FiveStarFillBar");
 			ShowBasedOnReelSet onlyFiveStar = starBar.AddComponent<ShowBasedOnReelSet>();
 			onlyFiveStar.onlyShowIfReelSet = SlotMachine.MachineType.FiveStar;
@@ -200,6 +203,7 @@ namespace Start
 			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
+			ServiceUI.Build(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes
@@ -241,7 +245,7 @@ namespace Start
 
 		// Issue 7's parts: the jackpot's win window and its save on leaving, the win celebrations, machine leveling,
 		// the bet prompt and the low-credit flows.
-		static void BuildJackpotAndWins(GameObject cameraObject)
+		static void BuildJackpotAndWins(GameObject cameraObject, GameObject prefabs)
 		{
 			GameObject controls = cameraObject.transform.Find("GameControlUI").gameObject;
 			GameObject windows = cameraObject.transform.Find("Windows").gameObject;
@@ -256,6 +260,83 @@ namespace Start
 			jackpotEffect.coinLabel = Label(jackpotWin, "CoinLabel");
 			jackpotEffect.lightEffects = Child(jackpotWin, "Lights").AddComponent<LightEffects>();
 			jackpotEffect.lightEffects.lights = new GameObject[] { Child(jackpotEffect.lightEffects.gameObject, "Light0"), Child(jackpotEffect.lightEffects.gameObject, "Light1") };
+
+			// The win boxes sparkle in the colour of the line on show.
+			GameObject sparkles = Child(cameraObject.GetComponentInChildren<WinBoxes>().winBoxPrefab.gameObject, "Sparkles");
+			sparkles.AddComponent<ParticleSystem>();
+			sparkles.AddComponent<WinBoxParticleEffect>().useColor = true;
+			CoinStacks(cameraObject, controls, prefabs);
+			GameObject messages = Child(controls, "WinMessageStack");
+			messages.AddComponent<UITable>();
+			WinMessage messagePrefab = Child(prefabs, "WinMessage").AddComponent<WinMessage>();
+			messagePrefab.gameObject.AddComponent<UIPanel>();
+			messagePrefab.messageLabel = Label(messagePrefab.gameObject, "Text");
+			messages.AddComponent<WinMessageStack>().winMessagePrefab = messagePrefab;
+			controls.GetComponent<GameControlUI>().winMessageStack = messages.GetComponent<WinMessageStack>();
+
+			// The big wins kept per machine: their manager, the machine's stars and diamonds, and their info window.
+			Child(cameraObject, "DalneVexCollectionsManager").AddComponent<DalneVexCollectionsManager>();
+			GameObject sideBar = Child(controls, "DalneVexCollectionSideBar");
+			DalneVexCollectionInGameSideBar bar = sideBar.AddComponent<DalneVexCollectionInGameSideBar>();
+			bar.stars = new GameObject[] { Child(sideBar, "Star0"), Child(sideBar, "Star1"), Child(sideBar, "Star2") };
+			bar.diamonds = new GameObject[] { Child(sideBar, "Diamond0"), Child(sideBar, "Diamond1"), Child(sideBar, "Diamond2") };
+			bar.diamondExtenderArea = Child(sideBar, "DiamondArea");
+			bar.bgBoxScaleTween = sideBar.AddComponent<TweenScale>();
+			bar.bgBoxButton = Button(sideBar, "Box");
+			CollectionInfoWindow(windows);
+		}
+
+		// Three stacks of coins that fall on a win and fly to the credits.
+		static void CoinStacks(GameObject cameraObject, GameObject controls, GameObject prefabs)
+		{
+			GameObject coin = Child(prefabs, "Coin");
+			FlyingCoin flyingCoin = coin.AddComponent<FlyingCoin>();
+			flyingCoin.sprite = coin.AddComponent<UISprite>();
+			GameObject go = Child(cameraObject, "CoinStacks");
+			go.AddComponent<AudioSource>();
+			GeneralCoinStackManager manager = Inspector.Serialized(go.AddComponent<GeneralCoinStackManager>());
+			manager.coinStacks = new GeneralCoinStack[3];
+			for (int i = 0; i < manager.coinStacks.Length; i++)
+			{
+				GeneralCoinStack stack = Child(go, "Stack" + i).AddComponent<GeneralCoinStack>();
+				stack.coinPrefab = coin;
+				stack.cashOutTarget = controls.transform.Find("CreditsLabel");
+				stack.coinCollectedParticle = stack.gameObject.AddComponent<ParticleSystem>();
+				manager.coinStacks[i] = stack;
+			}
+			controls.GetComponent<GameControlUI>().coinStacks = manager;
+		}
+
+		public static void CollectionInfoWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "DalneVexCollectionInfoWindow");
+			DalneVexCollectionInfoWindow info = window.AddComponent<DalneVexCollectionInfoWindow>();
+			info.bestDalneVexLabel = Label(window, "Best");
+			info.machineNameLabel = Label(window, "Machine");
+			info.howToGetStuffLabel = Label(window, "HowTo");
+			info.biggestDalneVex = Label(window, "Biggest");
+			GameObject display = Child(window, "Collection");
+			display.SetActive(false);
+			DalneVexCollectionDisplay collection = display.AddComponent<DalneVexCollectionDisplay>();
+			collection.starHolderGroup = Child(display, "Stars");
+			collection.diamondHolderGroup = Child(display, "Diamonds");
+			collection.stars = new UISprite[3];
+			collection.starChecks = new UISprite[3];
+			collection.starLables = new UILabel[3];
+			collection.diamonds = new UISprite[3];
+			collection.diamondChecks = new UISprite[3];
+			collection.diamondLabels = new UILabel[3];
+			for (int i = 0; i < 3; i++)
+			{
+				collection.stars[i] = Child(collection.starHolderGroup, "Star" + i).AddComponent<UISprite>();
+				collection.starChecks[i] = Child(collection.stars[i].gameObject, "Check").AddComponent<UISprite>();
+				collection.starLables[i] = Label(collection.stars[i].gameObject, "Amount");
+				collection.diamonds[i] = Child(collection.diamondHolderGroup, "Diamond" + i).AddComponent<UISprite>();
+				collection.diamondChecks[i] = Child(collection.diamonds[i].gameObject, "Check").AddComponent<UISprite>();
+				collection.diamondLabels[i] = Label(collection.diamonds[i].gameObject, "Amount");
+			}
+			info.collectionDisplay = collection;
+			display.SetActive(true);
 		}
 
 		static void LevelUpWindow(GameObject windows)

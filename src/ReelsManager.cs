@@ -617,9 +617,9 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 	/// </summary>
 	public void DoWindUpSpecialAnimations()
 	{
-		if (slotsEngine.machine.type == SlotMachine.MachineType.Casino)
+		CasinoDeluxeSlotMachine casinoMachine = slotsEngine.machine as CasinoDeluxeSlotMachine;
+		if (casinoMachine != null)
 		{
-			CasinoSlotMachine casinoMachine = slotsEngine.machine as CasinoSlotMachine;
 			
 			if (casinoMachine.winningStreak > 1)
 			{
@@ -702,6 +702,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			}
 			MonoSingleton<ReelWinCycler>.Instance.AddWinProperty(minigameCoordinates, Color.white);
 
+			slotsEngine.SetState(SlotsEngine.State.MINIGAME);
 			MonoSingleton<GameControlUI>.Instance.PlayMiniGame(0);
 
 			yield return null;
@@ -710,6 +711,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			{
 				yield return null;
 			}
+			slotsEngine.ClearState(SlotsEngine.State.MINIGAME);
 			yield return new WaitForSeconds(0.5f);
 		}
 		#endregion

@@ -15,7 +15,9 @@ namespace Start
 			ReelDisplayConfigPrefab.Register();
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
+			MiniGameScene.Register();
 			StorePrefabs.Register();
+			ServiceUI.Register();
 		}
 	}
 }

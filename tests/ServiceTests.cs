@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using EngineHost;
 using pririto.plugins;
@@ -25,12 +27,36 @@ public class ServiceTests : PlayerTests
 		return go != null && go.activeInHierarchy;
 	}
 
+	// A player of this level (with some experience) in the lobby, in this data folder.
+	static Session Player(string data, int level)
+	{
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", level);
+		PlayerPrefs.SetString("player_experience", "10");
+		// A player from before this version: the what's-new popup (which a first-level player skips) is unseen.
+		PlayerPrefs.DeleteKey("popupSeen1");
+		Session session = Session.Boot(data, 3);
+		session.Wait(1f);
+		return session;
+	}
+
+	// The server's knobs as the game keeps them (config_files/knobs.txt).
+	static string Knobs(string json)
+	{
+		string data = StartTests.NewDataFolder();
+		Directory.CreateDirectory(Path.Combine(data, "config_files"));
+		File.WriteAllText(Path.Combine(data, "config_files", "knobs.txt"), json);
+		return data;
+	}
+
 	[Fact]
 	public void MusicFollowsTheSceneAndTheSoundSwitchIsKept()
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
-		Assert.NotNull(Object.FindObjectOfType<SlotsSounds>());
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<SlotsSounds>());
 		Assert.Equal("MainMenuMusic", Song());
 		Assert.True(session.Tap("MachineDisplayRoot_FiveStar"));
 		Assert.Equal("MachineLocked", LastSound());
@@ -64,6 +90,8 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(Active("Settings/Notifications/On"));
 		Assert.True(session.Tap("Settings/Notifications/On"));
@@ -95,6 +123,8 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
+		// A new player's lobby opens the day's bonus wheel first; it is closed.
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.Equal("Settings", session.Label("SettingsButton/Label"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/Language"));
@@ -128,6 +158,171 @@ public class ServiceTests : PlayerTests
 		string mail = Host.OpenedURLs.Last();
 		Assert.StartsWith("mailto:support@slots.example?subject=%5BSlots%5D%20Leave%20Feedback", mail);
 		Assert.Contains(WWW.EscapeURL("Support ID: " + App.Player.support), mail.Replace("%20", "+"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void FullScreenShowsTheHelpAndHidesTheControlsButNotDuringAutoSpin()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		session.Wait(3.5f);
+		Assert.True(Active("Services/SpinHelp"));
+		SpinAndWait(session);
+		Assert.False(Active("Services/SpinHelp"));
+
+		Transform controls = Host.Find("Camera/GameControlUI").transform;
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.True(FullScreenManager.isFullScreenView);
+		Assert.True(Active("Help/HelpContents(Clone)/Title"));
+		Assert.Equal(-300f, controls.localPosition.y);
+		Assert.False(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, -65f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.False(Active("Help/HelpContents(Clone)"));
+		Assert.Equal(0f, controls.localPosition.y);
+		Assert.True(Active("LinesRoot"));
+		Assert.Equal(new Vector3(10f, 40f, 5f), Host.Find("ReelsBorder").transform.localPosition);
+
+		Assert.True(session.Tap("AutoSpin"));
+		Assert.True(session.Tap("FullScreenButton"));
+		Assert.False(FullScreenManager.isFullScreenView);
+		Assert.True(session.Tap("AutoSpin"));
+		WaitForSpinEnd(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AForcedUpdatePromptCannotBeClosed()
+	{
+		string data = Knobs("{\"update_prompt\": {\"version\": \"2.0\", \"min_version\": \"1.5\", \"android_url\": \"market://details?id=slots\"}}");
+		Session session = Player(data, 3);
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("A new version is available!", session.Label("UpdateAppPrompt/Message"));
+		Assert.False(Active("UpdateAppPrompt/Close"));
+		Assert.True(session.Tap("UpdateAppPrompt/Update"));
+		Assert.Equal("market://details?id=slots", Host.OpenedURLs.Last());
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NewsAndWhatsNewShowOnceAndTheSettingsWaitForThem()
+	{
+		string data = Knobs("{\"news_flash\": {\"message\": \"Double XP weekend!\", \"expiration\": \"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\"}}");
+		Session session = Player(data, 3);
+		Assert.Equal("Double XP weekend!", session.Label("ErrorPopup/Message"));
+		Assert.True(Active("Windows/WhatsNew"));
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.False(Active("Windows/Settings"));
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+		Assert.True(session.Tap("WhatsNew/Dismiss"));
+		Assert.Equal(1, PlayerPrefs.GetInt("popupSeen1"));
+		session.Wait(0.5f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(Active("Windows/Settings"));
+
+		// Read in an earlier run: the hash that run kept stands for the same message.
+		App.Player.PLAYER_STATS["new_flash_hash"] = -1729825564m;
+		App.Player.SaveState();
+		session = Session.Boot(data, 3);
+		session.Wait(1f);
+		Assert.False(Active("ErrorPopup"));
+		Assert.False(Active("Windows/WhatsNew"));
+		Assert.Equal("", Errors());
+	}
+
+	// The local notifications posted to the device (type, title, message, seconds from now, ...).
+	static string[][] Posted()
+	{
+		return Host.DeviceCalls.Where(c => c[0] == "postNotification").ToArray();
+	}
+
+	[Fact]
+	public void DailyRemindersArePostedOnceADayOutsideTheNightUnlessSwitchedOff()
+	{
+		string data = StartTests.NewDataFolder();
+		Session session = Session.Boot(data, 3);
+		// A new player's bonus wheel resets at once and schedules its own bonus reminders.
+		int wheel = Posted().Length;
+		Assert.All(Posted(), p => Assert.Equal(((int)NotificationType.BONUS_CREDITS).ToString(), p[1]));
+		Host.Pause(true);
+		string[][] posted = Posted().Skip(wheel).ToArray();
+		Assert.Equal(20, posted.Length);
+		foreach (string[] post in posted)
+		{
+			Assert.Equal(((int)NotificationType.DAILY_REMINDER).ToString(), post[1]);
+			DateTime fires = DateTime.Now.AddSeconds(int.Parse(post[4]));
+			Assert.InRange(fires.Hour, 8, 21);
+			Assert.InRange((fires - DateTime.Now).TotalDays, 1, 22);
+		}
+
+		// Asked for tonight at 23:15, a reminder comes at 08:15 the next morning.
+		DateTime night = DateTime.Today.AddHours(23.25);
+		LocalNotificationsPlugin.PostNotification(NotificationType.BONUS_CREDITS, night.ToUniversalTime());
+		string[] bonus = Posted().Last();
+		Assert.Equal(((int)NotificationType.BONUS_CREDITS).ToString(), bonus[1]);
+		Assert.InRange((DateTime.Now.AddSeconds(int.Parse(bonus[4])) - DateTime.Today.AddDays(1).AddHours(8.25)).TotalSeconds, -5, 5);
+
+		session = Session.Boot(data, 3);
+		Host.Pause(true);
+		Assert.Empty(Posted());
+		Host.Pause(false);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/Notifications/On"));
+		LocalNotificationsPlugin.PostNotification(NotificationType.BONUS_CREDITS, DateTime.UtcNow.AddHours(1));
+		Assert.Empty(Posted());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AMachineCanBeAddedToTheCalendarUntilItsButtonIsHidden()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		Assert.True(session.Tap("MachineDisplayRoot_Knight/AddToCalendar"));
+		Assert.Contains("IntentPlugin.showCalendar(Knight)", Logged());
+		AddToCalendarManager.HideCalendar("Knight");
+		Assert.False(Active("MachineDisplayRoot_Knight/AddToCalendar"));
+		Assert.True(Active("MachineDisplayRoot_Pyramid/AddToCalendar"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheBackKeyLeavesTheMachineAndAsksBeforeQuitting()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		session.Key("Escape");
+		session.Wait(3f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+
+		session.Key("Escape");
+		session.Wait(0.2f);
+		Assert.True(Active("Windows/QuitConfirmPopup"));
+		Assert.True(session.Tap("QuitConfirmPopup/Cancel"));
+		Assert.False(Active("Windows/QuitConfirmPopup"));
+		Assert.False(Host.HasQuit);
+		Assert.True(session.Tap("QuitButton"));
+		Assert.True(session.Tap("QuitConfirmPopup/Quit"));
+		Assert.True(Host.HasQuit);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void NoDebugToolShowsOnThisDevice()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		Assert.False(AllowedDevices.CompanyDevice());
+		Assert.Null(Host.Find("Debug/DebugTweakPanelInstantiator"));
+		Assert.False(Active("Debug/DebugGameTriggerBox"));
+		Assert.False(Active("Debug/DebugGameSwipeGesture"));
+		EnterMachine(session, "ReelsOne");
+		Assert.Null(Host.Find("Debug/DebugTweakPanelInstantiator"));
+		Assert.False(Active("Debug/DebugGameTriggerBox"));
 		Assert.Equal("", Errors());
 	}
 }

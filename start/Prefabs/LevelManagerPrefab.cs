@@ -3,6 +3,7 @@
 // Resources "atlas/<game>/<level>_symbols".
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using EngineHost;
 using UnityEngine;
 
@@ -46,15 +47,34 @@ namespace Start
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.progressiveJackPot = JackpotMachines.Contains(type);
+				level.gameLogo = new Texture2D(2, 2);
 				level.soundSet = ServiceUI.SoundSet(level.levelName);
+				level.miniGame = MiniGame(type);
 				levels.Add(level);
 			}
+			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days
+			// to a player below its level.
+			levels[levels.Count - 1].releaseDate = DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			levelManager.levels = levels.ToArray();
 			levelManager.sceneToLoad = "Slots_Game"; // SLCWrapper.LoadLevel sends any other name but a machine to the menu
 			levelManager.tweensToReverseOnLevelLoad = new UITweener[0];
 			levelManager.activateOnLevelLaunch = new Transform[0];
 			levelManager.predictedDownloadNames = new string[0];
 			return go;
+		}
+
+		// The mini-game of the machines whose spins trigger one (three mini-game symbols); the others keep the default.
+		static LevelManager.MiniGame MiniGame(SlotMachine.MachineType type)
+		{
+			switch (type)
+			{
+				case SlotMachine.MachineType.Stacked:
+					return LevelManager.MiniGame.Luck;
+				case SlotMachine.MachineType.Tumble:
+					return LevelManager.MiniGame.Tap;
+				default:
+					return LevelManager.MiniGame.Stairway;
+			}
 		}
 
 		static UIAtlas BlankAtlas(string name)

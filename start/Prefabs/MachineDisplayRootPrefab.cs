@@ -1,6 +1,7 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
 // a collider to tap, the machine's total winnings), the machine's logo sprite, the lock that shows the unlock level
 // and the machine's progressive jackpot.
+using System.Linq;
 using EngineHost;
 using UnityEngine;
 
@@ -49,7 +50,7 @@ namespace Start
 			MachineJackpot jackpot = JackpotDisplay(go);
 			jackpot.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), jackpot });
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 

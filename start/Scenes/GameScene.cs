@@ -28,7 +28,9 @@ namespace Start
 			BuildControls(cameraObject);
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
+			MachineFeaturePrefabs.Build(cameraObject);
 			BuildWindows(cameraObject);
+			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 			BuildJackpotAndWins(cameraObject, prefabs);
 		}
@@ -203,7 +205,8 @@ namespace Start
 			fiveOfAKind.AddComponent<FiveOfAKind>().blast = Child(fiveOfAKind, "Blast").AddComponent<ParticleSystem>();
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
-			ServiceUI.Build(windows);
+			ServiceUI.Build(windows, cameraObject);
+			BonusPrefabs.Game(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

@@ -18,6 +18,7 @@ namespace Start
 			TipsPrefab.Register();
 			MiniGameScene.Register();
 			StorePrefabs.Register();
+			SalePrefabs.Register();
 			ServiceUI.Register();
 		}
 	}

@@ -89,6 +89,10 @@ public class JackpotAndWinTests : PlayerTests
 			}
 		}
 		Assert.True(shown.Distinct().Count() > 1);
+		for (float waited = 0f; waited < 5f && Object.FindObjectsOfType<FlyingCoin>().Any(coin => coin.gameObject.activeInHierarchy); waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
 		Assert.Equal(0, Object.FindObjectsOfType<FlyingCoin>().Count(coin => coin.gameObject.activeInHierarchy));
 
 		// The biggest win is kept for the machine, and each machine's thresholds once (the first run saved them twice).

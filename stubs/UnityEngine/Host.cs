@@ -37,6 +37,12 @@ namespace EngineHost
 			AndroidJavaObject.calls.Clear();
 		}
 
+		// Seeds the random numbers again, so that what follows depends on this seed alone.
+		public static void Seed(int seed)
+		{
+			UnityEngine.Random.Seed(seed);
+		}
+
 		public static void RegisterScene(string name, Action build)
 		{
 			if (!Engine.scenes.ContainsKey(name))
@@ -88,6 +94,14 @@ namespace EngineHost
 		public static void Pause(bool paused)
 		{
 			Engine.SendToAll("OnApplicationPause", paused);
+		}
+
+		// Types this text into the selected text inputs (NGUI's UIInput), in place of what they held.
+		public static void Type(string text)
+		{
+			foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
+				if (input.selected && input.gameObject.activeInHierarchy)
+					input.text = text;
 		}
 
 		public static void PressKey(KeyCode k)

@@ -73,6 +73,11 @@ public class DalneVexCollectionsManager : MonoBehaviour
 		{
 			for ( int i = 0; i < LevelManager.Instance.levels.Length; i++ )
 			{
+				// the LevelManager's first rebuild may have added the machines already (checkForMissingMachines)
+				if ( nameToData.ContainsKey( LevelManager.Instance.levels[i].levelName ) )
+				{
+					continue;
+				}
 				decimal firstIndexVal = (decimal)baseVal[i % baseVal.Length] * bc;
 				int firstIndexMul = baseMul[i % baseMul.Length];
 				collectionDataList.Add( new DalneVexCollectionDataItem( LevelManager.Instance.levels[i].displayName, 
@@ -83,6 +88,7 @@ public class DalneVexCollectionsManager : MonoBehaviour
 					                                                  firstIndexVal * ( firstIndexMul + 2 ), 
 					                                                  firstIndexVal * ( firstIndexMul + 3 ), 
 					                                                  firstIndexVal * ( firstIndexMul + 4 ) ) );
+				nameToData.Add( LevelManager.Instance.levels[i].levelName, collectionDataList[collectionDataList.Count - 1] );
 			}
 			saveGeneratedData( );
 		}

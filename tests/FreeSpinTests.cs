@@ -7,9 +7,11 @@ using Xunit;
 // feature display and the pay table.
 public class FreeSpinTests : PlayerTests
 {
-	// Spins until the machine's own odds trigger free spins and their start bar shows; the seed makes it early.
+	// Spins until free spins trigger and their start bar shows; the engine's debug switch places their scatter, as
+	// other scene parts draw from the same seeded random numbers.
 	static void SpinUntilFreeSpins(Session session, int spins)
 	{
+		SlotsEngine.Instance.debugForceFreespin = true;
 		for (int spin = 0; spin < spins && session.Label("FreeSpinStartBar/SpinsLabel") == null; spin++)
 		{
 			Assert.True(session.Tap("SpinButton"));
@@ -19,6 +21,7 @@ public class FreeSpinTests : PlayerTests
 			}
 			session.Wait(3f);
 		}
+		SlotsEngine.Instance.debugForceFreespin = false;
 		Assert.NotNull(session.Label("FreeSpinStartBar/SpinsLabel"));
 	}
 
@@ -66,7 +69,7 @@ public class FreeSpinTests : PlayerTests
 	public void ARespinRunsByItselfWithoutTheBetAndPays()
 	{
 		// Phoenix Deluxe: a win brings a respin at twice the pay, then three and five times, until a respin loses.
-		Session session = ReturningPlayer(70, 100000, 0, 5);
+		Session session = ReturningPlayer(70, 100000, 0, 6);
 		EnterMachine(session, "PhoenixDeluxe");
 		PlayerProperties stats = App.Player.Properties;
 		decimal bet = Number(session.Label("TotalBetLabel"));

@@ -33,6 +33,7 @@ namespace Start
 			LobbyScreens.BuildGame(cameraObject);
 			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
+			BuildJackpotAndWins(cameraObject, prefabs);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)
@@ -244,6 +245,102 @@ namespace Start
 			}
 			Inspector.Set(ratings, "ReceiptThankYou", Label(window, "ReceiptThankYou"));
 			Inspector.Set(ratings, "ReceiptAmount", Label(window, "ReceiptAmount"));
+		}
+
+		// Issue 7's parts: the jackpot's win window and its save on leaving, the win celebrations, machine leveling,
+		// the bet prompt and the low-credit flows.
+		static void BuildJackpotAndWins(GameObject cameraObject, GameObject prefabs)
+		{
+			GameObject controls = cameraObject.transform.Find("GameControlUI").gameObject;
+			GameObject windows = cameraObject.transform.Find("Windows").gameObject;
+
+			GameObject jackpot = controls.transform.Find("Jackpot").gameObject;
+			jackpot.AddComponent<SaveJackpot>().jackpot = jackpot.GetComponent<UIJackpot>();
+			UIButtonMessage save = controls.transform.Find("BackToMenu").gameObject.AddComponent<UIButtonMessage>();
+			save.target = jackpot;
+			save.functionName = "SaveJackpotOnExit";
+			GameObject jackpotWin = Window(windows, "JackPotWinEffect");
+			JackPotWinEffect jackpotEffect = jackpotWin.AddComponent<JackPotWinEffect>();
+			jackpotEffect.coinLabel = Label(jackpotWin, "CoinLabel");
+			jackpotEffect.lightEffects = Child(jackpotWin, "Lights").AddComponent<LightEffects>();
+			jackpotEffect.lightEffects.lights = new GameObject[] { Child(jackpotEffect.lightEffects.gameObject, "Light0"), Child(jackpotEffect.lightEffects.gameObject, "Light1") };
+
+			// The win boxes sparkle in the colour of the line on show.
+			GameObject sparkles = Child(cameraObject.GetComponentInChildren<WinBoxes>().winBoxPrefab.gameObject, "Sparkles");
+			sparkles.AddComponent<ParticleSystem>();
+			sparkles.AddComponent<WinBoxParticleEffect>().useColor = true;
+			CoinStacks(cameraObject, controls, prefabs);
+			GameObject messages = Child(controls, "WinMessageStack");
+			messages.AddComponent<UITable>();
+			WinMessage messagePrefab = Child(prefabs, "WinMessage").AddComponent<WinMessage>();
+			messagePrefab.gameObject.AddComponent<UIPanel>();
+			messagePrefab.messageLabel = Label(messagePrefab.gameObject, "Text");
+			messages.AddComponent<WinMessageStack>().winMessagePrefab = messagePrefab;
+			controls.GetComponent<GameControlUI>().winMessageStack = messages.GetComponent<WinMessageStack>();
+
+			// The big wins kept per machine: their manager, the machine's stars and diamonds, and their info window.
+			Child(cameraObject, "DalneVexCollectionsManager").AddComponent<DalneVexCollectionsManager>();
+			GameObject sideBar = Child(controls, "DalneVexCollectionSideBar");
+			DalneVexCollectionInGameSideBar bar = sideBar.AddComponent<DalneVexCollectionInGameSideBar>();
+			bar.stars = new GameObject[] { Child(sideBar, "Star0"), Child(sideBar, "Star1"), Child(sideBar, "Star2") };
+			bar.diamonds = new GameObject[] { Child(sideBar, "Diamond0"), Child(sideBar, "Diamond1"), Child(sideBar, "Diamond2") };
+			bar.diamondExtenderArea = Child(sideBar, "DiamondArea");
+			bar.bgBoxScaleTween = sideBar.AddComponent<TweenScale>();
+			bar.bgBoxButton = Button(sideBar, "Box");
+			CollectionInfoWindow(windows);
+		}
+
+		// Three stacks of coins that fall on a win and fly to the credits.
+		static void CoinStacks(GameObject cameraObject, GameObject controls, GameObject prefabs)
+		{
+			GameObject coin = Child(prefabs, "Coin");
+			FlyingCoin flyingCoin = coin.AddComponent<FlyingCoin>();
+			flyingCoin.sprite = coin.AddComponent<UISprite>();
+			GameObject go = Child(cameraObject, "CoinStacks");
+			go.AddComponent<AudioSource>();
+			GeneralCoinStackManager manager = Inspector.Serialized(go.AddComponent<GeneralCoinStackManager>());
+			manager.coinStacks = new GeneralCoinStack[3];
+			for (int i = 0; i < manager.coinStacks.Length; i++)
+			{
+				GeneralCoinStack stack = Child(go, "Stack" + i).AddComponent<GeneralCoinStack>();
+				stack.coinPrefab = coin;
+				stack.cashOutTarget = controls.transform.Find("CreditsLabel");
+				stack.coinCollectedParticle = stack.gameObject.AddComponent<ParticleSystem>();
+				manager.coinStacks[i] = stack;
+			}
+			controls.GetComponent<GameControlUI>().coinStacks = manager;
+		}
+
+		public static void CollectionInfoWindow(GameObject windows)
+		{
+			GameObject window = Window(windows, "DalneVexCollectionInfoWindow");
+			DalneVexCollectionInfoWindow info = window.AddComponent<DalneVexCollectionInfoWindow>();
+			info.bestDalneVexLabel = Label(window, "Best");
+			info.machineNameLabel = Label(window, "Machine");
+			info.howToGetStuffLabel = Label(window, "HowTo");
+			info.biggestDalneVex = Label(window, "Biggest");
+			GameObject display = Child(window, "Collection");
+			display.SetActive(false);
+			DalneVexCollectionDisplay collection = display.AddComponent<DalneVexCollectionDisplay>();
+			collection.starHolderGroup = Child(display, "Stars");
+			collection.diamondHolderGroup = Child(display, "Diamonds");
+			collection.stars = new UISprite[3];
+			collection.starChecks = new UISprite[3];
+			collection.starLables = new UILabel[3];
+			collection.diamonds = new UISprite[3];
+			collection.diamondChecks = new UISprite[3];
+			collection.diamondLabels = new UILabel[3];
+			for (int i = 0; i < 3; i++)
+			{
+				collection.stars[i] = Child(collection.starHolderGroup, "Star" + i).AddComponent<UISprite>();
+				collection.starChecks[i] = Child(collection.stars[i].gameObject, "Check").AddComponent<UISprite>();
+				collection.starLables[i] = Label(collection.stars[i].gameObject, "Amount");
+				collection.diamonds[i] = Child(collection.diamondHolderGroup, "Diamond" + i).AddComponent<UISprite>();
+				collection.diamondChecks[i] = Child(collection.diamonds[i].gameObject, "Check").AddComponent<UISprite>();
+				collection.diamondLabels[i] = Label(collection.diamonds[i].gameObject, "Amount");
+			}
+			info.collectionDisplay = collection;
+			display.SetActive(true);
 		}
 
 		static void LevelUpWindow(GameObject windows)

@@ -325,4 +325,116 @@ public class ServiceTests : PlayerTests
 		Assert.False(Active("Debug/DebugGameTriggerBox"));
 		Assert.Equal("", Errors());
 	}
+
+	// Types the support id and link code into the restore popup and sends them.
+	static void Restore(Session session, string support, string linkCode)
+	{
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/RestoreProgress"));
+		Assert.True(session.Tap("RestoreProgressPopUp/SupportId"));
+		session.Type(support);
+		session.Key("Return");
+		Assert.True(session.Tap("RestoreProgressPopUp/LinkCode"));
+		session.Type(linkCode);
+		session.Key("Return");
+		Assert.True(session.Tap("RestoreProgressPopUp/Send"));
+		session.Wait(1f);
+	}
+
+	[Fact]
+	public void ProgressSavedUnderTheSupportIdAndLinkCodeIsRestoredOnAnotherDevice()
+	{
+		Session session = ReturningPlayer(5, 4321, 0);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		string support = App.Player.support;
+		string linkCode = App.Player.linkCode;
+		Assert.Equal("Support ID: " + support + "\nLink code: " + linkCode, session.Label("SaveProgressPopUp/Info"));
+		Assert.True(session.Tap("SaveProgressPopUp/Send"));
+		Assert.Equal("mailto:?subject=My%20Slots%20progress&body=" + WWW.EscapeURL("Support ID: " + support + "\nLink code: " + linkCode).Replace("+", "%20"), Host.OpenedURLs.Last());
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+
+		// Another device: its new player is not known to the server until the restore popup first sends it.
+		session = Session.Boot(StartTests.NewDataFolder(), 3);
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/RestoreProgress"));
+		session.Wait(1f);
+		Assert.Equal("Connection failed", session.Label("ErrorPopup/Title"));
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+		Restore(session, support.Replace("-", ""), linkCode);
+		Assert.Equal("Invalid Support Id, add dashes eg. 1234-5678-9100", session.Label("RestoreProgressPopUp/Error"));
+		Assert.True(session.Tap("RestoreProgressPopUp/Close"));
+		Restore(session, support, "x" + linkCode);
+		Assert.Equal("Restore failed", session.Label("ErrorPopup/Title"));
+		Assert.Equal(1, App.Player.level);
+		Assert.True(session.Tap("ErrorPopup/Continue"));
+
+		Restore(session, support, linkCode);
+		Assert.Equal(5, App.Player.level);
+		Assert.Equal(4321m, App.Player.credits);
+		Assert.True(Active("Windows/SuccessProgressPopup"));
+		Assert.True(session.Tap("SuccessProgressPopup/OK"));
+		session.Wait(0.5f);
+		Assert.StartsWith("Support ID: " + support, session.Label("SaveProgressPopUp/Info"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheRatingPromptAsksFromLevelEightEveryThreeDaysAndPaysForFeedback()
+	{
+		Session session = ReturningPlayer(7, 600, 0);
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		session = ReturningPlayer(8, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(RatingsFlow.CanShowRatingPrompt);
+		// As the big-win window does when it closes.
+		ConnectionlessPopupManager.EnableWindow<RatingsFlow>(2, true);
+		session.Wait(0.5f);
+		Assert.True(Active("RatingsFlow/AreYouEnjoyingWindow"));
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		Assert.True(session.Tap("AreYouEnjoyingWindow/No"));
+		Assert.True(session.Tap("ImprovementWindow/Send"));
+		int thanks = RatingsFlow.Instance.ThankYouCreditsAmount;
+		Assert.True(thanks > 0);
+		Assert.Equal(thanks.ToString(), session.Label("RatingsFlow/ReceiptAmount"));
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("ImprovementReceipt/Collect"));
+		session.Wait(1f);
+		Assert.Equal(credits + thanks, App.Player.credits);
+		Assert.False(Active("Windows/RatingsFlow"));
+
+		// Three days on it asks again; rating opens the store and it never asks again.
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-3.5).ToString());
+		Assert.True(RatingsFlow.CanShowRatingPrompt);
+		ConnectionlessPopupManager.EnableWindow<RatingsFlow>(2, true);
+		session.Wait(0.5f);
+		Assert.True(session.Tap("AreYouEnjoyingWindow/Yes"));
+		Assert.True(session.Tap("RateUsPrompt/Rate"));
+		Assert.Equal("market://details?id=slots", Host.OpenedURLs.Last());
+		PlayerPrefs.SetString("ratings_last_prompted", DateTime.UtcNow.AddDays(-10).ToString());
+		Assert.False(RatingsFlow.CanShowRatingPrompt);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void DeeplinksUnlockAMachineForADaySetAModifierOrAskForAnUpdate()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		session.Deeplink("scene=Knight");
+		session.Wait(3f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.Equal("Knight", LevelManager.CurrentLevel.levelName);
+		Assert.Contains("Knight", PlayerPrefs.GetString(ShowSceneManager.TEMPORARY_UNLOCKED_SCENES));
+		Assert.True(ShowSceneManager.IsTemporaryUnlockScene("Knight"));
+		Assert.Null(DeeplinkComponent.Scene);
+		session.Deeplink("modifier=unlock");
+		Assert.True(MonoSingletonSelfGenerating<GameplayModifiers>.Instance.IsModifierActive(GameplayModifiers.Unlock_All_Machines));
+
+		session.Deeplink("update");
+		Assert.True(Active("Prompts/UpdateAppPrompt"));
+		Assert.True(Active("UpdateAppPrompt/Close"));
+		Assert.Equal("", Errors());
+	}
 }

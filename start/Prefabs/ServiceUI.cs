@@ -53,6 +53,7 @@ namespace Start
 			Button(settings, "FAQ", "FAQ").AddComponent<ButtonOpenFAQs>();
 			Inspector.Serialized(Button(settings, "Support", "Support").AddComponent<ButtonOpenHelpShift>());
 			Inspector.Serialized(Button(settings, "Email", "Email").AddComponent<OpenEmailButton>());
+			Progress(windows, settings);
 			CloseButton(settings);
 
 			GameObject open = Button(services, "SettingsButton", "Settings");
@@ -70,11 +71,13 @@ namespace Start
 			if (gameCamera != null)
 			{
 				FullScreen(gameCamera, services);
+				Ratings(windows);
 			}
 			else
 			{
 				WhatsNew(windows, services);
 				Quit(windows, services);
+				DeeplinkScene(windows);
 			}
 			return services;
 		}

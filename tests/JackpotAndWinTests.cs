@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using Start;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Issue 7 in the lobby and the slots game scene: the progressive jackpot, the win celebrations, machine leveling,
+// the bet prompt and the low-credit flows.
+public class JackpotAndWinTests : PlayerTests
+{
+	[Fact]
+	public void TheJackpotGrowsAndAHitPaysItAndResetsIt()
+	{
+		Session session = ReturningPlayer(10, 100000, 0);
+		Assert.True(Number(session.Label("MachineDisplayRoot_BlazingSevens/Jackpot/JackpotLabel")) > 0);
+		Assert.Null(session.Label("MachineDisplayRoot_ReelsOne/Jackpot/JackpotLabel"));
+
+		EnterMachine(session, "BlazingSevens");
+		Assert.True(session.Tap("MaxBet"));
+		session.Wait(1f);
+		decimal shown = Number(session.Label("GameControlUI/Jackpot/JackpotLabel"));
+		Assert.True(shown > 0);
+
+		// The jackpot roll is one in ten million; the engine's own debug switch makes it hit.
+		MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceJackpot = true;
+		decimal credits = App.Player.credits - Number(session.Label("TotalBetLabel"));
+		Assert.True(session.Tap("SpinButton"));
+		// The win window counts up to the amount won and then closes.
+		string counted = null;
+		for (float waited = 0f; waited < 12f && (counted == null || session.Label("JackPotWinEffect/CoinLabel") != null); waited += 0.25f)
+		{
+			counted = session.Label("JackPotWinEffect/CoinLabel") ?? counted;
+			session.Wait(0.25f);
+		}
+		decimal jackpot = Number(counted);
+		Assert.True(jackpot >= shown);
+		// The jackpot may hold a fraction of a credit that its label rounds.
+		Assert.True(App.Player.credits > credits + jackpot - 1);
+		Assert.Equal("0", session.Label("GameControlUI/Jackpot/JackpotLabel"));
+
+		// From zero it grows again with the clock.
+		MonoSingletonSelfGenerating<SlotsEngine>.Instance.debugForceJackpot = false;
+		Stopwatch clock = Stopwatch.StartNew();
+		while (session.Label("GameControlUI/Jackpot/JackpotLabel") == "0" && clock.Elapsed.TotalSeconds < 10)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.True(Number(session.Label("GameControlUI/Jackpot/JackpotLabel")) > 0);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AWinCyclesItsLinesPlaysCoinsShowsItsMessageAndKeepsTheBiggestWin()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		decimal won = 0;
+		for (int spin = 0; spin < 20 && !session.Show().Contains(" lines"); spin++)
+		{
+			decimal credits = App.Player.credits - Number(session.Label("TotalBetLabel"));
+			Assert.True(session.Tap("SpinButton"));
+			for (float waited = 0f; waited < 10f && App.Player.credits == credits; waited += 0.25f)
+			{
+				session.Wait(0.25f);
+			}
+			won = Math.Max(won, App.Player.credits - credits);
+			session.Wait(0.5f);
+		}
+		// Two or more winning lines: their message, and coins falling that then fly to the credits.
+		Assert.Matches("^[2-9]|[1-9][0-9] lines$", session.Show().Split('\n').First(line => line.EndsWith(" lines")).Split(": ")[1]);
+		Assert.True(Object.FindObjectsOfType<FlyingCoin>().Count(coin => coin.gameObject.activeInHierarchy) > 0);
+
+		// After all lines together, one line at a time, the win boxes sparkling in its colour.
+		LinesManager lines = Object.FindObjectOfType<LinesManager>();
+		List<LineMaker> shown = new List<LineMaker>();
+		for (float waited = 0f; waited < 4f; waited += 0.25f)
+		{
+			session.Wait(0.25f);
+			LineMaker[] active = lines.lines.Where(l => l.gameObject.activeInHierarchy && l.enabled).ToArray();
+			if (active.Length == 1)
+			{
+				Color colour = lines.GetLineColor(Array.IndexOf(lines.lines, active[0]) + 1);
+				Assert.Equal(colour, active[0].color);
+				Assert.All(Object.FindObjectsOfType<WinBoxParticleEffect>().Where(effect => effect.gameObject.activeInHierarchy), effect => Assert.Equal(colour, effect.GetComponent<ParticleSystem>().startColor));
+				shown.Add(active[0]);
+			}
+		}
+		Assert.True(shown.Distinct().Count() > 1);
+		for (float waited = 0f; waited < 5f && Object.FindObjectsOfType<FlyingCoin>().Any(coin => coin.gameObject.activeInHierarchy); waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.Equal(0, Object.FindObjectsOfType<FlyingCoin>().Count(coin => coin.gameObject.activeInHierarchy));
+
+		// The biggest win is kept for the machine, and each machine's thresholds once (the first run saved them twice).
+		Assert.True(DalneVexCollectionsManager.getLastSavedDalneVex("ReelsOne") >= won);
+		Assert.Equal(LevelManager.Instance.levels.Length, DalneVexCollectionsManager.collectionDataList.Select(item => item.machineName).Distinct().Count());
+		Assert.Equal(LevelManager.Instance.levels.Length, DalneVexCollectionsManager.collectionDataList.Count);
+		Assert.Equal("", Errors());
+	}
+}

@@ -242,6 +242,25 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void TheBackgroundsFollowTheGameAndTheMachine()
+	{
+		Session session = ReturningPlayer(4, 1000, 0);
+		Assert.True(Shown("Background/Background_Slots(Clone)"));
+		Assert.NotNull(CameraManager.Instance);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(Shown("Background/Background_Slots(Clone)"));
+		Assert.True(Shown("MachineBackground/ReelsOne_BG"));
+		Assert.True(Shown("MachineBackground/GenericBG"));
+		Assert.False(Shown("MachineBackground/Knight_BG"));
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		EnterMachine(session, "Knight");
+		Assert.True(Shown("MachineBackground/Knight_BG"));
+		Assert.False(Shown("MachineBackground/ReelsOne_BG"));
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

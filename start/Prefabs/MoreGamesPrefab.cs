@@ -11,6 +11,7 @@ namespace Start
 		public static void Register()
 		{
 			Host.RegisterPrefab("MoreGames_Contents", Build);
+			Host.RegisterPrefab("game/Slots/Background_Slots", LobbyScreens.Background);
 		}
 
 		static Object Build()

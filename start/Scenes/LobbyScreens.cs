@@ -22,6 +22,8 @@ namespace Start
 			moreGames.SetActive(false);
 			moreGames.AddComponent<MoreGamesInstantiator>().activeOnStart = true;
 			Activate(new GameObject("MoreGamesButton"), moreGames, true);
+			new GameObject("CameraManager").AddComponent<CameraManager>();
+			new GameObject("Background").AddComponent<GameBackgroundSwitcher>();
 			GameObject facebook = new GameObject("ConnectFacebookButton");
 			facebook.AddComponent<BoxCollider>();
 			facebook.AddComponent<ConnectToFacebook>();
@@ -111,6 +113,26 @@ namespace Start
 			GameObject display = Child(tips, "TipDisplay");
 			display.AddComponent<UILabel>();
 			display.AddComponent<RandomMessageDisplay>().listOfMessages = new RandomMessageDisplay.Message[] { Tip("tip_game_bet", true, false, false), Tip("tip_store", false, false, true), Tip("tip_vip_points", false, true, false) };
+
+			// The game's background, and the machine's own one (each machine's "<level>_BG", shown for the current machine,
+			// with the generic one).
+			new GameObject("Background").AddComponent<GameBackgroundSwitcher>();
+			GameObject machineBackground = Child(cameraObject, "MachineBackground");
+			foreach (LevelDefinition level in LevelManager.Instance.levels)
+			{
+				Child(machineBackground, level.backgroundSetName).SetActive(false);
+			}
+			GameObject generic = Child(machineBackground, "GenericBG");
+			generic.SetActive(false);
+			machineBackground.AddComponent<ActivateBackgroundBasedOnMachine>().genericBG = generic.transform;
+		}
+
+		// The game's background that GameBackgroundSwitcher loads from "game/<gamePathName>/Background_<gamePathName>".
+		public static Object Background()
+		{
+			GameObject go = new GameObject("Background_Slots");
+			go.AddComponent<UITexture>();
+			return go;
 		}
 
 		// The tips panel, shut until the player taps TipsButton (each opening draws new tips); Close shuts it.

@@ -101,4 +101,46 @@ public class JackpotAndWinTests : PlayerTests
 		Assert.Equal(LevelManager.Instance.levels.Length, DalneVexCollectionsManager.collectionDataList.Count);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void SpinsLevelUpTheMachineWhichIsSavedAndRaisesTheBonus()
+	{
+		// A returning player whose ReelsOne is 10 experience short of its level 2 (500).
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", 10);
+		PlayerPrefs.SetString("player_credits", "100000");
+		PlayerPrefs.SetString("player_machine_scores", "{\"ReelsOne\":{\"level\":1,\"xp\":490}}");
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, 3);
+		session.Wait(3f);
+		Assert.Equal("1", session.Label("MachineDisplayRoot_ReelsOne/MachineLevel/Level"));
+		Assert.Equal("98.00%", session.Label("MachineDisplayRoot_ReelsOne/MachineLevel/Experience"));
+
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("1", session.Label("GameControlUI/MachineLevel/Level"));
+		int bonus = BonusCollect.CalculateBonus();
+		decimal bet = Number(session.Label("TotalBetLabel"));
+		Assert.True(bet >= 20);
+		Assert.True(session.Tap("SpinButton"));
+		for (float waited = 0f; waited < 8f && session.Label("GameControlUI/MachineLevel/Level") != "2"; waited += 0.25f)
+		{
+			session.Wait(0.25f);
+		}
+		Assert.Equal("2", session.Label("GameControlUI/MachineLevel/Level"));
+		// The spin's experience once (its bet, at most a share of the 500): 490 + it - 500 towards level 2's 1,000.
+		session.Wait(2f);
+		int xp = (int)Math.Min(bet, (int)(500 * Economy.machineXPThrottle)) - 10;
+		Assert.Equal((xp / 10f).ToString("F2") + "%", session.Label("GameControlUI/MachineLevel/Experience"));
+		Assert.Equal(bonus + 5, BonusCollect.CalculateBonus());
+		Assert.Contains("\"ReelsOne\":{\"level\":2,\"xp\":" + xp + "}", PlayerPrefs.GetString("player_machine_scores"));
+
+		// The next start loads it.
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		session = Session.Boot(data, 3);
+		session.Wait(3f);
+		Assert.Equal("2", session.Label("MachineDisplayRoot_ReelsOne/MachineLevel/Level"));
+		Assert.Equal("", Errors());
+	}
 }

@@ -49,8 +49,10 @@ namespace Start
 
 			MachineJackpot jackpot = JackpotDisplay(go);
 			jackpot.displayRoot = root;
+			MachineLevelingDisplay leveling = MachineLevel(go);
+			leveling.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 
@@ -64,6 +66,19 @@ namespace Start
 			MachineJackpot jackpot = go.AddComponent<MachineJackpot>();
 			Inspector.Set(jackpot, "uiJackPot", uiJackpot);
 			return jackpot;
+		}
+
+		// The machine's own level and its experience towards the next.
+		static MachineLevelingDisplay MachineLevel(GameObject parent)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = "MachineLevel";
+			MachineLevelingDisplay display = go.AddComponent<MachineLevelingDisplay>();
+			Inspector.Set(display, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnFirstCreated });
+			display.machineLevelLabel = Label(go, "Level");
+			display.machineExpLabel = Label(go, "Experience");
+			display.machineExpSlider = go.AddComponent<UISlider>();
+			return display;
 		}
 
 		static UILabel Label(GameObject parent, string name)

@@ -288,6 +288,40 @@ namespace Start
 			bar.bgBoxScaleTween = sideBar.AddComponent<TweenScale>();
 			bar.bgBoxButton = Button(sideBar, "Box");
 			CollectionInfoWindow(windows);
+			MachineLevel(cameraObject, controls, windows);
+		}
+
+		// The machine's level, its experience bar, and the tip with the bonus of this level and the next ones that shows
+		// on a level up.
+		static void MachineLevel(GameObject cameraObject, GameObject controls, GameObject windows)
+		{
+			MachineLeveling leveling = Child(cameraObject, "MachineLeveling").AddComponent<MachineLeveling>();
+			GameObject bar = Child(controls, "MachineLevel");
+			leveling.machineLevelLabel = Label(bar, "Level");
+			leveling.machineExpLabel = Label(bar, "Experience");
+			leveling.machineExpSlider = bar.AddComponent<UISlider>();
+			leveling.machineSliderEffect = bar.AddComponent<SliderParticleEffect>();
+			leveling.machineSliderEffect.energyOrbs = Child(bar, "EnergyOrbs").AddComponent<ParticleSystem>();
+			leveling.levelUpGlow = Child(bar, "LevelUpGlow").transform;
+			GameObject window = Window(windows, "MachineLevelingInfoTip");
+			MachineLevelingInfoTip tip = window.AddComponent<MachineLevelingInfoTip>();
+			tip.getMachineNoFromCurrentLevel = true;
+			tip.tweenPosition = window.AddComponent<TweenPosition>();
+			tip.tweenPosition.enabled = false;
+			tip.buttonCollider = Button(bar, "Info").GetComponent<Collider>();
+			UIButtonMessage open = tip.buttonCollider.gameObject.AddComponent<UIButtonMessage>();
+			open.target = window;
+			open.functionName = "AnimateInfoTip";
+			tip.rows = new MachineLevelingInfoTipRow[3];
+			for (int i = 0; i < tip.rows.Length; i++)
+			{
+				tip.rows[i] = Child(window, "Row" + i).AddComponent<MachineLevelingInfoTipRow>();
+				tip.rows[i].levelNumber = Label(tip.rows[i].gameObject, "Level");
+				tip.rows[i].levelCollectValue = Label(tip.rows[i].gameObject, "Bonus");
+			}
+			window.AddComponent<DisableSelfTimer>().time = 4f;
+			leveling.machineLevelUpWindow = tip;
+			leveling.LevelUpMiniDisplay = window.transform;
 		}
 
 		// Three stacks of coins that fall on a win and fly to the credits.

@@ -48,6 +48,7 @@ namespace Start
 			atlasLoader.AddComponent<LevelAtlasLoader>().symbolsReferenceAtlas = atlas.AddComponent<UIAtlas>();
 
 			GameObject machines = new GameObject("Machines");
+			new GameObject("MachineLeveling").AddComponent<MachineLeveling>();
 			MachineStateManager manager = new GameObject("MachineStateManager").AddComponent<MachineStateManager>();
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);

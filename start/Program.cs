@@ -44,6 +44,9 @@ namespace Start
 					case "deeplink":
 						session.Deeplink(arg);
 						break;
+					case "turn":
+						session.Turn();
+						break;
 					case "key":
 						session.Key(arg);
 						break;

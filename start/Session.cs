@@ -71,6 +71,13 @@ namespace Start
 			Host.Frame();
 		}
 
+		// The player turns the device (portrait and landscape).
+		public void Turn()
+		{
+			Host.TurnScreen();
+			Host.Frame();
+		}
+
 		public void Key(string keyCode)
 		{
 			Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), keyCode, true));

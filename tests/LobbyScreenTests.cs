@@ -261,6 +261,31 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void TurningTheScreenSwitchesTheLayoutAndTheButtonPinsLandscape()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.Equal("Landscape", session.Label("LayoutMarks/Landscape"));
+		Assert.Null(session.Label("LayoutMarks/Portrait"));
+		Assert.Equal(Vector3.one * (720f / 1080f), GameObject.Find("LayoutRoot/Scaled").transform.localScale);
+
+		session.Turn();
+		Assert.Equal(UISavedLayoutType.Portrait, UISavedLayoutsManager.currentLayoutType);
+		Assert.Equal("Portrait", session.Label("LayoutMarks/Portrait"));
+		Assert.Null(session.Label("LayoutMarks/Landscape"));
+		Assert.Equal(Vector3.one * (720f / 1920f), GameObject.Find("LayoutRoot/Scaled").transform.localScale);
+		Assert.True(session.Tap("ProfileButton"));
+		session.Wait(0.5f);
+		Assert.Equal(2, Find<UIGrid>("AvatarSelection/Grid").maxPerLine);
+
+		Assert.True(session.Tap("LockOrientationButton"));
+		Assert.Equal(UISavedLayoutType.Landscape, UISavedLayoutsManager.currentLayoutType);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+		Assert.Equal("Landscape", session.Label("LayoutMarks/Landscape"));
+		Assert.Equal(3, Find<UIGrid>("AvatarSelection/Grid").maxPerLine);
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

@@ -17,12 +17,13 @@ namespace Start
 			BuildCarousel(machines, prefabs, camera);
 			VIPEarlyAccessWindow(windows);
 			AchievementsButton();
-			Profile(prefabs);
+			GameObject avatarGrid = Profile(prefabs);
 			GameObject moreGames = new GameObject("MoreGamesPage");
 			moreGames.SetActive(false);
 			moreGames.AddComponent<MoreGamesInstantiator>().activeOnStart = true;
 			Activate(new GameObject("MoreGamesButton"), moreGames, true);
 			new GameObject("CameraManager").AddComponent<CameraManager>();
+			Layouts(avatarGrid);
 			new GameObject("Background").AddComponent<GameBackgroundSwitcher>();
 			GameObject facebook = new GameObject("ConnectFacebookButton");
 			facebook.AddComponent<BoxCollider>();
@@ -50,7 +51,7 @@ namespace Start
 
 		// The player's profile: the avatar in the top bar, and behind ProfileButton the avatar choice (one slot per avatar
 		// of the theme's atlas) with the player's VIP card; choosing shows the edit-profile panel.
-		static void Profile(GameObject prefabs)
+		static GameObject Profile(GameObject prefabs)
 		{
 			GameObject profile = new GameObject("Profile");
 			UISprite icon = Child(profile, "PlayerIcon").AddComponent<UISprite>();
@@ -85,6 +86,36 @@ namespace Start
 			playerCard.amountLabels = new UILabel[] { Child(card, "Amount0").AddComponent<UILabel>(), Child(card, "Amount1").AddComponent<UILabel>() };
 			playerCard.percentLabels = new UILabel[] { Child(card, "Percent0").AddComponent<UILabel>(), Child(card, "Percent1").AddComponent<UILabel>() };
 			playerCard.tierColors = new Color[0];
+			return grid;
+		}
+
+		// Portrait and landscape: the layouts manager (kept across scenes) follows the screen's shape; marks that show in one
+		// layout, a root whose content MonolithScalar scales to the layout, the avatar grid's orientation, and the button
+		// that pins the screen to landscape.
+		static void Layouts(GameObject grid)
+		{
+			new GameObject("UISavedLayoutsManager").AddComponent<UISavedLayoutsManager>();
+			GameObject marks = new GameObject("LayoutMarks");
+			foreach (UISavedLayoutType type in new UISavedLayoutType[] { UISavedLayoutType.Landscape, UISavedLayoutType.Portrait })
+			{
+				GameObject mark = Child(marks, type.ToString());
+				mark.AddComponent<UILabel>().text = type.ToString();
+				UISavedLayoutSetActive setActive = marks.AddComponent<UISavedLayoutSetActive>();
+				setActive.target = mark;
+				setActive.landscapeLayout = new UISavedLayoutSetActive.UISavedLayoutData();
+				setActive.landscapeLayout.activeState = type == UISavedLayoutType.Landscape;
+				setActive.portraitLayout = new UISavedLayoutSetActive.UISavedLayoutData();
+				setActive.portraitLayout.activeState = type == UISavedLayoutType.Portrait;
+			}
+			GameObject root = new GameObject("LayoutRoot");
+			root.AddComponent<UIRoot>();
+			Child(root, "Scaled").AddComponent<MonolithScalar>();
+			UIGridOrientation orientation = grid.AddComponent<UIGridOrientation>();
+			orientation.grid = grid.GetComponent<UIGrid>();
+			orientation.portraitMaxPerLine = 2;
+			GameObject button = new GameObject("LockOrientationButton");
+			button.AddComponent<BoxCollider>();
+			button.AddComponent<LockScreenOrientationButton>();
 		}
 
 		// The game's achievements are on (App's asset); their ids stay the asset's defaults.

@@ -512,7 +512,7 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.destroyed)
 					continue;
-				Component cc = (Component)Activator.CreateInstance(c.GetType());
+				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
 				cc.gameObjectRef = copy;
 				copy.components.Add(cc);
 				map[c] = cc;

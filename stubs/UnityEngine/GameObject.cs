@@ -86,7 +86,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type);
+			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObjectRef = this;
 			components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;

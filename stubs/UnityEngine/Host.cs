@@ -27,6 +27,8 @@ namespace EngineHost
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reset();
+			Screen.screenWidth = 1280;
+			Screen.screenHeight = 720;
 			UnityEngine.Random.Seed(seed);
 			Directory.CreateDirectory(dataPath);
 			Application.persistentDataPath = dataPath;
@@ -102,6 +104,14 @@ namespace EngineHost
 			foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
 				if (input.selected && input.gameObject.activeInHierarchy)
 					input.text = text;
+		}
+
+		// The player turns the device: the screen's width and height swap.
+		public static void TurnScreen()
+		{
+			int width = Screen.screenWidth;
+			Screen.screenWidth = Screen.screenHeight;
+			Screen.screenHeight = width;
 		}
 
 		public static void PressKey(KeyCode k)

@@ -9,14 +9,18 @@ namespace UnityEngine
 		public static bool autorotateToPortrait;
 		public static bool autorotateToPortraitUpsideDown;
 
+		// The device's screen, landscape until the host turns it (EngineHost.Host.TurnScreen).
+		internal static int screenWidth = 1280;
+		internal static int screenHeight = 720;
+
 		public static int width
 		{
-			get { return 1280; }
+			get { return screenWidth; }
 		}
 
 		public static int height
 		{
-			get { return 720; }
+			get { return screenHeight; }
 		}
 	}
 }

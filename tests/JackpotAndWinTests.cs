@@ -143,4 +143,22 @@ public class JackpotAndWinTests : PlayerTests
 		Assert.Equal("2", session.Label("MachineDisplayRoot_ReelsOne/MachineLevel/Level"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void FromLevelSixTheBetPromptOffersTiersOfTheCreditsAndATapSetsThatBet()
+	{
+		Session session = ReturningPlayer(10, 100000, 0);
+		EnterMachine(session, "BlazingSevens");
+		// Four bets, rising with the share of the credits (5, 15, 35 and 70 %), each with the jackpot at that bet.
+		decimal[] tiers = new[] { "bgOne", "bgTwo", "bgThree", "bgFour" }.Select(name => Number(session.Label("BetPrompt/FourBets/" + name + "/Bet"))).ToArray();
+		Assert.Equal(tiers.OrderBy(bet => bet), tiers);
+		Assert.True(tiers[0] < tiers[3]);
+		Assert.True(Number(session.Label("BetPrompt/FourBets/bgFour/Jackpot/Amount").TrimStart('$')) > 0);
+
+		Assert.True(session.Tap("bgThree"));
+		session.Wait(1f);
+		Assert.Equal(tiers[2], Number(session.Label("TotalBetLabel")));
+		Assert.Null(session.Label("BetPrompt/FourBets/bgThree/Bet"));
+		Assert.Equal("", Errors());
+	}
 }

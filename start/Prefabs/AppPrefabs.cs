@@ -27,6 +27,7 @@ namespace Start
 			betPrompt.transform.parent = go.transform;
 			Inspector.Serialized(betPrompt.AddComponent<BetPrompt>());
 			betPrompt.AddComponent<QueuedWindow>();
+			BetPromptPrefab.Build(betPrompt);
 			betPrompt.SetActive(false);
 			return go;
 		}

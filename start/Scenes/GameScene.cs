@@ -289,6 +289,8 @@ namespace Start
 			bar.bgBoxButton = Button(sideBar, "Box");
 			CollectionInfoWindow(windows);
 			MachineLevel(cameraObject, controls, windows);
+			// The bet button the bet prompt shows a copy of.
+			controls.transform.Find("BetList").gameObject.tag = "BetButton";
 		}
 
 		// The machine's level, its experience bar, and the tip with the bonus of this level and the next ones that shows

@@ -130,4 +130,31 @@ public class BonusTests : PlayerTests
 		Assert.Equal(5, PlayerPrefs.GetInt("BonusCollect_CurrentBonusLevel"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void QueensFavorRewardsACycleThatReachesTheNextLevel()
+	{
+		// The first level needs 1,000,000 of winnings; the cycle has five spins left.
+		Session session = Returning(5000, "QF_winnings", "999999", "QF_spins_left", 5, "QueensFavorIntroduced", 1);
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("5", session.Label("QueensFavor/SpinsLeft"));
+		Assert.Equal("1", session.Label("QueensFavor/Level"));
+		for (int spin = 0; spin < 5 && session.Label("QueensFavorReward/Reward") == null; spin++)
+		{
+			SpinAndWait(session);
+		}
+		decimal reward = QueensFavorManager.rewardsThisSession;
+		Assert.True(reward > 0);
+		Assert.Equal("REWARD: " + Shown(reward), session.Label("QueensFavorReward/Reward"));
+		Assert.Equal("2", session.Label("QueensFavorReward/ToLevel"));
+		Assert.Equal(2, App.Player.Properties.queensFavorLevel);
+
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("QueensFavorReward/Collect"));
+		Assert.Equal(credits + reward, App.Player.credits);
+		Assert.Equal("50", session.Label("QueensFavor/SpinsLeft"));
+		Assert.True(session.Tap("HelpButton"));
+		Assert.Equal("Help", session.Label("QueensFavor/Help/Text"));
+		Assert.Equal("", Errors());
+	}
 }

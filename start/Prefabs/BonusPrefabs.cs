@@ -97,6 +97,49 @@ namespace Start
 			wheel.buyButton = Button(window, "Buy");
 			Message(wheel.buyButton, window, "OnBuyPressed");
 			Message(Button(window, "Close"), window, "OnClosePressed");
+			QueensFavor(windows);
+		}
+
+		// Queen's favor: the meter of winnings toward the next level and the spins left in the cycle, its help and
+		// unlock-info popups, and the reward window that the queue shows when a cycle ends with levels gained.
+		static void QueensFavor(GameObject windows)
+		{
+			GameObject meter = Child(windows.transform.parent.gameObject, "QueensFavor");
+			meter.SetActive(false);
+			QueensFavorManager manager = meter.AddComponent<QueensFavorManager>();
+			manager.winningsLabel = Label(meter, "Winnings");
+			manager.levelLabel = Label(meter, "Level");
+			manager.spinsLeftLabel = Label(meter, "SpinsLeft");
+			manager.icoUnlock = Child(meter, "Unlocked");
+			GameObject bar = Child(meter, "Bar");
+			manager.QFSlider = bar.AddComponent<UISlider>();
+			manager.sliderEffect = bar.AddComponent<SliderParticleEffect>();
+			manager.sliderEffect.energyOrbs = bar.AddComponent<ParticleSystem>();
+			Message(Button(meter, "HelpButton"), meter, "ShowHelpPopup");
+			manager.Help = Popup<QueensFavorHelp>(meter, "Help");
+			manager.UnlockInfo = Popup<QueensFavorUnlockInfo>(meter, "UnlockInfo");
+
+			GameObject window = Window(windows, "QueensFavorReward");
+			QueensFavorReward reward = window.AddComponent<QueensFavorReward>();
+			reward.popupInitialLevelLabel = Label(window, "FromLevel");
+			reward.popupCurrentLevelLabel = Label(window, "ToLevel");
+			reward.totalRewardsLabel = Label(window, "Reward");
+			reward.multiplierLabel = Label(window, "Multiplier");
+			reward.collectButton = Button(window, "Collect");
+			Message(reward.collectButton, window, "collectRewardsPopup");
+			reward.increaseButton = Button(window, "Increase");
+			Message(reward.increaseButton, window, "Increase");
+			meter.SetActive(true);
+		}
+
+		static T Popup<T>(GameObject parent, string name) where T : QueensFavorPopup
+		{
+			GameObject go = Child(parent, name);
+			T popup = go.AddComponent<T>();
+			Label(go, "Text").text = name;
+			Message(Button(go, "Close"), go, "Close");
+			go.SetActive(false);
+			return popup;
 		}
 
 		// Collects the periodic bonus or the wheel's winnings; each collect checks off the strip's next item.

@@ -12,10 +12,7 @@ public class BonusTests : PlayerTests
 	// A returning player at level 5 whose saved data also holds these keys and values (strings, or ints).
 	static Session Returning(decimal credits, params object[] prefs)
 	{
-		string data = StartTests.NewDataFolder();
-		Session.Boot(data, 3);
-		PlayerPrefs.SetInt("player_level", 5);
-		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
+		ReturningPlayer(5, credits, 0);
 		for (int i = 0; i < prefs.Length; i += 2)
 		{
 			if (prefs[i + 1] is int)
@@ -24,7 +21,7 @@ public class BonusTests : PlayerTests
 				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
 		}
 		PlayerPrefs.Save();
-		Session session = Session.Boot(data, 3);
+		Session session = Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
 		return session;
 	}
@@ -139,9 +136,12 @@ public class BonusTests : PlayerTests
 		EnterMachine(session, "ReelsOne");
 		Assert.Equal("5", session.Label("QueensFavor/SpinsLeft"));
 		Assert.Equal("1", session.Label("QueensFavor/Level"));
-		for (int spin = 0; spin < 5 && session.Label("QueensFavorReward/Reward") == null; spin++)
+		for (int spin = 0; spin < 8 && session.Label("QueensFavorReward/Reward") == null; spin++)
 		{
 			SpinAndWait(session);
+			// A big win offers the multiplier wheel first; the player closes it.
+			session.Tap("MultiplierWheelWindow/Close");
+			session.Wait(1f);
 		}
 		decimal reward = QueensFavorManager.rewardsThisSession;
 		Assert.True(reward > 0);

@@ -34,7 +34,7 @@ public class HuntButton : MonoBehaviour
         CreditsAmount.text = amount.ToString(Game.numberFormatInt);
     }
 
-    private void onClick()
+    private void OnClick()
     {
         RaiseButtonSelected();
     }

@@ -706,6 +706,11 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			MonoSingleton<GameControlUI>.Instance.PlayMiniGame(0);
 
 			yield return null;
+			// the window that starts it may wait in the queue behind another one
+			while (!Game.playing_miniGame)
+			{
+				yield return null;
+			}
 			
 			while (Game.playing_miniGame)
 			{

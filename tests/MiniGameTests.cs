@@ -5,8 +5,20 @@ using Xunit;
 
 // The mini-games, entered from a machine as a player does: a spin that lands the mini-game symbols loads the level's
 // MiniGame_ scene over the reels; its last window's collect button ends it and the spin pays what it won.
-public class MiniGameTests : PlayerTests
+public class MiniGameTests : PlayerTests, IDisposable
 {
+	LevelDefinition changedLevel;
+
+	// The level data outlives a session: ReelsOne gets its Stairway back.
+	void IDisposable.Dispose()
+	{
+		if (changedLevel != null)
+		{
+			changedLevel.miniGame = LevelManager.MiniGame.Stairway;
+		}
+		Dispose();
+	}
+
 	// Spins with the mini-game symbols forced onto the reels (the engine's own debug switch) until the scene is up.
 	static void TriggerMiniGame(Session session)
 	{
@@ -19,6 +31,14 @@ public class MiniGameTests : PlayerTests
 		}
 		Assert.NotNull(GameObject.Find("MiniGameRoot"));
 		session.Wait(1f);
+	}
+
+	// No machine's spin plays the Wheel or the Hunt: the test gives ReelsOne's level that mini-game.
+	void EnterWithMiniGame(Session session, LevelManager.MiniGame miniGame)
+	{
+		changedLevel = Array.Find(LevelManager.Instance.levels, level => level.levelName == "ReelsOne");
+		changedLevel.miniGame = miniGame;
+		EnterMachine(session, "ReelsOne");
 	}
 
 	// Picks the first cloud of each row until the climb ends; returns the total the results window shows.
@@ -123,6 +143,89 @@ public class MiniGameTests : PlayerTests
 		Assert.True(session.Tap("WinWindow/Collect"));
 		WaitForSpinEnd(session);
 		Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheWheelPaysTheWedgeItStopsOnAndEveryFifthWheelIsMega()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		PlayerPrefs.SetInt("Wheel_ItemsFound", 3);
+		EnterWithMiniGame(session, LevelManager.MiniGame.Wheel);
+		decimal[] normal = null;
+		for (int round = 4; round <= 5; round++)
+		{
+			TriggerMiniGame(session);
+			Assert.Equal(WheelScene.Name, GameControlUI.Instance.GetMiniGame());
+			WheelWedge[] wedges = UnityEngine.Object.FindObjectsOfType<WheelWedge>();
+			Assert.Equal(16, wedges.Length);
+			decimal[] values = Array.ConvertAll(wedges, wedge => wedge.Value);
+			if (round == 5)
+			{
+				// The mega wheel: its notice first, and every wedge worth more than on the normal wheel.
+				Assert.True(session.Tap("MegaNotification/Close"));
+				Assert.True(Array.TrueForAll(values, value => value > Max(normal)));
+			}
+			normal = values;
+			Assert.True(session.Tap("SpinWheel"));
+			session.Wait(4f);
+			decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+			Assert.Contains(won, values);
+			Assert.Equal(round % 5, PlayerPrefs.GetInt("Wheel_ItemsFound"));
+			Assert.Equal("next_mega_wheel: " + round % 5 + "/5", session.Label("MegaProgress/ProgressLabel"));
+			Assert.True(session.Tap("MegaProgress/Close"));
+			session.Wait(1f);
+			Assert.Equal(Shown(won), session.Label("WinWindow/AmountLabel"));
+			Assert.True(session.Tap("WinWindow/Collect"));
+			WaitForSpinEnd(session);
+			Assert.Equal(won, SlotsEngine.Instance.machine.minigameCreditValue);
+		}
+		Assert.Equal("", Errors());
+	}
+
+	static decimal Max(decimal[] values)
+	{
+		decimal max = 0;
+		foreach (decimal value in values)
+		{
+			max = Math.Max(max, value);
+		}
+		return max;
+	}
+
+	[Fact]
+	public void TheHuntPaysItsPicksAndABombEndsIt()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterWithMiniGame(session, LevelManager.MiniGame.Hunt);
+		bool bombed = false;
+		for (int round = 1; round <= 2; round++)
+		{
+			TriggerMiniGame(session);
+			Assert.Equal(HuntScene.Name, GameControlUI.Instance.GetMiniGame());
+			decimal prizes = 0;
+			int picks = 0;
+			bool bomb = false;
+			while (picks < 3 && !bomb)
+			{
+				picks++;
+				Assert.True(session.Tap("Field/Place" + picks));
+				string prize = session.Label("Place" + picks + "/Prize/CreditsAmount");
+				bomb = prize == null;
+				prizes += bomb ? 0 : Number(prize);
+				// A place is picked once.
+				session.Tap("Field/Place" + picks);
+				Assert.Equal(bomb ? null : picks + " / 3", session.Label("HuntGameUI/Progress")?.Substring(2));
+				session.Wait(1f);
+			}
+			bombed |= bomb;
+			decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
+			Assert.Equal(Shown(prizes), Shown(won));
+			string collect = won < 1 ? "SorryScreen/Collect" : "WinWindow/Collect";
+			Assert.True(session.Tap(collect));
+			WaitForSpinEnd(session);
+		}
+		Assert.True(bombed);
 		Assert.Equal("", Errors());
 	}
 }

@@ -14,6 +14,8 @@ namespace Start
 			Host.RegisterScene(StairwayScene.Name, StairwayScene.Build);
 			Host.RegisterScene(PressLuckScene.Name, PressLuckScene.Build);
 			Host.RegisterScene(TapScene.Name, TapScene.Build);
+			Host.RegisterScene(WheelScene.Name, WheelScene.Build);
+			Host.RegisterScene(HuntScene.Name, HuntScene.Build);
 		}
 
 		public static GameObject Root()

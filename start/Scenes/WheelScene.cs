@@ -1,0 +1,77 @@
+// The Wheel mini-game scene: WheelManager puts sixteen values on the wedges (WheelWedge) of the wheel (GameWheel),
+// every fifth game the mega values; the spin button rolls a value and the wheel turns to its wedge (its rotation
+// tween calls SpinComplete), and WheelGameUI shows the mega progress and the win through the scene's
+// WindowsManager; the win window's collect button ends the mini-game.
+using UnityEngine;
+
+namespace Start
+{
+	public static class WheelScene
+	{
+		public const string Name = "MiniGame_Wheel";
+
+		public static void Build()
+		{
+			GameObject root = MiniGameScene.Root();
+			GameObject managerObject = MiniGameScene.Child(root, "WheelManager");
+			WheelManager manager = managerObject.AddComponent<WheelManager>();
+			manager.spinSound = new AudioClip();
+			manager.winSound = new AudioClip();
+			manager.collectSound = new AudioClip();
+			manager.miniGameLoadAtlas = managerObject.AddComponent<MiniGameLoadAtlas>();
+			manager.miniGameLoadAtlas.miniGame = LevelManager.MiniGame.Wheel;
+
+			GameObject wheelObject = MiniGameScene.Child(root, "Wheel");
+			manager.gameWheel = wheelObject.AddComponent<GameWheel>();
+			SpecialTweenRotation rotate = wheelObject.AddComponent<SpecialTweenRotation>();
+			rotate.duration = 3f;
+			rotate.eventReceiver = managerObject;
+			rotate.callWhenFinished = "SpinComplete";
+			rotate.enabled = false;
+			Inspector.Set(manager.gameWheel, "rotateTween", rotate);
+			manager.wheelWedges = new WheelWedge[16];
+			for (int i = 0; i < manager.wheelWedges.Length; i++)
+			{
+				manager.wheelWedges[i] = Wedge(wheelObject, "Wedge" + i.ToString("00"));
+			}
+			MiniGameScene.Send(MiniGameScene.Button(root, "SpinWheel"), managerObject, "SpinClicked");
+
+			GameObject uiObject = MiniGameScene.Child(root, "WheelGameUI");
+			WheelGameUI ui = uiObject.AddComponent<WheelGameUI>();
+			ui.instructionsScreen = MiniGameScene.Child(uiObject, "Instructions");
+			GameObject windows = MiniGameScene.Child(root, "Windows");
+			windows.AddComponent<WindowsManager>();
+			RewardsWindow reward;
+			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
+			MiniGameScene.CollectButton(win, root);
+			Inspector.Set(ui, "WinWindow", win);
+			Inspector.Set(ui, "winReward", reward);
+			Inspector.Set(ui, "MegaNotification", MiniGameScene.Window(windows, "MegaNotification", out reward));
+			GameObject progress = MiniGameScene.Window(windows, "MegaProgress", out reward);
+			Inspector.Set(ui, "MegaProgress", progress);
+			Inspector.Set(ui, "MegaProgressLabel", MiniGameScene.Label(progress, "ProgressLabel"));
+			MiniGameScene.FadeIn(root, managerObject);
+		}
+
+		static WheelWedge Wedge(GameObject wheel, string name)
+		{
+			GameObject go = MiniGameScene.Child(wheel, name);
+			WheelWedge wedge = go.AddComponent<WheelWedge>();
+			Color[] colors = new Color[] { Color.blue, Color.green, Color.yellow, Color.red };
+			Inspector.Set(wedge, "standardColors", colors);
+			Inspector.Set(wedge, "megaColors", colors);
+			Inspector.Set(wedge, "label", MiniGameScene.Label(go, "ValueLabel"));
+			Inspector.Set(wedge, "colorSprite", go.AddComponent<UISprite>());
+			GameObject splash = MiniGameScene.Child(go, "WinSplash");
+			splash.SetActive(false);
+			Inspector.Set(wedge, "winSplash", splash);
+			UILabel[] metric = new UILabel[3];
+			for (int i = 0; i < metric.Length; i++)
+			{
+				metric[i] = MiniGameScene.Label(go, "Metric" + i);
+			}
+			Inspector.Set(wedge, "labelGroup", metric);
+			return wedge;
+		}
+	}
+}

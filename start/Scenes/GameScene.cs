@@ -205,6 +205,7 @@ namespace Start
 			fiveOfAKind.AddComponent<DisableSelfTimer>().time = 2f;
 			RatingsWindow(windows);
 			ServiceUI.Build(windows, cameraObject);
+			BonusPrefabs.Game(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

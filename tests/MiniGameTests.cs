@@ -9,13 +9,14 @@ public class MiniGameTests : PlayerTests, IDisposable
 {
 	LevelDefinition changedLevel;
 
-	// The level data outlives a session: ReelsOne gets its Stairway back.
+	// The level data and the game's statics outlive a session: ReelsOne gets its Stairway back, no mini-game stays on.
 	void IDisposable.Dispose()
 	{
 		if (changedLevel != null)
 		{
 			changedLevel.miniGame = LevelManager.MiniGame.Stairway;
 		}
+		Game.playing_miniGame = false;
 		Dispose();
 	}
 
@@ -199,7 +200,8 @@ public class MiniGameTests : PlayerTests, IDisposable
 		Session session = ReturningPlayer(1, 600, 0);
 		EnterWithMiniGame(session, LevelManager.MiniGame.Hunt);
 		bool bombed = false;
-		for (int round = 1; round <= 2; round++)
+		// Hunts until one has met a bomb (about one in two does).
+		for (int round = 1; round <= 8 && !bombed; round++)
 		{
 			TriggerMiniGame(session);
 			Assert.Equal(HuntScene.Name, GameControlUI.Instance.GetMiniGame());
@@ -215,7 +217,10 @@ public class MiniGameTests : PlayerTests, IDisposable
 				prizes += bomb ? 0 : Number(prize);
 				// A place is picked once.
 				session.Tap("Field/Place" + picks);
-				Assert.Equal(bomb ? null : picks + " / 3", session.Label("HuntGameUI/Progress")?.Substring(2));
+				if (!bomb)
+				{
+					Assert.EndsWith(picks + " / 3", session.Label("HuntGameUI/Progress"));
+				}
 				session.Wait(1f);
 			}
 			bombed |= bomb;

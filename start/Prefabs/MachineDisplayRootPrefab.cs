@@ -1,5 +1,6 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
-// a collider to tap, the machine's total winnings), the machine's logo sprite and the lock that shows the unlock level.
+// a collider to tap, the machine's total winnings), the machine's logo sprite, the lock that shows the unlock level
+// and the machine's progressive jackpot.
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -46,8 +47,38 @@ namespace Start
 			MachineInfoButton infoButton = info.AddComponent<MachineInfoButton>();
 			infoButton.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root) }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
+			MachineJackpot jackpot = JackpotDisplay(go);
+			jackpot.displayRoot = root;
+			MachineLevelingDisplay leveling = MachineLevel(go);
+			leveling.displayRoot = root;
+
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
+		}
+
+		// The machine's progressive jackpot (removed on machines without one).
+		static MachineJackpot JackpotDisplay(GameObject parent)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = "Jackpot";
+			UIJackpot uiJackpot = go.AddComponent<UIJackpot>();
+			uiJackpot.jackpotLabel = Label(go, "JackpotLabel");
+			MachineJackpot jackpot = go.AddComponent<MachineJackpot>();
+			Inspector.Set(jackpot, "uiJackPot", uiJackpot);
+			return jackpot;
+		}
+
+		// The machine's own level and its experience towards the next.
+		static MachineLevelingDisplay MachineLevel(GameObject parent)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = "MachineLevel";
+			MachineLevelingDisplay display = go.AddComponent<MachineLevelingDisplay>();
+			Inspector.Set(display, "onlyConditionsToUpdate", new UpdateCondition[] { UpdateCondition.OnFirstCreated });
+			display.machineLevelLabel = Label(go, "Level");
+			display.machineExpLabel = Label(go, "Experience");
+			display.machineExpSlider = go.AddComponent<UISlider>();
+			return display;
 		}
 
 		static UILabel Label(GameObject parent, string name)

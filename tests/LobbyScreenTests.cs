@@ -286,6 +286,20 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void InvitesOpenTheDevicesContactsPickerWithTheGamesTexts()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.True(session.Tap("InviteButton"));
+		Assert.True(session.Tap("InviteLinkButton"));
+		string[][] picks = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(EngineHost.Host.DeviceCalls, c => c[0] == "selectContacts"));
+		Assert.Equal(2, picks.Length);
+		Assert.Equal(new string[] { "selectContacts", "True", "0", "0", "Chips", "", "Come and spin with me in Slots! http://invite.slots.example", "Let's play Slots", "I think you'll like this game: http://invite.slots.example" }, picks[0]);
+		Assert.Equal("I think you'll like this game: http://invite.example", picks[1][6]);
+		Assert.Empty(EngineHost.Host.OpenedURLs);
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

@@ -18,6 +18,10 @@ namespace Start
 				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "noAdsUpgrade", Value = "slots_noads" });
 				config.keys.Add(new SerializableKeyValuePair<string, string> { Key = "marketUrl", Value = "market://details?id=slots" });
 				config.supportEmail = "support@slots.example";
+				config.recommenderUrl = "http://invite.slots.example";
+				config.smsViralText = "Come and spin with me in Slots!";
+				config.emailSubjectViralText = "Let's play Slots";
+				config.emailBodyViralText = "I think you'll like this game:";
 				return config;
 			});
 		}

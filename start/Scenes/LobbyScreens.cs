@@ -24,6 +24,12 @@ namespace Start
 			Activate(new GameObject("MoreGamesButton"), moreGames, true);
 			new GameObject("CameraManager").AddComponent<CameraManager>();
 			Layouts(avatarGrid);
+			GameObject invite = new GameObject("InviteButton");
+			invite.AddComponent<BoxCollider>();
+			invite.AddComponent<UIInviteFriendsSocialViralButton>();
+			GameObject inviteLink = new GameObject("InviteLinkButton");
+			inviteLink.AddComponent<BoxCollider>();
+			inviteLink.AddComponent<UIInviteFriendsSocialViralButtonDIYURL>();
 			new GameObject("Background").AddComponent<GameBackgroundSwitcher>();
 			GameObject facebook = new GameObject("ConnectFacebookButton");
 			facebook.AddComponent<BoxCollider>();

@@ -698,7 +698,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 		// Check low credits
 		lowCreditsSquelchSpins--;
 
-		if (slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+		if (slotsEngine.machine.NextToken() <= SlotMachine.SpinType.NORMAL)
 		{
 			CheckLowCredits();
 		}

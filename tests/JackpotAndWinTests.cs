@@ -161,4 +161,36 @@ public class JackpotAndWinTests : PlayerTests
 		Assert.Null(session.Label("BetPrompt/FourBets/bgThree/Bet"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void ABuyerLowOnCreditsGetsTheConsolationAwardOnce()
+	{
+		// A level-8 buyer (over 90 spent) low on credits, with the award a purchase left (a quarter of its credits).
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", 8);
+		PlayerPrefs.SetString("player_credits", "7");
+		PlayerPrefs.SetFloat("player_total_purchased", 100f);
+		PlayerPrefs.SetFloat("locred_award", 500f);
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, 3);
+		session.Wait(3f);
+		EnterMachine(session, "ReelsOne");
+		// One line at the lowest bet: a spin that wins less than its price leaves the credits at the low-credit mark.
+		Assert.True(session.Tap("Lines"));
+		for (int spin = 0; spin < 3 && session.Label("ConsolationAwardPopup/Credits") == null; spin++)
+		{
+			Assert.True(session.Tap("SpinButton"));
+			session.Wait(6f);
+		}
+		Assert.Equal("500", session.Label("ConsolationAwardPopup/Credits"));
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("ConsolationAwardPopup/Collect"));
+		Assert.Equal(credits + 500, App.Player.credits);
+		session.Wait(1f);
+		Assert.Null(session.Label("ConsolationAwardPopup/Credits"));
+		// Granted once: the award is spent.
+		Assert.Equal(0f, PlayerPrefs.GetFloat("locred_award"));
+		Assert.Equal("", Errors());
+	}
 }

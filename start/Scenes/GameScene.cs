@@ -291,6 +291,14 @@ namespace Start
 			MachineLevel(cameraObject, controls, windows);
 			// The bet button the bet prompt shows a copy of.
 			controls.transform.Find("BetList").gameObject.tag = "BetButton";
+
+			// The consolation award a buyer low on credits gets once for a purchase, and its popup.
+			Child(cameraObject, "ConsolationAward").AddComponent<ConsolationAward>();
+			GameObject consolation = Window(windows, "ConsolationAwardPopup");
+			Inspector.Set(consolation.AddComponent<ConsolationAwardPopup>(), "creditsGrantedLabel", Label(consolation, "Credits"));
+			UIButtonMessage collect = Button(consolation, "Collect").AddComponent<UIButtonMessage>();
+			collect.target = consolation;
+			collect.functionName = "collectButtonPressed";
 		}
 
 		// The machine's level, its experience bar, and the tip with the bonus of this level and the next ones that shows

@@ -16,6 +16,7 @@ public class AuditTracker : MonoBehaviour
 	private Vector2 scrollPosition1 = Vector2.zero;
 	private Vector2 scrollPosition2 = Vector2.zero;
 	private Vector2 scrollPosition3 = Vector2.zero;
+	private Vector2 scrollPosition4 = Vector2.zero;
 
 	void Awake()
 	{
@@ -115,6 +116,9 @@ public class AuditTracker : MonoBehaviour
 						break;
 					case 3:
 						this.scrollPosition3 = GUILayout.BeginScrollView(this.scrollPosition3);
+						break;
+					case 4:
+						this.scrollPosition4 = GUILayout.BeginScrollView(this.scrollPosition4);
 						break;
 				}
 			

@@ -92,6 +92,7 @@ public class DataStoring
 			return 0;
 		}
 
+		CreateBaseDirectory();
 		string filePath = Application.persistentDataPath + this.localDataPath + file + this.dataExtension;
 		return writeDataToFile(stringify(data), filePath);
 	}

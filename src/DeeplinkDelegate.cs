@@ -124,6 +124,7 @@ public class DeeplinkDelegate : MonoBehaviour
                 MonoSingletonSelfGenerating<GameplayModifiers>.Instance.SetModifier("mod_unlock_all_machines", 24);
                 break;
         }
+        DeeplinkComponent.Modifier = null;
     }
 
     #region P31Backend

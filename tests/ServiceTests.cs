@@ -431,10 +431,30 @@ public class ServiceTests : PlayerTests
 		Assert.Null(DeeplinkComponent.Scene);
 		session.Deeplink("modifier=unlock");
 		Assert.True(MonoSingletonSelfGenerating<GameplayModifiers>.Instance.IsModifierActive(GameplayModifiers.Unlock_All_Machines));
+		Assert.Null(DeeplinkComponent.Modifier);
 
 		session.Deeplink("update");
 		Assert.True(Active("Prompts/UpdateAppPrompt"));
 		Assert.True(Active("UpdateAppPrompt/Close"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TrackersStartAndTheCurrencyTrackerKeepsAndSendsTheCreditChanges()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		Assert.Equal(5, App.Tracker.Trackers.Count);
+		AmplitudePlugin amplitude = App.Tracker.Trackers.OfType<AmplitudePlugin>().Single();
+		Assert.NotEmpty(amplitude.Recorded);
+		string file = Path.Combine(Application.persistentDataPath, "config_files", "CurrencyTracker.txt");
+		EnterMachine(session, "ReelsOne");
+		SpinAndWait(session);
+		// The first change is sent at once (the server answered: the sums start again) ...
+		Assert.True(PlayerPrefs.HasKey("CurrencyTrackerLastUpdate"));
+		Assert.True(File.Exists(file));
+		// ... later ones are kept until three minutes have passed.
+		SpinAndWait(session);
+		Assert.NotEqual("{}", File.ReadAllText(file).Trim());
 		Assert.Equal("", Errors());
 	}
 }

@@ -59,8 +59,9 @@ namespace Start
 			GameObject open = Button(services, "SettingsButton", "Settings");
 			open.AddComponent<ButtonSounds>();
 			open.AddComponent<SettingsAndHelpButton>().settingsWindow = settings;
-			// The debug tools, which show on the company's devices only.
+			// The debug tools, which show on the company's devices only, and the trackers' audit overlay (off).
 			GameObject debug = Child(services, "Debug");
+			debug.AddComponent<AuditTracker>();
 			Inspector.Serialized(Child(debug, "DebugTweakPanelInstantiator").AddComponent<DebugTweakPanelInstantiator>());
 			GameObject trigger = Child(debug, "DebugGameTriggerBox");
 			trigger.AddComponent<BoxCollider>();

@@ -30,6 +30,7 @@ public class GlobalTournamentResults : MonoSingleton<GlobalTournamentResults>
     private void Refresh()
     {
         List<BYOCTournament> finishedList = BYOCTournamentManager.Instance.getFinishedTourneys();
+        tournamentClaimList.RemoveAll(panel => panel == null);
 
         while (finishedList.Count > tournamentClaimList.Count)
 		{

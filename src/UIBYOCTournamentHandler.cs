@@ -60,6 +60,15 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
 		checkTournamentStatus();
 	}
 
+	// The HUD stops asking once the time is up; the results wait for the manager to end the tournament.
+	private void Update()
+	{
+		if (status == TournamentStatus.enabled)
+		{
+			checkTournamentStatus();
+		}
+	}
+
 	/// <summary>
 	/// Starts showing the machine's tournament when there is one, and shows the results once its
 	/// time is up.

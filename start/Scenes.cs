@@ -16,6 +16,7 @@ namespace Start
 			ReelFXPrefabs.Register();
 			MachineDisplayRootPrefab.Register();
 			StorePrefabs.Register();
+			TournamentPrefabs.Register();
 		}
 	}
 }

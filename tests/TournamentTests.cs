@@ -11,9 +11,9 @@ using Xunit;
 // from the game server), the tournament lobby and its claims, and the classic 40-spin tournaments.
 public class TournamentTests : PlayerTests, IDisposable
 {
-	// A BYOC tournament on ReelsOne: a short round (the game times it on the real clock), a 100,000 prize
-	// pool and 20 bots that bet 1 a line, so that every place of its 21 players pays.
-	const string ReelsOneTournament = "[\"Reels Cup\",1,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
+	// A BYOC tournament on ReelsOne: short rounds (the game times them on the real clock: 5 to 9 seconds from
+	// their start), a 100,000 prize pool and 20 bots that bet 1 a line, so that every place of its 21 players pays.
+	const string ReelsOneTournament = "[\"Reels Cup\",4,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
 
 	public new void Dispose()
 	{
@@ -35,21 +35,29 @@ public class TournamentTests : PlayerTests, IDisposable
 	// second) until this label shows this text (or any text).
 	static void WaitForLabel(Session session, string label, string text, double realSeconds)
 	{
+		WaitUntil(session, () => text == null ? session.Label(label) != null : session.Label(label) == text, realSeconds);
+		Assert.Equal(text ?? session.Label(label), session.Label(label));
+		Assert.NotNull(session.Label(label));
+	}
+
+	static void WaitUntil(Session session, Func<bool> done, double realSeconds)
+	{
 		Stopwatch clock = Stopwatch.StartNew();
-		while ((text == null ? session.Label(label) == null : session.Label(label) != text) && clock.Elapsed.TotalSeconds < realSeconds)
+		while (!done() && clock.Elapsed.TotalSeconds < realSeconds)
 		{
 			Thread.Sleep(100);
 			session.Wait(0.1f);
 		}
-		Assert.Equal(text ?? session.Label(label), session.Label(label));
-		Assert.NotNull(session.Label(label));
 	}
 
 	[Fact]
 	public void ABotTournamentIsPlayedOnItsMachineAndItsPrizeCollectedOnce()
 	{
+		// Level 4: the spins do not reach the next level, whose popup would hold the window queue.
 		PutTournaments(ReelsOneTournament);
-		Session session = ReturningPlayer(1, 5000, 0);
+		Session session = ReturningPlayer(4, 5000, 0);
+		// A round that has just begun leaves the time to play it.
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne").getSecondsLeft() > 7, 15);
 		EnterMachine(session, "ReelsOne");
 		BYOCTournament tournament = UIBYOCTournamentHandler.Instance.currentTornament;
 		Assert.Equal("Reels Cup", tournament.name);
@@ -70,7 +78,7 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.True(session.Tap("BackToMenu"));
 		session.Wait(1f);
 		Assert.Equal(GameScene.Name, Application.loadedLevelName);
-		decimal prize = tournament.getPlayerPayout();
+		decimal prize = tournament.getPayoutAtPlace(int.Parse(session.Label("TournamentLeavePopUp/Place")));
 		Assert.True(prize > 0);
 		Assert.Equal(prize.ToString("#,##0"), session.Label("TournamentLeavePopUp/Prize"));
 		Assert.NotEqual("", session.Label("TournamentLeavePopUp/Range"));
@@ -86,13 +94,71 @@ public class TournamentTests : PlayerTests, IDisposable
 		session.Wait(1f);
 		Assert.Equal(credits + prize, App.Player.credits);
 		Assert.Null(session.Label("TournamentResultsPopUp/Place"));
-		Assert.Empty(BYOCTournamentManager.Instance.getFinishedTourneys());
+		Assert.DoesNotContain(tournament, BYOCTournamentManager.Instance.getFinishedTourneys());
 
-		// After a restart the collected tournament is not there to claim again.
+		// After a restart the collected round is not there to claim again.
 		Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
-		Assert.DoesNotContain(BYOCTournamentManager.Instance.getFinishedTourneys(), t => t.name == "Reels Cup");
+		Assert.DoesNotContain(BYOCTournamentManager.Instance.getFinishedTourneys(), t => t.timeEnd.ToString() == tournament.timeEnd.ToString());
 		Assert.Equal(credits + prize, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheTournamentLobbyListsTheTournamentsAndLaunchesTheirMachines()
+	{
+		PutTournaments("[\"Twin Reels\",600,0,[\"ReelsOne\",\"Stacked\"],50000,10,10,5,1,600,1,1,1,[1],1]");
+		Session session = ReturningPlayer(1, 5000, 0);
+		Assert.True(session.Tap("Tournaments"));
+		session.Wait(1.5f);
+		Assert.Equal("Twin Reels", session.Label("TournamentGamePanel(Clone)/Name"));
+		Assert.True(int.Parse(session.Label("TournamentGamePanel(Clone)/Players")) >= 11);
+		Assert.StartsWith("50,0", session.Label("TournamentGamePanel(Clone)/Prize"));
+		Assert.Matches(@"^0:\d\d:\d\d$", session.Label("TournamentGamePanel(Clone)/Time"));
+		Assert.Equal("0", session.Label("TournamentLobby/ClaimAmount"));
+
+		// The second machine's launch button opens it, playing the tournament; the HUD offers the other machine.
+		GameObject launch = GameObject.Find("TournamentGamePanel(Clone)/Machines").transform.GetChild(1).gameObject;
+		Assert.True(EngineHost.Host.Tap(launch));
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.Equal("Stacked", LevelManager.CurrentLevel.levelName);
+		Assert.Equal("Twin Reels", UIBYOCTournamentHandler.Instance.currentTornament.name);
+		Assert.Equal("ReelsOne", GameObject.Find("TournamentStats/Machines").GetComponentInChildren<UISprite>().spriteName);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AFinishedTournamentIsClaimedOnceFromTheLobby()
+	{
+		PutTournaments(ReelsOneTournament);
+		Session session = ReturningPlayer(1, 5000, 0);
+		// The player did not play: the place is below the 20 bots that scored, which still pays in a field of 21.
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 15);
+		BYOCTournament finished = BYOCTournamentManager.Instance.getFinishedTourneys()[0];
+		decimal prize = finished.getPlayerPayout();
+		Assert.True(prize > 0);
+		Assert.True(session.Tap("Tournaments"));
+		session.Wait(1.5f);
+		Assert.Equal("1", session.Label("TournamentLobby/ClaimAmount"));
+		Assert.True(session.Tap("Claims"));
+		session.Wait(0.5f);
+		Assert.Equal("Reels Cup", session.Label("TournamentClaimPanel(Clone)/Name"));
+		Assert.Equal(prize.ToString("#,##0"), session.Label("TournamentClaimPanel(Clone)/Prize"));
+
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("TournamentClaimPanel(Clone)/Collect"));
+		session.Wait(0.5f);
+		Assert.Equal(credits + prize, App.Player.credits);
+		Assert.Null(session.Label("TournamentClaimPanel(Clone)/Name"));
+		Assert.Empty(BYOCTournamentManager.Instance.getFinishedTourneys());
+
+		// The next round that finishes gets a panel of its own.
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 15);
+		Assert.True(session.Tap("TournamentResults/Close"));
+		Assert.True(session.Tap("Claims"));
+		session.Wait(0.5f);
+		Assert.Equal("Reels Cup", session.Label("TournamentClaimPanel(Clone)/Name"));
 		Assert.Equal("", Errors());
 	}
 }

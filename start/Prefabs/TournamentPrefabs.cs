@@ -1,12 +1,94 @@
-// The tournament parts of the lobby and the slots game: in the game, the BYOC tournament of the machine (its
-// handler, the standing HUD and the results and leave popups). The BYOCTournamentManager itself lives in the
+// The tournament parts of the lobby and the slots game: in the lobby, the tournament lobby (a panel per BYOC
+// tournament with a launch button per machine) and the claims of finished tournaments; in the game, the BYOC
+// tournament of the machine (its handler, the standing HUD and the results and leave popups). The BYOCTournamentManager itself lives in the
 // Monolith (AppPrefabs), so its tournaments go on across scenes. Art is blank.
+using EngineHost;
 using UnityEngine;
 
 namespace Start
 {
 	public static class TournamentPrefabs
 	{
+		// TournamentAtlasLoader's atlas for the game (blank).
+		public static void Register()
+		{
+			Host.RegisterPrefab("game/Slots/GlobalTournament_Atlas_Slots", () => new GameObject("GlobalTournament_Atlas_Slots").AddComponent<UIAtlas>());
+		}
+
+		// The lobby's Tournaments and Claims buttons open their screens; the templates sit under an inactive holder.
+		public static void Lobby()
+		{
+			GameObject prefabs = new GameObject("TournamentPrefabs");
+			prefabs.SetActive(false);
+			GameObject camera = new GameObject("CameraManager");
+			camera.AddComponent<CameraManager>();
+
+			GameObject lobbyObject = Screen("TournamentLobby");
+			GlobalTournamentLobby lobby = lobbyObject.AddComponent<GlobalTournamentLobby>();
+			lobby.grid = Child(lobbyObject, "Tournaments").AddComponent<UIGrid>();
+			lobby.claimAmount = Label(lobbyObject, "ClaimAmount");
+			lobby.tournamentPrefab = GamePanel(prefabs);
+			lobbyObject.AddComponent<TournamentAtlasLoader>().referenceAtlas = Child(lobbyObject, "Atlas").AddComponent<UIAtlas>();
+			Open(lobbyObject, "Close", lobbyObject, false);
+
+			GameObject resultsObject = Screen("TournamentResults");
+			GlobalTournamentResults results = resultsObject.AddComponent<GlobalTournamentResults>();
+			results.grid = Child(resultsObject, "Claims").AddComponent<UIGrid>();
+			results.tournamentPrefab = ClaimPanel(prefabs);
+			StatViewReplicator stats = resultsObject.AddComponent<StatViewReplicator>();
+			stats.statView = Child(resultsObject, "StatView");
+			Inspector.Set(results, "statViewReplicator", stats);
+			Open(resultsObject, "Close", resultsObject, false);
+
+			GameObject buttons = new GameObject("TournamentButtons");
+			Open(buttons, "Tournaments", lobbyObject, true);
+			Open(lobbyObject, "Claims", resultsObject, true);
+		}
+
+		static TournamentGamePanel GamePanel(GameObject prefabs)
+		{
+			GameObject go = Child(prefabs, "TournamentGamePanel");
+			TournamentGamePanel panel = go.AddComponent<TournamentGamePanel>();
+			panel.nameLabel = Label(go, "Name");
+			panel.prizeLabel = Label(go, "Prize");
+			panel.playersLabel = Label(go, "Players");
+			panel.timeLabel = Label(go, "Time");
+			panel.machineGrid = Child(go, "Machines").AddComponent<UIGrid>();
+			GameObject button = Button(prefabs, "LaunchTournamentButton");
+			LaunchTournamentButton launch = Inspector.Serialized(button.AddComponent<LaunchTournamentButton>());
+			Inspector.Set(launch, "gameSprite", button.AddComponent<UISprite>());
+			Inspector.Set(launch, "shadowSprite", Child(button, "Shadow").AddComponent<UISprite>());
+			Inspector.Set(launch, "titleSprite", Child(button, "Title").AddComponent<UISprite>());
+			panel.launchButtonPrefab = launch;
+			return panel;
+		}
+
+		static TournamentClaimPanel ClaimPanel(GameObject prefabs)
+		{
+			GameObject go = Child(prefabs, "TournamentClaimPanel");
+			TournamentClaimPanel panel = go.AddComponent<TournamentClaimPanel>();
+			panel.tournamentNameLabel = Label(go, "Name");
+			panel.placeLabel = Label(go, "Place");
+			panel.prizeAmountLabel = Label(go, "Prize");
+			panel.collectButton = Message(go, "Collect", go, "OnCollectButtonClick").GetComponent<Collider>();
+			return panel;
+		}
+
+		static GameObject Screen(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.AddComponent<UIPanel>();
+			go.SetActive(false);
+			return go;
+		}
+
+		static void Open(GameObject parent, string name, GameObject target, bool state)
+		{
+			UIButtonActivate activate = Button(parent, name).AddComponent<UIButtonActivate>();
+			activate.target = target;
+			activate.state = state;
+		}
+
 		public static void Game(GameObject cameraObject)
 		{
 			GameObject go = Child(cameraObject, "BYOCTournament");
@@ -65,8 +147,9 @@ namespace Start
 				stats.prizeLabels[i] = Label(prizes, "Prize" + i);
 			}
 			stats.logoTable = Child(go, "Machines").AddComponent<UITable>();
-			GameObject logo = Child(parent, "MachineLogo");
-			logo.SetActive(false);
+			GameObject prefabs = Child(parent, "Prefabs");
+			prefabs.SetActive(false);
+			GameObject logo = Child(prefabs, "MachineLogo");
 			logo.AddComponent<BoxCollider>();
 			InGameLoadLevel load = logo.AddComponent<InGameLoadLevel>();
 			load.decal = logo.AddComponent<UISprite>();

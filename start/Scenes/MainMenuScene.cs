@@ -50,6 +50,7 @@ namespace Start
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
 			LobbyScreens.Build(machines);
+			TournamentPrefabs.Lobby();
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -53,6 +53,7 @@ namespace Start
 			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
 			TournamentPrefabs.Lobby();
+			BonusPrefabs.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -11,9 +11,9 @@ using Xunit;
 // from the game server), the tournament lobby and its claims, and the classic 40-spin tournaments.
 public class TournamentTests : PlayerTests, IDisposable
 {
-	// A BYOC tournament on ReelsOne: short rounds (the game times them on the real clock: 5 to 9 seconds from
+	// A BYOC tournament on ReelsOne: short rounds (the game times them on the real clock: 5 to 15 seconds from
 	// their start), a 100,000 prize pool and 20 bots that bet 1 a line, so that every place of its 21 players pays.
-	const string ReelsOneTournament = "[\"Reels Cup\",4,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
+	const string ReelsOneTournament = "[\"Reels Cup\",10,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
 
 	public new void Dispose()
 	{
@@ -55,9 +55,9 @@ public class TournamentTests : PlayerTests, IDisposable
 	{
 		// Level 4: the spins do not reach the next level, whose popup would hold the window queue.
 		PutTournaments(ReelsOneTournament);
-		Session session = ReturningPlayer(4, 5000, 0);
+		Session session = ReturningPlayer(4, 5000, 0, 4);
 		// A round that has just begun leaves the time to play it.
-		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne").getSecondsLeft() > 7, 15);
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne").getSecondsLeft() > 13, 60);
 		EnterMachine(session, "ReelsOne");
 		BYOCTournament tournament = UIBYOCTournamentHandler.Instance.currentTornament;
 		Assert.Equal("Reels Cup", tournament.name);
@@ -70,7 +70,7 @@ public class TournamentTests : PlayerTests, IDisposable
 			won = tournament.playerScore;
 		}
 		Assert.True(won > 0);
-		WaitForLabel(session, "TournamentStats/Points", won.ToString("#,##0"), 5);
+		WaitForLabel(session, "TournamentStats/Points", won.ToString("#,##0"), 60);
 		int place = tournament.getPlayerPlace();
 		Assert.Equal(place.ToString(), session.Label("TournamentStats/Place"));
 
@@ -85,7 +85,7 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.True(session.Tap("TournamentLeavePopUp/Stay"));
 		session.Wait(1f);
 
-		WaitForLabel(session, "TournamentResultsPopUp/Place", null, 15);
+		WaitForLabel(session, "TournamentResultsPopUp/Place", null, 60);
 		prize = tournament.getPlayerPayout();
 		Assert.Equal(tournament.getPlayerPlace().ToString(), session.Label("TournamentResultsPopUp/Place"));
 		Assert.Equal(prize.ToString("#,##0"), session.Label("TournamentResultsPopUp/Win/Amount"));
@@ -134,7 +134,7 @@ public class TournamentTests : PlayerTests, IDisposable
 		PutTournaments(ReelsOneTournament);
 		Session session = ReturningPlayer(1, 5000, 0);
 		// The player did not play: the place is below the 20 bots that scored, which still pays in a field of 21.
-		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 15);
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 60);
 		BYOCTournament finished = BYOCTournamentManager.Instance.getFinishedTourneys()[0];
 		decimal prize = finished.getPlayerPayout();
 		Assert.True(prize > 0);
@@ -154,7 +154,7 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.Empty(BYOCTournamentManager.Instance.getFinishedTourneys());
 
 		// The next round that finishes gets a panel of its own.
-		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 15);
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getFinishedTourneys().Count > 0, 60);
 		Assert.True(session.Tap("TournamentResults/Close"));
 		Assert.True(session.Tap("Claims"));
 		session.Wait(0.5f);

@@ -80,7 +80,7 @@ public class UIClub : MonoBehaviour
         get
         {
             // hardcode incase the feature locker is missing
-            int unlockLevel = 11;
+            int unlockLevel = 14;
             if (null != FeatureLocker.Instance)
             {
                 FeatureLocker.LockedFeature feature = FeatureLocker.Instance.GetFeatureFromName("CLUBS");

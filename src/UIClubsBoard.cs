@@ -85,7 +85,7 @@ public class UIClubsBoard : MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         if (plateList.Count <= 0)
-            CreatePlates(ClubManager.rankedClubUsers.Count);
+            CreatePlates(ClubManager.rankedClubUsers == null ? 0 : ClubManager.rankedClubUsers.Count);
         else
             RefreshDisplay(currentTimeUnit);
     }

@@ -22,6 +22,7 @@ namespace Start
 			SalePrefabs.Register();
 			ServiceUI.Register();
 			TournamentPrefabs.Register();
+			ClubsScene.Register();
 		}
 	}
 }

@@ -55,6 +55,7 @@ namespace Start
 			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
 			TournamentPrefabs.Lobby();
+			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
 		}
 

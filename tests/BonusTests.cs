@@ -12,10 +12,7 @@ public class BonusTests : PlayerTests
 	// A returning player at level 5 whose saved data also holds these keys and values (strings, or ints).
 	static Session Returning(decimal credits, params object[] prefs)
 	{
-		string data = StartTests.NewDataFolder();
-		Session.Boot(data, 3);
-		PlayerPrefs.SetInt("player_level", 5);
-		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
+		ReturningPlayer(5, credits, 0);
 		for (int i = 0; i < prefs.Length; i += 2)
 		{
 			if (prefs[i + 1] is int)
@@ -24,7 +21,7 @@ public class BonusTests : PlayerTests
 				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
 		}
 		PlayerPrefs.Save();
-		Session session = Session.Boot(data, 3);
+		Session session = Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
 		return session;
 	}
@@ -128,6 +125,36 @@ public class BonusTests : PlayerTests
 		Assert.Equal("MEGA BONUS", session.Label("BonusStrip/Label"));
 		Assert.True(Host.Find("BonusStrip/Item4/Ready").activeSelf);
 		Assert.Equal(5, PlayerPrefs.GetInt("BonusCollect_CurrentBonusLevel"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void QueensFavorRewardsACycleThatReachesTheNextLevel()
+	{
+		// The first level needs 1,000,000 of winnings; the cycle has five spins left.
+		Session session = Returning(5000, "QF_winnings", "999999", "QF_spins_left", 5, "QueensFavorIntroduced", 1);
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("5", session.Label("QueensFavor/SpinsLeft"));
+		Assert.Equal("1", session.Label("QueensFavor/Level"));
+		for (int spin = 0; spin < 8 && session.Label("QueensFavorReward/Reward") == null; spin++)
+		{
+			SpinAndWait(session);
+			// A big win offers the multiplier wheel first; the player closes it.
+			session.Tap("MultiplierWheelWindow/Close");
+			session.Wait(1f);
+		}
+		decimal reward = QueensFavorManager.rewardsThisSession;
+		Assert.True(reward > 0);
+		Assert.Equal("REWARD: " + Shown(reward), session.Label("QueensFavorReward/Reward"));
+		Assert.Equal("2", session.Label("QueensFavorReward/ToLevel"));
+		Assert.Equal(2, App.Player.Properties.queensFavorLevel);
+
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("QueensFavorReward/Collect"));
+		Assert.Equal(credits + reward, App.Player.credits);
+		Assert.Equal("50", session.Label("QueensFavor/SpinsLeft"));
+		Assert.True(session.Tap("HelpButton"));
+		Assert.Equal("Help", session.Label("QueensFavor/Help/Text"));
 		Assert.Equal("", Errors());
 	}
 }

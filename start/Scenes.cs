@@ -21,6 +21,8 @@ namespace Start
 			StorePrefabs.Register();
 			SalePrefabs.Register();
 			ServiceUI.Register();
+			TournamentPrefabs.Register();
+			ClubsScene.Register();
 		}
 	}
 }

@@ -157,12 +157,8 @@ public class LinesManager : MonoSingleton<LinesManager>
 
 	public int GetCurrentFlashingLine()
 	{
-		int retVal = 0;
-		if (linesFlashing.Count > 0)
-		{
-			retVal = System.Array.IndexOf(lines, linesFlashing[currentFlashingLine]) + 1;
-		}
-		return retVal;
+		// The win that ReelWinCycler shows: its line number, 0 for a win that is no line.
+		return MonoSingleton<ReelWinCycler>.Instance.GetCurrentFlashingWin.lineNumber;
 	}
 
 	#region Line management switches

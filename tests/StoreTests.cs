@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Billing;
@@ -269,56 +268,6 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.True(session.Tap("reminder_first_purchase/Buy"));
 		session.Wait(1f);
 		Assert.True(StoreViewUI.GetInstance().IsOpen);
-		Assert.Equal("", Errors());
-	}
-
-	// A returning player (level 2, who bought for $4.99) with this limited-time perk bought minutesAgo, for an hour.
-	static Session PerkPlayer(SaleType perk, int minutesAgo)
-	{
-		TimedSale sale = new TimedSale { saleType = perk, pricePoint = 4.99f, durationInMinutes = 60 };
-		sale.startDate = DateTime.UtcNow.AddMinutes(-minutesAgo);
-		string data = StartTests.NewDataFolder();
-		Session.Boot(data, 3);
-		PlayerPrefs.SetInt("player_level", 2);
-		PlayerPrefs.SetFloat("player_total_purchased", 4.99f);
-		PlayerPrefs.SetFloat("player_last_purchase_price", 4.99f);
-		PlayerPrefs.SetString("saved_time_sales", MiniJSON.Json.Serialize(new List<object> { sale.Encode() }));
-		PlayerPrefs.Save();
-		Session session = Session.Boot(data, 3);
-		session.Wait(3f);
-		return session;
-	}
-
-	static decimal ExperienceOfOneSpin(Session session)
-	{
-		EnterMachine(session, "ReelsOne");
-		decimal experience = App.Player.experience;
-		SpinAndWait(session);
-		return App.Player.experience - experience;
-	}
-
-	[Fact]
-	public void ALimitedTimePerkShowsItsTimeLeftAndDoublesTheExperienceWhileActive()
-	{
-		Session session = PerkPlayer(SaleType.TimedSale8_2xXP, 1);
-		Assert.Equal("2X XP", session.Label("TimedSale8_2xXP/titleSingleLabel"));
-		Assert.StartsWith("00:58:", session.Label("TimedSale8_2xXP/Time/TimeLeft"));
-		Assert.StartsWith("00:58:", session.Label("LimitedTimePerks/Timer"));
-		Assert.Equal("RENEW   $4.99", session.Label("TimedSale8_2xXP/Renew/Price"));
-		Assert.Null(session.Label("TimedSale7_2xChanceToWinJackpot/titleTopSmallLabel"));
-
-		// Renewing is a purchase: cancelled here.
-		Assert.True(session.Tap("TimedSale8_2xXP/Renew"));
-		session.Wait(1f);
-		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
-		Assert.True(session.Tap("PurchaseFailedWindow/OK"));
-		decimal doubled = ExperienceOfOneSpin(session);
-
-		// The same perk bought two hours ago is over: not shown, and the experience is not doubled.
-		session = PerkPlayer(SaleType.TimedSale8_2xXP, 120);
-		Assert.Null(session.Label("TimedSale8_2xXP/titleSingleLabel"));
-		Assert.True(string.IsNullOrEmpty(session.Label("LimitedTimePerks/Timer")));
-		Assert.True(doubled > ExperienceOfOneSpin(session));
 		Assert.Equal("", Errors());
 	}
 

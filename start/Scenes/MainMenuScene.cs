@@ -54,6 +54,8 @@ namespace Start
 			Inspector.Set(manager, "machineDisplayParent", machines);
 			LobbyScreens.Build(machines, windows);
 			BonusSpinsPrefab.Build(controls);
+			TournamentPrefabs.Lobby();
+			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
 		}
 

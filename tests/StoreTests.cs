@@ -270,4 +270,40 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.True(StoreViewUI.GetInstance().IsOpen);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TheSubscriptionAnswersCancelledAndAPaidOneGrantsNothingUnvalidated()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		OpenStore(session);
+		Assert.True(session.Tap("StoreWindow/Subscription"));
+		session.Wait(1f);
+		Assert.False(StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("$19.99", session.Label("SubscriptionWindow/Price"));
+		Assert.Equal("START FREE TRIAL", session.Label("SubscriptionWindow/Subscribe/Label"));
+		Assert.True(session.Tap("SubscriptionWindow/Subscribe"));
+		session.Wait(1f);
+		// The failure notice waits in the window queue until the offer is closed.
+		Assert.True(session.Tap("SubscriptionWindow/Close"));
+		session.Wait(1f);
+		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
+		Assert.True(session.Tap("PurchaseFailedWindow/OK"));
+
+		// Paid, the subscription is sent to the server to be validated; the server stand-in validates none.
+		Paid();
+		OpenStore(session);
+		Assert.True(session.Tap("StoreWindow/Subscription"));
+		session.Wait(1f);
+		Assert.True(session.Tap("SubscriptionWindow/Subscribe"));
+		for (int i = 0; i < 20; i++)
+		{
+			System.Threading.Thread.Sleep(50);
+			session.Wait(0.1f);
+		}
+		Assert.Null(SubscriptionHandler.Instance.CurrentSubscription);
+		Assert.False(PlayerPrefs.HasKey("player_subscribed_gift"));
+		Assert.Equal(600, App.Player.credits);
+		Assert.Equal(0, App.Player.NumPurchase);
+		Assert.Equal("", Errors());
+	}
 }

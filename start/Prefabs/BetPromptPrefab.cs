@@ -2,6 +2,7 @@
 // (maxBetBg, for purchasers), each with its bet and the jackpot at that bet, and the panel that holds a copy of the
 // game's bet button. Art is blank.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -31,18 +32,6 @@ namespace Start
 				handler.go[i] = button;
 			}
 			mode.MaxBetButtonGO = handler.go[4];
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -3,6 +3,7 @@
 // the buy-spins store group) and the login bonus popup that collects, as children of the window queue; in the game
 // scene, the bonus windows of a spin. Art is blank.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -264,34 +265,6 @@ namespace Start
 			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
 			message.target = target;
 			message.functionName = function;
-		}
-
-		static GameObject Window(GameObject windows, string name)
-		{
-			GameObject go = Child(windows, name);
-			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
-			go.SetActive(false);
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			go.AddComponent<UIButton>();
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // The lobby's bonus spins: the button that gives them (Button5BonusSpins → Game.InitBonusSpins) and the window it opens,
 // BonusSpinsChooseMachine, which lets the player pick the machine to play them on.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -20,13 +21,6 @@ namespace Start
 			bonusSpins.bonusSpinWindow = window;
 			// The lobby's panels that fade while the player picks the machine.
 			controls.mainMenuUIPanels = new UIPanel[0];
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -3,6 +3,7 @@
 // bonus-star bar the flying stars fill, the results window that ends the free spins, and the machines' own parts of
 // them (Birthday Party's choice of a feature set, Atlantis City's results).
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -74,26 +75,6 @@ namespace Start
 
 			ui.spinResultsWindow = Child(go, "FreeSpinResults");
 			ui.spinResultsLabel = Label(ui.spinResultsWindow, "TotalWon");
-		}
-
-		static GameObject Button(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			go.AddComponent<UIButton>();
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

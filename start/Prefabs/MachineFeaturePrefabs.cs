@@ -4,6 +4,7 @@
 // Atlantis City's flying star. The multiplier wheel offered after a big win, and the reel column backgrounds, serve
 // every machine. Art is blank.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -187,18 +188,6 @@ namespace Start
 		{
 			GameObject go = Child(parent, name);
 			go.SetActive(false);
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

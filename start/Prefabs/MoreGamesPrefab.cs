@@ -3,6 +3,7 @@
 // the button back to the lobby.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -40,13 +41,6 @@ namespace Start
 			message.target = itemObject;
 			message.functionName = "OnButtonClick";
 			creator.itemPrefab = item;
-			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

@@ -3,6 +3,7 @@
 // machine-specific ones under "prefabs/ReelFX-LoadOnDemand" (expanding wilds and rows, the nudge). Art is blank.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -79,13 +80,6 @@ namespace Start
 			scroll.AddComponent<UITexture>();
 			fx.scrollUVs = scroll.AddComponent<UITextureScrollUV>();
 			return fx.gameObject;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -2,6 +2,7 @@
 // motion-blur panel, symbol strip), a reel symbol, a motion-blur symbol sprite, a win box, and the handlers of
 // expanding wilds and rows. Built as templates under the scene's inactive prefab holder; Instantiate makes live copies.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -62,13 +63,6 @@ namespace Start
 		public static ExpandingRowHandler ExpandingRowHandler(GameObject holder)
 		{
 			return Child(holder, "ExpandingRowHandler").AddComponent<ExpandingRowHandler>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -4,6 +4,7 @@
 // SalesTrigger window that puts a sale in the window queue. Art is blank.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -108,18 +109,6 @@ namespace Start
 			hide.state = false;
 			go.SetActive(false);
 			return window;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

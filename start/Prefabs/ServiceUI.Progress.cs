@@ -1,6 +1,7 @@
 // The settings' save and restore progress: the popups that mail the player's support id and link code, and that
 // take back the progress the server keeps under them, with the success popup.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {

@@ -2,6 +2,7 @@
 // the deeplink delegate and the prompts root (the app-update prompt), an extra root of each scene's window queue; the lobby's quit popup and
 // what's-new popup.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {

@@ -1,6 +1,7 @@
 // The answers of the rate-us and recommend prompts (the parts of the game scene's RatingsFlow window): each button sends
 // the flow its answer or opens the next part.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {

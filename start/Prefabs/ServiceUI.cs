@@ -3,6 +3,7 @@
 using EngineHost;
 using pririto.plugins;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -249,18 +250,6 @@ namespace Start
 			UILabel label = Label(parent, name);
 			label.gameObject.AddComponent<UILocalize>().key = key;
 			return label;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

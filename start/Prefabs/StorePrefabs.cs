@@ -3,6 +3,7 @@
 // windows a purchase answers with (failed, receipt, notice). Art is blank.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -175,14 +176,6 @@ namespace Start
 			return button;
 		}
 
-		static GameObject Window(GameObject windows, string name)
-		{
-			GameObject go = Child(windows, name);
-			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
-			go.SetActive(false);
-			return go;
-		}
-
 		// A button that hides its window, after sending it the message if there is one.
 		static GameObject Close(GameObject window, string name, string message = null)
 		{
@@ -196,26 +189,6 @@ namespace Start
 			UIButtonActivate hide = go.AddComponent<UIButtonActivate>();
 			hide.target = window;
 			hide.state = false;
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			go.AddComponent<UIButton>();
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

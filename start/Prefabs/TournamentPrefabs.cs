@@ -4,6 +4,7 @@
 // Monolith (AppPrefabs), so its tournaments go on across scenes. Art is blank.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -194,40 +195,12 @@ namespace Start
 			return ordinal;
 		}
 
-		static GameObject Window(GameObject windows, string name)
-		{
-			GameObject go = Child(windows, name);
-			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
-			go.SetActive(false);
-			return go;
-		}
-
 		static GameObject Message(GameObject parent, string name, GameObject target, string functionName)
 		{
 			GameObject go = Button(parent, name);
 			UIButtonMessage message = go.AddComponent<UIButtonMessage>();
 			message.target = target;
 			message.functionName = functionName;
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			go.AddComponent<UIButton>();
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

@@ -3,6 +3,7 @@
 // stats cluster it clones into the menu-to-game root (logo, features, exit button). Each root fades out and
 // closes once the next scene is loaded.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -52,13 +53,6 @@ namespace Start
 			fade.fadeTime = 0.5f;
 			fade.disableWhenComplete = FadeOutOnLevelWasLoaded.DisableWhenCompleteOptions.Self;
 			return go.transform;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -3,6 +3,7 @@
 // player's profile (UIClubsProfile) and the back button to the lobby. Templates sit under an inactive holder.
 using EngineHost;
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -203,18 +204,6 @@ namespace Start
 		{
 			GameObject go = Child(parent, name);
 			go.SetActive(false);
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

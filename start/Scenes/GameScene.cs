@@ -3,6 +3,7 @@
 // window queue with its popups (level up, out of credits, the win effects). Prefabs set on these components
 // are templates under an inactive holder.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -405,40 +406,12 @@ namespace Start
 			Inspector.Set(popup, "collectButton", Button(window, "Collect").GetComponent<UIButton>());
 		}
 
-		static GameObject Window(GameObject windows, string name)
-		{
-			GameObject go = Child(windows, name);
-			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
-			go.SetActive(false);
-			return go;
-		}
-
 		static GameObject Background(GameObject parent, string name)
 		{
 			GameObject go = Child(parent, name);
 			go.AddComponent<UISprite>();
 			go.AddComponent<TweenAlpha>().enabled = false;
 			go.SetActive(false);
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			go.AddComponent<UIButton>();
-			return go;
-		}
-
-		static UILabel Label(GameObject parent, string name)
-		{
-			return Child(parent, name).AddComponent<UILabel>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
 			return go;
 		}
 	}

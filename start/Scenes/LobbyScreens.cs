@@ -4,6 +4,7 @@
 // the tips (RandomMessage from the RandomMessageSetting asset, TextRandomizer's greeting), in the lobby and the game;
 // the achievements button; the connect-to-Facebook button; the player's avatar and profile.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -246,13 +247,6 @@ namespace Start
 			recycler.viewingCamera = camera;
 			recycler.numNodes = LevelManager.Instance.levels.Length;
 			recycler.doNotInitAutomatically = true;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
 		}
 	}
 }

@@ -2,6 +2,7 @@
 // shows its prize, a bomb ends the hunt; HuntGameUI shows the progress and the win (or sorry) window, whose
 // collect button ends the mini-game.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -12,39 +13,39 @@ namespace Start
 		public static void Build()
 		{
 			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = MiniGameScene.Child(root, "HuntManager");
+			GameObject managerObject = Child(root, "HuntManager");
 			HuntManager manager = managerObject.AddComponent<HuntManager>();
-			GameObject field = MiniGameScene.Child(root, "Field");
+			GameObject field = Child(root, "Field");
 			manager.huntButtons = new HuntButton[9];
 			for (int i = 0; i < manager.huntButtons.Length; i++)
 			{
 				manager.huntButtons[i] = Place(field, "Place" + (i + 1));
 			}
 
-			GameObject uiObject = MiniGameScene.Child(root, "HuntGameUI");
+			GameObject uiObject = Child(root, "HuntGameUI");
 			HuntGameUI ui = uiObject.AddComponent<HuntGameUI>();
-			GameObject windows = MiniGameScene.Child(root, "Windows");
+			GameObject windows = Child(root, "Windows");
 			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
 			MiniGameScene.CollectButton(win, root);
 			Inspector.Set(ui, "WinWindow", win);
 			Inspector.Set(ui, "winReward", reward);
-			UILabel dalneVex = MiniGameScene.Label(win, "DalneVexLabel");
+			UILabel dalneVex = Label(win, "DalneVexLabel");
 			dalneVex.gameObject.SetActive(false);
 			Inspector.Set(ui, "dalneVexLabel", dalneVex);
-			UILabel progress = MiniGameScene.Label(uiObject, "Progress");
+			UILabel progress = Label(uiObject, "Progress");
 			progress.gameObject.SetActive(false);
 			Inspector.Set(ui, "progressLabel", progress);
-			GameObject sorry = MiniGameScene.Child(uiObject, "SorryScreen");
+			GameObject sorry = Child(uiObject, "SorryScreen");
 			MiniGameScene.CollectButton(sorry, root);
 			sorry.SetActive(false);
 			Inspector.Set(ui, "sorryScreen", sorry);
-			ui.instructionsScreen = MiniGameScene.Child(uiObject, "Instructions");
-			ui.badScreen = MiniGameScene.Child(uiObject, "BadScreen");
-			Inspector.Set(ui, "badLabel", MiniGameScene.Label(ui.badScreen, "BadLabel"));
-			ui.cameraShaker = MiniGameScene.Child(root, "Camera").AddComponent<shake>();
-			TweenAlpha pain = MiniGameScene.Child(uiObject, "Pain").AddComponent<TweenAlpha>();
+			ui.instructionsScreen = Child(uiObject, "Instructions");
+			ui.badScreen = Child(uiObject, "BadScreen");
+			Inspector.Set(ui, "badLabel", Label(ui.badScreen, "BadLabel"));
+			ui.cameraShaker = Child(root, "Camera").AddComponent<shake>();
+			TweenAlpha pain = Child(uiObject, "Pain").AddComponent<TweenAlpha>();
 			pain.enabled = false;
 			ui.painAlphas = new TweenAlpha[] { pain };
 			MiniGameScene.FadeIn(root, managerObject);
@@ -52,15 +53,15 @@ namespace Start
 
 		static HuntButton Place(GameObject field, string name)
 		{
-			GameObject go = MiniGameScene.Button(field, name);
+			GameObject go = Button(field, name);
 			HuntButton button = go.AddComponent<HuntButton>();
 			foreach (string part in new string[] { "BadImg", "BackImg", "Prize" })
 			{
-				GameObject child = MiniGameScene.Child(go, part);
+				GameObject child = Child(go, part);
 				child.SetActive(false);
 				Inspector.Set(button, part, child);
 			}
-			Inspector.Set(button, "CreditsAmount", MiniGameScene.Label(go.transform.Find("Prize").gameObject, "CreditsAmount"));
+			Inspector.Set(button, "CreditsAmount", Label(go.transform.Find("Prize").gameObject, "CreditsAmount"));
 			return button;
 		}
 	}

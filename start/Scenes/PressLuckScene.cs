@@ -3,6 +3,7 @@
 // (twenty of them bring the big win); PressLuckGameUI shows them through the scene's WindowsManager, and the final
 // window's collect button ends the mini-game.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -13,22 +14,22 @@ namespace Start
 		public static void Build()
 		{
 			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = MiniGameScene.Child(root, "PressLuckManager");
+			GameObject managerObject = Child(root, "PressLuckManager");
 			PressLuckManager manager = managerObject.AddComponent<PressLuckManager>();
 			manager.beepSound = new AudioClip();
 			manager.winSound = new AudioClip();
 			manager.BGLoop = new AudioClip();
 			manager.collectSound = new AudioClip();
-			GameObject board = MiniGameScene.Child(root, "Board");
+			GameObject board = Child(root, "Board");
 			manager.pressLuckBoxes = new PressLuckBox[9];
 			for (int i = 0; i < manager.pressLuckBoxes.Length; i++)
 			{
 				manager.pressLuckBoxes[i] = Box(board, "Box" + (i + 1));
 			}
 
-			GameObject uiObject = MiniGameScene.Child(root, "PressLuckGameUI");
+			GameObject uiObject = Child(root, "PressLuckGameUI");
 			PressLuckGameUI ui = uiObject.AddComponent<PressLuckGameUI>();
-			GameObject windows = MiniGameScene.Child(root, "Windows");
+			GameObject windows = Child(root, "Windows");
 			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
@@ -39,15 +40,15 @@ namespace Start
 			MiniGameScene.Send(dalneVex.transform.Find("Close").gameObject, managerObject, "handleDalneVexCollect");
 			Inspector.Set(ui, "DalneVexWindow", dalneVex);
 			Inspector.Set(ui, "dalneVexReward", reward);
-			Inspector.Set(ui, "dalneVexLabel", MiniGameScene.Label(dalneVex, "DalneVexLabel"));
+			Inspector.Set(ui, "dalneVexLabel", Label(dalneVex, "DalneVexLabel"));
 			GameObject final = MiniGameScene.Window(windows, "FinalWinWindow", out reward);
 			MiniGameScene.CollectButton(final, root);
 			Inspector.Set(ui, "FinalWinWindow", final);
 			Inspector.Set(ui, "finalReward", reward);
 
-			Inspector.Set(ui, "itemProgressLabel", MiniGameScene.Label(uiObject, "ItemsFound"));
-			ui.instructionsScreen = MiniGameScene.Child(uiObject, "Instructions");
-			GameObject stop = MiniGameScene.Button(uiObject, "StopButton");
+			Inspector.Set(ui, "itemProgressLabel", Label(uiObject, "ItemsFound"));
+			ui.instructionsScreen = Child(uiObject, "Instructions");
+			GameObject stop = Button(uiObject, "StopButton");
 			MiniGameScene.Send(stop, managerObject, "StopButtonPressed");
 			stop.SetActive(false);
 			Inspector.Set(ui, "stopButton", stop);
@@ -55,18 +56,18 @@ namespace Start
 			GameObject[] hiddenGems = new GameObject[PressLuckManager.numTurns];
 			for (int turn = 0; turn < turnLabels.Length; turn++)
 			{
-				GameObject turnObject = MiniGameScene.Child(uiObject, "Turn" + (turn + 1));
-				turnLabels[turn] = MiniGameScene.Label(turnObject, "WinLabel");
+				GameObject turnObject = Child(uiObject, "Turn" + (turn + 1));
+				turnLabels[turn] = Label(turnObject, "WinLabel");
 				turnLabels[turn].gameObject.AddComponent<CountUpFormatLabel>().enabled = false;
-				hiddenGems[turn] = MiniGameScene.Child(turnObject, "HiddenGem");
+				hiddenGems[turn] = Child(turnObject, "HiddenGem");
 				turnObject.SetActive(false);
 			}
 			Inspector.Set(ui, "turnLabels", turnLabels);
 			Inspector.Set(ui, "hiddenGemTurn", hiddenGems);
-			UILabel turnsRemaining = MiniGameScene.Label(uiObject, "TurnsRemaining");
+			UILabel turnsRemaining = Label(uiObject, "TurnsRemaining");
 			turnsRemaining.gameObject.SetActive(false);
 			Inspector.Set(ui, "turnsRemainingLabel", turnsRemaining);
-			GameObject hiddenCollect = MiniGameScene.Button(uiObject, "HiddenItemCollect");
+			GameObject hiddenCollect = Button(uiObject, "HiddenItemCollect");
 			MiniGameScene.Send(hiddenCollect, managerObject, "handleHiddenItemCollect");
 			MiniGameScene.Send(hiddenCollect, uiObject, "collectHidden");
 			hiddenCollect.SetActive(false);
@@ -76,12 +77,12 @@ namespace Start
 
 		static PressLuckBox Box(GameObject board, string name)
 		{
-			GameObject go = MiniGameScene.Button(board, name);
+			GameObject go = Button(board, name);
 			PressLuckBox box = go.AddComponent<PressLuckBox>();
-			Inspector.Set(box, "NumberLabel", MiniGameScene.Label(go, "Value"));
+			Inspector.Set(box, "NumberLabel", Label(go, "Value"));
 			foreach (string part in new string[] { "GoldenItem", "MoneyItem", "SelectedHighlight", "RevealedBack", "AwesomeFlashWin", "AwesomeSuperFlashWin", "HiddenItemInsteadOfZero" })
 			{
-				GameObject child = MiniGameScene.Child(go, part);
+				GameObject child = Child(go, part);
 				child.SetActive(false);
 				Inspector.Set(box, part, child);
 			}

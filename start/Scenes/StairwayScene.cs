@@ -3,6 +3,7 @@
 // the climb, and the results window's collect button ends the mini-game. Past the top row the big cloud
 // (BigCloudRewardButton) pays the final bonus.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -13,36 +14,36 @@ namespace Start
 		public static void Build()
 		{
 			GameObject root = MiniGameScene.Root();
-			GameObject prefabs = MiniGameScene.Child(root, "Prefabs");
+			GameObject prefabs = Child(root, "Prefabs");
 			prefabs.SetActive(false);
 
-			GameObject uiObject = MiniGameScene.Child(root, "Stairway_GameUI");
+			GameObject uiObject = Child(root, "Stairway_GameUI");
 			Stairway_GameUI ui = uiObject.AddComponent<Stairway_GameUI>();
-			ui.winUI = MiniGameScene.Child(uiObject, "Win");
-			ui.winUILabel = MiniGameScene.Label(ui.winUI, "WinLabel");
-			ui.nextTurnUI = MiniGameScene.Child(uiObject, "NextTurn");
-			ui.lostUI = MiniGameScene.Child(uiObject, "Lost");
-			ui.resultUILabel = MiniGameScene.Label(uiObject, "TotalLabel");
-			ui.finalWinUI = MiniGameScene.Child(uiObject, "FinalWin");
-			ui.finalWinBonusLabel = MiniGameScene.Label(ui.finalWinUI, "BonusLabel");
+			ui.winUI = Child(uiObject, "Win");
+			ui.winUILabel = Label(ui.winUI, "WinLabel");
+			ui.nextTurnUI = Child(uiObject, "NextTurn");
+			ui.lostUI = Child(uiObject, "Lost");
+			ui.resultUILabel = Label(uiObject, "TotalLabel");
+			ui.finalWinUI = Child(uiObject, "FinalWin");
+			ui.finalWinBonusLabel = Label(ui.finalWinUI, "BonusLabel");
 			BigCloud(ui.finalWinUI);
 			ui.finalWinUI.SetActive(false);
-			GameObject results = MiniGameScene.Child(uiObject, "Results");
+			GameObject results = Child(uiObject, "Results");
 			ui.resultsWindow = results.AddComponent<UIPanel>();
-			ui.finalResultsLabel = MiniGameScene.Label(results, "ResultsLabel");
+			ui.finalResultsLabel = Label(results, "ResultsLabel");
 			MiniGameScene.CollectButton(results, root);
 			results.SetActive(false);
 			ui.BGSound = new AudioClip();
 			ui.winSounds = MiniGameScene.Clips(6);
 			ui.collectSound = new AudioClip();
 
-			GameObject panel = MiniGameScene.Child(root, "DragPanel");
-			GameObject clouds = MiniGameScene.Child(panel, "Clouds");
+			GameObject panel = Child(root, "DragPanel");
+			GameObject clouds = Child(panel, "Clouds");
 			clouds.AddComponent<UITable>();
 			CloudManager manager = clouds.AddComponent<CloudManager>();
 			manager.cloudRowPrefab = Row(prefabs);
 			manager.dragPanel = panel.AddComponent<UIPanel>();
-			manager.background = MiniGameScene.Child(root, "Background");
+			manager.background = Child(root, "Background");
 			manager.stairway_GameUI = ui;
 			manager.cloudWinSounds = MiniGameScene.Clips(6);
 			MiniGameScene.FadeIn(root, clouds);
@@ -51,15 +52,15 @@ namespace Start
 		// A row: its clouds are named 1-4; the tap lands on each cloud's "Cloud" child.
 		static CloudRow Row(GameObject prefabs)
 		{
-			GameObject row = MiniGameScene.Child(prefabs, "Row");
+			GameObject row = Child(prefabs, "Row");
 			row.AddComponent<UITable>().columns = 4;
 			CloudRow cloudRow = row.AddComponent<CloudRow>();
 
-			GameObject cloud = MiniGameScene.Child(prefabs, "CloudButton");
+			GameObject cloud = Child(prefabs, "CloudButton");
 			CloudButton button = cloud.AddComponent<CloudButton>();
-			button.spriteX = MiniGameScene.Child(cloud, "X");
-			button.label = MiniGameScene.Label(cloud, "ValueLabel");
-			GameObject tap = MiniGameScene.Button(cloud, "Cloud");
+			button.spriteX = Child(cloud, "X");
+			button.label = Label(cloud, "ValueLabel");
+			GameObject tap = Button(cloud, "Cloud");
 			button.button = tap.GetComponent<UIButton>();
 			CloudButtonClick click = tap.AddComponent<CloudButtonClick>();
 			click.particles = tap.AddComponent<ParticleSystem>();
@@ -70,12 +71,12 @@ namespace Start
 
 		static void BigCloud(GameObject finalWin)
 		{
-			GameObject go = MiniGameScene.Button(finalWin, "BigCloud");
+			GameObject go = Button(finalWin, "BigCloud");
 			BigCloudRewardButton big = go.AddComponent<BigCloudRewardButton>();
 			big.particles = go.AddComponent<ParticleSystem>();
 			big.cloudSprite = new UISprite[] { go.AddComponent<UISprite>() };
 			big.coinStackManager = Inspector.Serialized(go.AddComponent<GeneralCoinStackManager>());
-			big.collectButton = MiniGameScene.Child(finalWin, "BigCloudCollect");
+			big.collectButton = Child(finalWin, "BigCloudCollect");
 		}
 	}
 }

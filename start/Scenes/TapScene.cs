@@ -2,6 +2,7 @@
 // for ten seconds; the player picks one of the multiplier cards (TapButton), which multiplies the taps' worth, and
 // the win (or sorry) window's collect button ends the mini-game.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -12,30 +13,30 @@ namespace Start
 		public static void Build()
 		{
 			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = MiniGameScene.Child(root, "TapManager");
+			GameObject managerObject = Child(root, "TapManager");
 			TapManager manager = managerObject.AddComponent<TapManager>();
 			manager.tapSound = new AudioClip();
 			manager.collectSound = new AudioClip();
 
-			GameObject uiObject = MiniGameScene.Child(root, "TapGameUI");
+			GameObject uiObject = Child(root, "TapGameUI");
 			TapGameUI ui = uiObject.AddComponent<TapGameUI>();
 			Inspector.Set(ui, "tapManager", manager);
-			GameObject windows = MiniGameScene.Child(root, "Windows");
+			GameObject windows = Child(root, "Windows");
 			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
 			MiniGameScene.CollectButton(win, root);
 			Inspector.Set(ui, "WinWindow", win);
 			Inspector.Set(ui, "winReward", reward);
-			GameObject sorry = MiniGameScene.Child(uiObject, "SorryScreen");
+			GameObject sorry = Child(uiObject, "SorryScreen");
 			MiniGameScene.CollectButton(sorry, root);
 			sorry.SetActive(false);
 			Inspector.Set(ui, "sorryScreen", sorry);
-			ui.instructionsScreen = MiniGameScene.Child(uiObject, "Instructions");
+			ui.instructionsScreen = Child(uiObject, "Instructions");
 
-			GameObject tapScreen = MiniGameScene.Child(uiObject, "TapScreen");
+			GameObject tapScreen = Child(uiObject, "TapScreen");
 			Inspector.Set(ui, "tapScreen", tapScreen);
-			GameObject tap = MiniGameScene.Button(tapScreen, "TapHere");
+			GameObject tap = Button(tapScreen, "TapHere");
 			tap.AddComponent<UISprite>().spriteName = "button1";
 			MiniGameScene.Send(tap, managerObject, "tapButtonClicked");
 			MiniGameScene.Send(tap, managerObject, "tapButtonPressed");
@@ -44,23 +45,23 @@ namespace Start
 			tap.GetComponents<UIButtonMessage>()[2].trigger = UIButtonMessage.Trigger.OnRelease;
 			MiniGameScene.Send(tap, uiObject, "TapEffectActivate");
 			Inspector.Set(ui, "tapButton", tap);
-			UILabel taps = MiniGameScene.Label(tapScreen, "Taps");
+			UILabel taps = Label(tapScreen, "Taps");
 			taps.gameObject.SetActive(false);
 			Inspector.Set(ui, "winningsAmtIncrementLabel", taps);
-			Inspector.Set(ui, "amtParticles", MiniGameScene.Child(tapScreen, "AmountParticles").AddComponent<ParticleSystem>());
-			Inspector.Set(ui, "tapParticles", MiniGameScene.Child(tapScreen, "TapParticles").AddComponent<ParticleSystem>());
+			Inspector.Set(ui, "amtParticles", Child(tapScreen, "AmountParticles").AddComponent<ParticleSystem>());
+			Inspector.Set(ui, "tapParticles", Child(tapScreen, "TapParticles").AddComponent<ParticleSystem>());
 			GameObject[] texts = new GameObject[3];
 			for (int i = 0; i < texts.Length; i++)
 			{
-				texts[i] = MiniGameScene.Child(tapScreen, "TapText" + (i + 1));
+				texts[i] = Child(tapScreen, "TapText" + (i + 1));
 				texts[i].AddComponent<TweenAlpha>().enabled = false;
 				texts[i].SetActive(false);
 			}
 			Inspector.Set(ui, "tapTexts", texts);
 			Inspector.Set(ui, "tapTrailPath", new GameObject[0]);
 			Inspector.Set(ui, "tapInstruction", Hidden(uiObject, "TapInstruction"));
-			Inspector.Set(ui, "darkBG", MiniGameScene.Child(uiObject, "DarkBG"));
-			UILabel countdown = MiniGameScene.Label(uiObject, "Countdown");
+			Inspector.Set(ui, "darkBG", Child(uiObject, "DarkBG"));
+			UILabel countdown = Label(uiObject, "Countdown");
 			countdown.gameObject.AddComponent<TweenScale>().enabled = false;
 			countdown.gameObject.AddComponent<TweenAlpha>().enabled = false;
 			countdown.gameObject.SetActive(false);
@@ -68,26 +69,26 @@ namespace Start
 			Inspector.Set(ui, "goLabel", Hidden(uiObject, "Go"));
 			GameObject timer = Hidden(uiObject, "Timer");
 			Inspector.Set(ui, "gameCountdownTimer", timer);
-			Inspector.Set(ui, "gameCountdownTime", MiniGameScene.Label(timer, "TimeLeft"));
-			UILabel timeUp = MiniGameScene.Label(uiObject, "TimeUp");
+			Inspector.Set(ui, "gameCountdownTime", Label(timer, "TimeLeft"));
+			UILabel timeUp = Label(uiObject, "TimeUp");
 			timeUp.gameObject.SetActive(false);
 			Inspector.Set(ui, "timeUpLabel", timeUp);
 
 			GameObject multipliers = Hidden(uiObject, "MultiplierWindow");
 			Inspector.Set(ui, "multiplierWindow", multipliers);
-			ui.multiplierLabel = MiniGameScene.Label(multipliers, "MultiplierLabel");
-			UILabel score = MiniGameScene.Label(multipliers, "Score");
+			ui.multiplierLabel = Label(multipliers, "MultiplierLabel");
+			UILabel score = Label(multipliers, "Score");
 			score.gameObject.AddComponent<CountUpFormatLabel>().enabled = false;
 			Inspector.Set(ui, "multiplierScoreLabel", score);
 			TapButton[] cards = new TapButton[3];
 			for (int i = 0; i < cards.Length; i++)
 			{
-				GameObject card = MiniGameScene.Button(multipliers, "Multiplier" + (i + 1));
+				GameObject card = Button(multipliers, "Multiplier" + (i + 1));
 				cards[i] = card.AddComponent<TapButton>();
-				UILabel value = MiniGameScene.Label(card, "Value");
+				UILabel value = Label(card, "Value");
 				value.gameObject.SetActive(false);
 				Inspector.Set(cards[i], "valueLabel", value);
-				Inspector.Set(cards[i], "BackImg", MiniGameScene.Child(card, "Back"));
+				Inspector.Set(cards[i], "BackImg", Child(card, "Back"));
 				Inspector.Set(cards[i], "HighlightedBackImg", Hidden(card, "Highlighted"));
 			}
 			Inspector.Set(manager, "multiplierButtons", cards);
@@ -96,7 +97,7 @@ namespace Start
 
 		static GameObject Hidden(GameObject parent, string name)
 		{
-			GameObject go = MiniGameScene.Child(parent, name);
+			GameObject go = Child(parent, name);
 			go.SetActive(false);
 			return go;
 		}

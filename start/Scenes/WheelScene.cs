@@ -3,6 +3,7 @@
 // tween calls SpinComplete), and WheelGameUI shows the mega progress and the win through the scene's
 // WindowsManager; the win window's collect button ends the mini-game.
 using UnityEngine;
+using static Start.Parts;
 
 namespace Start
 {
@@ -13,7 +14,7 @@ namespace Start
 		public static void Build()
 		{
 			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = MiniGameScene.Child(root, "WheelManager");
+			GameObject managerObject = Child(root, "WheelManager");
 			WheelManager manager = managerObject.AddComponent<WheelManager>();
 			manager.spinSound = new AudioClip();
 			manager.winSound = new AudioClip();
@@ -21,7 +22,7 @@ namespace Start
 			manager.miniGameLoadAtlas = managerObject.AddComponent<MiniGameLoadAtlas>();
 			manager.miniGameLoadAtlas.miniGame = LevelManager.MiniGame.Wheel;
 
-			GameObject wheelObject = MiniGameScene.Child(root, "Wheel");
+			GameObject wheelObject = Child(root, "Wheel");
 			manager.gameWheel = wheelObject.AddComponent<GameWheel>();
 			SpecialTweenRotation rotate = wheelObject.AddComponent<SpecialTweenRotation>();
 			rotate.duration = 3f;
@@ -34,12 +35,12 @@ namespace Start
 			{
 				manager.wheelWedges[i] = Wedge(wheelObject, "Wedge" + i.ToString("00"));
 			}
-			MiniGameScene.Send(MiniGameScene.Button(root, "SpinWheel"), managerObject, "SpinClicked");
+			MiniGameScene.Send(Button(root, "SpinWheel"), managerObject, "SpinClicked");
 
-			GameObject uiObject = MiniGameScene.Child(root, "WheelGameUI");
+			GameObject uiObject = Child(root, "WheelGameUI");
 			WheelGameUI ui = uiObject.AddComponent<WheelGameUI>();
-			ui.instructionsScreen = MiniGameScene.Child(uiObject, "Instructions");
-			GameObject windows = MiniGameScene.Child(root, "Windows");
+			ui.instructionsScreen = Child(uiObject, "Instructions");
+			GameObject windows = Child(root, "Windows");
 			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
@@ -49,26 +50,26 @@ namespace Start
 			Inspector.Set(ui, "MegaNotification", MiniGameScene.Window(windows, "MegaNotification", out reward));
 			GameObject progress = MiniGameScene.Window(windows, "MegaProgress", out reward);
 			Inspector.Set(ui, "MegaProgress", progress);
-			Inspector.Set(ui, "MegaProgressLabel", MiniGameScene.Label(progress, "ProgressLabel"));
+			Inspector.Set(ui, "MegaProgressLabel", Label(progress, "ProgressLabel"));
 			MiniGameScene.FadeIn(root, managerObject);
 		}
 
 		static WheelWedge Wedge(GameObject wheel, string name)
 		{
-			GameObject go = MiniGameScene.Child(wheel, name);
+			GameObject go = Child(wheel, name);
 			WheelWedge wedge = go.AddComponent<WheelWedge>();
 			Color[] colors = new Color[] { Color.blue, Color.green, Color.yellow, Color.red };
 			Inspector.Set(wedge, "standardColors", colors);
 			Inspector.Set(wedge, "megaColors", colors);
-			Inspector.Set(wedge, "label", MiniGameScene.Label(go, "ValueLabel"));
+			Inspector.Set(wedge, "label", Label(go, "ValueLabel"));
 			Inspector.Set(wedge, "colorSprite", go.AddComponent<UISprite>());
-			GameObject splash = MiniGameScene.Child(go, "WinSplash");
+			GameObject splash = Child(go, "WinSplash");
 			splash.SetActive(false);
 			Inspector.Set(wedge, "winSplash", splash);
 			UILabel[] metric = new UILabel[3];
 			for (int i = 0; i < metric.Length; i++)
 			{
-				metric[i] = MiniGameScene.Label(go, "Metric" + i);
+				metric[i] = Label(go, "Metric" + i);
 			}
 			Inspector.Set(wedge, "labelGroup", metric);
 			return wedge;

@@ -446,6 +446,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 
 		// pay for the round
 		machine.InsertToken(SlotMachine.SpinType.NORMAL, betLevelSelection, 1);
+		MonoSingleton<GameControlUI>.Instance.bettingTipSpinTracker(betLevelSelection);
 
 		//Meter - Star notifications
 		CurrencyMode.makeCreditBet(betLevelSelection);
@@ -1024,6 +1025,11 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 
 		AdsNonBuyerScore.Instance.CurrentBet = this.betLevelSelection;
 		betLevelSelection = lev;
+
+		if (MonoSingleton<GameControlUI>.Instance != null)
+		{
+			MonoSingleton<GameControlUI>.Instance.bettingTipCheck(lev);
+		}
 
 		// this won't exist in every game
 		if (MonoSingleton<TotalBetLabel>.Instance != null)

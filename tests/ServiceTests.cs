@@ -457,4 +457,33 @@ public class ServiceTests : PlayerTests
 		Assert.NotEqual("{}", File.ReadAllText(file).Trim());
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TenLowBetSpinsWithoutAWinQueueTheMaxBetTipWhichATapClosesAfterItsAnimation()
+	{
+		// The tip shows once a session: a test before this one may have seen it.
+		GameControlUI.bettingTipShownThisSession = false;
+		Session session = ReturningPlayer(2, 100000, 0);
+		EnterMachine(session, "ReelsOne");
+		int spins = 0;
+		for (; spins < 30 && !Active("Windows/TutorialWindow"); spins++)
+		{
+			SpinAndWait(session);
+		}
+		Assert.True(spins >= 10, spins.ToString());
+		Assert.True(Active("Tutorial/TutorialPanel/MaxBetTutorial"));
+		Assert.False(Active("Tutorial/TutorialPanel/StoreTutorial"));
+		Assert.Equal("Bet more to win more: tap Max Bet!", session.Label("MaxBetTutorial/Window/Message"));
+		Assert.Equal("TutorialPanel", Host.Find("MaxBet").transform.parent.name);
+
+		// A tap closes it (once its star has flown back) and its window with it: the max bet button is back in place.
+		Assert.True(session.Tap("TutorialPanel/Dismiss"));
+		Assert.True(Active("Windows/TutorialWindow"));
+		session.Wait(2f);
+		Assert.False(Active("Windows/TutorialWindow"));
+		Assert.False(Active("Tutorial/TutorialPanel"));
+		Assert.Equal("GameControlUI", Host.Find("MaxBet").transform.parent.name);
+		Assert.True(GameControlUI.bettingTipShownThisSession);
+		Assert.Equal("", Errors());
+	}
 }

@@ -35,6 +35,7 @@ namespace Start
 			MiniGameParts.Build(cameraObject);
 			TournamentPrefabs.Game(cameraObject);
 			BuildJackpotAndWins(cameraObject, prefabs);
+			TutorialPrefab.Build(cameraObject);
 		}
 
 		static void BuildReels(GameObject cameraObject, GameObject prefabs)

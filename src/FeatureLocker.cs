@@ -326,7 +326,7 @@ public class FeatureLocker : PersistentGameObject {
 	}
 	
 	private void showFeaturePopup (LockedFeature LF) {
-		GameObject obj = NGUITools.AddChild(rootNode.gameObject, featurePopUpPrefab);
+		GameObject obj = NGUITools.AddChild(OtherWindowsManager.Instance.gameObject, featurePopUpPrefab);
 
 		NGUITools.SetActive(obj, false);
 		obj.transform.localPosition = new Vector3(0, 0, -600);

@@ -23,12 +23,7 @@ namespace Start
 			GameObject go = new GameObject("Monolith");
 			go.AddComponent<ConnectionlessPopupManager>();
 			go.AddComponent<BYOCTournamentManager>();
-			// The features that open with the player's level: the clubs from level 12.
-			FeatureLocker.LockedFeature clubs = new FeatureLocker.LockedFeature();
-			clubs.featureName = "CLUBS";
-			clubs.unlockLevel = 12;
-			clubs.localizeInfoKey = FeatureLocker.LockedFeature.InfoKey.CLUBS;
-			go.AddComponent<FeatureLocker>().featureList.Add(clubs);
+			FeaturePrefabs.Locker(go);
 			GameObject betPrompt = new GameObject("BetPrompt");
 			betPrompt.transform.parent = go.transform;
 			Inspector.Serialized(betPrompt.AddComponent<BetPrompt>());

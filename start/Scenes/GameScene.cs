@@ -209,6 +209,7 @@ namespace Start
 			RatingsWindow(windows);
 			ServiceUI.Build(windows, cameraObject);
 			BonusPrefabs.Game(windows);
+			FeaturePrefabs.Game(windows);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

@@ -1,0 +1,74 @@
+using EngineHost;
+using Start;
+using UnityEngine;
+using Xunit;
+
+// The features that open with the player's level (FeatureLocker), announced on the level up that opens them, and
+// the other windows of a level up: the machine it unlocks and the level-5 gift.
+public class FeatureTests : PlayerTests
+{
+	// A returning player one spin away from the next level, in the machine.
+	static Session OneSpinFromNextLevel(int level, decimal xpNeeded)
+	{
+		Session session = ReturningPlayer(level, 100000, xpNeeded - 1, 4);
+		EnterMachine(session, "ReelsOne");
+		SpinAndWait(session);
+		Assert.Equal(level + 1, App.Player.level);
+		Assert.True(session.Tap("LevelupPopup/Collect"));
+		session.Wait(1f);
+		return session;
+	}
+
+	[Fact]
+	public void LevelEightAnnouncesTheDailyGoalsAndTheMachineItUnlocks()
+	{
+		// Level 7 needs 2,250 experience.
+		Session session = OneSpinFromNextLevel(7, 2250);
+		Assert.True(FeatureLocker.FeatureExists("DOUBLE UP"));
+		Assert.False(FeatureLocker.FeatureExists("SECRET GIFT"));
+		Assert.Equal("DAILY GOALS", session.Label("FeaturePopUp(Clone)/Main/Title"));
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Close"));
+		session.Wait(1f);
+		Assert.Null(session.Label("FeaturePopUp(Clone)/Main/Title"));
+		string machine = LevelManager.getNewlyUnlockedMachine(8);
+		Assert.Equal(machine, Host.Find("NewMachineUnlockedWindow/Machine").GetComponent<UISprite>().spriteName);
+		Assert.True(session.Tap("NewMachineUnlockedWindow/Close"));
+
+		// The lobby's timeline shows what opens next: the clubs at 12.
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		Assert.True(session.Tap("FeaturesButton/Features"));
+		Assert.Equal("CLUBS", session.Label("FeatureTimeLine/Items/timeline_0/Feature"));
+		Assert.Equal("12", session.Label("FeatureTimeLine/Items/timeline_0/Level"));
+		Assert.Null(session.Label("FeatureTimeLine/Items/timeline_1/Feature"));
+		EnterMachine(session, machine);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheFifthLevelBringsItsGift()
+	{
+		// Level 4 needs 750 experience.
+		Session session = OneSpinFromNextLevel(4, 750);
+		decimal credits = App.Player.credits;
+		Assert.Equal("+" + Shown(Economy.level5GiftAmount), session.Label("Level5GiftAward/Award"));
+		Assert.True(session.Tap("Level5GiftAward/Collect"));
+		Assert.Equal(credits + Economy.level5GiftAmount, App.Player.credits);
+		Assert.Null(session.Label("Level5GiftAward/Award"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheClubsLevelOffersToGoToTheClubs()
+	{
+		// Level 11 needs 6,250 experience; the popup's "go to" leaves the machine for the lobby, whose Clubs button opens them.
+		Session session = OneSpinFromNextLevel(11, 6250);
+		Assert.Equal("CLUBS", session.Label("FeaturePopUp(Clone)/Main/Title"));
+		session.Wait(2f);
+		Assert.Equal("GO TO CLUBS", session.Label("FeaturePopUp(Clone)/Options/GoTo/Label"));
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
+		session.Wait(6f);
+		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
+		Assert.Equal("", Errors());
+	}
+}

@@ -178,4 +178,22 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal("x2", session.Label("WealthGodUI/Multiplier"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void ThePayTableOnTheHelpPageListsTheMachinesPayouts()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("FullScreenButton"));
+		session.Wait(1f);
+		// One row per line symbol, the highest first: the counts that pay and their prizes, highest count first.
+		Assert.Equal(10, Host.Find("HelpContents(Clone)/Paytable").transform.childCount);
+		Assert.Equal("10", Host.Find("Paytable/001/Symbol/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("5\n4\n3\n2", session.Label("Paytable/001/Count"));
+		Assert.Equal("1440\n290\n120\n15", session.Label("Paytable/001/Prize"));
+		Assert.Equal("01", Host.Find("Paytable/010/Symbol/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("5\n4\n3", session.Label("Paytable/010/Count"));
+		Assert.Equal("140\n30\n15", session.Label("Paytable/010/Prize"));
+		Assert.Equal("", Errors());
+	}
 }

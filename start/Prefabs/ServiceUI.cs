@@ -113,7 +113,7 @@ namespace Start
 			services.AddComponent<SpinHelp>().spinHelpPanel = spinHelp.AddComponent<UIPanel>();
 		}
 
-		// The full-screen help: the pay lines with their scroll bar.
+		// The full-screen help: the pay lines with their scroll bar, and the machine's pay table.
 		static Object HelpContents()
 		{
 			GameObject go = new GameObject("HelpContents");
@@ -123,6 +123,7 @@ namespace Start
 			bar.AddComponent<UIScrollBar>();
 			bar.AddComponent<FullScreenHelpScrollbar>();
 			Child(go, "Line").AddComponent<LineHelpBlock>();
+			PaytablePrefab.Build(go);
 			return go;
 		}
 

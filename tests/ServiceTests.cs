@@ -461,10 +461,18 @@ public class ServiceTests : PlayerTests
 	[Fact]
 	public void TenLowBetSpinsWithoutAWinQueueTheMaxBetTipWhichATapClosesAfterItsAnimation()
 	{
-		// The tip shows once a session: a test before this one may have seen it.
+		// The tip shows once a session, and a purchase or a new session in a test before this one favours the next
+		// spins: neither is left over here.
 		GameControlUI.bettingTipShownThisSession = false;
+		SlotsRNGGod.recentPurchaseSpins = 0;
+		SlotsRNGGod.earlySessionSpins = 0;
 		Session session = ReturningPlayer(2, 100000, 0);
 		EnterMachine(session, "ReelsOne");
+		// The lowest bet (the minus button goes round from the lowest to the highest).
+		for (int tap = 0; tap < 4 && Number(session.Label("TotalBetLabel")) > 20; tap++)
+		{
+			Assert.True(session.Tap("BetMinus"));
+		}
 		int spins = 0;
 		for (; spins < 30 && !Active("Windows/TutorialWindow"); spins++)
 		{

@@ -100,7 +100,9 @@ public class FreeSpinUI : MonoSingleton<FreeSpinUI>
 		}
 		else
 		{
-			// Retriggered during free spins: the engine holds its respin state and waits for this.
+			// Still finishing the spin that won them, or retriggered during free spins: in its respin state the engine
+			// tries again each second until its overlay is gone.
+			slotsEngine.SetState(SlotsEngine.State.RESPIN);
 			slotsEngine.Invoke("Spin", 0f);
 		}
 	}

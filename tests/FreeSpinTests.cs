@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using EngineHost;
 using Start;
 using UnityEngine;
@@ -194,6 +195,244 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal("01", Host.Find("Paytable/010/Symbol/Sprite").GetComponent<UISprite>().spriteName);
 		Assert.Equal("5\n4\n3", session.Label("Paytable/010/Count"));
 		Assert.Equal("140\n30\n15", session.Label("Paytable/010/Prize"));
+		Assert.Equal("", Errors());
+	}
+
+	// Taps spin until what the test looks for shows (checked every tenth of a second), at most this many spins.
+	static bool SpinUntil(Session session, Func<bool> shown, int spins)
+	{
+		for (int spin = 0; spin < spins; spin++)
+		{
+			Assert.True(session.Tap("SpinButton"));
+			for (float waited = 0f; waited < 20f; waited += 0.1f)
+			{
+				session.Wait(0.1f);
+				if (shown())
+				{
+					return true;
+				}
+				if (waited > 4f && SlotsEngine.Instance.IsIdle() && session.Label("SpinButton/SpinLabel") == "spin!")
+				{
+					break;
+				}
+			}
+		}
+		return false;
+	}
+
+	[Fact]
+	public void BirthdayPartysFreeSpinsTakeThePickedFeatureSetOrTheDrawnOneOnARandomPick()
+	{
+		foreach (string pick in new string[] { "Choice1", "RandomPick" })
+		{
+			Session session = ReturningPlayer(70, 1000000, 0, 10);
+			EnterMachine(session, "BirthdayParty");
+			Assert.True(SpinUntil(session, () => Host.Find("FreeSpinUI/BirthdayPartyChoice").activeInHierarchy, 3));
+			SlotMachine machine = SlotsEngine.Instance.machine;
+			int drawn = machine.GetTokenCount(SlotMachine.SpinType.FREESPIN);
+			Assert.True(session.Tap(pick));
+			session.Wait(1.5f);
+			Assert.False(Host.Find("FreeSpinUI/BirthdayPartyChoice").activeInHierarchy);
+			// The second set is 10 spins at twice the pay; the random pick keeps the set the machine drew.
+			int spins = pick == "Choice1" ? 10 : drawn;
+			Assert.Equal(spins.ToString(), session.Label("FreeSpinStartBar/SpinsLabel"));
+			Assert.Equal(spins, machine.GetTokenCount(SlotMachine.SpinType.FREESPIN));
+			if (pick == "Choice1")
+			{
+				Assert.True(session.Tap("SpinEmButton"));
+				for (float waited = 0f; waited < 5f && machine.spinType != SlotMachine.SpinType.FREESPIN; waited += 0.1f)
+				{
+					session.Wait(0.1f);
+				}
+				Assert.Equal(SlotMachine.SpinType.FREESPIN, machine.spinType);
+				Assert.Equal(2, machine.creditWinningsMult);
+			}
+			Assert.Equal("", Errors());
+		}
+	}
+
+	[Fact]
+	public void AtlantisCitysFreeSpinsEndInItsResultsWithTheBonusSymbolsAndWinnings()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+		EnterMachine(session, "AtlantisCity");
+		SpinUntilFreeSpins(session, 5);
+		AtlantisSlotMachine machine = (AtlantisSlotMachine)SlotsEngine.Instance.machine;
+		Assert.True(session.Tap("SpinEmButton"));
+		for (float waited = 0f; waited < 120f && session.Label("AtlantisCityResults/TotalBonusCount") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.Equal(machine.totalFreespinBonusSymbols.ToString(), session.Label("AtlantisCityResults/TotalBonusCount"));
+		Assert.Equal(machine.totalFreespinPayout.ToString(), session.Label("AtlantisCityResults/TotalBonusValue"));
+		Assert.Null(session.Label("FreeSpinResults/TotalWon"));
+
+		Assert.True(session.Tap("AtlantisCityResults/Continue"));
+		Assert.Null(session.Label("AtlantisCityResults/TotalBonusCount"));
+		Assert.Equal(Shown(machine.totalFreespinPayout), session.Label("FreeSpinResults/TotalWon"));
+		Assert.Equal("", Errors());
+	}
+
+	// The reel whose expanding-wild effect shows, or -1.
+	static int ExpandedReel()
+	{
+		for (int reel = 0; reel < SlotsEngine.Instance.machine.numberOfReels; reel++)
+		{
+			if (ReelsManager.Instance.reelFX.GetReelFX<ReelFX.ReelFXTypeExpandingSymbol>(reel).gameObject.activeInHierarchy)
+			{
+				return reel;
+			}
+		}
+		return -1;
+	}
+
+	static void AssertExpandedFrom(int reel, int row)
+	{
+		Assert.Equal(row, ReelsManager.Instance.reelFX.GetReelFX<ReelFX.ReelFXTypeExpandingSymbol>(reel).fullSymbolGrowEffect.desiredIndex);
+		for (int r = 0; r < SlotsEngine.Instance.machine.numberOfRows; r++)
+		{
+			Assert.Equal(SlotMachine.SYMBOL_WILD, SlotsEngine.Instance.machine.GetSymbol(reel, r));
+		}
+	}
+
+	[Fact]
+	public void StarburstsWildExpandsOverItsReelWhichHoldsForARespin()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 1);
+		EnterMachine(session, "Starburst");
+		StarburstSlotMachine machine = (StarburstSlotMachine)SlotsEngine.Instance.machine;
+		int reel = -1;
+		Assert.True(SpinUntil(session, () => (reel = ExpandedReel()) >= 0, 1));
+		Assert.True(machine.reelsExpandingAndLocking[reel]);
+		AssertExpandedFrom(reel, machine.rowToExpandFrom[reel]);
+		Assert.True(machine.reelsLocked[reel]);
+		Assert.Equal(SlotMachine.SpinType.RESPIN, machine.NextToken());
+		WaitForFeatureEnd(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void WomanDeluxesWildsExpandOverTheSecondAndFourthReelsInFreeSpins()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+		EnterMachine(session, "WomanDeluxe");
+		SpinUntilFreeSpins(session, 5);
+		WomanDeluxeSlotMachine machine = (WomanDeluxeSlotMachine)SlotsEngine.Instance.machine;
+		Assert.Equal(-1, ExpandedReel());
+		Assert.True(session.Tap("SpinEmButton"));
+		int reel = -1;
+		for (float waited = 0f; waited < 120f && (reel = ExpandedReel()) < 0; waited += 0.1f)
+		{
+			session.Wait(0.1f);
+		}
+		Assert.Equal(SlotMachine.SpinType.FREESPIN, machine.spinType);
+		Assert.True(reel == 1 || reel == 3);
+		Assert.True(machine.reelsExpanding[reel]);
+		AssertExpandedFrom(reel, machine.rowToExpandFrom[reel]);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void PitsMarksEachRowsBlankAndDashesItsOtherRows()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 1);
+		EnterMachine(session, "Pits");
+		SpinAndWait(session);
+		// A row with a blank symbol shows the bad-row effect on the blank's reel; the others their dash on the first reel.
+		int[] bad = ((PitsSlotMachine)SlotsEngine.Instance.machine).badSymbolReels;
+		Assert.Contains(-1, bad);
+		Assert.Contains(bad, b => b >= 0);
+		for (int row = 0; row < bad.Length; row++)
+		{
+			ReelFX.ReelFXTypeExpandingRow fx = ReelsManager.Instance.reelFX.GetReelFX<ReelFX.ReelFXTypeExpandingRow>(Math.Max(bad[row], 0));
+			Assert.True(fx.gameObject.activeInHierarchy);
+			Assert.True((bad[row] < 0 ? fx.fullRowGrowEffect.dashEffects : fx.fullRowGrowEffect.rowEffects)[row].activeInHierarchy);
+		}
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TumbleBurstsAWinsSymbolsAndTheOthersFallIntoTheirPlace()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 1);
+		EnterMachine(session, "Tumble");
+		TumblerSlotMachine machine = (TumblerSlotMachine)SlotsEngine.Instance.machine;
+		decimal bet = Number(session.Label("TotalBetLabel"));
+		decimal credits = App.Player.credits;
+		decimal won = App.Player.Properties.TotalWon;
+		string[,] before = null;
+		bool[,] burst = null;
+		Assert.True(SpinUntil(session, () =>
+		{
+			if (machine.NextToken() == SlotMachine.SpinType.RESPIN && before == null)
+			{
+				before = new string[machine.numberOfReels, machine.numberOfRows];
+				for (int reel = 0; reel < machine.numberOfReels; reel++)
+				{
+					for (int row = 0; row < machine.numberOfRows; row++)
+					{
+						before[reel, row] = machine.GetSymbol(reel, row);
+					}
+				}
+				burst = (bool[,])machine.burstingSymbols.Clone();
+			}
+			return machine.spinType == SlotMachine.SpinType.RESPIN;
+		}, 1));
+		WaitForFeatureEnd(session);
+		// After the first tumble each reel shows the symbols that did not burst at its bottom, new ones above them.
+		for (int reel = 0; reel < machine.numberOfReels; reel++)
+		{
+			int row = machine.numberOfRows - 1;
+			for (int kept = machine.numberOfRows - 1; kept >= 0; kept--)
+			{
+				if (!burst[reel, kept])
+				{
+					Assert.Equal(before[reel, kept], ReelsManager.Instance.reels[reel].GetSymbolObject(row--).sprite.spriteName);
+				}
+			}
+		}
+		// One bet for the spin and its tumbles, which pay.
+		Assert.Equal(credits - bet + App.Player.Properties.TotalWon - won, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void MeltyReelsUnlocksTheCellThatAFreeSpinSymbolMelts()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 7);
+		EnterMachine(session, "MeltyReels");
+		MeltyReelsSlotMachine machine = (MeltyReelsSlotMachine)SlotsEngine.Instance.machine;
+		SpinAndWait(session);
+		bool[,] melted = (bool[,])machine.meltedSymbols.Clone();
+		Assert.Contains(true, melted.Cast<bool>());
+		SpinAndWait(session);
+		// Every cell still frozen shows locked; the melted one is free.
+		for (int reel = 0; reel < machine.numberOfReels; reel++)
+		{
+			for (int row = 0; row < machine.numberOfRows; row++)
+			{
+				Assert.Equal(machine.symbolsLocked[reel, row], WinBoxes.Instance.GetWinBoxHighlighter(reel, row).isLocked);
+				if (melted[reel, row])
+				{
+					Assert.False(WinBoxes.Instance.GetWinBoxHighlighter(reel, row).isLocked);
+				}
+			}
+		}
+		Assert.Contains(true, machine.symbolsLocked.Cast<bool>());
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void FortunateWheelMarksItsWheelPrizeOnTheLastReelAndPaysIt()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 23);
+		EnterMachine(session, "FortunateWheel");
+		FortunateWheelSlotMachine machine = (FortunateWheelSlotMachine)SlotsEngine.Instance.machine;
+		Assert.True(SpinUntil(session, () => machine.minigameHitCreditValue > 0 && WinBoxes.Instance.GetWinBoxHighlighter(machine.numberOfReels - 1, machine.wheelRow).boxSprite.gameObject.activeInHierarchy, 4));
+		WinBoxHighlighter box = WinBoxes.Instance.GetWinBoxHighlighter(machine.numberOfReels - 1, machine.wheelRow);
+		Assert.Equal(Color.magenta, box.boxSprite.color);
+		WaitForSpinEnd(session);
+		Assert.True(machine.finalCreditPayout >= machine.minigameHitCreditValue);
 		Assert.Equal("", Errors());
 	}
 }

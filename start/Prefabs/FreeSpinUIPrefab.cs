@@ -69,12 +69,20 @@ namespace Start
 			GameObject results = Child(go, "AtlantisCityResults");
 			results.SetActive(false);
 			ui.atlantisCityResults = results.AddComponent<AtlantisCityResults>();
-			ui.atlantisCityResults.atlantasTotalBonusValue = Label(results, "TotalBonusValue");
-			ui.atlantisCityResults.atlantasTotalBonusCount = Label(results, "TotalBonusCount");
+			ui.atlantisCityResults.atlantasTotalBonusValue = MachineVariable(results, "TotalBonusValue", SetLabelToMachineVariable.MachineVariables.AtlantisTotalFreespinPayout);
+			ui.atlantisCityResults.atlantasTotalBonusCount = MachineVariable(results, "TotalBonusCount", SetLabelToMachineVariable.MachineVariables.AtlantisTotalFreespinBonusSymbols);
 			ui.atlantisCityResults.continueButton = Button(results, "Continue").GetComponent<UIButton>();
 
 			ui.spinResultsWindow = Child(go, "FreeSpinResults");
 			ui.spinResultsLabel = Label(ui.spinResultsWindow, "TotalWon");
+		}
+
+		// A label that shows one of the machine's values (SetLabelToMachineVariable), refreshed as the spins go.
+		public static UILabel MachineVariable(GameObject parent, string name, SetLabelToMachineVariable.MachineVariables variable)
+		{
+			UILabel label = Label(parent, name);
+			label.gameObject.AddComponent<SetLabelToMachineVariable>().machineVariable = variable;
+			return label;
 		}
 	}
 }

@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The features that open with the player's level (FeatureLocker), announced on the level up that opens them, and
-// the other windows of a level up: the machine it unlocks and the level-5 gift.
+// the other windows of a level up: the machine it unlocks and the level-5 gift; the bonus-machines window and the
+// lobby's small offers.
 public class FeatureTests : PlayerTests
 {
 	// A returning player one spin away from the next level, in the machine.
@@ -69,6 +70,71 @@ public class FeatureTests : PlayerTests
 		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
 		session.Wait(6f);
 		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheBonusMachinesWindowShowsEachMachinesBonusAndCollectsIntoTheBonusSpins()
+	{
+		Session session = ReturningPlayer(1, 1000, 0);
+		Assert.True(session.Tap("BonusMachinesButton/BonusMachines"));
+		MachineLeveling leveling = (MachineLeveling)InstantiatorManager.GetInstanceOfType("MachineLeveling", false, null);
+		string first = LevelManager.Instance.levels[0].levelName;
+		Assert.Equal(first, Host.Find("BonusMachines/Machines/Machine0/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("1", session.Label("BonusMachines/Machines/Machine0/Level"));
+		Assert.Equal("+" + leveling.getExtraBonus(first), session.Label("BonusMachines/Machines/Machine0/Bonus"));
+		int total = leveling.getTotalBonus();
+		Assert.Equal("+" + total, session.Label("BonusMachines/Total"));
+		// One machine, drawn at random, is highlighted where its entry stands.
+		string highlighted = Host.Find("BonusMachines/Highlight/Logo").GetComponent<UISprite>().spriteName;
+		GameObject entry = Host.Find("BonusMachines/Machines/Machine" + LevelManager.Instance.GetLevelIndex(highlighted));
+		Assert.Equal(entry.transform.position, Host.Find("BonusMachines/Highlight").transform.position);
+
+		Assert.True(session.Tap("BonusMachines/Collect"));
+		Assert.Null(session.Label("BonusMachines/Total"));
+		Assert.Equal(Shown(total), session.Label("CreditsGainMessage/Amount"));
+		session.Wait(2f);
+		Assert.Null(session.Label("CreditsGainMessage/Amount"));
+		Assert.True(Host.Find("BonusSpinsChooseMachine").activeSelf);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheFreeItemIsOfferedOnceAndTheEmailIsCheckedBeforeItIsKept()
+	{
+		Welcome.sessionPlays = 0;
+		Session session = Session.Boot(StartTests.NewDataFolder(), 3);
+		// The first lobby of a session welcomes the new player.
+		Assert.Equal("Welcome!", session.Label("Welcome/Message/Text"));
+		Assert.Equal(1, PlayerPrefs.GetInt("timesVisited"));
+		session.Wait(5f);
+		Assert.Null(session.Label("Welcome/Message/Text"));
+		Assert.Equal("sprite_egg_empty", Host.Find("Offers/Eggs").GetComponent<UISprite>().spriteName);
+		// Today is not Valentine's day of the gift.
+		Assert.False(Host.Find("ValentinesDayPopup").activeSelf);
+
+		Assert.True(session.Tap("FreeItemOffer/Free"));
+		Assert.False(Host.Find("FreeItemOffer/Free").activeSelf);
+		Assert.True(Host.Find("FreeItemOffer/Normal").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("GotFreeItemAlready"));
+
+		Assert.True(session.Tap("EmailButton"));
+		Assert.True(session.Tap("EmailCollection/Input"));
+		session.Type("player@example");
+		session.Key("Return");
+		Assert.True(session.Tap("EmailCollection/Submit"));
+		Assert.Equal("Please enter a valid e-mail address.", session.Label("EmailCollection/Error"));
+		Assert.True(session.Tap("EmailCollection/Input"));
+		session.Type("player@example.com");
+		session.Key("Return");
+		Assert.True(session.Tap("EmailCollection/Submit"));
+		Assert.False(Host.Find("EmailCollection").activeSelf);
+		Assert.Equal("player@example.com", App.Player.Email);
+
+		// The game's free item shares the lobby's: it is spent.
+		EnterMachine(session, "ReelsOne");
+		Assert.True(Host.Find("GeneralFreeItemOffer/Normal").activeSelf);
+		Assert.False(Host.Find("GeneralFreeItemOffer/Free").activeSelf);
 		Assert.Equal("", Errors());
 	}
 }

@@ -17,6 +17,8 @@ public abstract class PlayerTests : IDisposable
 	protected PlayerTests()
 	{
 		Console.SetOut(log);
+		// The welcome of a session's first lobby holds the window queue for a while; the tests start past it.
+		Welcome.sessionPlays = 1;
 	}
 
 	public void Dispose()

@@ -210,6 +210,7 @@ namespace Start
 			ServiceUI.Build(windows, cameraObject);
 			BonusPrefabs.Game(windows);
 			FeaturePrefabs.Game(windows);
+			SmallOffersPrefab.Game(cameraObject);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

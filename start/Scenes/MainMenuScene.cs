@@ -58,6 +58,8 @@ namespace Start
 			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
 			FeaturePrefabs.Lobby(windows);
+			BonusMachinesPrefab.Lobby(windows);
+			SmallOffersPrefab.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

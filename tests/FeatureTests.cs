@@ -137,4 +137,25 @@ public class FeatureTests : PlayerTests
 		Assert.False(Host.Find("GeneralFreeItemOffer/Free").activeSelf);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TheLobbysMapShowsThePassedLevelsAndWhereThePlayerStands()
+	{
+		Session session = ReturningPlayer(12, 1000, 0);
+		Assert.True(session.Tap("MapButton"));
+		Assert.True(Host.Find("Map/Contents/Node11/Complete").activeSelf);
+		Assert.False(Host.Find("Map/Contents/Node11/Current").activeSelf);
+		Assert.True(Host.Find("Map/Contents/Node12/Current").activeSelf);
+		Assert.True(Host.Find("Map/Contents/Node13/Empty").activeSelf);
+		Assert.Equal("13", session.Label("Map/Contents/Node13/Number"));
+		// Every tenth node is an idol; level 10's is a ruby multiplier.
+		Assert.False(Host.Find("Map/Contents/Node10/Complete").activeSelf);
+		Assert.Equal("idol_ruby_mult_2", Host.Find("Map/Contents/Node10/Idol/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal(Host.Find("Map/Contents/Node12").transform.position, Host.Find("Map/Contents/Character").transform.position);
+
+		Assert.True(session.Tap("Map/Contents/Close"));
+		session.Wait(1f);
+		Assert.False(Host.Find("Map/Contents").activeSelf);
+		Assert.Equal("", Errors());
+	}
 }

@@ -60,6 +60,7 @@ namespace Start
 			FeaturePrefabs.Lobby(windows);
 			BonusMachinesPrefab.Lobby(windows);
 			SmallOffersPrefab.Lobby(windows);
+			MapPrefab.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

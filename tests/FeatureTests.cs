@@ -27,7 +27,8 @@ public class FeatureTests : PlayerTests
 		Session session = OneSpinFromNextLevel(7, 2250);
 		Assert.True(FeatureLocker.FeatureExists("DOUBLE UP"));
 		Assert.False(FeatureLocker.FeatureExists("SECRET GIFT"));
-		Assert.Equal("DAILY GOALS", session.Label("FeaturePopUp(Clone)/Main/Title"));
+		// The popup is a window of the game scene's queue (not of the lobby's, which is gone).
+		Assert.Equal("DAILY GOALS", session.Label("Camera/Windows/FeaturePopUp(Clone)/Main/Title"));
 		Assert.True(session.Tap("FeaturePopUp(Clone)/Close"));
 		session.Wait(1f);
 		Assert.Null(session.Label("FeaturePopUp(Clone)/Main/Title"));

@@ -233,4 +233,49 @@ public class MiniGameTests : PlayerTests, IDisposable
 		Assert.True(bombed);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void FiveStarsFreeSpinsEndInAPickThatTurnsOverTheirMultipleAndPaysIt()
+	{
+		Session session = ReturningPlayer(70, 100000, 0, 5);
+		EnterMachine(session, "FiveStar");
+		SlotsEngine.Instance.debugForceFreespin = true;
+		Assert.True(session.Tap("SpinButton"));
+		SlotsEngine.Instance.debugForceFreespin = false;
+		for (float waited = 0f; waited < 30f && session.Label("FreeSpinStartBar/SpinsLabel") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.NotNull(session.Label("FreeSpinStartBar/SpinsLabel"));
+		session.Wait(3f);
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("SpinEmButton"));
+		for (float waited = 0f; waited < 120f && session.Label("ChooseABonus/WinAmount") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		session.Wait(1f);
+		FiveStarSlotMachine machine = (FiveStarSlotMachine)SlotsEngine.Instance.machine;
+		decimal won = machine.totalFreespinPayout;
+		int multiple = machine.freespinTotalMult;
+		Assert.True(multiple > 1);
+		Assert.Equal(Shown(won) + " x", session.Label("ChooseABonus/WinAmount"));
+		// The stars' multiple is paid with the last free spin; the pick shows it.
+		Assert.Equal(credits + won * multiple, App.Player.credits);
+
+		Assert.True(session.Tap("Pick1/Card"));
+		// One pick only.
+		Assert.False(session.Tap("Pick1/Card"));
+		Assert.False(session.Tap("Pick0/Card"));
+		Assert.Equal(multiple.ToString(), session.Label("Pick1/Result/Multiplier"));
+		Assert.NotEqual(multiple.ToString(), session.Label("Pick0/Result/Multiplier"));
+		session.Wait(3f);
+		Assert.Equal(Shown(won * multiple), session.Label("ChooseABonus/Total"));
+		session.Wait(2f);
+		Assert.Null(session.Label("ChooseABonus/Total"));
+		Assert.Equal(Shown(won * multiple), session.Label("FreeSpinResults/TotalWon"));
+		WaitForSpinEnd(session);
+		Assert.Equal(credits + won * multiple, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
 }

@@ -73,6 +73,8 @@ namespace Start
 			ui.atlantisCityResults.atlantasTotalBonusCount = Label(results, "TotalBonusCount");
 			ui.atlantisCityResults.continueButton = Button(results, "Continue").GetComponent<UIButton>();
 
+			ui.chooseABonus = ChooseABonusPrefab.Build(go);
+
 			ui.spinResultsWindow = Child(go, "FreeSpinResults");
 			ui.spinResultsLabel = Label(ui.spinResultsWindow, "TotalWon");
 		}

@@ -29,9 +29,9 @@ public class DoubleUpCard : MonoBehaviour {
 	{
 
 		lagPos.enabled = true;
-		StopCoroutine(WaitTillEndOfFrame());
+		StopCoroutine("WaitTillEndOfFrame");
 		
-		if(gameObject.activeInHierarchy)  StartCoroutine(WaitTillEndOfFrame());
+		if(gameObject.activeInHierarchy)  StartCoroutine("WaitTillEndOfFrame");
 	}
 	
 	

@@ -279,7 +279,7 @@ public class DoubleUpManager : MonoBehaviour {
 
 	private void getNewCardAndCheck()
 	{
-		addCard(Game.DubZilch.cardDrawn, false);
+		addCard(Game.DubZilch.cardDrawn, false).PlayFlipAnimation();
 	}
 	
 	//removes the first card, then rearranges the rest and checks the result

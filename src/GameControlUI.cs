@@ -703,7 +703,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 			CheckLowCredits();
 		}
 
-		if (Game.DubZilch.last_awarded_amount > 0 && slotsEngine.machine.NextToken() == SlotMachine.SpinType.NORMAL)
+		if (Game.DubZilch.last_awarded_amount > 0 && slotsEngine.machine.NextToken() <= SlotMachine.SpinType.NORMAL)
 		{
 			ToggleDoubleUpButton(true);
 		}

@@ -278,4 +278,75 @@ public class MiniGameTests : PlayerTests, IDisposable
 		Assert.Equal(credits + won * multiple, App.Player.credits);
 		Assert.Equal("", Errors());
 	}
+
+	// Spins until a spin wins and the double-up button shows, then opens the double-up with that win at stake.
+	static void OpenDoubleUp(Session session)
+	{
+		for (int spin = 0; spin < 30 && !session.Tap("DoubleUpButton"); spin++)
+		{
+			SpinAndWait(session);
+		}
+		session.Wait(1f);
+		Assert.NotNull(session.Label("DoubleUp/Winnings"));
+	}
+
+	[Fact]
+	public void DoubleUpPaysTwiceTheWinOnTheColourFourTimesOnTheSuitAndNothingOnALoss()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		bool colourWon = false, suitWon = false, lost = false;
+		for (int round = 0; round < 20 && !(colourWon && suitWon && lost); round++)
+		{
+			OpenDoubleUp(session);
+			decimal stake = Game.DubZilch.last_awarded_amount;
+			decimal credits = App.Player.credits;
+			Assert.Equal(Shown(stake), session.Label("DoubleUp/Winnings"));
+			Assert.Equal(Shown(stake * 4), session.Label("DoubleUp/FourTimes"));
+			Assert.Equal("Take", session.Label("DoubleUp/Take/TakeLabel"));
+			// A colour first, then, once that won, a suit on the doubled win.
+			foreach (string pick in new[] { "Red", "Spade" })
+			{
+				int choice = pick == "Red" ? Game.DubZilch.RED : Game.DubZilch.SPADE;
+				Assert.True(session.Tap("DoubleUp/" + pick));
+				// The card is drawn, turns over, and the win counts up.
+				session.Wait(3.5f);
+				if ((Game.DubZilch.cardDrawn & choice) == 0)
+				{
+					stake = 0;
+					break;
+				}
+				stake *= pick == "Red" ? 2 : 4;
+				colourWon |= pick == "Red";
+				suitWon |= pick == "Spade";
+				Assert.Equal(stake, Game.DubZilch.last_awarded_amount);
+				Assert.Equal(Shown(stake), session.Label("DoubleUp/Winnings"));
+				Assert.Equal(Shown(stake * 2), session.Label("DoubleUp/TwoTimes"));
+			}
+			if (stake > 0)
+			{
+				Assert.True(session.Tap("DoubleUp/Take"));
+			}
+			else
+			{
+				lost = true;
+				Assert.Equal(0, Game.DubZilch.last_awarded_amount);
+				Assert.Equal("Lost", session.Label("DoubleUp/Lost/Message"));
+				// One loss ends it: no pick is taken any more. From level 2 the loss offers a second chance (a timed
+				// sale) beside Take, which now reads Exit.
+				Assert.True(session.Tap("DoubleUp/Black"));
+				Assert.NotNull(GameObject.Find("DoubleUp/SecondChance"));
+				Assert.Equal("Exit", session.Label("DoubleUp/Take/TakeLabel"));
+				Assert.True(session.Tap("DoubleUp/Take"));
+			}
+			session.Wait(1f);
+			Assert.Null(session.Label("DoubleUp/Winnings"));
+			Assert.Equal(credits + stake, App.Player.credits);
+			// A loss hides the last win.
+			UILabel lastWin = GameObject.Find("LastWinLabel").GetComponent<UILabel>();
+			Assert.Equal(stake > 0 ? Shown(stake) : "0", stake > 0 ? lastWin.text : lastWin.alpha.ToString());
+		}
+		Assert.True(colourWon && suitWon && lost);
+		Assert.Equal("", Errors());
+	}
 }

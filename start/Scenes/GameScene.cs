@@ -33,6 +33,7 @@ namespace Start
 			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
 			LobbyScreens.BuildGame(cameraObject);
 			MiniGameParts.Build(cameraObject);
+			DoubleUpPrefab.Build(cameraObject, prefabs);
 			TournamentPrefabs.Game(cameraObject);
 			BuildJackpotAndWins(cameraObject, prefabs);
 		}

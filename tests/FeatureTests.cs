@@ -9,10 +9,10 @@ using Xunit;
 public class FeatureTests : PlayerTests
 {
 	// A returning player one spin away from the next level, in the machine.
-	static Session OneSpinFromNextLevel(int level, decimal xpNeeded)
+	static Session OneSpinFromNextLevel(int level, decimal xpNeeded, string machine = "ReelsOne")
 	{
 		Session session = ReturningPlayer(level, 100000, xpNeeded - 1, 4);
-		EnterMachine(session, "ReelsOne");
+		EnterMachine(session, machine);
 		SpinAndWait(session);
 		Assert.Equal(level + 1, App.Player.level);
 		Assert.True(session.Tap("LevelupPopup/Collect"));
@@ -69,6 +69,22 @@ public class FeatureTests : PlayerTests
 		session.Wait(2f);
 		Assert.Equal("GO TO CLUBS", session.Label("FeaturePopUp(Clone)/Options/GoTo/Label"));
 		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
+		session.Wait(6f);
+		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void InTheFiveStarMachineGoingToTheClubsWarnsFirstThatItsStarsAreLost()
+	{
+		Session session = OneSpinFromNextLevel(11, 6250, "FiveStar");
+		session.Wait(2f);
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
+		Assert.Null(session.Label("FeaturePopUp(Clone)/Main/Title"));
+		Assert.True(Host.Find("FeaturePopUp(Clone)/Warning").activeSelf);
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Warning/Continue"));
 		session.Wait(6f);
 		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
 		Assert.Equal("", Errors());

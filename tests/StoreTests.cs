@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Billing;
@@ -177,7 +178,7 @@ public class StoreTests : PlayerTests, IDisposable
 
 	// A returning player at this level who has bought before for this price (0: never), with the sale they were last
 	// offered, if any. Each boot is a new launch of the game, so the sale windows, which load once a launch, load again.
-	static Session SalePlayer(int level, float lastPurchase, Sale saved = null)
+	static Session SalePlayer(int level, float lastPurchase, Sale saved = null, TimedSale perk = null)
 	{
 		string data = StartTests.NewDataFolder();
 		Session.Boot(data, 3);
@@ -187,6 +188,10 @@ public class StoreTests : PlayerTests, IDisposable
 		if (saved != null)
 		{
 			PlayerPrefs.SetString("player_current_sale", saved.Encode());
+		}
+		if (perk != null)
+		{
+			PlayerPrefs.SetString("saved_time_sales", MiniJSON.Json.Serialize(new List<object> { perk.Encode() }));
 		}
 		PlayerPrefs.Save();
 		typeof(SaleWindowInstantiator).GetField("loaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
@@ -268,6 +273,50 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.True(session.Tap("reminder_first_purchase/Buy"));
 		session.Wait(1f);
 		Assert.True(StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("", Errors());
+	}
+
+	// A returning player (level 2, who bought for $4.99) with this limited-time perk bought minutesAgo, for an hour, in
+	// the lobby once the sale they were offered is closed.
+	static Session PerkPlayer(SaleType perk, int minutesAgo)
+	{
+		TimedSale sale = new TimedSale { saleType = perk, pricePoint = 4.99f, durationInMinutes = 60 };
+		sale.startDate = DateTime.UtcNow.AddMinutes(-minutesAgo);
+		Session session = SalePlayer(2, 4.99f, FifteenMinuteSale(), sale);
+		Assert.True(session.Tap("dueForDalneVexSaleWindow/Close"));
+		return session;
+	}
+
+	static decimal ExperienceOfOneSpin(Session session)
+	{
+		EnterMachine(session, "ReelsOne");
+		decimal experience = App.Player.experience;
+		SpinAndWait(session);
+		return App.Player.experience - experience;
+	}
+
+	[Fact]
+	public void ALimitedTimePerkShowsItsTimeLeftAndDoublesTheExperienceWhileActive()
+	{
+		Session session = PerkPlayer(SaleType.TimedSale8_2xXP, 1);
+		Assert.Equal("2X XP", session.Label("TimedSale8_2xXP/titleSingleLabel"));
+		Assert.StartsWith("00:58:", session.Label("TimedSale8_2xXP/Time/TimeLeft"));
+		Assert.StartsWith("00:58:", session.Label("LimitedTimePerks/Timer"));
+		Assert.Equal("RENEW   $4.99", session.Label("TimedSale8_2xXP/Renew/Price"));
+		Assert.Null(session.Label("TimedSale7_2xChanceToWinJackpot/titleTopSmallLabel"));
+
+		// Renewing is a purchase: cancelled here.
+		Assert.True(session.Tap("TimedSale8_2xXP/Renew"));
+		session.Wait(1f);
+		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
+		Assert.True(session.Tap("PurchaseFailedWindow/OK"));
+		decimal doubled = ExperienceOfOneSpin(session);
+
+		// The same perk bought two hours ago is over: not shown, and the experience is not doubled.
+		session = PerkPlayer(SaleType.TimedSale8_2xXP, 120);
+		Assert.Null(session.Label("TimedSale8_2xXP/titleSingleLabel"));
+		Assert.True(string.IsNullOrEmpty(session.Label("LimitedTimePerks/Timer")));
+		Assert.True(doubled > ExperienceOfOneSpin(session));
 		Assert.Equal("", Errors());
 	}
 

@@ -49,6 +49,38 @@ namespace Start
 			Inspector.Set(show, "local", false);
 		}
 
+		// The limited-time perks of the lobby: the time left on the first active one, and one display per perk, shown
+		// while it is active (this game offers none for sale), with its time left and its renew button.
+		public static void Perks(GameObject parent)
+		{
+			GameObject go = Child(parent, "LimitedTimePerks");
+			LimitedTimePerksManager manager = go.AddComponent<LimitedTimePerksManager>();
+			manager.timerLabel = Label(go, "Timer");
+			manager.buttonGroup = Child(go, "Buttons");
+			for (SaleType perk = SaleType.TimedSale1_Jackpot; perk <= SaleType.TimedSale10_2xTournamentWinning; perk++)
+			{
+				GameObject display = Child(manager.buttonGroup, perk.ToString());
+				LimitedTimePerksDisplay perksDisplay = display.AddComponent<LimitedTimePerksDisplay>();
+				foreach (string label in new string[] { "titleSingleLabel", "titleTopSmallLabel", "titleBottomBigLabel", "titleTopBigLabel", "titleBottomSmallLabel", "activeLabel", "vipOnlyLabel" })
+				{
+					Inspector.Set(perksDisplay, label, Label(display, label));
+				}
+				perksDisplay.timeGroup = Child(display, "Time");
+				Inspector.Set(perksDisplay, "timeLabel", Label(perksDisplay.timeGroup, "TimeLeft"));
+				perksDisplay.saleButton = Child(display, "Renew");
+				perksDisplay.saleButton.AddComponent<BoxCollider>();
+				UIButtonMessage renew = perksDisplay.saleButton.AddComponent<UIButtonMessage>();
+				renew.target = display;
+				renew.functionName = "ExtendTiming";
+				perksDisplay.priceLabel = Label(perksDisplay.saleButton, "Price");
+				Inspector.Set(perksDisplay, "enableGroup", Child(display, "Enabled"));
+				Inspector.Set(perksDisplay, "disableGroup", Child(display, "Disabled"));
+				perksDisplay.iconSprite = Child(display, "Icon").AddComponent<UISprite>();
+				perksDisplay.spriteNames = new string[10];
+				perksDisplay.currentPerk = perk;
+			}
+		}
+
 		static Object SaleWindowManager()
 		{
 			GameObject root = new GameObject("SaleWindowManager");

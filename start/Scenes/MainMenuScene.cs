@@ -18,6 +18,7 @@ namespace Start
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
 			StorePrefabs.AdsUI(topBar);
 			SalePrefabs.Instantiator();
+			SalePrefabs.Perks(topBar);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");

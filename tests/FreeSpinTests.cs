@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using EngineHost;
 using Start;
 using UnityEngine;
@@ -433,6 +434,24 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal(Color.magenta, box.boxSprite.color);
 		WaitForSpinEnd(session);
 		Assert.True(machine.finalCreditPayout >= machine.minigameHitCreditValue);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheReelColumnsStandBehindEachReelOfTheMachine()
+	{
+		// The level list is kept from the first start of the test run, whose column prefab is gone with that world.
+		FieldInfo cached = typeof(LevelManager).GetField("cachedLevels", BindingFlags.Static | BindingFlags.NonPublic);
+		ReturningPlayer(70, 1000000, 0);
+		cached.SetValue(null, null);
+		Session session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
+		EnterMachine(session, "Starburst");
+		Transform columns = Host.Find("MachineFeatures/ReelColumnsBG").transform;
+		Assert.Equal(SlotsEngine.Instance.machine.numberOfReels, columns.childCount);
+		Assert.Equal("ReelColumnBG(Clone)0", columns.GetChild(0).name);
+		Assert.Equal(ReelsManager.Instance.GetReelsGridWidth(), columns.GetComponent<UIGrid>().cellWidth);
+		cached.SetValue(null, null);
 		Assert.Equal("", Errors());
 	}
 }

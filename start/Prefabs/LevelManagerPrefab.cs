@@ -38,12 +38,16 @@ namespace Start
 			GameObject go = new GameObject("LevelManager_Slots");
 			LevelManager levelManager = go.AddComponent<LevelManager>();
 			List<LevelDefinition> levels = new List<LevelDefinition>();
+			// The blank column that ReelColumnsBG lays out behind each reel (a prefab of its own, not under the LevelManager).
+			GameObject column = new GameObject("ReelColumnBG");
+			column.AddComponent<UISprite>();
 			foreach (SlotMachine.MachineType type in Enum.GetValues(typeof(SlotMachine.MachineType)))
 			{
 				LevelDefinition level = ScriptableObject.CreateInstance<LevelDefinition>();
 				level.name = type.ToString();
 				level.levelName = type.ToString();
 				level.machineType = type;
+				level.reelColumnBGPrefab = column;
 				level.unlockLevel = UnlockLevel(levels.Count);
 				level.specialSymbolColors = new List<LevelDefinition.SpecialSymbolColor>();
 				level.progressiveJackPot = JackpotMachines.Contains(type);

@@ -462,10 +462,31 @@ public class ServiceTests : PlayerTests
 	public void TenLowBetSpinsWithoutAWinQueueTheMaxBetTipWhichATapClosesAfterItsAnimation()
 	{
 		// The tip shows once a session, and a purchase or a new session in a test before this one favours the next
-		// spins: neither is left over here.
+		// spins: neither is left over here, and the tests after this one find them (and the spins to the next forced
+		// feature) as they were.
+		bool shown = GameControlUI.bettingTipShownThisSession;
+		int purchaseSpins = SlotsRNGGod.recentPurchaseSpins;
+		int sessionSpins = SlotsRNGGod.earlySessionSpins;
+		System.Reflection.FieldInfo precog = typeof(SlotsRNGGod).GetField("spinsToPrecog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		object spinsToPrecog = precog.GetValue(null);
 		GameControlUI.bettingTipShownThisSession = false;
 		SlotsRNGGod.recentPurchaseSpins = 0;
 		SlotsRNGGod.earlySessionSpins = 0;
+		try
+		{
+			BettingTip();
+		}
+		finally
+		{
+			GameControlUI.bettingTipShownThisSession = shown;
+			SlotsRNGGod.recentPurchaseSpins = purchaseSpins;
+			SlotsRNGGod.earlySessionSpins = sessionSpins;
+			precog.SetValue(null, spinsToPrecog);
+		}
+	}
+
+	void BettingTip()
+	{
 		Session session = ReturningPlayer(2, 100000, 0);
 		EnterMachine(session, "ReelsOne");
 		// The lowest bet (the minus button goes round from the lowest to the highest).
@@ -484,7 +505,8 @@ public class ServiceTests : PlayerTests
 		Assert.Equal("Bet more to win more: tap Max Bet!", session.Label("MaxBetTutorial/Window/Message"));
 		Assert.Equal("TutorialPanel", Host.Find("MaxBet").transform.parent.name);
 
-		// A tap closes it (once its star has flown back) and its window with it: the max bet button is back in place.
+		// Once it has opened (two seconds), a tap closes it and its window with it: the max bet button is back in place.
+		session.Wait(2f);
 		Assert.True(session.Tap("TutorialPanel/Dismiss"));
 		Assert.True(Active("Windows/TutorialWindow"));
 		session.Wait(2f);

@@ -260,7 +260,7 @@ namespace Start
 			return tween;
 		}
 
-		static void Message(GameObject button, GameObject target, string function)
+		public static void Message(GameObject button, GameObject target, string function)
 		{
 			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
 			message.target = target;

@@ -23,6 +23,7 @@ namespace Start
 			{
 				config.salesIds.Add("slots_epic_sale" + i);
 			}
+			config.PurchasePackages.AddRange(new[] { "_chest1", "_chest2", "_chest3" });
 			config.subscription = "slots_subscription";
 			config.SubscriptionsEnabled = true;
 			return config;

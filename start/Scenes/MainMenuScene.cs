@@ -57,6 +57,7 @@ namespace Start
 			TournamentPrefabs.Lobby();
 			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
+			DailyBonusPrefabs.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

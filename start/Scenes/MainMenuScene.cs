@@ -58,6 +58,9 @@ namespace Start
 			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
 			DailyBonusPrefabs.Lobby(windows);
+			FeaturePrefabs.Lobby(windows);
+			BonusMachinesPrefab.Lobby(windows);
+			SmallOffersPrefab.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -23,6 +23,10 @@ namespace Start
 				{
 					seed = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
 				}
+				else if (args[i] == "--game")
+				{
+					ApplicationConfigPrefab.Game = (GlobalGameNames.GameNames)Enum.Parse(typeof(GlobalGameNames.GameNames), args[i + 1]);
+				}
 			}
 			Session session = Session.Boot(data, seed);
 			string line;

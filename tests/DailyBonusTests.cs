@@ -14,6 +14,7 @@ public class DailyBonusTests : PlayerTests, IDisposable
 	public new void Dispose()
 	{
 		StoreBilling.Answer = StoreBilling.Cancel;
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
 		base.Dispose();
 	}
 
@@ -138,12 +139,79 @@ public class DailyBonusTests : PlayerTests, IDisposable
 	{
 		// The last more-games bonus was two days ago, but none of the network's games is installed here.
 		Session session = Returning(5, "last_more_games", HoursAgo(48));
-		Assert.Equal("0", session.Label("MoreGamesBonus/Amount"));
+		Assert.Equal("0", session.Label("MoreGamesBonus/Bonus"));
 		Assert.Equal("0/" + pririto.plugins.InstalledAppsPlugin.GetNetworkGames().Count, MoreGamesBonusManager.GamesInstalledRatio);
 		Assert.False(MoreGamesBonusManager.CanCollect);
 		session.Wait(2f);
 		Assert.Null(session.Label("MoreGamesBonusWindow/Amount"));
 		Assert.Equal(1000, App.Player.credits);
 		Assert.Equal("", Errors());
+	}
+
+	static Dictionary<string, object> Goal(string id, int target, int done, int reward, Dictionary<string, object> parameters = null)
+	{
+		Dictionary<string, object> goal = new Dictionary<string, object> { { "goal_id", id }, { "goal_goalvalue", target.ToString() }, { "goal_currvalue", done.ToString() }, { "goal_reward", reward.ToString() }, { "goal_completed", false } };
+		if (parameters != null)
+			goal.Add("goal_parameters", parameters);
+		return goal;
+	}
+
+	[Fact]
+	public void TheDailyGoalsAdvanceWithTheBonusSpinsAndWinsAndTheirRewardIsCollectedOnce()
+	{
+		// Daily goals belong to the games SlotsDailyGoalsComponent names; this start runs as one of them (--game NextGen).
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.NextGen;
+		// Today's goals, drawn an hour ago: collect a bonus; play ReelsOne ten times (nine played); win anything.
+		Dictionary<string, object> goals = new Dictionary<string, object>
+		{
+			{ "dg_currentgoals", new object[] { Goal("goal_collect_bonus_credits", 1, 0, 500), Goal("goal_play_10_times", 10, 9, 700, new Dictionary<string, object> { { "machine", "ReelsOne" } }), Goal("goal_win_over_limit", 1, 0, 600) } },
+			{ "dg_firstsetcompleted", true },
+			{ "dg_timecreated", HoursAgo(1) },
+			{ "dg_rewardcollected", false },
+		};
+		Session session = Returning(8, "dg_dailyGoals_data", Json.Serialize(goals), "player_last_daily_credits", HoursAgo(5), "player_last_wheel_spin", HoursAgo(1), "wheel_free_spin", 0);
+
+		// Collecting the periodic bonus completes the first goal, and the goals window follows the bonus popup.
+		Assert.True(session.Tap("BonusCollect/CollectGroup/CollectBonus"));
+		Assert.True(session.Tap("LoginBonusPopup/Collect"));
+		session.Wait(1f);
+		Assert.True(Host.Find("DailyGoalsWindow/Goal0/Done").activeSelf);
+		Assert.False(Host.Find("DailyGoalsWindow/Goal1/Done").activeSelf);
+		Assert.Equal("Continue", session.Label("DailyGoalsWindow/Collect/Label"));
+		Assert.StartsWith("22:59:", session.Label("DailyGoalsWindow/Time"));
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("DailyGoalsWindow/Collect"));
+		Assert.Null(session.Label("DailyGoalsWindow/Collect/Label"));
+		Assert.Equal(credits, App.Player.credits);
+
+		// The tenth spin on ReelsOne and a win complete the other two.
+		EnterMachine(session, "ReelsOne");
+		for (int spin = 0; spin < 20 && DailyGoalsManager.Instance.completedGoals < 3; spin++)
+		{
+			SpinAndWait(session);
+		}
+		Assert.Equal(3, DailyGoalsManager.Instance.completedGoals);
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		credits = App.Player.credits;
+		Assert.True(session.Tap("DailyGoalsButton"));
+		session.Wait(1f);
+		Assert.Equal("Collect", session.Label("DailyGoalsWindow/Collect/Label"));
+		Assert.Equal("1800", session.Label("DailyGoalsWindow/Collect/Amount"));
+		Assert.True(session.Tap("DailyGoalsWindow/Collect"));
+		session.Wait(4f);
+		Assert.Equal(credits + 1800, App.Player.credits);
+		Assert.Contains("\"dg_rewardcollected\":true", PlayerPrefs.GetString("dg_dailyGoals_data"));
+
+		// Collected once: the window says so and pays nothing more.
+		Assert.True(session.Tap("DailyGoalsButton"));
+		session.Wait(1f);
+		Assert.Equal("Collected", session.Label("DailyGoalsWindow/Collect/Label"));
+		session.Tap("DailyGoalsWindow/Collect");
+		session.Wait(1f);
+		Assert.Equal(credits + 1800, App.Player.credits);
+		// Drawing and describing the goals at start-up (in the first scene) loads the LevelManager before any PlayerScore
+		// exists, which the game logs; nothing else goes wrong.
+		Assert.Equal("", Errors().Replace("ERROR: No PlayerScore present in Boot", "").Trim());
 	}
 }

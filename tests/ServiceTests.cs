@@ -247,9 +247,10 @@ public class ServiceTests : PlayerTests
 	{
 		string data = StartTests.NewDataFolder();
 		Session session = Session.Boot(data, 3);
-		// A new player's bonus wheel resets at once and schedules its own bonus reminders.
+		// A new player's bonus wheel resets at once and schedules its own bonus reminders (and the VIP Friday gift its
+		// weekly one).
 		int wheel = Posted().Length;
-		Assert.All(Posted(), p => Assert.Equal(((int)NotificationType.BONUS_CREDITS).ToString(), p[1]));
+		Assert.All(Posted(), p => Assert.Contains(p[1], new[] { ((int)NotificationType.BONUS_CREDITS).ToString(), ((int)NotificationType.HAPPY_HOUR).ToString() }));
 		Host.Pause(true);
 		string[][] posted = Posted().Skip(wheel).ToArray();
 		Assert.Equal(20, posted.Length);

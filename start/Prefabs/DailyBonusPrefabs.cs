@@ -15,6 +15,41 @@ namespace Start
 			DailyTreasure(lobby, windows);
 			Vip(lobby, windows);
 			MoreGamesBonus(lobby, windows);
+			DailyGoals(lobby, windows);
+		}
+
+		// The day's three goals (DailyGoalsManager, which the SlotsDailyGoalsComponent starts in the games that have
+		// them): the window with a line per tier and the collect button, queued when a goal completes or opened from
+		// the lobby's goals button.
+		static void DailyGoals(GameObject lobby, GameObject windows)
+		{
+			GameObject window = Window(windows, "DailyGoalsWindow");
+			DailyGoalsWindow goals = window.AddComponent<DailyGoalsWindow>();
+			goals.timerLabel = Label(window, "Time");
+			GameObject collect = Button(window, "Collect");
+			goals.collectButton = collect.GetComponent<UIButton>();
+			goals.collectButtonLabel = Label(collect, "Label");
+			goals.collectButtonLabelAmount = Label(collect, "Amount");
+			BonusPrefabs.Message(collect, window, "collectReward");
+			goals.waitingGroup = Child(window, "Waiting");
+			goals.coinSystem = window.AddComponent<ParticleSystem>();
+			goals.flashSparkle = Child(window, "Sparkle").AddComponent<ParticleSystem>();
+			for (int i = 0; i < DailyGoalsManager.NUM_OF_TIERS; i++)
+			{
+				GameObject line = Child(window, "Goal" + i);
+				UIGoal goal = line.AddComponent<UIGoal>();
+				goal.goalIndex = i;
+				goal.checkbox = Child(line, "Done");
+				goal.checkBoxTween = goal.checkbox.AddComponent<TweenScale>();
+				goal.checkBoxTween.enabled = false;
+				goal.description = Label(line, "Description");
+				goal.goalButton = Button(line, "Button");
+				BonusPrefabs.Message(goal.goalButton, line, "goalButtonClick");
+				goal.buttonDescription = Label(goal.goalButton, "Label");
+				goal.background = goal.goalButton.AddComponent<UISprite>();
+				goal.logo = Child(goal.goalButton, "Logo").AddComponent<UITexture>();
+			}
+			Button(lobby, "DailyGoalsButton").AddComponent<UIButtonActivate>().target = window;
 		}
 
 		// The VIPs' recognition: the Friday gift that VipRecognitionFriday schedules and grants (VIPGiftPopup), and the
@@ -49,7 +84,7 @@ namespace Start
 			GameObject mini = Child(lobby, "MoreGamesBonus");
 			mini.SetActive(false);
 			UIMoreGamesBonusMiniLabel label = mini.AddComponent<UIMoreGamesBonusMiniLabel>();
-			label.targetLabel = Label(mini, "Amount");
+			label.targetLabel = Label(mini, "Bonus");
 			label.infoLabel = Label(mini, "Info");
 			mini.SetActive(true);
 

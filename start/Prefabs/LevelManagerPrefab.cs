@@ -20,7 +20,7 @@ namespace Start
 			foreach (SlotMachine.MachineType type in Enum.GetValues(typeof(SlotMachine.MachineType)))
 			{
 				string atlas = type + "_symbols";
-				Host.RegisterPrefab("atlas/SLOTS/" + atlas, () => BlankAtlas(atlas).gameObject);
+				Host.RegisterPrefab("atlas/" + ApplicationConfigPrefab.Game + "/" + atlas, () => BlankAtlas(atlas).gameObject);
 			}
 		}
 

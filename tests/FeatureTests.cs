@@ -9,10 +9,10 @@ using Xunit;
 public class FeatureTests : PlayerTests
 {
 	// A returning player one spin away from the next level, in the machine.
-	static Session OneSpinFromNextLevel(int level, decimal xpNeeded)
+	static Session OneSpinFromNextLevel(int level, decimal xpNeeded, string machine = "ReelsOne")
 	{
 		Session session = ReturningPlayer(level, 100000, xpNeeded - 1, 4);
-		EnterMachine(session, "ReelsOne");
+		EnterMachine(session, machine);
 		SpinAndWait(session);
 		Assert.Equal(level + 1, App.Player.level);
 		Assert.True(session.Tap("LevelupPopup/Collect"));
@@ -27,7 +27,8 @@ public class FeatureTests : PlayerTests
 		Session session = OneSpinFromNextLevel(7, 2250);
 		Assert.True(FeatureLocker.FeatureExists("DOUBLE UP"));
 		Assert.False(FeatureLocker.FeatureExists("SECRET GIFT"));
-		Assert.Equal("DAILY GOALS", session.Label("FeaturePopUp(Clone)/Main/Title"));
+		// The popup is a window of the game scene's queue (not of the lobby's, which is gone).
+		Assert.Equal("DAILY GOALS", session.Label("Camera/Windows/FeaturePopUp(Clone)/Main/Title"));
 		Assert.True(session.Tap("FeaturePopUp(Clone)/Close"));
 		session.Wait(1f);
 		Assert.Null(session.Label("FeaturePopUp(Clone)/Main/Title"));
@@ -68,6 +69,22 @@ public class FeatureTests : PlayerTests
 		session.Wait(2f);
 		Assert.Equal("GO TO CLUBS", session.Label("FeaturePopUp(Clone)/Options/GoTo/Label"));
 		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
+		session.Wait(6f);
+		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void InTheFiveStarMachineGoingToTheClubsWarnsFirstThatItsStarsAreLost()
+	{
+		Session session = OneSpinFromNextLevel(11, 6250, "FiveStar");
+		session.Wait(2f);
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Options/GoTo"));
+		Assert.Null(session.Label("FeaturePopUp(Clone)/Main/Title"));
+		Assert.True(Host.Find("FeaturePopUp(Clone)/Warning").activeSelf);
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.True(session.Tap("FeaturePopUp(Clone)/Warning/Continue"));
 		session.Wait(6f);
 		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
 		Assert.Equal("", Errors());
@@ -135,6 +152,27 @@ public class FeatureTests : PlayerTests
 		EnterMachine(session, "ReelsOne");
 		Assert.True(Host.Find("GeneralFreeItemOffer/Normal").activeSelf);
 		Assert.False(Host.Find("GeneralFreeItemOffer/Free").activeSelf);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheLobbysMapShowsThePassedLevelsAndWhereThePlayerStands()
+	{
+		Session session = ReturningPlayer(12, 1000, 0);
+		Assert.True(session.Tap("MapButton"));
+		Assert.True(Host.Find("Map/Contents/Node11/Complete").activeSelf);
+		Assert.False(Host.Find("Map/Contents/Node11/Current").activeSelf);
+		Assert.True(Host.Find("Map/Contents/Node12/Current").activeSelf);
+		Assert.True(Host.Find("Map/Contents/Node13/Empty").activeSelf);
+		Assert.Equal("13", session.Label("Map/Contents/Node13/Number"));
+		// Every tenth node is an idol; level 10's is a ruby multiplier.
+		Assert.False(Host.Find("Map/Contents/Node10/Complete").activeSelf);
+		Assert.Equal("idol_ruby_mult_2", Host.Find("Map/Contents/Node10/Idol/Sprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal(Host.Find("Map/Contents/Node12").transform.position, Host.Find("Map/Contents/Character").transform.position);
+
+		Assert.True(session.Tap("Map/Contents/Close"));
+		session.Wait(1f);
+		Assert.False(Host.Find("Map/Contents").activeSelf);
 		Assert.Equal("", Errors());
 	}
 }

@@ -18,6 +18,7 @@ namespace Start
 			StorePrefabs.StoreButton(topBar, PurchasePoints.Store_Lobby_Button);
 			StorePrefabs.AdsUI(topBar);
 			SalePrefabs.Instantiator();
+			SalePrefabs.Perks(topBar);
 			Inspector.Set(credits.gameObject.AddComponent<DebugSetLabelToPlayerStat>(), "playerStatToShow", DebugSetLabelToPlayerStat.PlayerStatToShow.Credits);
 
 			GameObject ui = new GameObject("GameControlUI");
@@ -61,6 +62,7 @@ namespace Start
 			FeaturePrefabs.Lobby(windows);
 			BonusMachinesPrefab.Lobby(windows);
 			SmallOffersPrefab.Lobby(windows);
+			MapPrefab.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

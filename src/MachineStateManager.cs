@@ -561,6 +561,9 @@ public class MachineStateManager : MonoSingleton<MachineStateManager>
 		var machine = MonoSingleton<MachineStateManager>.Instance.GetAMachineForLevel(levelName);
 		if (null == machine) { return; }
 
+		// Both tournament flags are set before the click launches the level (once).
+		Game.tournamentMode = true;  // Started from lobby.
+		Game.wasPlayingTournamentMode = Game.tournamentMode;
 		MonoSingleton<MachineStateManager>.Instance.HandleUnlockedMachineClicked(levelName, machine);
 		PlayerScore.Instance.RemoveCredits(price);
 		
@@ -569,10 +572,6 @@ public class MachineStateManager : MonoSingleton<MachineStateManager>
 		App.Tracker.track(Events.TOURNAMENT_SPEND + " " + System.Math.Truncate(price), "Amount", price);
 		
 		CameraManager.Instance.EnableCamerasExcept(CameraManager.Instance.CurrentlyActiveCamera, 0.3f,CameraManager.Instance.CurrentlyActiveGameObject);
-		// Both tournament flags are set before the explicit LaunchLevel call below.
-		Game.tournamentMode = true;  // Started from lobby.
-		Game.wasPlayingTournamentMode = Game.tournamentMode;
-		MonoSingleton<MachineStateManager>.Instance.LaunchLevel(levelName);
 	}
 
 	public static void LaunchBYOCMachine(string levelName)

@@ -161,4 +161,77 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.Equal("Reels Cup", session.Label("TournamentClaimPanel(Clone)/Name"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void AClassicTournamentIsPlayedForFortySpinsPaysItsPlaceAndIsListedInTheHistory()
+	{
+		Session session = ReturningPlayer(4, 5000, 0, 4);
+		Assert.True(session.Tap("ClassicTournaments"));
+		session.Wait(1f);
+		// The game's list (data/tournaments): 100 players, 90% of their buy-ins in the pool.
+		Assert.Equal("9,000", session.Label("1_tournament/Prize"));
+		Assert.Equal("100", session.Label("1_tournament/BuyIn/Amount"));
+		Assert.True(session.Tap("1_tournament"));
+		session.Wait(0.5f);
+		Assert.Equal("Reels One Classic", session.Label("TournamentDetails/Name"));
+		Assert.Equal("2,500", session.Label("TournamentDetails/Credits0"));
+		Assert.Equal("500", session.Label("TournamentDetails/Experience0"));
+		Assert.True(session.Tap("TournamentDetails/Play"));
+		Assert.False(session.Tap("TournamentDetails/Play"));
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.Equal("ReelsOne", LevelManager.CurrentLevel.levelName);
+		Assert.Equal(4900m, App.Player.credits);
+		Assert.Equal("0/40", session.Label("TournamentHUD/Spins"));
+		Assert.Null(session.Label("BetList/BetLabel"));
+
+		// The 40 spins cost nothing more; their wins are the player's points against 99 others.
+		for (int spin = 0; spin < 40; spin++)
+		{
+			SpinAndWait(session);
+		}
+		Assert.Equal("40/40", session.Label("TournamentHUD/Spins"));
+		Assert.Equal(4900m, App.Player.credits - Game.getTournamentPayout(int.Parse(session.Label("TournamentWin/Place")) - 1));
+		string place = session.Label("TournamentWin/Place");
+		string prize = session.Label("TournamentWin/Credits");
+		Assert.Equal(session.Label("TournamentHUD/Place"), place);
+		Assert.Equal(Shown(App.Player.credits - 4900m), prize);
+		Assert.Equal(Shown(Game.getTournamentExp(int.Parse(place) - 1)), session.Label("TournamentWin/Experience"));
+		Assert.True(App.Player.experience > 0);
+
+		// Collect leaves for the lobby, which opens the tournaments again; the history lists the one played.
+		Assert.True(session.Tap("TournamentWin/Collect"));
+		session.Wait(3f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		Assert.Equal("100", session.Label("1_tournament/BuyIn/Amount"));
+		Assert.True(session.Tap("TournamentPanel/History"));
+		session.Wait(0.5f);
+		HistoryPlate plate = GameObject.Find("TournamentHistory/Plates").GetComponentInChildren<HistoryPlate>();
+		Assert.Equal("Reels One", plate.nameLabel.text);
+		Assert.Equal(place + Ordinal.AddOrdinal(int.Parse(place)), plate.rankLabel.text);
+		Assert.Equal(prize, plate.payoutLabel.text);
+
+		// And after a restart.
+		session = Session.Boot(Application.persistentDataPath, 4);
+		Assert.True(session.Tap("ClassicTournaments"));
+		Assert.True(session.Tap("TournamentPanel/History"));
+		session.Wait(0.5f);
+		Assert.Equal(prize, GameObject.Find("TournamentHistory/Plates").GetComponentInChildren<HistoryPlate>().payoutLabel.text);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AClassicTournamentBeyondThePlayersCreditsOnlyShowsATip()
+	{
+		Session session = ReturningPlayer(4, 50, 0, 4);
+		Assert.True(session.Tap("ClassicTournaments"));
+		session.Wait(1f);
+		Assert.True(session.Tap("1_tournament"));
+		Assert.NotNull(session.Label("1_tournament/Tip/Text"));
+		Assert.Null(session.Label("TournamentDetails/Name"));
+		session.Wait(2.5f);
+		Assert.Null(session.Label("1_tournament/Tip/Text"));
+		Assert.Equal(50m, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
 }

@@ -1,6 +1,7 @@
 // The tournament parts of the lobby and the slots game: in the lobby, the tournament lobby (a panel per BYOC
-// tournament with a launch button per machine) and the claims of finished tournaments; in the game, the BYOC
-// tournament of the machine (its handler, the standing HUD and the results and leave popups). The BYOCTournamentManager itself lives in the
+// tournament with a launch button per machine), the claims of finished tournaments and the classic tournaments with
+// their history; in the game, the BYOC tournament of the machine (its handler, the standing HUD and the results and
+// leave popups) and the classic tournament's HUD and win window. The BYOCTournamentManager itself lives in the
 // Monolith (AppPrefabs), so its tournaments go on across scenes. Art is blank.
 using EngineHost;
 using UnityEngine;
@@ -44,6 +45,81 @@ namespace Start
 			GameObject buttons = new GameObject("TournamentButtons");
 			Open(buttons, "Tournaments", lobbyObject, true);
 			Open(lobbyObject, "Claims", resultsObject, true);
+			Classic(buttons, prefabs);
+		}
+
+		// The classic tournaments: a plate per tournament of the game's list (data/tournaments), the details of the one
+		// tapped with its Play button, and the history of those played. Back from a tournament, the button opens the
+		// plates again.
+		static void Classic(GameObject buttons, GameObject prefabs)
+		{
+			GameObject panelObject = Screen("TournamentPanel");
+			TournamentPanel panel = panelObject.AddComponent<TournamentPanel>();
+			GameObject scroll = Child(panelObject, "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIDraggablePanel>();
+			GameObject plates = Child(scroll, "Plates");
+			panel.grid = plates.AddComponent<UIGrid>();
+			panel.centerOnTarget = plates.AddComponent<UICenterOnTarget>();
+			panel.platePrefab = Plate(prefabs);
+			panel.detailWindow = Details(panelObject);
+			Open(panelObject, "Close", panelObject, false);
+
+			GameObject historyObject = Screen("TournamentHistory");
+			TournamentHistory history = historyObject.AddComponent<TournamentHistory>();
+			history.grid = Child(historyObject, "Plates").AddComponent<UIGrid>();
+			GameObject plate = Child(prefabs, "HistoryPlate");
+			HistoryPlate historyPlate = plate.AddComponent<HistoryPlate>();
+			historyPlate.nameLabel = Label(plate, "Name");
+			historyPlate.dateLabel = Label(plate, "Date");
+			historyPlate.rankLabel = Label(plate, "Rank");
+			historyPlate.payoutLabel = Label(plate, "Payout");
+			historyPlate.expLabel = Label(plate, "Experience");
+			history.historyPrefab = plate;
+			Open(historyObject, "Close", historyObject, false);
+			Open(panelObject, "History", historyObject, true);
+
+			Open(buttons, "ClassicTournaments", panelObject, true).gameObject.AddComponent<PressIfReturningFromTournament>();
+		}
+
+		// A tournament's plate: its machine's icon, prize pool, buy-in and players; a tip when it can't be played.
+		static GameObject Plate(GameObject prefabs)
+		{
+			GameObject go = Child(prefabs, "TournamentPlate");
+			go.AddComponent<BoxCollider>();
+			TournamentPlate plate = go.AddComponent<TournamentPlate>();
+			plate.iconSprite = Child(go, "Icon").AddComponent<UISprite>();
+			plate.iconTexture = Child(go, "Logo").AddComponent<UITexture>();
+			plate.totalPrizeLabel = Label(go, "Prize");
+			plate.playersLabel = Label(go, "Players");
+			plate.buyInGroup = Child(go, "BuyIn");
+			plate.buyInLabel = Label(plate.buyInGroup, "Amount");
+			plate.freeFirstTime = Child(go, "Free");
+			plate.tip = Child(go, "Tip");
+			plate.tipSprite = plate.tip.AddComponent<UISprite>();
+			plate.tipLabel = Label(plate.tip, "Text");
+			return go;
+		}
+
+		// The chosen tournament: name, buy-in, players, the credits and experience of the first four places, and Play.
+		static TournamentDetails Details(GameObject panel)
+		{
+			GameObject go = Child(panel, "TournamentDetails");
+			go.SetActive(false);
+			TournamentDetails details = go.AddComponent<TournamentDetails>();
+			details.tournamentPanelUI = panel;
+			details.spriteIcon = Child(go, "Icon").AddComponent<UISprite>();
+			details.nameLabel = Label(go, "Name");
+			details.buyinLabel = Label(go, "BuyIn");
+			details.playersLabel = Label(go, "Players");
+			for (int i = 0; i < details.creditLabels.Length; i++)
+			{
+				details.creditLabels[i] = Label(go, "Credits" + i);
+				details.xpLabels[i] = Label(go, "Experience" + i);
+			}
+			details.buttonCollider = Message(go, "Play", go, "PlayTournament").GetComponent<Collider>();
+			Open(go, "Close", go, false);
+			return details;
 		}
 
 		static TournamentGamePanel GamePanel(GameObject prefabs)
@@ -83,11 +159,12 @@ namespace Start
 			return go;
 		}
 
-		static void Open(GameObject parent, string name, GameObject target, bool state)
+		static UIButtonActivate Open(GameObject parent, string name, GameObject target, bool state)
 		{
 			UIButtonActivate activate = Button(parent, name).AddComponent<UIButtonActivate>();
 			activate.target = target;
 			activate.state = state;
+			return activate;
 		}
 
 		public static void Game(GameObject cameraObject)
@@ -100,6 +177,47 @@ namespace Start
 			windows.AddComponent<ConnectionlessPopupManager>();
 			ResultsPopUp(windows);
 			LeavePopUp(windows);
+			ClassicGame(cameraObject, windows);
+		}
+
+		// A classic tournament in the game (Game.tournamentMode): its HUD of the leading players, the player's place,
+		// points and spins played, shown in place of the bet controls; at its end the win window with the place, credits
+		// and experience, whose Collect leaves for the lobby.
+		static void ClassicGame(GameObject cameraObject, GameObject windows)
+		{
+			GameObject go = Child(cameraObject, "TournamentManager");
+			TournamentManager manager = go.AddComponent<TournamentManager>();
+			GameObject hud = Child(go, "TournamentHUD");
+			hud.SetActive(false);
+			TournamentHUD board = hud.AddComponent<TournamentHUD>();
+			board.placeLabel = Label(hud, "Place");
+			board.placeOrdinal = Ordinal(hud, "PlaceOrdinal");
+			board.chipsLabel = Label(hud, "Points");
+			board.handsLabel = Label(hud, "Spins");
+			board.grid = Child(hud, "Players").AddComponent<UIGrid>();
+			GameObject prefabs = Child(go, "Prefabs");
+			prefabs.SetActive(false);
+			GameObject holder = Child(prefabs, "TournamentPlayer");
+			TournamentPlayerHolder player = holder.AddComponent<TournamentPlayerHolder>();
+			player.slotNumber = Label(holder, "Slot");
+			player.nameLabel = Label(holder, "Name");
+			player.scoreLabel = Label(holder, "Score");
+			player.glowTween = holder.AddComponent<TweenAlpha>();
+			player.glowTween.enabled = false;
+			player.mainPlayerGlow = Child(holder, "Glow");
+			board.holderPrefab = holder;
+			manager.tournamentHUD = hud;
+			Transform controls = cameraObject.transform.Find("GameControlUI");
+			manager.otherUI = new GameObject[] { controls.Find("BetPlus").gameObject, controls.Find("BetMinus").gameObject, controls.Find("BetList").gameObject, controls.Find("MaxBet").gameObject, controls.Find("Lines").gameObject };
+
+			GameObject window = Window(windows, "TournamentWin");
+			TournamentWin win = window.AddComponent<TournamentWin>();
+			win.icon = Child(window, "Icon").AddComponent<UISprite>();
+			win.placeLabel = Label(window, "Place");
+			win.ordinalLabel = Ordinal(window, "Ordinal");
+			win.winningsLabel = Label(window, "Credits");
+			win.expLabel = Label(window, "Experience");
+			Message(window, "Collect", window, "ExitTournament");
 		}
 
 		// The standing: the prize pool, the player's place, points and time left, the rows around the player,

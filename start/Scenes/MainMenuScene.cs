@@ -57,6 +57,10 @@ namespace Start
 			TournamentPrefabs.Lobby();
 			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
+			FeaturePrefabs.Lobby(windows);
+			BonusMachinesPrefab.Lobby(windows);
+			SmallOffersPrefab.Lobby(windows);
+			MapPrefab.Lobby(windows);
 		}
 
 		static GameObject Background(GameObject parent, string name)

@@ -14,6 +14,9 @@ public class TournamentTests : PlayerTests, IDisposable
 	// A BYOC tournament on ReelsOne: short rounds (the game times them on the real clock: 5 to 15 seconds from
 	// their start), a 100,000 prize pool and 20 bots that bet 1 a line, so that every place of its 21 players pays.
 	const string ReelsOneTournament = "[\"Reels Cup\",10,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
+	// The same with 30-second rounds (a round starts when the one before has ended, 5 seconds into its interval), long
+	// enough to be played on a loaded machine.
+	const string LongerReelsOneTournament = "[\"Reels Cup\",30,0,[\"ReelsOne\"],100000,20,20,5,1,600,1,1,1,[1],1]";
 
 	public new void Dispose()
 	{
@@ -54,10 +57,10 @@ public class TournamentTests : PlayerTests, IDisposable
 	public void ABotTournamentIsPlayedOnItsMachineAndItsPrizeCollectedOnce()
 	{
 		// Level 4: the spins do not reach the next level, whose popup would hold the window queue.
-		PutTournaments(ReelsOneTournament);
+		PutTournaments(LongerReelsOneTournament);
 		Session session = ReturningPlayer(4, 5000, 0, 4);
 		// A round that has just begun leaves the time to play it.
-		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne").getSecondsLeft() > 13, 60);
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne").getSecondsLeft() > 22, 60);
 		EnterMachine(session, "ReelsOne");
 		BYOCTournament tournament = UIBYOCTournamentHandler.Instance.currentTornament;
 		Assert.Equal("Reels Cup", tournament.name);

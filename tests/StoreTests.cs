@@ -57,6 +57,24 @@ public class StoreTests : PlayerTests, IDisposable
 	}
 
 	[Fact]
+	public void MachineButtonsShowTheirPriceAndEachStoreVisitOffersThePurchaseUpsell()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		Assert.Equal("1", session.Label("MachineDisplayRoot_ReelsOne/Price"));
+		// Every second visit would show the earn-more-videos group, but no reward video is ever available here.
+		for (int visit = 1; visit <= 2; visit++)
+		{
+			OpenStore(session);
+			Assert.True(Host.Find("StoreWindow/Upsell/OmniPurchase").activeInHierarchy);
+			Assert.False(Host.Find("StoreWindow/Upsell/EarnMoreVideos(Clone)").activeInHierarchy);
+			Assert.Equal(visit, PlayerPrefs.GetInt("times_looked_at_upsell"));
+			Assert.True(session.Tap("StoreWindow/Close"));
+			session.Wait(0.5f);
+		}
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void TheGamesStoreButtonIsOffWhileTheReelsSpin()
 	{
 		Session session = ReturningPlayer(1, 600, 0);
@@ -317,6 +335,20 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Null(session.Label("TimedSale8_2xXP/titleSingleLabel"));
 		Assert.True(string.IsNullOrEmpty(session.Label("LimitedTimePerks/Timer")));
 		Assert.True(doubled > ExperienceOfOneSpin(session));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheUnlockAllPerkOpensTheLockedMachinesOnlyWhileActive()
+	{
+		Session session = PerkPlayer(SaleType.TimedSale5_UnlockMachines, 1);
+		Assert.Null(session.Label("MachineDisplayRoot_Pyramid/Locked/UnlockLevel"));
+		Assert.True(session.Tap("MachineDisplayRoot_Pyramid"));
+		session.Wait(1.5f);
+		Assert.Equal("Pyramid", LevelManager.CurrentLevel.levelName);
+
+		session = PerkPlayer(SaleType.TimedSale5_UnlockMachines, 120);
+		Assert.Equal("6", session.Label("MachineDisplayRoot_Pyramid/Locked/UnlockLevel"));
 		Assert.Equal("", Errors());
 	}
 

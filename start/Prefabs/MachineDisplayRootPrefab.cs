@@ -1,5 +1,5 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
-// a collider to tap, the machine's total winnings), the machine's logo sprite, the lock that shows the unlock level
+// a collider to tap, the machine's total winnings and price), the machine's logo sprite, the lock that shows the unlock level
 // and the machine's progressive jackpot.
 using System.Linq;
 using EngineHost;
@@ -28,6 +28,8 @@ namespace Start
 			MachineTotalWinnings winnings = go.AddComponent<MachineTotalWinnings>();
 			winnings.displayRoot = root;
 			Inspector.Set(winnings, "totalWinnings", Label(go, "TotalWinnings"));
+			MachinePrice price = Label(go, "Price").gameObject.AddComponent<MachinePrice>();
+			price.displayRoot = root;
 
 			GameObject logo = NGUITools.AddChild(go);
 			logo.name = "Logo";
@@ -52,7 +54,7 @@ namespace Start
 			MachineLevelingDisplay leveling = MachineLevel(go);
 			leveling.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, price, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 

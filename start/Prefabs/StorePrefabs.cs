@@ -141,8 +141,18 @@ namespace Start
 			Inspector.Set(subscriptionButton, "countdownLabel", Label(subscription, "Countdown"));
 			Inspector.Set(subscriptionButton, "buttonContainer", subscription);
 			Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
+			Upsell(window, templates);
 			window.SetActive(false);
 			return root;
+		}
+
+		// The upsell of each store visit: the purchase offer, or every second visit the earn-more-videos group while a
+		// reward video is available (never here).
+		static void Upsell(GameObject window, GameObject templates)
+		{
+			GameObject go = Child(window, "Upsell");
+			Child(go, "OmniPurchase").AddComponent<ScalePurchaseOnShow>();
+			Inspector.Set(go.AddComponent<Upsell>(), "EarnMoreVideosPrefab", Child(templates, "EarnMoreVideos"));
 		}
 
 		// A row of package buttons of one kind, filled from the package table each time the store opens.

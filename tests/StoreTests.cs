@@ -328,6 +328,12 @@ public class StoreTests : PlayerTests, IDisposable
 		session.Wait(1f);
 		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
 		Assert.True(session.Tap("PurchaseFailedWindow/OK"));
+		// Paid, the renewal grants its package with the perk's extra credits and adds three hours to the perk.
+		Paid();
+		Assert.True(session.Tap("TimedSale8_2xXP/Renew"));
+		session.Wait(1f);
+		Assert.Equal(600 + 55000 + 16500, App.Player.credits);
+		Assert.StartsWith("03:57:", session.Label("TimedSale8_2xXP/Time/TimeLeft"));
 		decimal doubled = ExperienceOfOneSpin(session);
 
 		// The same perk bought two hours ago is over: not shown, and the experience is not doubled.

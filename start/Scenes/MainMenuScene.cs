@@ -58,6 +58,7 @@ namespace Start
 			TournamentPrefabs.Lobby();
 			ClubsScene.LobbyButton();
 			BonusPrefabs.Lobby(windows);
+			DailyBonusPrefabs.Lobby(windows);
 			FeaturePrefabs.Lobby(windows);
 			BonusMachinesPrefab.Lobby(windows);
 			SmallOffersPrefab.Lobby(windows);

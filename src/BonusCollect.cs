@@ -70,7 +70,7 @@ public class BonusCollect : MonoBehaviour
 		MachineLeveling levelingScript = InstantiatorManager.GetInstanceOfType("MachineLeveling", false, new System.Action<Component>(onMachineLeveling)) as MachineLeveling;
 		if (levelingScript != null)
 		{
-		    bonus += levelingScript.getTotalBonus();
+		    bonus = levelingScript.getTotalBonus();
 		}
 
 		int multiple = 1;

@@ -193,4 +193,63 @@ public class JackpotAndWinTests : PlayerTests
 		Assert.Equal(0f, PlayerPrefs.GetFloat("locred_award"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void APlayerWhoSeesAdsLowOnCreditsGetsTheSlideDownThenTheOutOfCreditsFlowEndingInTheStore()
+	{
+		// A level-8 player who never bought (ads are shown) with a few credits.
+		Session session = ReturningPlayer(8, 4, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.Null(session.Label("LowCreditsSlideDown/Message"));
+		// One line at the lowest bet: the first spin that leaves the credits at the low mark slides the store offer down.
+		for (int tap = 0; tap < 30 && session.Label("Lines/LinesLabel") != "1"; tap++)
+		{
+			session.Tap("Lines");
+		}
+		for (int tap = 0; tap < 20 && Number(session.Label("TotalBetLabel")) > 1; tap++)
+		{
+			session.Tap("BetMinus");
+		}
+		for (int spin = 0; spin < 3 && session.Label("LowCreditsSlideDown/Message") == null; spin++)
+		{
+			SpinAndWait(session);
+			// A big win offers the multiplier wheel.
+			session.Tap("MultiplierWheelWindow/Close");
+		}
+		Assert.Equal("Low on credits", session.Label("LowCreditsSlideDown/Message"));
+
+		Assert.Equal("", Errors());
+
+		// Without the credits for a spin the flow starts: the network bonus prompt, not the message.
+		session = ReturningPlayer(8, 0, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("SpinButton"));
+		session.Wait(1f);
+		Assert.NotNull(session.Label("NetworkBonusPrompt/Message"));
+		Assert.Null(session.Label("OutOfCreditsMessage/Message"));
+		// Closing it the flow tries an ad (none is ever available) and ends in the credits store.
+		Assert.True(session.Tap("NetworkBonusPrompt/Close"));
+		session.Wait(0.5f);
+		Assert.True(StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void ThePeriodicBonusIsThePeriodicCreditsWithTheMachineLevelsBonusOnce()
+	{
+		// A returning player whose ReelsOne reached level 2, with the periodic bonus due and the wheel spun: the periodic
+		// credits, 40 for each machine's level 1 and 5 for ReelsOne's level 2 (the periodic credits were added twice).
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", 5);
+		PlayerPrefs.SetString("player_machine_scores", "{\"ReelsOne\":{\"level\":2,\"xp\":0}}");
+		PlayerPrefs.SetString("player_last_daily_credits", DateTime.UtcNow.AddHours(-5).ToString());
+		PlayerPrefs.SetString("player_last_wheel_spin", DateTime.UtcNow.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("wheel_free_spin", 0);
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, 3);
+		session.Wait(3f);
+		Assert.Equal(Shown(Economy.periodicCreditBonus + 40 * LevelManager.Instance.levels.Length + 5), session.Label("LoginBonusPopup/Amount"));
+		Assert.Equal("", Errors());
+	}
 }

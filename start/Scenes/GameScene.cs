@@ -293,6 +293,7 @@ namespace Start
 			// The bet button the bet prompt shows a copy of.
 			controls.transform.Find("BetList").gameObject.tag = "BetButton";
 
+			LowCredits(cameraObject, controls);
 			// The consolation award a buyer low on credits gets once for a purchase, and its popup.
 			Child(cameraObject, "ConsolationAward").AddComponent<ConsolationAward>();
 			GameObject consolation = Window(windows, "ConsolationAwardPopup");
@@ -300,6 +301,38 @@ namespace Start
 			UIButtonMessage collect = Button(consolation, "Collect").AddComponent<UIButtonMessage>();
 			collect.target = consolation;
 			collect.functionName = "collectButtonPressed";
+		}
+
+		// From level 8: the slide-down that offers the store when a spin leaves the credits low (active while the game
+		// control wakes, hidden at start), and for a player who sees ads (no purchase) the out-of-credits flow: the
+		// network bonus prompt, then the store. Without the flow the game shows its OutOfCreditsMessage.
+		static void LowCredits(GameObject cameraObject, GameObject controls)
+		{
+			GameObject slideDown = Child(controls, "LowCreditsSlideDown");
+			Label(slideDown, "Message").text = "Low on credits";
+			StorePrefabs.StoreButton(slideDown, PurchasePoints.Store_Game_Button);
+			Inspector.Set(slideDown.AddComponent<DisableOnAwake>(), "doWhen", "On Start()");
+			controls.GetComponent<GameControlUI>().lowCreditsSlideDownPrompt = slideDown;
+
+			GameObject prompt = Child(cameraObject, "NetworkBonusPrompt");
+			prompt.SetActive(false);
+			prompt.AddComponent<NetworkBonusPrompt>();
+			Label(prompt, "Message").text = "Free credits in our other games";
+			UIButtonMessage moreGames = Button(prompt, "MoreGames").AddComponent<UIButtonMessage>();
+			moreGames.target = prompt;
+			moreGames.functionName = "onMoreGamesClicked";
+			UIButtonActivate close = Button(prompt, "Close").AddComponent<UIButtonActivate>();
+			close.target = prompt;
+			close.state = false;
+
+			GameObject fromLevel = Child(cameraObject, "OOCFlowFromLevel8");
+			fromLevel.AddComponent<ShowChildrenBasedOnPlayerLevel>().showIfAboveLevel = 8;
+			GameObject ads = Child(fromLevel, "WithAds");
+			ads.SetActive(false);
+			GameObject flow = Child(ads, "OOCFlow");
+			flow.SetActive(false);
+			flow.AddComponent<OOCFlow>().networkBonusPrompt = prompt;
+			Inspector.Set(ads.AddComponent<DisableOnNoAds>(), "ObjectToDisableOrEnable", flow);
 		}
 
 		// The machine's level, its experience bar, and the tip with the bonus of this level and the next ones that shows

@@ -233,4 +233,120 @@ public class MiniGameTests : PlayerTests, IDisposable
 		Assert.True(bombed);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void FiveStarsFreeSpinsEndInAPickThatTurnsOverTheirMultipleAndPaysIt()
+	{
+		Session session = ReturningPlayer(70, 100000, 0, 5);
+		EnterMachine(session, "FiveStar");
+		SlotsEngine.Instance.debugForceFreespin = true;
+		Assert.True(session.Tap("SpinButton"));
+		SlotsEngine.Instance.debugForceFreespin = false;
+		for (float waited = 0f; waited < 30f && session.Label("FreeSpinStartBar/SpinsLabel") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		Assert.NotNull(session.Label("FreeSpinStartBar/SpinsLabel"));
+		session.Wait(3f);
+		decimal credits = App.Player.credits;
+		Assert.True(session.Tap("SpinEmButton"));
+		for (float waited = 0f; waited < 120f && session.Label("ChooseABonus/WinAmount") == null; waited += 0.5f)
+		{
+			session.Wait(0.5f);
+		}
+		session.Wait(1f);
+		FiveStarSlotMachine machine = (FiveStarSlotMachine)SlotsEngine.Instance.machine;
+		decimal won = machine.totalFreespinPayout;
+		int multiple = machine.freespinTotalMult;
+		Assert.True(multiple > 1);
+		Assert.Equal(Shown(won) + " x", session.Label("ChooseABonus/WinAmount"));
+		// The stars' multiple is paid with the last free spin; the pick shows it.
+		Assert.Equal(credits + won * multiple, App.Player.credits);
+
+		Assert.True(session.Tap("Pick1/Card"));
+		// One pick only.
+		Assert.False(session.Tap("Pick1/Card"));
+		Assert.False(session.Tap("Pick0/Card"));
+		Assert.Equal(multiple.ToString(), session.Label("Pick1/Result/Multiplier"));
+		Assert.NotEqual(multiple.ToString(), session.Label("Pick0/Result/Multiplier"));
+		session.Wait(3f);
+		Assert.Equal(Shown(won * multiple), session.Label("ChooseABonus/Total"));
+		session.Wait(2f);
+		Assert.Null(session.Label("ChooseABonus/Total"));
+		Assert.Equal(Shown(won * multiple), session.Label("FreeSpinResults/TotalWon"));
+		WaitForSpinEnd(session);
+		Assert.Equal(credits + won * multiple, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	// Spins until a spin wins and the double-up button shows, then opens the double-up with that win at stake.
+	static void OpenDoubleUp(Session session)
+	{
+		for (int spin = 0; spin < 30 && !session.Tap("DoubleUpButton"); spin++)
+		{
+			SpinAndWait(session);
+		}
+		session.Wait(1f);
+		Assert.NotNull(session.Label("DoubleUp/Winnings"));
+	}
+
+	[Fact]
+	public void DoubleUpPaysTwiceTheWinOnTheColourFourTimesOnTheSuitAndNothingOnALoss()
+	{
+		Session session = ReturningPlayer(2, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		bool colourWon = false, suitWon = false, lost = false;
+		for (int round = 0; round < 20 && !(colourWon && suitWon && lost); round++)
+		{
+			OpenDoubleUp(session);
+			decimal stake = Game.DubZilch.last_awarded_amount;
+			decimal credits = App.Player.credits;
+			Assert.Equal(Shown(stake), session.Label("DoubleUp/Winnings"));
+			Assert.Equal(Shown(stake * 4), session.Label("DoubleUp/FourTimes"));
+			Assert.Equal("Take", session.Label("DoubleUp/Take/TakeLabel"));
+			// A colour first, then, once that won, a suit on the doubled win.
+			foreach (string pick in new[] { "Red", "Spade" })
+			{
+				int choice = pick == "Red" ? Game.DubZilch.RED : Game.DubZilch.SPADE;
+				Assert.True(session.Tap("DoubleUp/" + pick));
+				// The card is drawn, turns over, and the win counts up.
+				session.Wait(3.5f);
+				if ((Game.DubZilch.cardDrawn & choice) == 0)
+				{
+					stake = 0;
+					break;
+				}
+				stake *= pick == "Red" ? 2 : 4;
+				colourWon |= pick == "Red";
+				suitWon |= pick == "Spade";
+				Assert.Equal(stake, Game.DubZilch.last_awarded_amount);
+				Assert.Equal(Shown(stake), session.Label("DoubleUp/Winnings"));
+				Assert.Equal(Shown(stake * 2), session.Label("DoubleUp/TwoTimes"));
+			}
+			if (stake > 0)
+			{
+				Assert.True(session.Tap("DoubleUp/Take"));
+			}
+			else
+			{
+				lost = true;
+				Assert.Equal(0, Game.DubZilch.last_awarded_amount);
+				Assert.Equal("Lost", session.Label("DoubleUp/Lost/Message"));
+				// One loss ends it: no pick is taken any more. From level 2 the loss offers a second chance (a timed
+				// sale) beside Take, which now reads Exit.
+				Assert.True(session.Tap("DoubleUp/Black"));
+				Assert.NotNull(GameObject.Find("DoubleUp/SecondChance"));
+				Assert.Equal("Exit", session.Label("DoubleUp/Take/TakeLabel"));
+				Assert.True(session.Tap("DoubleUp/Take"));
+			}
+			session.Wait(1f);
+			Assert.Null(session.Label("DoubleUp/Winnings"));
+			Assert.Equal(credits + stake, App.Player.credits);
+			// A loss hides the last win.
+			UILabel lastWin = GameObject.Find("LastWinLabel").GetComponent<UILabel>();
+			Assert.Equal(stake > 0 ? Shown(stake) : "0", stake > 0 ? lastWin.text : lastWin.alpha.ToString());
+		}
+		Assert.True(colourWon && suitWon && lost);
+		Assert.Equal("", Errors());
+	}
 }

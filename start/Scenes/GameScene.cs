@@ -33,6 +33,7 @@ namespace Start
 			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
 			LobbyScreens.BuildGame(cameraObject);
 			MiniGameParts.Build(cameraObject);
+			DoubleUpPrefab.Build(cameraObject, prefabs);
 			TournamentPrefabs.Game(cameraObject);
 			BuildJackpotAndWins(cameraObject, prefabs);
 		}
@@ -210,6 +211,7 @@ namespace Start
 			ServiceUI.Build(windows, cameraObject);
 			BonusPrefabs.Game(windows);
 			FeaturePrefabs.Game(windows);
+			SmallOffersPrefab.Game(cameraObject);
 		}
 
 		// The big-win ("DalneVex") count-up: its tiers (win multiples of the bet), bar, words and coin count; it closes

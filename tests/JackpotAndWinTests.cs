@@ -177,7 +177,7 @@ public class JackpotAndWinTests : PlayerTests
 		session.Wait(3f);
 		EnterMachine(session, "ReelsOne");
 		// One line at the lowest bet: a spin that wins less than its price leaves the credits at the low-credit mark.
-		Assert.True(session.Tap("Lines"));
+		OneLineAtTheLowestBet(session);
 		for (int spin = 0; spin < 3 && session.Label("ConsolationAwardPopup/Credits") == null; spin++)
 		{
 			Assert.True(session.Tap("SpinButton"));
@@ -202,14 +202,7 @@ public class JackpotAndWinTests : PlayerTests
 		EnterMachine(session, "ReelsOne");
 		Assert.Null(session.Label("LowCreditsSlideDown/Message"));
 		// One line at the lowest bet: the first spin that leaves the credits at the low mark slides the store offer down.
-		for (int tap = 0; tap < 30 && session.Label("Lines/LinesLabel") != "1"; tap++)
-		{
-			session.Tap("Lines");
-		}
-		for (int tap = 0; tap < 20 && Number(session.Label("TotalBetLabel")) > 1; tap++)
-		{
-			session.Tap("BetMinus");
-		}
+		OneLineAtTheLowestBet(session);
 		for (int spin = 0; spin < 3 && session.Label("LowCreditsSlideDown/Message") == null; spin++)
 		{
 			SpinAndWait(session);
@@ -251,5 +244,41 @@ public class JackpotAndWinTests : PlayerTests
 		session.Wait(3f);
 		Assert.Equal(Shown(Economy.periodicCreditBonus + 40 * LevelManager.Instance.levels.Length + 5), session.Label("LoginBonusPopup/Amount"));
 		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AnXpSymbolFliesToTheExperienceBarAndAddsNoRubyExperienceInThisEconomy()
+	{
+		// Age2's reels hold "xp" symbols. This game's economy has no ruby bonus (Economy.rubySymbolsPerSpinPercent is 0),
+		// so the spin adds its bet's experience alone.
+		Session session = ReturningPlayer(70, 1000000, 0);
+		EnterMachine(session, "Age2");
+		SlotMachine machine = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine;
+		decimal experience = 0;
+		for (int spin = 0; spin < 20 && machine.numRubySymbols == 0; spin++)
+		{
+			experience = App.Player.experience;
+			SpinAndWait(session);
+		}
+		Assert.True(machine.numRubySymbols > 0);
+		Assert.Equal(Number(session.Label("TotalBetLabel")), App.Player.experience - experience);
+		// It flies from its place on the reels to the bar.
+		GameObject flying = GameObject.Find("FlyingExpSymbol(Clone)");
+		session.Wait(3f);
+		Assert.Equal(GameObject.Find("GameControlUI/XPBar").transform.position, flying.transform.position);
+		Assert.Equal("", Errors());
+	}
+
+	// The bet of an earlier test in the same run may be kept (SlotsEngine outlives a start).
+	static void OneLineAtTheLowestBet(Session session)
+	{
+		for (int tap = 0; tap < 30 && session.Label("Lines/LinesLabel") != "1"; tap++)
+		{
+			session.Tap("Lines");
+		}
+		for (int tap = 0; tap < 20 && Number(session.Label("TotalBetLabel")) > 1; tap++)
+		{
+			session.Tap("BetMinus");
+		}
 	}
 }

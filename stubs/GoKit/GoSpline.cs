@@ -1,4 +1,6 @@
-// Stand-in for GoKit's GoSpline: a path through its nodes, followed along straight segments by distance.
+// Stand-in for GoKit's GoSpline: a path through its nodes, followed along straight segments by distance. A curved
+// spline of four or more nodes takes its first and last as control points (as FlyToTarget.SetFlyPath builds them): the
+// path runs from the second node to the last but one.
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -10,6 +12,11 @@ public class GoSpline
 	public GoSpline(IList<Vector3> nodes, bool useStraightLines = false)
 	{
 		this.nodes = new List<Vector3>(nodes);
+		if (!useStraightLines && this.nodes.Count >= 4)
+		{
+			this.nodes.RemoveAt(this.nodes.Count - 1);
+			this.nodes.RemoveAt(0);
+		}
 	}
 
 	public void closePath()

@@ -177,7 +177,7 @@ public class JackpotAndWinTests : PlayerTests
 		session.Wait(3f);
 		EnterMachine(session, "ReelsOne");
 		// One line at the lowest bet: a spin that wins less than its price leaves the credits at the low-credit mark.
-		Assert.True(session.Tap("Lines"));
+		OneLineAtTheLowestBet(session);
 		for (int spin = 0; spin < 3 && session.Label("ConsolationAwardPopup/Credits") == null; spin++)
 		{
 			Assert.True(session.Tap("SpinButton"));
@@ -192,5 +192,93 @@ public class JackpotAndWinTests : PlayerTests
 		// Granted once: the award is spent.
 		Assert.Equal(0f, PlayerPrefs.GetFloat("locred_award"));
 		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void APlayerWhoSeesAdsLowOnCreditsGetsTheSlideDownThenTheOutOfCreditsFlowEndingInTheStore()
+	{
+		// A level-8 player who never bought (ads are shown) with a few credits.
+		Session session = ReturningPlayer(8, 4, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.Null(session.Label("LowCreditsSlideDown/Message"));
+		// One line at the lowest bet: the first spin that leaves the credits at the low mark slides the store offer down.
+		OneLineAtTheLowestBet(session);
+		for (int spin = 0; spin < 3 && session.Label("LowCreditsSlideDown/Message") == null; spin++)
+		{
+			SpinAndWait(session);
+			// A big win offers the multiplier wheel.
+			session.Tap("MultiplierWheelWindow/Close");
+		}
+		Assert.Equal("Low on credits", session.Label("LowCreditsSlideDown/Message"));
+
+		Assert.Equal("", Errors());
+
+		// Without the credits for a spin the flow starts: the network bonus prompt, not the message.
+		session = ReturningPlayer(8, 0, 0);
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("SpinButton"));
+		session.Wait(1f);
+		Assert.NotNull(session.Label("NetworkBonusPrompt/Message"));
+		Assert.Null(session.Label("OutOfCreditsMessage/Message"));
+		// Closing it the flow tries an ad (none is ever available) and ends in the credits store.
+		Assert.True(session.Tap("NetworkBonusPrompt/Close"));
+		session.Wait(0.5f);
+		Assert.True(StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void ThePeriodicBonusIsThePeriodicCreditsWithTheMachineLevelsBonusOnce()
+	{
+		// A returning player whose ReelsOne reached level 2, with the periodic bonus due and the wheel spun: the periodic
+		// credits, 40 for each machine's level 1 and 5 for ReelsOne's level 2 (the periodic credits were added twice).
+		string data = StartTests.NewDataFolder();
+		Session.Boot(data, 3);
+		PlayerPrefs.SetInt("player_level", 5);
+		PlayerPrefs.SetString("player_machine_scores", "{\"ReelsOne\":{\"level\":2,\"xp\":0}}");
+		PlayerPrefs.SetString("player_last_daily_credits", DateTime.UtcNow.AddHours(-5).ToString());
+		PlayerPrefs.SetString("player_last_wheel_spin", DateTime.UtcNow.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("wheel_free_spin", 0);
+		PlayerPrefs.Save();
+		Session session = Session.Boot(data, 3);
+		session.Wait(3f);
+		Assert.Equal(Shown(Economy.periodicCreditBonus + 40 * LevelManager.Instance.levels.Length + 5), session.Label("LoginBonusPopup/Amount"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AnXpSymbolFliesToTheExperienceBarAndAddsNoRubyExperienceInThisEconomy()
+	{
+		// Age2's reels hold "xp" symbols. This game's economy has no ruby bonus (Economy.rubySymbolsPerSpinPercent is 0),
+		// so the spin adds its bet's experience alone.
+		Session session = ReturningPlayer(70, 1000000, 0);
+		EnterMachine(session, "Age2");
+		SlotMachine machine = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine;
+		decimal experience = 0;
+		for (int spin = 0; spin < 20 && machine.numRubySymbols == 0; spin++)
+		{
+			experience = App.Player.experience;
+			SpinAndWait(session);
+		}
+		Assert.True(machine.numRubySymbols > 0);
+		Assert.Equal(Number(session.Label("TotalBetLabel")), App.Player.experience - experience);
+		// It flies from its place on the reels to the bar.
+		GameObject flying = GameObject.Find("FlyingExpSymbol(Clone)");
+		session.Wait(3f);
+		Assert.Equal(GameObject.Find("GameControlUI/XPBar").transform.position, flying.transform.position);
+		Assert.Equal("", Errors());
+	}
+
+	// The bet of an earlier test in the same run may be kept (SlotsEngine outlives a start).
+	static void OneLineAtTheLowestBet(Session session)
+	{
+		for (int tap = 0; tap < 30 && session.Label("Lines/LinesLabel") != "1"; tap++)
+		{
+			session.Tap("Lines");
+		}
+		for (int tap = 0; tap < 20 && Number(session.Label("TotalBetLabel")) > 1; tap++)
+		{
+			session.Tap("BetMinus");
+		}
 	}
 }

@@ -17,13 +17,14 @@ namespace Start
 		}
 
 		// The persistent popups: the bet prompt that GameLevelLoadLogic opens on entering a machine (from level 6), found
-		// through the Monolith's ConnectionlessPopupManager while the menu is still loaded.
+		// through the Monolith's ConnectionlessPopupManager while the menu is still loaded, and the club points' banner.
 		static Object Monolith()
 		{
 			GameObject go = new GameObject("Monolith");
 			go.AddComponent<ConnectionlessPopupManager>();
 			go.AddComponent<BYOCTournamentManager>();
 			FeaturePrefabs.Locker(go);
+			ClubsScene.ScoreNotification(go);
 			GameObject betPrompt = new GameObject("BetPrompt");
 			betPrompt.transform.parent = go.transform;
 			Inspector.Serialized(betPrompt.AddComponent<BetPrompt>());

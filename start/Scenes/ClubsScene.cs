@@ -35,6 +35,18 @@ namespace Start
 			Inspector.Set(button, "NoClubsAvailableStuff", Inactive(go, "NoClubs"));
 		}
 
+		// The banner of the club points just earned (ClubScoreNotificationManager), which ClubManager.contribute queues
+		// in any scene (the Monolith holds it): what earned them and how many. It closes itself after a few seconds.
+		public static void ScoreNotification(GameObject monolith)
+		{
+			GameObject go = Window(monolith, "ClubScoreNotification");
+			go.GetComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Banner;
+			ClubScoreNotificationManager notification = go.AddComponent<ClubScoreNotificationManager>();
+			Inspector.Set(notification, "clubGainContext", Label(go, "Context"));
+			Inspector.Set(notification, "clubPointsAmount", Label(go, "Points"));
+			go.AddComponent<DisableSelfTimer>().time = 3f;
+		}
+
 		public static void Build()
 		{
 			GameObject prefabs = new GameObject("Prefabs");

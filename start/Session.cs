@@ -16,6 +16,8 @@ namespace Start
 		{
 			Host.Reset(dataPath, seed);
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
+			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");
 			Scenes.Register();
 			ApplicationConfigPrefab.Register(GameServer.Server.Start());
 			Application.LoadLevel(FirstScene);

@@ -300,6 +300,21 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void ADownloadOnlyMachineOpensWithTheBundleTheLobbyDownloads()
+	{
+		// Bundles stay loaded for the process (a static list): forget them, so that this start's lobby downloads Adam & Eve's.
+		((System.Collections.IDictionary)typeof(LoadRemoteAsset).GetField("loadedMachines", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+		// Level 52 opens Adam & Eve, which is download-only; its button shows "Downloading" until the download is in.
+		Session session = ReturningPlayer(52, 1000, 0);
+		Assert.True(LevelManager.getLevelDefinition("AdamEve").downloadOnly);
+		Assert.False(Shown("MachineDisplayRoot_AdamEve/Downloading"));
+		// Its symbols atlas comes from the bundle (without it the game logs "Could not load atlas AdamEve_symbols").
+		EnterMachine(session, "AdamEve");
+		SpinAndWait(session);
+		Assert.Equal("", Errors());
+	}
+
 	// What the game logs while this runs (and keeps it in the test's log).
 	static string Logged(System.Action act)
 	{

@@ -1,6 +1,6 @@
 // The LevelManager prefab that LevelManager.Instance loads from Resources "game/<gamePathName>/LevelManager_<gamePathName>":
 // one LevelDefinition per machine class; and each level's blank symbols atlas, which LevelAtlasLoader loads from
-// Resources "atlas/<game>/<level>_symbols".
+// Resources "atlas/<game>/<level>_symbols" (the download-only machine's from its bundle).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,6 +22,8 @@ namespace Start
 				string atlas = type + "_symbols";
 				Host.RegisterPrefab("atlas/" + ApplicationConfigPrefab.Game + "/" + atlas, () => BlankAtlas(atlas).gameObject);
 			}
+			// The download-only machine's atlas, in its bundle (start/cdn/Slots/v2/AdamEve.unity3d).
+			Host.RegisterPrefab("AdamEve.unity3d/AdamEve_symbols", () => BlankAtlas("AdamEve_symbols").gameObject);
 		}
 
 		// Machines 1-4 open at level 1; each later one opens two levels after the one before (2, 4, 6 ...).
@@ -54,6 +56,8 @@ namespace Start
 				level.gameLogo = new Texture2D(2, 2);
 				level.soundSet = ServiceUI.SoundSet(level.levelName);
 				level.miniGame = MiniGame(type);
+				// Adam & Eve, LoadRemoteAsset's default bundle, is download-only: it opens once the lobby has downloaded it.
+				level.downloadOnly = type == SlotMachine.MachineType.AdamEve;
 				levels.Add(level);
 			}
 			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days

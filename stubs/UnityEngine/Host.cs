@@ -21,6 +21,10 @@ namespace EngineHost
 			}
 		}
 
+		// Web hosts the game names, each pointed at a folder on this machine: WWW reads a URL on such a host from the file
+		// at the URL's path under that folder.
+		public static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>();
+
 		public static void Reset(string dataPath, int seed)
 		{
 			Engine.Reset();

@@ -1,7 +1,9 @@
 // Stand-in for Unity's UnityEngine.WWW: a real HTTP GET, or POST of bytes with headers, through System.Net.Http, to this machine only
-// (the game server setting points at 127.0.0.1; any other host answers as unreachable); a coroutine waits on it until it is done.
+// (the game server setting points at 127.0.0.1), or a file read from the folder a host is pointed at (EngineHost.Host.Hosts); any
+// other host answers as unreachable. A coroutine waits on it until it is done.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -31,6 +33,15 @@ namespace UnityEngine
 		async Task<byte[]> Fetch(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			Uri uri;
+			string folder;
+			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && EngineHost.Host.Hosts.TryGetValue(uri.Host, out folder))
+			{
+				string file = Path.Combine(folder, uri.AbsolutePath.TrimStart('/'));
+				if (File.Exists(file))
+					return File.ReadAllBytes(file);
+				failure = "404 Not Found";
+				return new byte[0];
+			}
 			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.IsLoopback)
 			{
 				failure = "Cannot resolve destination host: " + url;
@@ -107,7 +118,7 @@ namespace UnityEngine
 
 		public AssetBundle assetBundle
 		{
-			get { return error == null ? new AssetBundle() : null; }
+			get { return error == null ? new AssetBundle { name = Path.GetFileName(new Uri(address).AbsolutePath), data = bytes } : null; }
 		}
 
 		public void Dispose()

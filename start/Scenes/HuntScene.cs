@@ -12,9 +12,7 @@ namespace Start
 
 		public static void Build()
 		{
-			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = Child(root, "HuntManager");
-			HuntManager manager = managerObject.AddComponent<HuntManager>();
+			GameObject root = MiniGameScene.Root(out HuntManager manager, out HuntGameUI ui, out GameObject windows);
 			GameObject field = Child(root, "Field");
 			manager.huntButtons = new HuntButton[9];
 			for (int i = 0; i < manager.huntButtons.Length; i++)
@@ -22,10 +20,6 @@ namespace Start
 				manager.huntButtons[i] = Place(field, "Place" + (i + 1));
 			}
 
-			GameObject uiObject = Child(root, "HuntGameUI");
-			HuntGameUI ui = uiObject.AddComponent<HuntGameUI>();
-			GameObject windows = Child(root, "Windows");
-			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
 			MiniGameScene.CollectButton(win, root);
@@ -34,21 +28,21 @@ namespace Start
 			UILabel dalneVex = Label(win, "DalneVexLabel");
 			dalneVex.gameObject.SetActive(false);
 			Inspector.Set(ui, "dalneVexLabel", dalneVex);
-			UILabel progress = Label(uiObject, "Progress");
+			UILabel progress = Label(ui.gameObject, "Progress");
 			progress.gameObject.SetActive(false);
 			Inspector.Set(ui, "progressLabel", progress);
-			GameObject sorry = Child(uiObject, "SorryScreen");
+			GameObject sorry = Child(ui.gameObject, "SorryScreen");
 			MiniGameScene.CollectButton(sorry, root);
 			sorry.SetActive(false);
 			Inspector.Set(ui, "sorryScreen", sorry);
-			ui.instructionsScreen = Child(uiObject, "Instructions");
-			ui.badScreen = Child(uiObject, "BadScreen");
+			ui.instructionsScreen = Child(ui.gameObject, "Instructions");
+			ui.badScreen = Child(ui.gameObject, "BadScreen");
 			Inspector.Set(ui, "badLabel", Label(ui.badScreen, "BadLabel"));
 			ui.cameraShaker = Child(root, "Camera").AddComponent<shake>();
-			TweenAlpha pain = Child(uiObject, "Pain").AddComponent<TweenAlpha>();
+			TweenAlpha pain = Child(ui.gameObject, "Pain").AddComponent<TweenAlpha>();
 			pain.enabled = false;
 			ui.painAlphas = new TweenAlpha[] { pain };
-			MiniGameScene.FadeIn(root, managerObject);
+			MiniGameScene.FadeIn(root, manager.gameObject);
 		}
 
 		static HuntButton Place(GameObject field, string name)

@@ -27,6 +27,18 @@ namespace Start
 			return root;
 		}
 
+		// The root with the game's manager and UI (children named after their types) and the Windows of the scene's
+		// WindowsManager.
+		public static GameObject Root<TManager, TUI>(out TManager manager, out TUI ui, out GameObject windows) where TManager : Component where TUI : Component
+		{
+			GameObject root = Root();
+			manager = Child(root, typeof(TManager).Name).AddComponent<TManager>();
+			ui = Child(root, typeof(TUI).Name).AddComponent<TUI>();
+			windows = Child(root, "Windows");
+			windows.AddComponent<WindowsManager>();
+			return root;
+		}
+
 		// Once the root has faded in, the manager suspends the main game.
 		public static void FadeIn(GameObject root, GameObject manager)
 		{

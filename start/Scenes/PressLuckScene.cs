@@ -13,9 +13,7 @@ namespace Start
 
 		public static void Build()
 		{
-			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = Child(root, "PressLuckManager");
-			PressLuckManager manager = managerObject.AddComponent<PressLuckManager>();
+			GameObject root = MiniGameScene.Root(out PressLuckManager manager, out PressLuckGameUI ui, out GameObject windows);
 			manager.beepSound = new AudioClip();
 			manager.winSound = new AudioClip();
 			manager.BGLoop = new AudioClip();
@@ -27,17 +25,13 @@ namespace Start
 				manager.pressLuckBoxes[i] = Box(board, "Box" + (i + 1));
 			}
 
-			GameObject uiObject = Child(root, "PressLuckGameUI");
-			PressLuckGameUI ui = uiObject.AddComponent<PressLuckGameUI>();
-			GameObject windows = Child(root, "Windows");
-			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
-			MiniGameScene.Send(win.transform.Find("Close").gameObject, managerObject, "handleNormalTurnCollect");
+			MiniGameScene.Send(win.transform.Find("Close").gameObject, manager.gameObject, "handleNormalTurnCollect");
 			Inspector.Set(ui, "WinWindow", win);
 			Inspector.Set(ui, "winReward", reward);
 			GameObject dalneVex = MiniGameScene.Window(windows, "DalneVexWindow", out reward);
-			MiniGameScene.Send(dalneVex.transform.Find("Close").gameObject, managerObject, "handleDalneVexCollect");
+			MiniGameScene.Send(dalneVex.transform.Find("Close").gameObject, manager.gameObject, "handleDalneVexCollect");
 			Inspector.Set(ui, "DalneVexWindow", dalneVex);
 			Inspector.Set(ui, "dalneVexReward", reward);
 			Inspector.Set(ui, "dalneVexLabel", Label(dalneVex, "DalneVexLabel"));
@@ -46,17 +40,17 @@ namespace Start
 			Inspector.Set(ui, "FinalWinWindow", final);
 			Inspector.Set(ui, "finalReward", reward);
 
-			Inspector.Set(ui, "itemProgressLabel", Label(uiObject, "ItemsFound"));
-			ui.instructionsScreen = Child(uiObject, "Instructions");
-			GameObject stop = Button(uiObject, "StopButton");
-			MiniGameScene.Send(stop, managerObject, "StopButtonPressed");
+			Inspector.Set(ui, "itemProgressLabel", Label(ui.gameObject, "ItemsFound"));
+			ui.instructionsScreen = Child(ui.gameObject, "Instructions");
+			GameObject stop = Button(ui.gameObject, "StopButton");
+			MiniGameScene.Send(stop, manager.gameObject, "StopButtonPressed");
 			stop.SetActive(false);
 			Inspector.Set(ui, "stopButton", stop);
 			UILabel[] turnLabels = new UILabel[PressLuckManager.numTurns];
 			GameObject[] hiddenGems = new GameObject[PressLuckManager.numTurns];
 			for (int turn = 0; turn < turnLabels.Length; turn++)
 			{
-				GameObject turnObject = Child(uiObject, "Turn" + (turn + 1));
+				GameObject turnObject = Child(ui.gameObject, "Turn" + (turn + 1));
 				turnLabels[turn] = Label(turnObject, "WinLabel");
 				turnLabels[turn].gameObject.AddComponent<CountUpFormatLabel>().enabled = false;
 				hiddenGems[turn] = Child(turnObject, "HiddenGem");
@@ -64,15 +58,15 @@ namespace Start
 			}
 			Inspector.Set(ui, "turnLabels", turnLabels);
 			Inspector.Set(ui, "hiddenGemTurn", hiddenGems);
-			UILabel turnsRemaining = Label(uiObject, "TurnsRemaining");
+			UILabel turnsRemaining = Label(ui.gameObject, "TurnsRemaining");
 			turnsRemaining.gameObject.SetActive(false);
 			Inspector.Set(ui, "turnsRemainingLabel", turnsRemaining);
-			GameObject hiddenCollect = Button(uiObject, "HiddenItemCollect");
-			MiniGameScene.Send(hiddenCollect, managerObject, "handleHiddenItemCollect");
-			MiniGameScene.Send(hiddenCollect, uiObject, "collectHidden");
+			GameObject hiddenCollect = Button(ui.gameObject, "HiddenItemCollect");
+			MiniGameScene.Send(hiddenCollect, manager.gameObject, "handleHiddenItemCollect");
+			MiniGameScene.Send(hiddenCollect, ui.gameObject, "collectHidden");
 			hiddenCollect.SetActive(false);
 			Inspector.Set(ui, "hiddenItemCollectButton", hiddenCollect);
-			MiniGameScene.FadeIn(root, managerObject);
+			MiniGameScene.FadeIn(root, manager.gameObject);
 		}
 
 		static PressLuckBox Box(GameObject board, string name)

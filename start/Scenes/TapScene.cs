@@ -12,38 +12,32 @@ namespace Start
 
 		public static void Build()
 		{
-			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = Child(root, "TapManager");
-			TapManager manager = managerObject.AddComponent<TapManager>();
+			GameObject root = MiniGameScene.Root(out TapManager manager, out TapGameUI ui, out GameObject windows);
 			manager.tapSound = new AudioClip();
 			manager.collectSound = new AudioClip();
 
-			GameObject uiObject = Child(root, "TapGameUI");
-			TapGameUI ui = uiObject.AddComponent<TapGameUI>();
 			Inspector.Set(ui, "tapManager", manager);
-			GameObject windows = Child(root, "Windows");
-			windows.AddComponent<WindowsManager>();
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
 			MiniGameScene.CollectButton(win, root);
 			Inspector.Set(ui, "WinWindow", win);
 			Inspector.Set(ui, "winReward", reward);
-			GameObject sorry = Child(uiObject, "SorryScreen");
+			GameObject sorry = Child(ui.gameObject, "SorryScreen");
 			MiniGameScene.CollectButton(sorry, root);
 			sorry.SetActive(false);
 			Inspector.Set(ui, "sorryScreen", sorry);
-			ui.instructionsScreen = Child(uiObject, "Instructions");
+			ui.instructionsScreen = Child(ui.gameObject, "Instructions");
 
-			GameObject tapScreen = Child(uiObject, "TapScreen");
+			GameObject tapScreen = Child(ui.gameObject, "TapScreen");
 			Inspector.Set(ui, "tapScreen", tapScreen);
 			GameObject tap = Button(tapScreen, "TapHere");
 			tap.AddComponent<UISprite>().spriteName = "button1";
-			MiniGameScene.Send(tap, managerObject, "tapButtonClicked");
-			MiniGameScene.Send(tap, managerObject, "tapButtonPressed");
+			MiniGameScene.Send(tap, manager.gameObject, "tapButtonClicked");
+			MiniGameScene.Send(tap, manager.gameObject, "tapButtonPressed");
 			tap.GetComponents<UIButtonMessage>()[1].trigger = UIButtonMessage.Trigger.OnPress;
-			MiniGameScene.Send(tap, managerObject, "tapButtonReleased");
+			MiniGameScene.Send(tap, manager.gameObject, "tapButtonReleased");
 			tap.GetComponents<UIButtonMessage>()[2].trigger = UIButtonMessage.Trigger.OnRelease;
-			MiniGameScene.Send(tap, uiObject, "TapEffectActivate");
+			MiniGameScene.Send(tap, ui.gameObject, "TapEffectActivate");
 			Inspector.Set(ui, "tapButton", tap);
 			UILabel taps = Label(tapScreen, "Taps");
 			taps.gameObject.SetActive(false);
@@ -59,22 +53,22 @@ namespace Start
 			}
 			Inspector.Set(ui, "tapTexts", texts);
 			Inspector.Set(ui, "tapTrailPath", new GameObject[0]);
-			Inspector.Set(ui, "tapInstruction", Hidden(uiObject, "TapInstruction"));
-			Inspector.Set(ui, "darkBG", Child(uiObject, "DarkBG"));
-			UILabel countdown = Label(uiObject, "Countdown");
+			Inspector.Set(ui, "tapInstruction", Hidden(ui.gameObject, "TapInstruction"));
+			Inspector.Set(ui, "darkBG", Child(ui.gameObject, "DarkBG"));
+			UILabel countdown = Label(ui.gameObject, "Countdown");
 			countdown.gameObject.AddComponent<TweenScale>().enabled = false;
 			countdown.gameObject.AddComponent<TweenAlpha>().enabled = false;
 			countdown.gameObject.SetActive(false);
 			Inspector.Set(ui, "countdownToStartLabel", countdown);
-			Inspector.Set(ui, "goLabel", Hidden(uiObject, "Go"));
-			GameObject timer = Hidden(uiObject, "Timer");
+			Inspector.Set(ui, "goLabel", Hidden(ui.gameObject, "Go"));
+			GameObject timer = Hidden(ui.gameObject, "Timer");
 			Inspector.Set(ui, "gameCountdownTimer", timer);
 			Inspector.Set(ui, "gameCountdownTime", Label(timer, "TimeLeft"));
-			UILabel timeUp = Label(uiObject, "TimeUp");
+			UILabel timeUp = Label(ui.gameObject, "TimeUp");
 			timeUp.gameObject.SetActive(false);
 			Inspector.Set(ui, "timeUpLabel", timeUp);
 
-			GameObject multipliers = Hidden(uiObject, "MultiplierWindow");
+			GameObject multipliers = Hidden(ui.gameObject, "MultiplierWindow");
 			Inspector.Set(ui, "multiplierWindow", multipliers);
 			ui.multiplierLabel = Label(multipliers, "MultiplierLabel");
 			UILabel score = Label(multipliers, "Score");
@@ -92,7 +86,7 @@ namespace Start
 				Inspector.Set(cards[i], "HighlightedBackImg", Hidden(card, "Highlighted"));
 			}
 			Inspector.Set(manager, "multiplierButtons", cards);
-			MiniGameScene.FadeIn(root, managerObject);
+			MiniGameScene.FadeIn(root, manager.gameObject);
 		}
 
 		static GameObject Hidden(GameObject parent, string name)

@@ -13,20 +13,18 @@ namespace Start
 
 		public static void Build()
 		{
-			GameObject root = MiniGameScene.Root();
-			GameObject managerObject = Child(root, "WheelManager");
-			WheelManager manager = managerObject.AddComponent<WheelManager>();
+			GameObject root = MiniGameScene.Root(out WheelManager manager, out WheelGameUI ui, out GameObject windows);
 			manager.spinSound = new AudioClip();
 			manager.winSound = new AudioClip();
 			manager.collectSound = new AudioClip();
-			manager.miniGameLoadAtlas = managerObject.AddComponent<MiniGameLoadAtlas>();
+			manager.miniGameLoadAtlas = manager.gameObject.AddComponent<MiniGameLoadAtlas>();
 			manager.miniGameLoadAtlas.miniGame = LevelManager.MiniGame.Wheel;
 
 			GameObject wheelObject = Child(root, "Wheel");
 			manager.gameWheel = wheelObject.AddComponent<GameWheel>();
 			SpecialTweenRotation rotate = wheelObject.AddComponent<SpecialTweenRotation>();
 			rotate.duration = 3f;
-			rotate.eventReceiver = managerObject;
+			rotate.eventReceiver = manager.gameObject;
 			rotate.callWhenFinished = "SpinComplete";
 			rotate.enabled = false;
 			Inspector.Set(manager.gameWheel, "rotateTween", rotate);
@@ -35,13 +33,9 @@ namespace Start
 			{
 				manager.wheelWedges[i] = Wedge(wheelObject, "Wedge" + i.ToString("00"));
 			}
-			MiniGameScene.Send(Button(root, "SpinWheel"), managerObject, "SpinClicked");
+			MiniGameScene.Send(Button(root, "SpinWheel"), manager.gameObject, "SpinClicked");
 
-			GameObject uiObject = Child(root, "WheelGameUI");
-			WheelGameUI ui = uiObject.AddComponent<WheelGameUI>();
-			ui.instructionsScreen = Child(uiObject, "Instructions");
-			GameObject windows = Child(root, "Windows");
-			windows.AddComponent<WindowsManager>();
+			ui.instructionsScreen = Child(ui.gameObject, "Instructions");
 			RewardsWindow reward;
 			GameObject win = MiniGameScene.Window(windows, "WinWindow", out reward);
 			MiniGameScene.CollectButton(win, root);
@@ -51,7 +45,7 @@ namespace Start
 			GameObject progress = MiniGameScene.Window(windows, "MegaProgress", out reward);
 			Inspector.Set(ui, "MegaProgress", progress);
 			Inspector.Set(ui, "MegaProgressLabel", Label(progress, "ProgressLabel"));
-			MiniGameScene.FadeIn(root, managerObject);
+			MiniGameScene.FadeIn(root, manager.gameObject);
 		}
 
 		static WheelWedge Wedge(GameObject wheel, string name)

@@ -96,6 +96,7 @@ namespace Start
 			wheel.amountLabel = Label(window, "Amount");
 			wheel.resultLabel = Label(window, "Result");
 			wheel.buyButton = Button(window, "Buy");
+			wheel.storePackageID = "multiplier_wheel";
 			Message(wheel.buyButton, window, "OnBuyPressed");
 			Message(Button(window, "Close"), window, "OnClosePressed");
 			QueensFavor(windows);

@@ -1,8 +1,7 @@
 // The machines' own feature displays in the game scene. Each stands inactive under a holder whose ShowBasedOnReelSet
 // shows it only on its machine (and drops it on the others): the Werewolf hot streak, Golden Dragon's orbs and prize
 // message, Flaming Phoenix's multiplier ball and orbs, Wealth God's multiplier bar, the Mystery Stacks spinners and
-// Atlantis City's flying star. The multiplier wheel offered after a big win, and the reel column backgrounds, serve
-// every machine. Art is blank.
+// Atlantis City's flying star. The reel column backgrounds serve every machine. Art is blank.
 using UnityEngine;
 using static Start.Parts;
 
@@ -10,7 +9,7 @@ namespace Start
 {
 	public static class MachineFeaturePrefabs
 	{
-		public static void Build(GameObject cameraObject, GameObject windows)
+		public static void Build(GameObject cameraObject)
 		{
 			GameObject features = Child(cameraObject, "MachineFeatures");
 			HotStreak(features);
@@ -23,9 +22,6 @@ namespace Start
 			GameObject columns = Child(features, "ReelColumnsBG");
 			columns.AddComponent<UIGrid>();
 			columns.AddComponent<ReelColumnsBG>();
-
-			Child(features, "MultiplierWheelManager").AddComponent<MultiplierWheelManager>();
-			MultiplierWheel(windows);
 		}
 
 		// Shows its one child only on this machine: NGUI activates the children of a holder whose children are all inactive.
@@ -151,32 +147,6 @@ namespace Start
 			star.dynamicStarUI = Child(go, "FlyingStar");
 			star.burst = Particles(go, "Burst");
 			star.nodes = new Transform[] { Child(go, "From").transform, Child(go, "Via").transform, Child(go, "To").transform };
-		}
-
-		// The wheel that may multiply a big win; a spin is bought (the billing stand-in answers unpaid).
-		static void MultiplierWheel(GameObject windows)
-		{
-			GameObject go = Child(windows, "MultiplierWheelWindow");
-			go.AddComponent<QueuedWindow>().DarkenBackgroundType = WindowDarkenType.Full;
-			go.SetActive(false);
-			MultiplierWheelWindow window = go.AddComponent<MultiplierWheelWindow>();
-			window.featureNameLabel = Label(go, "FeatureName");
-			window.featureWinLabel = Label(go, "FeatureWin");
-			window.amountLabel = Label(go, "Amount");
-			window.resultLabel = Label(go, "Result");
-			window.buyButton = Button(go, "Buy", window, "OnBuyPressed");
-			window.storePackageID = "multiplier_wheel";
-			Button(go, "Close", window, "OnClosePressed");
-		}
-
-		static GameObject Button(GameObject parent, string name, MonoBehaviour target, string function)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<BoxCollider>();
-			UIButtonMessage message = go.AddComponent<UIButtonMessage>();
-			message.target = target.gameObject;
-			message.functionName = function;
-			return go;
 		}
 
 		static ParticleSystem Particles(GameObject parent, string name)

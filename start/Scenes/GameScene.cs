@@ -30,7 +30,7 @@ namespace Start
 			Child(cameraObject, "PlayerScore").AddComponent<PlayerScore>();
 			BuildFreeSpinUI(cameraObject);
 			BuildWindows(cameraObject);
-			MachineFeaturePrefabs.Build(cameraObject, cameraObject.transform.Find("Windows").gameObject);
+			MachineFeaturePrefabs.Build(cameraObject);
 			LobbyScreens.BuildGame(cameraObject);
 			MiniGameParts.Build(cameraObject);
 			DoubleUpPrefab.Build(cameraObject, prefabs);

@@ -18,10 +18,7 @@ public class FreeSpinTests : PlayerTests
 		for (int spin = 0; spin < spins && session.Label("FreeSpinStartBar/SpinsLabel") == null; spin++)
 		{
 			Assert.True(session.Tap("SpinButton"));
-			for (float waited = 0f; waited < 30f && session.Label("FreeSpinStartBar/SpinsLabel") == null && session.Label("SpinButton/SpinLabel") != "spin!"; waited += 0.5f)
-			{
-				session.Wait(0.5f);
-			}
+			WaitUntil(session, () => session.Label("FreeSpinStartBar/SpinsLabel") != null || session.Label("SpinButton/SpinLabel") == "spin!", 30f, 0.5f);
 			session.Wait(3f);
 		}
 		SlotsEngine.Instance.debugForceFreespin = false;
@@ -43,10 +40,7 @@ public class FreeSpinTests : PlayerTests
 
 		Assert.True(session.Tap("SpinEmButton"));
 		Assert.Equal((gained - 1).ToString(), session.Label("FreeSpinStatusBar/SpinsRemaining"));
-		for (float waited = 0f; waited < 120f && session.Label("FreeSpinResults/TotalWon") == null; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => session.Label("FreeSpinResults/TotalWon") != null, 120f, 0.5f);
 		Assert.Equal(Shown(machine.totalFreespinPayout), session.Label("FreeSpinResults/TotalWon"));
 		Assert.True(App.Player.LifetimePlays >= plays + gained);
 		Assert.Equal(credits + machine.totalFreespinPayout, App.Player.credits);
@@ -81,10 +75,7 @@ public class FreeSpinTests : PlayerTests
 		decimal paid = stats.PaidSpins;
 
 		Assert.True(session.Tap("SpinButton"));
-		for (float waited = 0f; waited < 20f && SlotsEngine.Instance.machine.spinType != SlotMachine.SpinType.RESPIN; waited += 0.1f)
-		{
-			session.Wait(0.1f);
-		}
+		WaitUntil(session, () => SlotsEngine.Instance.machine.spinType == SlotMachine.SpinType.RESPIN, 20f, 0.1f);
 		Assert.Equal(SlotMachine.SpinType.RESPIN, SlotsEngine.Instance.machine.spinType);
 		decimal wonBeforeRespins = stats.TotalWon;
 		Assert.True(wonBeforeRespins > won);
@@ -241,10 +232,7 @@ public class FreeSpinTests : PlayerTests
 			if (pick == "Choice1")
 			{
 				Assert.True(session.Tap("SpinEmButton"));
-				for (float waited = 0f; waited < 5f && machine.spinType != SlotMachine.SpinType.FREESPIN; waited += 0.1f)
-				{
-					session.Wait(0.1f);
-				}
+				WaitUntil(session, () => machine.spinType == SlotMachine.SpinType.FREESPIN, 5f, 0.1f);
 				Assert.Equal(SlotMachine.SpinType.FREESPIN, machine.spinType);
 				Assert.Equal(2, machine.creditWinningsMult);
 			}
@@ -260,10 +248,7 @@ public class FreeSpinTests : PlayerTests
 		SpinUntilFreeSpins(session, 5);
 		AtlantisSlotMachine machine = (AtlantisSlotMachine)SlotsEngine.Instance.machine;
 		Assert.True(session.Tap("SpinEmButton"));
-		for (float waited = 0f; waited < 120f && session.Label("AtlantisCityResults/TotalBonusCount") == null; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => session.Label("AtlantisCityResults/TotalBonusCount") != null, 120f, 0.5f);
 		Assert.Equal(machine.totalFreespinBonusSymbols.ToString(), session.Label("AtlantisCityResults/TotalBonusCount"));
 		Assert.Equal(machine.totalFreespinPayout.ToString(), session.Label("AtlantisCityResults/TotalBonusValue"));
 		Assert.Null(session.Label("FreeSpinResults/TotalWon"));
@@ -322,10 +307,7 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal(-1, ExpandedReel());
 		Assert.True(session.Tap("SpinEmButton"));
 		int reel = -1;
-		for (float waited = 0f; waited < 120f && (reel = ExpandedReel()) < 0; waited += 0.1f)
-		{
-			session.Wait(0.1f);
-		}
+		WaitUntil(session, () => (reel = ExpandedReel()) >= 0, 120f, 0.1f);
 		Assert.Equal(SlotMachine.SpinType.FREESPIN, machine.spinType);
 		Assert.True(reel == 1 || reel == 3);
 		Assert.True(machine.reelsExpanding[reel]);

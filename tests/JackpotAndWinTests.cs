@@ -62,10 +62,7 @@ public class JackpotAndWinTests : PlayerTests
 		{
 			decimal credits = App.Player.credits - Number(session.Label("TotalBetLabel"));
 			Assert.True(session.Tap("SpinButton"));
-			for (float waited = 0f; waited < 10f && App.Player.credits == credits; waited += 0.25f)
-			{
-				session.Wait(0.25f);
-			}
+			WaitUntil(session, () => App.Player.credits != credits, 10f, 0.25f);
 			won = Math.Max(won, App.Player.credits - credits);
 			session.Wait(0.5f);
 		}
@@ -89,10 +86,7 @@ public class JackpotAndWinTests : PlayerTests
 			}
 		}
 		Assert.True(shown.Distinct().Count() > 1);
-		for (float waited = 0f; waited < 5f && Object.FindObjectsOfType<FlyingCoin>().Any(coin => coin.gameObject.activeInHierarchy); waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => !Object.FindObjectsOfType<FlyingCoin>().Any(coin => coin.gameObject.activeInHierarchy), 5f, 0.5f);
 		Assert.Equal(0, Object.FindObjectsOfType<FlyingCoin>().Count(coin => coin.gameObject.activeInHierarchy));
 
 		// The biggest win is kept for the machine, and each machine's thresholds once (the first run saved them twice).
@@ -123,10 +117,7 @@ public class JackpotAndWinTests : PlayerTests
 		decimal bet = Number(session.Label("TotalBetLabel"));
 		Assert.True(bet >= 20);
 		Assert.True(session.Tap("SpinButton"));
-		for (float waited = 0f; waited < 8f && session.Label("GameControlUI/MachineLevel/Level") != "2"; waited += 0.25f)
-		{
-			session.Wait(0.25f);
-		}
+		WaitUntil(session, () => session.Label("GameControlUI/MachineLevel/Level") == "2", 8f, 0.25f);
 		Assert.Equal("2", session.Label("GameControlUI/MachineLevel/Level"));
 		// The spin's experience once (its bet, at most a share of the 500): 490 + it - 500 towards level 2's 1,000.
 		session.Wait(2f);

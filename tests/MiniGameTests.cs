@@ -26,10 +26,7 @@ public class MiniGameTests : PlayerTests, IDisposable
 		SlotsEngine.Instance.debugForceMinigame = true;
 		Assert.True(session.Tap("SpinButton"));
 		SlotsEngine.Instance.debugForceMinigame = false;
-		for (float waited = 0f; waited < 20f && GameObject.Find("MiniGameRoot") == null; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => GameObject.Find("MiniGameRoot") != null, 20f, 0.5f);
 		Assert.NotNull(GameObject.Find("MiniGameRoot"));
 		session.Wait(1f);
 	}
@@ -242,18 +239,12 @@ public class MiniGameTests : PlayerTests, IDisposable
 		SlotsEngine.Instance.debugForceFreespin = true;
 		Assert.True(session.Tap("SpinButton"));
 		SlotsEngine.Instance.debugForceFreespin = false;
-		for (float waited = 0f; waited < 30f && session.Label("FreeSpinStartBar/SpinsLabel") == null; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => session.Label("FreeSpinStartBar/SpinsLabel") != null, 30f, 0.5f);
 		Assert.NotNull(session.Label("FreeSpinStartBar/SpinsLabel"));
 		session.Wait(3f);
 		decimal credits = App.Player.credits;
 		Assert.True(session.Tap("SpinEmButton"));
-		for (float waited = 0f; waited < 120f && session.Label("ChooseABonus/WinAmount") == null; waited += 0.5f)
-		{
-			session.Wait(0.5f);
-		}
+		WaitUntil(session, () => session.Label("ChooseABonus/WinAmount") != null, 120f, 0.5f);
 		session.Wait(1f);
 		FiveStarSlotMachine machine = (FiveStarSlotMachine)SlotsEngine.Instance.machine;
 		decimal won = machine.totalFreespinPayout;

@@ -84,6 +84,15 @@ public abstract class PlayerTests : IDisposable
 		Assert.Equal("spin!", session.Label("SpinButton/SpinLabel"));
 	}
 
+	// Runs the game in steps until the condition holds or the time is up.
+	protected static void WaitUntil(Session session, Func<bool> done, float seconds, float step)
+	{
+		for (float waited = 0f; waited < seconds && !done(); waited += step)
+		{
+			session.Wait(step);
+		}
+	}
+
 	// Everything the game logged so far.
 	protected string Logged()
 	{

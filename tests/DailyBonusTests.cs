@@ -135,16 +135,31 @@ public class DailyBonusTests : PlayerTests, IDisposable
 	}
 
 	[Fact]
-	public void NoMoreGamesBonusIsOfferedWhileNoGameOfTheNetworkIsInstalled()
+	public void NoMoreGamesBonusIsOfferedWhileNoGameOfTheNetworkIsInstalledAndTheOutOfCreditsPromptLeadsToIt()
 	{
-		// The last more-games bonus was two days ago, but none of the network's games is installed here.
-		Session session = Returning(5, "last_more_games", HoursAgo(48));
+		// A level-8 player who never bought, out of credits, whose last more-games bonus was two days ago; none of the
+		// network's games is installed here.
+		Session session = ReturningPlayer(8, 0, 0);
+		PlayerPrefs.SetString("last_more_games", HoursAgo(48));
+		PlayerPrefs.Save();
+		session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
 		Assert.Equal("0", session.Label("MoreGamesBonus/Bonus"));
 		Assert.Equal("0/" + pririto.plugins.InstalledAppsPlugin.GetNetworkGames().Count, MoreGamesBonusManager.GamesInstalledRatio);
 		Assert.False(MoreGamesBonusManager.CanCollect);
-		session.Wait(2f);
 		Assert.Null(session.Label("MoreGamesBonusWindow/Amount"));
-		Assert.Equal(1000, App.Player.credits);
+
+		// The out-of-credits flow opens the network bonus prompt; its more games button leaves the flow for the lobby.
+		EnterMachine(session, "ReelsOne");
+		Assert.True(session.Tap("SpinButton"));
+		session.Wait(1f);
+		Assert.True(session.Tap("NetworkBonusPrompt/MoreGames"));
+		session.Wait(2f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		Assert.False(StoreViewUI.GetInstance() != null && StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("0", session.Label("MoreGamesBonus/Bonus"));
+		Assert.Null(session.Label("MoreGamesBonusWindow/Amount"));
+		Assert.Equal(0, App.Player.credits);
 		Assert.Equal("", Errors());
 	}
 

@@ -156,6 +156,38 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
+	// The purchase as the handlers passed it on (TrackingHandler keeps it for the server's validation).
+	static PurchaseModel LastPurchase()
+	{
+		return (PurchaseModel)typeof(TrackingHandler).GetField("currentPurchase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(TrackingHandler.Instance);
+	}
+
+	[Fact]
+	public void APaidPackageDrawsAScratchCardByItsWeightsThatNothingPays()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		OpenStore(session);
+		Paid();
+		// The draw depends on the seed alone, not on what the lobby drew before.
+		Host.Seed(3);
+		Assert.True(session.Tap("Packages/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		// This seed draws the instant bonus upsell card (weight 5000 of 10000), worth the package's 20,000 credits; no
+		// code reads the card, so only the package and the first purchase's VIP credits are granted.
+		PurchaseModel purchase = LastPurchase();
+		Assert.Equal(ScratchCardType.INSTANT_BONUS_UPSELL, purchase.TypeOfScratchcard);
+		Assert.Equal(20000m, purchase.ScratchCardAmount);
+		Assert.Equal(60600, App.Player.credits);
+		// The next purchase is taken as the upsell's: no card, and the upsell's extra credits, which only
+		// PurchaseCurrentUpsell (called by nothing) sets, are 0.
+		Assert.True(session.Tap("PurchaseCompleteWindow/OK"));
+		Assert.True(session.Tap("Packages/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		Assert.Equal(ScratchCardType.NONE, LastPurchase().TypeOfScratchcard);
+		Assert.Equal(80600, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
 	[Fact]
 	public void APaidBundleGrantsItsCreditsKeysAndPowerups()
 	{

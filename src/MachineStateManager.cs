@@ -580,7 +580,6 @@ public class MachineStateManager : MonoSingleton<MachineStateManager>
 		MonoSingleton<MachineStateManager>.Instance.HandleUnlockedMachineClicked(levelName, machine);
 
 		CameraManager.Instance.EnableCamerasExcept(CameraManager.Instance.CurrentlyActiveCamera, 0.3f,CameraManager.Instance.CurrentlyActiveGameObject);
-		MonoSingleton<MachineStateManager>.Instance.LaunchLevel(levelName);
 	}
 
 	public void ClickAMachine(string levelName)

@@ -120,9 +120,11 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.Matches(@"^0:\d\d:\d\d$", session.Label("TournamentGamePanel(Clone)/Time"));
 		Assert.Equal("0", session.Label("TournamentLobby/ClaimAmount"));
 
-		// The second machine's launch button opens it, playing the tournament; the HUD offers the other machine.
-		GameObject launch = GameObject.Find("TournamentGamePanel(Clone)/Machines").transform.GetChild(1).gameObject;
-		Assert.True(EngineHost.Host.Tap(launch));
+		// The second machine's launch button opens it, playing the tournament (the first, tapped while it loads, does
+		// not); the HUD offers the other machine.
+		Transform machines = GameObject.Find("TournamentGamePanel(Clone)/Machines").transform;
+		Assert.True(EngineHost.Host.Tap(machines.GetChild(1).gameObject));
+		Assert.True(EngineHost.Host.Tap(machines.GetChild(0).gameObject));
 		session.Wait(2f);
 		Assert.Equal(GameScene.Name, Application.loadedLevelName);
 		Assert.Equal("Stacked", LevelManager.CurrentLevel.levelName);

@@ -1,9 +1,12 @@
-// The start: plays the part of Unity's player. Boots the engine stand-in, registers the scenes
-// built in code and reads typed commands: tap NAME-or-PATH, wait SECONDS, type TEXT (into the tapped text field),
+// The start: plays the part of Unity's player. Boots the engine stand-in (--data DIR, --seed N, --game NAME, and
+// --tournaments FILE, BYOC tournament definitions for the game server), registers the scenes built in code and reads
+// typed commands: tap NAME-or-PATH, wait SECONDS, type TEXT (into the tapped text field),
 // key KEYCODE, deeplink LINK (as the platform hands one to the game), show, quit.
 using System;
 using System.Globalization;
 using System.IO;
+using System.Net.Http;
+using System.Text;
 
 namespace Start
 {
@@ -26,6 +29,15 @@ namespace Start
 				else if (args[i] == "--game")
 				{
 					ApplicationConfigPrefab.Game = (GlobalGameNames.GameNames)Enum.Parse(typeof(GlobalGameNames.GameNames), args[i + 1]);
+				}
+				else if (args[i] == "--tournaments")
+				{
+					// As an operator does: the BYOC tournament definitions put on the game server before the game asks.
+					using (HttpClient client = new HttpClient())
+					{
+						StringContent body = new StringContent(File.ReadAllText(args[i + 1]), Encoding.UTF8, "application/json");
+						client.PutAsync(GameServer.Server.Start() + "/api/byoc_tournaments", body).Result.EnsureSuccessStatusCode();
+					}
 				}
 			}
 			Session session = Session.Boot(data, seed);

@@ -55,6 +55,23 @@ public class ClubTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	// A player the server does not know yet gets their server id (and so their club) from saving their progress.
+	[Fact]
+	public void SavingTheProgressGivesTheServerIdThatTheClubsNeed()
+	{
+		Session session = ReturningPlayer(12, 5000, 0);
+		Assert.Equal(" ", App.Player.id);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+		Assert.NotEqual(" ", App.Player.id);
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
+		Assert.Equal("", Errors());
+	}
+
 	[Fact]
 	public void TheClubsOpenFromLevelTwelve()
 	{
@@ -78,5 +95,44 @@ public class ClubTests : PlayerTests
 		Assert.Equal("Bea", App.Player.Properties.profile_name);
 		Assert.Equal("Bea", session.Label("Profile/Name"));
 		Assert.Equal("", Errors());
+	}
+
+	// The members' board runs by the leaderboards' periods (LeaderboardLogic): the daily one first, then the tabs'
+	// hourly and weekly ones, each counting down to its end (the next full hour, midnight, Sunday midnight UTC).
+	[Fact]
+	public void TheMembersBoardCountsDownToTheEndOfEachPeriod()
+	{
+		Session session = ClubPlayer(12, "Ann");
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+		DateTime end = PeriodEnd(session);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(1));
+
+		Assert.True(session.Tap("Board/Hourly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(0, end.Minute);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromHours(1));
+		Assert.Equal(1f, GameObject.Find("Board/Hourly/Label").GetComponent<UILabel>().alpha);
+		Assert.Equal(0.5f, GameObject.Find("Board/Daily/Label").GetComponent<UILabel>().alpha);
+
+		Assert.True(session.Tap("Board/Weekly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(DayOfWeek.Sunday, end.DayOfWeek);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(7));
+		Assert.Equal("Ann", session.Label("Board/Members/001_ClubPlate/Name"));
+		Assert.Equal("", Errors());
+	}
+
+	// When the board's countdown ("days:hh:mm:ss") ends, to the minute.
+	static DateTime PeriodEnd(Session session)
+	{
+		string[] parts = session.Label("Board/TimeLeft").Split(':');
+		TimeSpan left = new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
+		DateTime end = DateTime.UtcNow + left;
+		return new DateTime((end.Ticks + TimeSpan.TicksPerMinute / 2) / TimeSpan.TicksPerMinute * TimeSpan.TicksPerMinute);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -8,11 +7,11 @@ using Xunit;
 // server, the welcome bonus, the members and the clubs' leaderboards, and the profile's new name.
 public class ClubTests : PlayerTests
 {
-	// A returning player of this level who has a server id of their own (the game server keeps a club per player).
+	// A returning player of this level whom the game server does not know yet: saving the progress gives them their
+	// server id (the game server keeps a club per player).
 	static Session ClubPlayer(int level, string name, bool changeProfile = false)
 	{
 		ReturningPlayer(level, 5000, 0);
-		PlayerPrefs.SetString("player_id", "club-" + Path.GetRandomFileName());
 		PlayerPrefs.SetString("player_profile_name", name);
 		if (changeProfile)
 		{
@@ -20,6 +19,11 @@ public class ClubTests : PlayerTests
 		}
 		Session session = Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+		Assert.NotEqual(" ", App.Player.id);
 		return session;
 	}
 
@@ -52,23 +56,6 @@ public class ClubTests : PlayerTests
 		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
 		Assert.Null(session.Label("WelcomeBonus/Amount"));
 		Assert.Equal(credits + bonus, App.Player.credits);
-		Assert.Equal("", Errors());
-	}
-
-	// A player the server does not know yet gets their server id (and so their club) from saving their progress.
-	[Fact]
-	public void SavingTheProgressGivesTheServerIdThatTheClubsNeed()
-	{
-		Session session = ReturningPlayer(12, 5000, 0);
-		Assert.Equal(" ", App.Player.id);
-		Assert.True(session.Tap("SettingsButton"));
-		Assert.True(session.Tap("Settings/SaveProgress"));
-		session.Wait(1f);
-		Assert.True(session.Tap("SaveProgressPopUp/Close"));
-		Assert.NotEqual(" ", App.Player.id);
-		Assert.True(session.Tap("Clubs"));
-		session.Wait(3f);
-		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
 		Assert.Equal("", Errors());
 	}
 

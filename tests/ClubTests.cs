@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using Start;
 using UnityEngine;
@@ -9,12 +8,12 @@ using Xunit;
 // server, the welcome bonus, the members and the clubs' leaderboards, and the profile's new name.
 public class ClubTests : PlayerTests
 {
-	// A returning player of this level who has a server id of their own (the game server keeps a club per player),
-	// whose saved data also holds these keys and values (strings, or ints).
+	// A returning player of this level whom the game server does not know yet: saving the progress gives them their
+	// server id (the game server keeps a club per player). Their saved data also holds these keys and values (strings,
+	// or ints).
 	static Session ClubPlayer(int level, string name, params object[] prefs)
 	{
 		ReturningPlayer(level, 5000, 0);
-		PlayerPrefs.SetString("player_id", "club-" + Path.GetRandomFileName());
 		PlayerPrefs.SetString("player_profile_name", name);
 		for (int i = 0; i < prefs.Length; i += 2)
 		{
@@ -28,6 +27,11 @@ public class ClubTests : PlayerTests
 		typeof(ClubManager).GetField("contributionToSync", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
 		Session session = Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+		Assert.NotEqual(" ", App.Player.id);
 		return session;
 	}
 
@@ -92,9 +96,13 @@ public class ClubTests : PlayerTests
 	public void TheClubPointsOfACollectedBonusShowAndReachTheClubWithTheNextSync()
 	{
 		// A player who has been to the clubs, whose periodic bonus is due (the wheel spun an hour ago).
-		string fiveHoursAgo = DateTime.UtcNow.AddHours(-5).ToString();
-		string anHourAgo = DateTime.UtcNow.AddHours(-1).ToString();
-		Session session = ClubPlayer(12, "Ann", "first_time_in_clubs", 1, "player_last_daily_credits", fiveHoursAgo, "player_last_wheel_spin", anHourAgo, "wheel_free_spin", 0);
+		ClubPlayer(12, "Ann", "first_time_in_clubs", 1);
+		PlayerPrefs.SetString("player_last_daily_credits", DateTime.UtcNow.AddHours(-5).ToString());
+		PlayerPrefs.SetString("player_last_wheel_spin", DateTime.UtcNow.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("wheel_free_spin", 0);
+		PlayerPrefs.Save();
+		Session session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
 		Assert.True(session.Tap("BonusCollect/CollectGroup/CollectBonus"));
 		Assert.True(session.Tap("LoginBonusPopup/Collect"));
 		session.Wait(1f);
@@ -109,5 +117,44 @@ public class ClubTests : PlayerTests
 		Assert.Equal("10", session.Label("Club/ClubGroup/Points"));
 		Assert.Equal("10", session.Label("Board/Members/001_ClubPlate/Points"));
 		Assert.Equal("", Errors());
+	}
+
+	// The members' board runs by the leaderboards' periods (LeaderboardLogic): the daily one first, then the tabs'
+	// hourly and weekly ones, each counting down to its end (the next full hour, midnight, Sunday midnight UTC).
+	[Fact]
+	public void TheMembersBoardCountsDownToTheEndOfEachPeriod()
+	{
+		Session session = ClubPlayer(12, "Ann");
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+		DateTime end = PeriodEnd(session);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(1));
+
+		Assert.True(session.Tap("Board/Hourly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(0, end.Minute);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromHours(1));
+		Assert.Equal(1f, GameObject.Find("Board/Hourly/Label").GetComponent<UILabel>().alpha);
+		Assert.Equal(0.5f, GameObject.Find("Board/Daily/Label").GetComponent<UILabel>().alpha);
+
+		Assert.True(session.Tap("Board/Weekly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(DayOfWeek.Sunday, end.DayOfWeek);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(7));
+		Assert.Equal("Ann", session.Label("Board/Members/001_ClubPlate/Name"));
+		Assert.Equal("", Errors());
+	}
+
+	// When the board's countdown ("days:hh:mm:ss") ends, to the minute.
+	static DateTime PeriodEnd(Session session)
+	{
+		string[] parts = session.Label("Board/TimeLeft").Split(':');
+		TimeSpan left = new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
+		DateTime end = DateTime.UtcNow + left;
+		return new DateTime((end.Ticks + TimeSpan.TicksPerMinute / 2) / TimeSpan.TicksPerMinute * TimeSpan.TicksPerMinute);
 	}
 }

@@ -15,6 +15,7 @@ public class StoreTests : PlayerTests, IDisposable
 	public new void Dispose()
 	{
 		StoreBilling.Answer = StoreBilling.Cancel;
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
 		base.Dispose();
 	}
 
@@ -194,6 +195,65 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
+	[Fact]
+	public void APaidMultiplierWheelSpinMultipliesTheBigWin()
+	{
+		// A level-5 player's first spin on ReelsOne with this seed is a big win of 240, which offers the wheel.
+		Session session = ReturningPlayer(5, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		// The bet of an earlier test in this process may stay: back to the lowest, then the spin depends on the seed alone.
+		for (int tap = 0; tap < 20 && session.Label("BetList/BetLabel") != "1"; tap++)
+		{
+			session.Tap("BetMinus");
+		}
+		Host.Seed(3);
+		SpinAndWait(session);
+		Assert.Equal("240", session.Label("MultiplierWheelWindow/Amount"));
+		Paid();
+		Assert.True(session.Tap("MultiplierWheelWindow/Buy"));
+		session.Wait(1f);
+		// The spin comes with the first credits package (tripled, a first purchase); the wheel doubles the win.
+		Assert.Equal("x2", session.Label("MultiplierWheelWindow/Result"));
+		Assert.Equal("480", session.Label("MultiplierWheelWindow/Amount"));
+		Assert.Equal(580 + 240 + 60000 + 240, App.Player.credits);
+		Assert.True(session.Tap("MultiplierWheelWindow/Close"));
+		Assert.Equal("", Errors());
+	}
+
+	static Dictionary<string, object> Goal(string id)
+	{
+		return new Dictionary<string, object> { { "goal_id", id }, { "goal_goalvalue", "1" }, { "goal_currvalue", "0" }, { "goal_reward", "500" }, { "goal_completed", false } };
+	}
+
+	[Fact]
+	public void APaidPurchaseCompletesTodaysPurchaseGoal()
+	{
+		// Daily goals run only in the games SlotsDailyGoalsComponent names (--game NextGen); the third is to buy.
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.NextGen;
+		ReturningPlayer(8, 600, 0);
+		PlayerPrefs.SetString("dg_dailyGoals_data", MiniJSON.Json.Serialize(new Dictionary<string, object>
+		{
+			{ "dg_currentgoals", new object[] { Goal("goal_collect_bonus_credits"), Goal("goal_win_over_limit"), Goal("goal_purchase") } },
+			{ "dg_firstsetcompleted", true }, { "dg_timecreated", DateTime.UtcNow.AddHours(-1).ToString() }, { "dg_rewardcollected", false },
+		}));
+		PlayerPrefs.Save();
+		Session session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
+		OpenStore(session);
+		Paid();
+		Assert.True(session.Tap("Packages/Grid/StoreItemButton(Clone)"));
+		session.Wait(1f);
+		Assert.True(session.Tap("PurchaseCompleteWindow/OK"));
+		Assert.True(session.Tap("StoreWindow/Close"));
+		session.Wait(1f);
+		Assert.True(session.Tap("DailyGoalsButton"));
+		session.Wait(1f);
+		Assert.True(Host.Find("DailyGoalsWindow/Goal2/Done").activeSelf);
+		Assert.False(Host.Find("DailyGoalsWindow/Goal1/Done").activeSelf);
+		// The goals loaded at start-up, in the first scene, log this (see DailyBonusTests).
+		Assert.Equal("", Errors().Replace("ERROR: No PlayerScore present in Boot", "").Trim());
+	}
+
 	// A returning player at this level who has bought before for this price (0: never), with the sale they were last
 	// offered, if any. Each boot is a new launch of the game, so the sale windows, which load once a launch, load again.
 	static Session SalePlayer(int level, float lastPurchase, Sale saved = null, TimedSale perk = null)
@@ -294,13 +354,13 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
-	// A returning player (level 2, who bought for $4.99) with this limited-time perk bought minutesAgo, for an hour, in
+	// A returning player (level 2 unless given, who bought for $4.99) with this limited-time perk bought minutesAgo, for an hour, in
 	// the lobby once the sale they were offered is closed.
-	static Session PerkPlayer(SaleType perk, int minutesAgo)
+	static Session PerkPlayer(SaleType perk, int minutesAgo, int level = 2)
 	{
 		TimedSale sale = new TimedSale { saleType = perk, pricePoint = 4.99f, durationInMinutes = 60 };
 		sale.startDate = DateTime.UtcNow.AddMinutes(-minutesAgo);
-		Session session = SalePlayer(2, 4.99f, FifteenMinuteSale(), sale);
+		Session session = SalePlayer(level, 4.99f, FifteenMinuteSale(), sale);
 		Assert.True(session.Tap("dueForDalneVexSaleWindow/Close"));
 		return session;
 	}
@@ -355,6 +415,34 @@ public class StoreTests : PlayerTests, IDisposable
 
 		session = PerkPlayer(SaleType.TimedSale5_UnlockMachines, 120);
 		Assert.Equal("6", session.Label("MachineDisplayRoot_Pyramid/Locked/UnlockLevel"));
+		Assert.Equal("", Errors());
+	}
+
+	// A max-bet spin on Blazing Sevens whose jackpot roll is, with this seed, 9,999,999 of 10,000,000: one short of a
+	// jackpot, the extra chance that the jackpot perk adds.
+	static bool JackpotRollHits(Session session)
+	{
+		EnterMachine(session, "BlazingSevens");
+		Assert.True(session.Tap("MaxBet"));
+		session.Wait(1f);
+		Host.Seed(3698887);
+		Assert.True(session.Tap("SpinButton"));
+		for (float waited = 0f; waited < 12f; waited += 0.25f)
+		{
+			session.Wait(0.25f);
+			if (session.Label("JackPotWinEffect/CoinLabel") != null)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	[Fact]
+	public void TheJackpotChancePerkWinsTheJackpotOnTheRollJustShortOfItOnlyWhileActive()
+	{
+		Assert.True(JackpotRollHits(PerkPlayer(SaleType.TimedSale7_2xChanceToWinJackpot, 1, 10)));
+		Assert.False(JackpotRollHits(PerkPlayer(SaleType.TimedSale7_2xChanceToWinJackpot, 120, 10)));
 		Assert.Equal("", Errors());
 	}
 

@@ -84,20 +84,9 @@ namespace Start
 			close.state = false;
 		}
 
-		// The game scene's windows: the multiplier wheel that a big win or Queen's favor offers (MultiplierWheelManager
-		// binds the feature and shows the window; leaving the scene unbinds it).
+		// The game scene's windows (the multiplier wheel that a big win or Queen's favor offers is MachineFeaturePrefabs').
 		public static void Game(GameObject windows)
 		{
-			new GameObject("MultiplierWheelManager").AddComponent<MultiplierWheelManager>();
-			GameObject window = Window(windows, "MultiplierWheelWindow");
-			MultiplierWheelWindow wheel = window.AddComponent<MultiplierWheelWindow>();
-			wheel.featureNameLabel = Label(window, "FeatureName");
-			wheel.featureWinLabel = Label(window, "FeatureWin");
-			wheel.amountLabel = Label(window, "Amount");
-			wheel.resultLabel = Label(window, "Result");
-			wheel.buyButton = Button(window, "Buy");
-			Message(wheel.buyButton, window, "OnBuyPressed");
-			Message(Button(window, "Close"), window, "OnClosePressed");
 			QueensFavor(windows);
 		}
 

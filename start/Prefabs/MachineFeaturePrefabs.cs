@@ -165,7 +165,7 @@ namespace Start
 			window.amountLabel = Label(go, "Amount");
 			window.resultLabel = Label(go, "Result");
 			window.buyButton = Button(go, "Buy", window, "OnBuyPressed");
-			window.storePackageID = "multiplier_wheel";
+			window.storePackageID = "slots_credits1";
 			Button(go, "Close", window, "OnClosePressed");
 		}
 

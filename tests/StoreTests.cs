@@ -354,8 +354,8 @@ public class StoreTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
-	// A returning player (level 2 unless given, who bought for $4.99) with this limited-time perk bought minutesAgo, for an hour, in
-	// the lobby once the sale they were offered is closed.
+	// A returning player (level 2 unless given, who bought for $4.99) with this limited-time perk bought minutesAgo, for
+	// an hour, in the lobby once the sale they were offered is closed.
 	static Session PerkPlayer(SaleType perk, int minutesAgo, int level = 2)
 	{
 		TimedSale sale = new TimedSale { saleType = perk, pricePoint = 4.99f, durationInMinutes = 60 };

@@ -15,6 +15,8 @@ namespace Start
 		public static Session Boot(string dataPath, int seed)
 		{
 			Host.Reset(dataPath, seed);
+			// A fresh start's spin count to the next precog roll (a static, which the earlier boots of this process counted down).
+			SlotsRNGGod.resetPrecog();
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
 			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");

@@ -2,6 +2,7 @@
 // scenes built in code, loads the first scene, and acts as a player would (tap, wait, key, show).
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using EngineHost;
 using UnityEngine;
@@ -17,6 +18,12 @@ namespace Start
 			Host.Reset(dataPath, seed);
 			// A fresh start's spin count to the next precog roll (a static, which the earlier boots of this process counted down).
 			SlotsRNGGod.resetPrecog();
+			// The multiplier wheel's statics, which its managers' OnDestroy clears (the reset calls none): the bound feature of a wheel
+			// left open, and the handlers of the managers gone with the old world.
+			typeof(MultiplierWheelManager).GetField("boundFeatureCallbacks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			MultiplierWheelManager.ShowMultiplierWheel = delegate
+			{
+			};
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
 			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -8,11 +7,11 @@ using Xunit;
 // server, the welcome bonus, the members and the clubs' leaderboards, and the profile's new name.
 public class ClubTests : PlayerTests
 {
-	// A returning player of this level who has a server id of their own (the game server keeps a club per player).
+	// A returning player of this level whom the game server does not know yet: saving the progress gives them their
+	// server id (the game server keeps a club per player).
 	static Session ClubPlayer(int level, string name, bool changeProfile = false)
 	{
 		ReturningPlayer(level, 5000, 0);
-		PlayerPrefs.SetString("player_id", "club-" + Path.GetRandomFileName());
 		PlayerPrefs.SetString("player_profile_name", name);
 		if (changeProfile)
 		{
@@ -20,6 +19,11 @@ public class ClubTests : PlayerTests
 		}
 		Session session = Session.Boot(Application.persistentDataPath, 3);
 		session.Wait(3f);
+		Assert.True(session.Tap("SettingsButton"));
+		Assert.True(session.Tap("Settings/SaveProgress"));
+		session.Wait(1f);
+		Assert.True(session.Tap("SaveProgressPopUp/Close"));
+		Assert.NotEqual(" ", App.Player.id);
 		return session;
 	}
 
@@ -78,5 +82,44 @@ public class ClubTests : PlayerTests
 		Assert.Equal("Bea", App.Player.Properties.profile_name);
 		Assert.Equal("Bea", session.Label("Profile/Name"));
 		Assert.Equal("", Errors());
+	}
+
+	// The members' board runs by the leaderboards' periods (LeaderboardLogic): the daily one first, then the tabs'
+	// hourly and weekly ones, each counting down to its end (the next full hour, midnight, Sunday midnight UTC).
+	[Fact]
+	public void TheMembersBoardCountsDownToTheEndOfEachPeriod()
+	{
+		Session session = ClubPlayer(12, "Ann");
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+		DateTime end = PeriodEnd(session);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(1));
+
+		Assert.True(session.Tap("Board/Hourly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(0, end.Minute);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromHours(1));
+		Assert.Equal(1f, GameObject.Find("Board/Hourly/Label").GetComponent<UILabel>().alpha);
+		Assert.Equal(0.5f, GameObject.Find("Board/Daily/Label").GetComponent<UILabel>().alpha);
+
+		Assert.True(session.Tap("Board/Weekly"));
+		session.Wait(1f);
+		end = PeriodEnd(session);
+		Assert.Equal(DayOfWeek.Sunday, end.DayOfWeek);
+		Assert.Equal(TimeSpan.Zero, end.TimeOfDay);
+		Assert.True(end - DateTime.UtcNow <= TimeSpan.FromDays(7));
+		Assert.Equal("Ann", session.Label("Board/Members/001_ClubPlate/Name"));
+		Assert.Equal("", Errors());
+	}
+
+	// When the board's countdown ("days:hh:mm:ss") ends, to the minute.
+	static DateTime PeriodEnd(Session session)
+	{
+		string[] parts = session.Label("Board/TimeLeft").Split(':');
+		TimeSpan left = new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
+		DateTime end = DateTime.UtcNow + left;
+		return new DateTime((end.Ticks + TimeSpan.TicksPerMinute / 2) / TimeSpan.TicksPerMinute * TimeSpan.TicksPerMinute);
 	}
 }

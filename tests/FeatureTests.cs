@@ -61,6 +61,44 @@ public class FeatureTests : PlayerTests
 	}
 
 	[Fact]
+	public void InAGameWhoseEconomyGivesTheSecretGiftItIsTeasedAndOpensOnItsLevel()
+	{
+		// A game whose economy sets a secret-gift level (the Romance economy: first at 5, then 10); the economy's statics
+		// are rebuilt from that game's init, and from SLOTS' after.
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.FairyTaleSlots;
+		Economy.initialized = false;
+		try
+		{
+			// Level 3 needs 500 experience: the level up to 4 teases the gift of level 5.
+			Session session = OneSpinFromNextLevel(3, 500);
+			Assert.True(FeatureLocker.FeatureExists("SECRET GIFT"));
+			// Level 4 also opens a machine, whose window comes first.
+			Assert.True(session.Tap("NewMachineUnlockedWindow/Close"));
+			session.Wait(1f);
+			Assert.Equal("5", session.Label("SecretGiftTeaser/Level"));
+			Assert.True(session.Tap("SecretGiftTeaser/Close"));
+
+			// Level 4 needs 750: level 5 opens the gift (1,000 credits, the economy's first) in place of the level-5 gift.
+			session = OneSpinFromNextLevel(4, 750);
+			decimal credits = App.Player.credits;
+			Assert.Equal("+1,000", session.Label("SecretGiftAnimation/Credits"));
+			Assert.True(session.Tap("SecretGiftAnimation/Collect"));
+			Assert.Equal(credits + 1000, App.Player.credits);
+			Assert.Null(session.Label("Level5GiftAward/Award"));
+			// The HUD's indicator opens the window that tells of the next gift's level.
+			Assert.True(session.Tap("SecretGiftIndicator"));
+			Assert.Equal("10", session.Label("SecretGiftWindow/Level"));
+			Assert.Equal("Reach Player Level 10\nto open your next Secret Gift!", session.Label("SecretGiftWindow/Details"));
+			Assert.Equal("", Errors());
+		}
+		finally
+		{
+			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+			Economy.initialized = false;
+		}
+	}
+
+	[Fact]
 	public void TheClubsLevelOffersToGoToTheClubs()
 	{
 		// Level 11 needs 6,250 experience; the popup's "go to" leaves the machine for the lobby, whose Clubs button opens them.

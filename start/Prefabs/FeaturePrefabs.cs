@@ -1,6 +1,7 @@
 // The features that open with the player's level: FeatureLocker's list in the Monolith (with the popup that
 // announces a feature on the level that opens it), the lobby's timeline of the features still to come, and the game
-// scene's windows of a level up: the machine it unlocks and the level-5 gift. Art is blank.
+// scene's windows of a level up: the machine it unlocks and the level-5 gift, or the secret gift of the games that
+// give one. Art is blank.
 using UnityEngine;
 using static Start.Parts;
 
@@ -8,9 +9,20 @@ namespace Start
 {
 	public static class FeaturePrefabs
 	{
+		// The games whose economy moves a secret-gift level (Economy.nextSecretCreditBonusLevel, first at 5): their inits
+		// (Romance, Shakespeare, Favorites) set it and their gain steps move it on. Under SLOTS it stays unset.
+		public static bool SecretGift
+		{
+			get
+			{
+				GlobalGameNames.GameNames game = ApplicationConfigPrefab.Game;
+				return game == GlobalGameNames.GameNames.FairyTaleSlots || game == GlobalGameNames.GameNames.ShakesSlots || game == GlobalGameNames.GameNames.Favorites || game == GlobalGameNames.GameNames.FairyTaleSlotsLive;
+			}
+		}
+
 		// The levels are the ones the code falls back on where it asks (FACEBOOK 7, DAILY_GOALS 8, HAPPY HOUR 1, DOUBLE UP
-		// 1, WATCH VIDEOS 0), the clubs from level 12 and the keys from the first level. No SECRET GIFT: this game's
-		// economy sets no secret-gift level (Economy.nextSecretCreditBonusLevel), and gives the level-5 gift instead.
+		// 1, WATCH VIDEOS 0), the clubs from level 12 and the keys from the first level. SECRET GIFT only in the games
+		// whose economy gives it (from level 5, its first gift; it replaces the level-5 gift), as each game's Monolith would.
 		public static void Locker(GameObject monolith)
 		{
 			FeatureLocker locker = monolith.AddComponent<FeatureLocker>();
@@ -24,6 +36,10 @@ namespace Start
 			// The lobby's Clubs button (a FeatureCreeper) opens the clubs when the popup's "go to" launches them.
 			FeatureLocker.LockedFeature clubs = Feature(locker, "CLUBS", 12, FeatureLocker.LockedFeature.InfoKey.CLUBS);
 			clubs.onTimeLine = clubs.displaysPopUp = clubs.launchOptions = true;
+			if (SecretGift)
+			{
+				Feature(locker, "SECRET GIFT", 5, FeatureLocker.LockedFeature.InfoKey.NONE);
+			}
 			locker.featurePopUpPrefab = FeaturePopUp(monolith);
 		}
 
@@ -97,6 +113,37 @@ namespace Start
 			GameObject gift = Window(windows, "Level5GiftAward");
 			gift.AddComponent<Level5GiftAward>().awardLabel = Label(gift, "Award");
 			Message(Button(gift, "Collect"), gift, "OnFinished");
+			if (SecretGift)
+			{
+				SecretGiftWindows(windows);
+			}
+		}
+
+		// The secret gift of the games that give it: the gift opening on its level, the teaser of the level-ups before the
+		// first, and the HUD's indicator of the next gift's level, which opens the window that tells of it.
+		static void SecretGiftWindows(GameObject windows)
+		{
+			GameObject animation = Window(windows, "SecretGiftAnimation");
+			animation.AddComponent<SecretGiftAnimation>().creditsLabel = Label(animation, "Credits");
+			Message(Button(animation, "Collect"), animation, "OnCollectPressed");
+
+			GameObject teaser = Window(windows, "SecretGiftTeaser");
+			SecretGiftTeaser secretGiftTeaser = teaser.AddComponent<SecretGiftTeaser>();
+			secretGiftTeaser.textLabel = Label(teaser, "Text");
+			secretGiftTeaser.lvlLabel = Label(teaser, "Level");
+			Message(Button(teaser, "Close"), teaser, "OnFinished");
+
+			GameObject window = Window(windows, "SecretGiftWindow");
+			SecretGiftWindow secretGiftWindow = window.AddComponent<SecretGiftWindow>();
+			secretGiftWindow.levelCounterLabel = Label(window, "Level");
+			secretGiftWindow.levelDetailsLabel = Label(window, "Details");
+			UIButtonActivate close = Button(window, "Close").AddComponent<UIButtonActivate>();
+			close.target = window;
+			close.state = false;
+
+			GameObject indicator = Button(windows.transform.parent.gameObject, "SecretGiftIndicator");
+			indicator.AddComponent<SecretGiftIndicator>().levelCounterLabel = Label(indicator, "Level");
+			indicator.AddComponent<UIButtonActivate>().target = window;
 		}
 
 		static void Message(GameObject button, GameObject target, string function)

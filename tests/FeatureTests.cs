@@ -213,4 +213,41 @@ public class FeatureTests : PlayerTests
 		Assert.False(Host.Find("Map/Contents").activeSelf);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void InAGameWithAMapALevelUpShowsTheMapAndItsRewardPaysTheLevelsCredits()
+	{
+		// The FairyTale economy (the SexySlots game) flags each level's reward: level 3 raises the level credits to 125.
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SexySlots;
+		Economy.initialized = false;
+		try
+		{
+			// Level 2 needs 250 experience.
+			Session session = ReturningPlayer(2, 100000, 249, 4);
+			EnterMachine(session, "ReelsOne");
+			SpinAndWait(session);
+			Assert.Equal(3, App.Player.level);
+			// The map (in place of the level-up popup) with the player on level 3, and its reward.
+			Assert.True(Host.Find("Map/Contents/Node3/Current").activeSelf);
+			Assert.True(Host.Find("Map/Contents/Node2/Complete").activeSelf);
+			Assert.Null(session.Label("LevelupPopup/LevelLabel"));
+			Assert.Equal("3", session.Label("Map/Reward/Level"));
+			Assert.Equal("Free Coins!", session.Label("Map/Reward/Detail"));
+			session.Wait(2f);
+			Assert.Equal("125", session.Label("Map/Reward/Rewards/Amount"));
+			decimal credits = App.Player.credits;
+			Assert.True(session.Tap("Map/Reward/Collect"));
+			session.Wait(3f);
+			Assert.Equal(credits + 125, App.Player.credits);
+			// Collected, the reward closes and the map fades out.
+			Assert.Null(session.Label("Map/Reward/Level"));
+			Assert.False(Host.Find("Map/Contents").activeSelf);
+			Assert.Equal("", Errors());
+		}
+		finally
+		{
+			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+			Economy.initialized = false;
+		}
+	}
 }

@@ -212,6 +212,7 @@ namespace Start
 			ServiceUI.Build(windows, cameraObject);
 			BonusPrefabs.Game(windows);
 			FeaturePrefabs.Game(windows);
+			MapPrefab.Game(windows);
 			SmallOffersPrefab.Game(cameraObject);
 		}
 

@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using EngineHost;
 using Start;
 using UnityEngine;
@@ -18,6 +22,40 @@ public class FeatureTests : PlayerTests
 		Assert.True(session.Tap("LevelupPopup/Collect"));
 		session.Wait(1f);
 		return session;
+	}
+
+	// Runs the start as another game (--game): the economy is built from that game's init, and its statics (which
+	// another game's init may leave unset) are put back as they were for the tests after.
+	static void AsGame(GlobalGameNames.GameNames game, Action play)
+	{
+		Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (!field.IsLiteral && !field.IsInitOnly)
+				saved[field] = Copy(field.GetValue(null));
+		}
+		ApplicationConfigPrefab.Game = game;
+		Economy.initialized = false;
+		try
+		{
+			play();
+		}
+		finally
+		{
+			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+			foreach (KeyValuePair<FieldInfo, object> value in saved)
+				value.Key.SetValue(null, Copy(value.Value));
+			Economy.initialized = false;
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+			return array.Clone();
+		if (value is IList && value.GetType().IsGenericType)
+			return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	[Fact]
@@ -63,11 +101,8 @@ public class FeatureTests : PlayerTests
 	[Fact]
 	public void InAGameWhoseEconomyGivesTheSecretGiftItIsTeasedAndOpensOnItsLevel()
 	{
-		// A game whose economy sets a secret-gift level (the Romance economy: first at 5, then 10); the economy's statics
-		// are rebuilt from that game's init, and from SLOTS' after.
-		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.FairyTaleSlots;
-		Economy.initialized = false;
-		try
+		// A game whose economy sets a secret-gift level (the Romance economy: first at 5, then 10).
+		AsGame(GlobalGameNames.GameNames.FairyTaleSlots, () =>
 		{
 			// Level 3 needs 500 experience: the level up to 4 teases the gift of level 5.
 			Session session = OneSpinFromNextLevel(3, 500);
@@ -90,12 +125,7 @@ public class FeatureTests : PlayerTests
 			Assert.Equal("10", session.Label("SecretGiftWindow/Level"));
 			Assert.Equal("Reach Player Level 10\nto open your next Secret Gift!", session.Label("SecretGiftWindow/Details"));
 			Assert.Equal("", Errors());
-		}
-		finally
-		{
-			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-			Economy.initialized = false;
-		}
+		});
 	}
 
 	[Fact]
@@ -218,9 +248,7 @@ public class FeatureTests : PlayerTests
 	public void InAGameWithAMapALevelUpShowsTheMapAndItsRewardPaysTheLevelsCredits()
 	{
 		// The FairyTale economy (the SexySlots game) flags each level's reward: level 3 raises the level credits to 125.
-		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SexySlots;
-		Economy.initialized = false;
-		try
+		AsGame(GlobalGameNames.GameNames.SexySlots, () =>
 		{
 			// Level 2 needs 250 experience.
 			Session session = ReturningPlayer(2, 100000, 249, 4);
@@ -243,11 +271,6 @@ public class FeatureTests : PlayerTests
 			Assert.Null(session.Label("Map/Reward/Level"));
 			Assert.False(Host.Find("Map/Contents").activeSelf);
 			Assert.Equal("", Errors());
-		}
-		finally
-		{
-			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-			Economy.initialized = false;
-		}
+		});
 	}
 }

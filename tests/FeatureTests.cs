@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using EngineHost;
 using Start;
 using UnityEngine;
@@ -18,6 +22,40 @@ public class FeatureTests : PlayerTests
 		Assert.True(session.Tap("LevelupPopup/Collect"));
 		session.Wait(1f);
 		return session;
+	}
+
+	// Runs the start as another game (--game): the economy is built from that game's init, and its statics (which
+	// another game's init may leave unset) are put back as they were for the tests after.
+	static void AsGame(GlobalGameNames.GameNames game, Action play)
+	{
+		Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (!field.IsLiteral && !field.IsInitOnly)
+				saved[field] = Copy(field.GetValue(null));
+		}
+		ApplicationConfigPrefab.Game = game;
+		Economy.initialized = false;
+		try
+		{
+			play();
+		}
+		finally
+		{
+			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+			foreach (KeyValuePair<FieldInfo, object> value in saved)
+				value.Key.SetValue(null, Copy(value.Value));
+			Economy.initialized = false;
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+			return array.Clone();
+		if (value is IList && value.GetType().IsGenericType)
+			return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	[Fact]
@@ -58,6 +96,36 @@ public class FeatureTests : PlayerTests
 		Assert.Equal(credits + Economy.level5GiftAmount, App.Player.credits);
 		Assert.Null(session.Label("Level5GiftAward/Award"));
 		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void InAGameWhoseEconomyGivesTheSecretGiftItIsTeasedAndOpensOnItsLevel()
+	{
+		// A game whose economy sets a secret-gift level (the Romance economy: first at 5, then 10).
+		AsGame(GlobalGameNames.GameNames.FairyTaleSlots, () =>
+		{
+			// Level 3 needs 500 experience: the level up to 4 teases the gift of level 5.
+			Session session = OneSpinFromNextLevel(3, 500);
+			Assert.True(FeatureLocker.FeatureExists("SECRET GIFT"));
+			// Level 4 also opens a machine, whose window comes first.
+			Assert.True(session.Tap("NewMachineUnlockedWindow/Close"));
+			session.Wait(1f);
+			Assert.Equal("5", session.Label("SecretGiftTeaser/Level"));
+			Assert.True(session.Tap("SecretGiftTeaser/Close"));
+
+			// Level 4 needs 750: level 5 opens the gift (1,000 credits, the economy's first) in place of the level-5 gift.
+			session = OneSpinFromNextLevel(4, 750);
+			decimal credits = App.Player.credits;
+			Assert.Equal("+1,000", session.Label("SecretGiftAnimation/Credits"));
+			Assert.True(session.Tap("SecretGiftAnimation/Collect"));
+			Assert.Equal(credits + 1000, App.Player.credits);
+			Assert.Null(session.Label("Level5GiftAward/Award"));
+			// The HUD's indicator opens the window that tells of the next gift's level.
+			Assert.True(session.Tap("SecretGiftIndicator"));
+			Assert.Equal("10", session.Label("SecretGiftWindow/Level"));
+			Assert.Equal("Reach Player Level 10\nto open your next Secret Gift!", session.Label("SecretGiftWindow/Details"));
+			Assert.Equal("", Errors());
+		});
 	}
 
 	[Fact]
@@ -174,5 +242,35 @@ public class FeatureTests : PlayerTests
 		session.Wait(1f);
 		Assert.False(Host.Find("Map/Contents").activeSelf);
 		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void InAGameWithAMapALevelUpShowsTheMapAndItsRewardPaysTheLevelsCredits()
+	{
+		// The FairyTale economy (the SexySlots game) flags each level's reward: level 3 raises the level credits to 125.
+		AsGame(GlobalGameNames.GameNames.SexySlots, () =>
+		{
+			// Level 2 needs 250 experience.
+			Session session = ReturningPlayer(2, 100000, 249, 4);
+			EnterMachine(session, "ReelsOne");
+			SpinAndWait(session);
+			Assert.Equal(3, App.Player.level);
+			// The map (in place of the level-up popup) with the player on level 3, and its reward.
+			Assert.True(Host.Find("Map/Contents/Node3/Current").activeSelf);
+			Assert.True(Host.Find("Map/Contents/Node2/Complete").activeSelf);
+			Assert.Null(session.Label("LevelupPopup/LevelLabel"));
+			Assert.Equal("3", session.Label("Map/Reward/Level"));
+			Assert.Equal("Free Coins!", session.Label("Map/Reward/Detail"));
+			session.Wait(2f);
+			Assert.Equal("125", session.Label("Map/Reward/Rewards/Amount"));
+			decimal credits = App.Player.credits;
+			Assert.True(session.Tap("Map/Reward/Collect"));
+			session.Wait(3f);
+			Assert.Equal(credits + 125, App.Player.credits);
+			// Collected, the reward closes and the map fades out.
+			Assert.Null(session.Label("Map/Reward/Level"));
+			Assert.False(Host.Find("Map/Contents").activeSelf);
+			Assert.Equal("", Errors());
+		});
 	}
 }

@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Net.Http;
 using System.Reflection;
+using System.Text;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -44,8 +47,9 @@ public class ClubTests : PlayerTests
 		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
 		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
 		Assert.Equal("Ann", session.Label("Board/Members/001_ClubPlate/Name"));
-		Assert.Equal("Club " + App.Player.id, session.Label("TopTen/000_ClubRankPlate/Name"));
-		Assert.Equal("1", session.Label("Club/ClubGroup/ClubRank"));
+		// The clubs the game server keeps (other tests' too), ranked by their points: the player's where its rank says.
+		int rank = int.Parse(session.Label("Club/ClubGroup/ClubRank"));
+		Assert.Equal("Club " + App.Player.id, session.Label("YourRank/" + (rank - 1).ToString("000") + "_ClubRankPlate/Name"));
 
 		decimal bonus = Number(session.Label("WelcomeBonus/Amount").TrimStart('+'));
 		decimal credits = App.Player.credits;
@@ -156,5 +160,63 @@ public class ClubTests : PlayerTests
 		TimeSpan left = new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
 		DateTime end = DateTime.UtcNow + left;
 		return new DateTime((end.Ticks + TimeSpan.TicksPerMinute / 2) / TimeSpan.TicksPerMinute * TimeSpan.TicksPerMinute);
+	}
+	// Points the game server holds for a club today, as if sent by an earlier session of its player.
+	static void ClubPoints(string id, int points)
+	{
+		using (HttpClient client = new HttpClient())
+		{
+			string body = "{\"contribution\":" + points + "}";
+			client.PutAsync(GameServer.Server.Start() + "/api/clubs/" + id, new StringContent(body, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+		}
+	}
+
+	[Fact]
+	public void TheClubsAreRankedByTheirPointsANewDayIsReportedAndTheMilestoneBonusIsPaidOnce()
+	{
+		// The player was last in the clubs yesterday; today their club holds 1,200 points (the milestones of 500 and
+		// 1,000: 15 + 25 credits) and another club 2,500.
+		string yesterday = DateTime.UtcNow.AddDays(-1).ToString("yyyy-MM-dd");
+		Session session = ClubPlayer(12, "Ann", "first_time_in_clubs", 1, "lastClubRankedOn", yesterday);
+		string other = "club-" + Path.GetRandomFileName();
+		ClubPoints(App.Player.id, 1200);
+		ClubPoints(other, 2500);
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+
+		// The report of the new day: the club, its rank and points, its members.
+		Assert.Equal("Club " + App.Player.id, session.Label("DailyReport/Report/Name"));
+		Assert.Equal("2nd", session.Label("DailyReport/Report/Rank"));
+		Assert.Equal("1,200", session.Label("DailyReport/Report/Points"));
+		Assert.Equal("Ann", session.Label("DailyReport/Report/Members/001_ClubPlate/Name"));
+		Assert.True(session.Tap("DailyReport/Report/Close"));
+
+		// The leaderboards: the other club first with the first prize, the player's second.
+		Assert.Equal("Club " + other, session.Label("TopThree/000_ClubRankPlate/Name"));
+		Assert.Equal("100000", session.Label("TopThree/000_ClubRankPlate/Prize"));
+		Assert.Equal("2.", session.Label("YourRank/001_ClubRankPlate/Rank"));
+		Assert.Equal("Club " + App.Player.id, session.Label("YourRank/001_ClubRankPlate/Name"));
+		Assert.Equal("2", session.Label("Club/ClubGroup/ClubRank"));
+
+		// The milestone bonus is collected once.
+		decimal credits = App.Player.credits;
+		Assert.Equal("+40", session.Label("ClubReward/Amount"));
+		Assert.True(session.Tap("ClubReward/Collect"));
+		Assert.True(session.Tap("ClubReward/Collect"));
+		session.Wait(1f);
+		Assert.Equal(credits + 40, App.Player.credits);
+		Assert.Null(session.Label("ClubReward/Amount"));
+		Assert.Equal("+50", session.Label("NextReward/Credits"));
+
+		// In again the same day: no report, nothing more to collect.
+		Assert.True(session.Tap("Club/Back"));
+		session.Wait(2f);
+		Assert.True(session.Tap("Clubs"));
+		session.Wait(3f);
+		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
+		Assert.Null(session.Label("DailyReport/Report/Name"));
+		Assert.Null(session.Label("ClubReward/Amount"));
+		Assert.Equal(credits + 40, App.Player.credits);
+		Assert.Equal("", Errors());
 	}
 }

@@ -109,12 +109,32 @@ namespace Start
 			Inspector.Set(club, "earnClubPointsWelcomeTip", Inactive(group, "EarnClubPointsTip"));
 
 			club.profileWindw = Profile(group);
-			Board(group, prefabs);
+			GameObject plate = Board(group, prefabs);
 			Ranking(group, prefabs);
+			DailyReport(group, plate);
+		}
+
+		// The report of a new club day: shown with the club (UIClubsDailyReport's OnEnable) when the sync that opened it
+		// began a new day for a player who has been to the clubs: the club's name, rank and points and its members.
+		static void DailyReport(GameObject group, GameObject plate)
+		{
+			GameObject go = Child(group, "DailyReport");
+			UIClubsDailyReport report = go.AddComponent<UIClubsDailyReport>();
+			report.clubsReportPopup = go;
+			report.mainScreen = Inactive(go, "Report");
+			report.clubName = Label(report.mainScreen, "Name");
+			report.clubRank = Label(report.mainScreen, "Rank");
+			report.clubPoints = Label(report.mainScreen, "Points");
+			report.Grid = Child(report.mainScreen, "Members").AddComponent<UIGrid>();
+			report.clubPlate = plate;
+			report.avatarAtlas = GameColorTheme.currentGameColorTheme.avatarsAtlas;
+			UIButtonActivate close = Button(report.mainScreen, "Close").AddComponent<UIButtonActivate>();
+			close.target = report.mainScreen;
+			close.state = false;
 		}
 
 		// The members of the club, ranked by their points this period (hourly, daily or weekly).
-		static void Board(GameObject group, GameObject prefabs)
+		static GameObject Board(GameObject group, GameObject prefabs)
 		{
 			GameObject go = Child(group, "Board");
 			UIClubsBoard board = go.AddComponent<UIClubsBoard>();
@@ -134,6 +154,7 @@ namespace Start
 			plate.vipLevel = Label(plateObject, "VIP");
 			plate.avatarSprite = Child(plateObject, "Avatar").AddComponent<UISprite>();
 			board.clubPlate = plateObject;
+			return plateObject;
 		}
 
 		// A tab of the board: its button (with its label) and the overlay that dims it while another tab is chosen.

@@ -165,8 +165,14 @@ namespace GameServer
 			return null;
 		}
 
+		// The milestones of a club's score and the credits each one reached adds to the club's bonus of the day (the
+		// game shows them with its economy's multiplier, which is 1 for this game).
+		static readonly int[] milestones = { 500, 1000, 2000, 5000, 10000, 20000, 50000, 100000, 200000, 500000, 1000000, 2000000 };
+		static readonly int[] milestoneRewards = { 15, 25, 50, 75, 125, 250, 750, 1250, 2500, 7500, 12500, 25000 };
+
 		// Each player has a club of their own; what the player sends is kept and a contribution adds
-		// to the club's score. The server gives no bonuses.
+		// to the club's score and to its milestone bonus. No day ends here: no rank, MVP or
+		// yesterday's bonus is given.
 		static Dictionary<string, object> Contribute(string id, Dictionary<string, object> data)
 		{
 			Dictionary<string, object> club = Club(id);
@@ -177,12 +183,18 @@ namespace GameServer
 			int contribution = Convert.ToInt32(data.GetValueOrDefault("contribution", 0));
 			member["contribution"] = (int)member["contribution"] + contribution;
 			club["score"] = (int)club["score"] + contribution;
+			int bonus = 0;
+			for (int i = 0; i < milestones.Length && milestones[i] <= (int)club["score"]; i++)
+			{
+				bonus += milestoneRewards[i];
+			}
+			club["current_bonus"] = bonus;
 			club["ranked_on"] = DateTime.UtcNow.ToString("yyyy-MM-dd");
 			club["leaderboard_rank"] = Rank(club);
 			return club;
 		}
 
-		// The clubs ranked by score: the whole list and its top ten.
+		// The clubs ranked by score: the fifty above the player's club, it and the fifty below, and the top ten.
 		static Dictionary<string, object> Leaderboard(string id)
 		{
 			Dictionary<string, object> club = Club(id);
@@ -195,8 +207,10 @@ namespace GameServer
 				leaderboard.Add(row);
 			}
 			Dictionary<string, object> answer = Pair("success", true);
-			answer["leaderboard_rank"] = ranked.IndexOf(club) + 1;
-			answer["leaderboard"] = leaderboard;
+			int rank = ranked.IndexOf(club) + 1;
+			int first = Math.Max(rank - 51, 0);
+			answer["leaderboard_rank"] = rank;
+			answer["leaderboard"] = leaderboard.GetRange(first, Math.Min(101, leaderboard.Count - first));
 			answer["leaderboard_top"] = leaderboard.GetRange(0, Math.Min(10, leaderboard.Count));
 			return answer;
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -9,8 +10,34 @@ using Object = UnityEngine.Object;
 
 // Issue 7 in the lobby and the slots game scene: the progressive jackpot, the win celebrations, machine leveling,
 // the bet prompt and the low-credit flows.
-public class JackpotAndWinTests : PlayerTests
+public class JackpotAndWinTests : PlayerTests, IDisposable
 {
+	// Economy's statics outlive a start; a test run as another game puts back what that game's economy changed.
+	readonly Dictionary<FieldInfo, object> economy = new Dictionary<FieldInfo, object>();
+
+	public JackpotAndWinTests()
+	{
+		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(field => !field.IsLiteral))
+		{
+			economy[field] = Copy(field.GetValue(null));
+		}
+	}
+
+	public new void Dispose()
+	{
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+		foreach (KeyValuePair<FieldInfo, object> field in economy)
+		{
+			field.Key.SetValue(null, Copy(field.Value));
+		}
+		base.Dispose();
+	}
+
+	static object Copy(object value)
+	{
+		return value is System.Collections.IList && value.GetType().IsGenericType ? Activator.CreateInstance(value.GetType(), value) : value;
+	}
+
 	[Fact]
 	public void TheJackpotGrowsAndAHitPaysItAndResetsIt()
 	{
@@ -280,5 +307,56 @@ public class JackpotAndWinTests : PlayerTests
 		{
 			session.Tap("BetMinus");
 		}
+	}
+
+	[Fact]
+	public void OnAMachineWithKeysASpinDropsAKeyAndShowsTheKeyEarnedWindow()
+	{
+		// Keys drop on the machines of the game LevelManager gives them to (jqka_lv), from FeatureLocker's KEYS level.
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.jqka_lv;
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		int keys = App.Player.Properties.keys;
+		for (int spin = 0; spin < 30 && App.Player.Properties.keys == keys; spin++)
+		{
+			Assert.True(session.Tap("SpinButton"));
+			for (float waited = 0f; waited < 10f && App.Player.Properties.keys == keys && (waited < 1f || session.Label("SpinButton/SpinLabel") != "spin!"); waited += 0.25f)
+			{
+				session.Wait(0.25f);
+			}
+		}
+		Assert.Equal(keys + 1, App.Player.Properties.keys);
+		Assert.True(GameObject.Find("Windows/KeyEarnedWindow").activeInHierarchy);
+		// Its key reaches its place, then the window hides; the key is kept for the next start.
+		session.Wait(2f);
+		Assert.Null(GameObject.Find("Windows/KeyEarnedWindow"));
+		session.Quit();
+		Session.Boot(Application.persistentDataPath, 3);
+		Assert.Equal(keys + 1, App.Player.Properties.keys);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void InAGameWithRubiesAnXpSymbolAddsItsExperience()
+	{
+		// Ruby XP belongs to the games whose economy sets rubySymbolsPerSpinPercent (FlappersInner): a spin on every line
+		// may add an "xp" symbol, which adds experience beside the bet's.
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.FlappersInner;
+		Economy.initialized = false;
+		Session session = ReturningPlayer(1, 500, 0);
+		EnterMachine(session, "ReelsOne");
+		SlotMachine machine = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine;
+		decimal experience = 0;
+		for (int spin = 0; spin < 20 && machine.numRubySymbols == 0; spin++)
+		{
+			experience = App.Player.experience;
+			SpinAndWait(session);
+		}
+		// One symbol at the bet of 5 (0.25 on 20 lines): 15 (0.25 x ruby multiplier 2 x 30) with the bet's 5, shown as a number.
+		Assert.Equal(1, machine.numRubySymbols);
+		Assert.Equal("5", session.Label("TotalBetLabel"));
+		Assert.Equal(experience + 20, App.Player.experience);
+		Assert.Equal(Shown(App.Player.experience), session.Label("GameControlUI/XPLabel"));
+		Assert.Equal("", Errors());
 	}
 }

@@ -305,6 +305,21 @@ namespace Start
 			UIButtonMessage collect = Button(consolation, "Collect").AddComponent<UIButtonMessage>();
 			collect.target = consolation;
 			collect.functionName = "collectButtonPressed";
+			KeyEarned(windows);
+		}
+
+		// A spin that drops a key (a machine with keys, SlotsEngine.hasKeys) shows this window: its key flies to its
+		// place, then the window plays its particles and hides; its tweens start again the next time it shows.
+		static void KeyEarned(GameObject windows)
+		{
+			GameObject window = Window(windows, "KeyEarnedWindow");
+			window.AddComponent<OnDisableResetTween>();
+			KeyEarnedWindow keyEarned = window.AddComponent<KeyEarnedWindow>();
+			Label(window, "Message").text = "Key earned";
+			keyEarned.particles = Child(window, "Particles").AddComponent<ParticleSystem>();
+			TweenPosition fly = Child(window, "Key").AddComponent<TweenPosition>();
+			fly.eventReceiver = window;
+			fly.callWhenFinished = "OnKeyReachedDestination";
 		}
 
 		// From level 8: the slide-down that offers the store when a spin leaves the credits low (active while the game

@@ -311,10 +311,8 @@ public class JackpotAndWinTests : PlayerTests, IDisposable
 		for (int spin = 0; spin < 30 && App.Player.Properties.keys == keys; spin++)
 		{
 			Assert.True(session.Tap("SpinButton"));
-			for (float waited = 0f; waited < 10f && App.Player.Properties.keys == keys && (waited < 1f || session.Label("SpinButton/SpinLabel") != "spin!"); waited += 0.25f)
-			{
-				session.Wait(0.25f);
-			}
+			session.Wait(1f);
+			WaitUntil(session, () => App.Player.Properties.keys != keys || session.Label("SpinButton/SpinLabel") == "spin!", 10f, 0.25f);
 		}
 		Assert.Equal(keys + 1, App.Player.Properties.keys);
 		Assert.True(GameObject.Find("Windows/KeyEarnedWindow").activeInHierarchy);

@@ -16,8 +16,10 @@ namespace Start
 		public static Session Boot(string dataPath, int seed)
 		{
 			Host.Reset(dataPath, seed);
-			// A fresh start's spin count to the next precog roll (a static, which the earlier boots of this process counted down).
+			// A fresh start's spin count to the next precog roll and its favoured spins (statics, which the earlier boots of this process counted down).
 			SlotsRNGGod.resetPrecog();
+			SlotsRNGGod.recentPurchaseSpins = 0;
+			SlotsRNGGod.earlySessionSpins = 0;
 			// The multiplier wheel's statics, which its managers' OnDestroy clears (the reset calls none): the bound feature of a wheel
 			// left open, and the handlers of the managers gone with the old world.
 			typeof(MultiplierWheelManager).GetField("boundFeatureCallbacks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

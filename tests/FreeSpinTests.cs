@@ -215,10 +215,6 @@ public class FreeSpinTests : PlayerTests
 	[Fact]
 	public void BirthdayPartysFreeSpinsTakeThePickedFeatureSetOrTheDrawnOneOnARandomPick()
 	{
-		// The spins to the next forced feature and the favoured spins as a new process has them, not as earlier tests left them.
-		SlotsRNGGod.resetPrecog();
-		SlotsRNGGod.recentPurchaseSpins = 0;
-		SlotsRNGGod.earlySessionSpins = 0;
 		foreach (string pick in new string[] { "Choice1", "RandomPick" })
 		{
 			Session session = ReturningPlayer(70, 1000000, 0, 10);

@@ -9,26 +9,10 @@ using Xunit;
 // their time gates (saved times set as a returning player's data).
 public class BonusTests : PlayerTests
 {
-	// A returning player at level 5 whose saved data also holds these keys and values (strings, or ints).
+	// A returning player at level 5 whose saved data also holds these keys and values.
 	static Session Returning(decimal credits, params object[] prefs)
 	{
-		ReturningPlayer(5, credits, 0);
-		for (int i = 0; i < prefs.Length; i += 2)
-		{
-			if (prefs[i + 1] is int)
-				PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
-			else
-				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
-		}
-		PlayerPrefs.Save();
-		Session session = Session.Boot(Application.persistentDataPath, 3);
-		session.Wait(3f);
-		return session;
-	}
-
-	static string HoursAgo(double hours)
-	{
-		return DateTime.UtcNow.AddHours(-hours).ToString();
+		return ReturningPlayer(5, credits, prefs);
 	}
 
 	// The lobby again, as after playing a machine.

@@ -9,37 +9,12 @@ using Xunit;
 
 // The bonuses beside the periodic one, collected as a player does: the daily treasure, the VIPs' Friday gift and
 // feedback, the more-games bonus, and their time gates (saved times set as a returning player's data).
-public class DailyBonusTests : PlayerTests, IDisposable
+public class DailyBonusTests : PlayerTests
 {
-	public new void Dispose()
-	{
-		StoreBilling.Answer = StoreBilling.Cancel;
-		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-		base.Dispose();
-	}
-
-	// A returning player at this level whose saved data also holds these keys and values (strings, or ints).
+	// A returning player at this level whose saved data also holds these keys and values.
 	static Session Returning(int level, params object[] prefs)
 	{
-		ReturningPlayer(level, 1000, 0);
-		for (int i = 0; i < prefs.Length; i += 2)
-		{
-			if (prefs[i + 1] is int)
-				PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
-			else if (prefs[i + 1] is float)
-				PlayerPrefs.SetFloat((string)prefs[i], (float)prefs[i + 1]);
-			else
-				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
-		}
-		PlayerPrefs.Save();
-		Session session = Session.Boot(Application.persistentDataPath, 3);
-		session.Wait(3f);
-		return session;
-	}
-
-	static string HoursAgo(double hours)
-	{
-		return DateTime.UtcNow.AddHours(-hours).ToString();
+		return ReturningPlayer(level, 1000, prefs);
 	}
 
 	[Fact]

@@ -28,12 +28,7 @@ public class FeatureTests : PlayerTests
 	// another game's init may leave unset) are put back as they were for the tests after.
 	static void AsGame(GlobalGameNames.GameNames game, Action play)
 	{
-		Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
-		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-		{
-			if (!field.IsLiteral && !field.IsInitOnly)
-				saved[field] = Copy(field.GetValue(null));
-		}
+		Dictionary<FieldInfo, object> saved = SaveEconomy();
 		ApplicationConfigPrefab.Game = game;
 		Economy.initialized = false;
 		try
@@ -43,19 +38,9 @@ public class FeatureTests : PlayerTests
 		finally
 		{
 			ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-			foreach (KeyValuePair<FieldInfo, object> value in saved)
-				value.Key.SetValue(null, Copy(value.Value));
+			RestoreEconomy(saved);
 			Economy.initialized = false;
 		}
-	}
-
-	static object Copy(object value)
-	{
-		if (value is Array array)
-			return array.Clone();
-		if (value is IList && value.GetType().IsGenericType)
-			return Activator.CreateInstance(value.GetType(), value);
-		return value;
 	}
 
 	[Fact]

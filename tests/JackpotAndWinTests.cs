@@ -12,30 +12,13 @@ using Object = UnityEngine.Object;
 // the bet prompt and the low-credit flows.
 public class JackpotAndWinTests : PlayerTests, IDisposable
 {
-	// Economy's statics outlive a start; a test run as another game puts back what that game's economy changed.
-	readonly Dictionary<FieldInfo, object> economy = new Dictionary<FieldInfo, object>();
-
-	public JackpotAndWinTests()
-	{
-		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(field => !field.IsLiteral))
-		{
-			economy[field] = Copy(field.GetValue(null));
-		}
-	}
+	// A test run as another game puts back what that game's economy changed.
+	readonly Dictionary<FieldInfo, object> economy = SaveEconomy();
 
 	public new void Dispose()
 	{
-		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-		foreach (KeyValuePair<FieldInfo, object> field in economy)
-		{
-			field.Key.SetValue(null, Copy(field.Value));
-		}
+		RestoreEconomy(economy);
 		base.Dispose();
-	}
-
-	static object Copy(object value)
-	{
-		return value is System.Collections.IList && value.GetType().IsGenericType ? Activator.CreateInstance(value.GetType(), value) : value;
 	}
 
 	[Fact]

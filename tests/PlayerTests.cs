@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using Billing;
 using EngineHost;
 using Start;
 using UnityEngine;
@@ -23,6 +25,9 @@ public abstract class PlayerTests : IDisposable
 
 	public void Dispose()
 	{
+		// Purchases unpaid and the game SLOTS again, for the tests after one that changed them.
+		StoreBilling.Answer = StoreBilling.Cancel;
+		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
 		Console.SetOut(console);
 	}
 
@@ -44,6 +49,58 @@ public abstract class PlayerTests : IDisposable
 		// The lobby spawns its machine buttons over its first frames.
 		session.Wait(3f);
 		return session;
+	}
+
+	// A returning player (as above) whose saved data also holds these keys and values (strings, ints or floats).
+	protected static Session ReturningPlayer(int level, decimal credits, params object[] prefs)
+	{
+		ReturningPlayer(level, credits, 0);
+		for (int i = 0; i < prefs.Length; i += 2)
+		{
+			if (prefs[i + 1] is int)
+				PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
+			else if (prefs[i + 1] is float)
+				PlayerPrefs.SetFloat((string)prefs[i], (float)prefs[i + 1]);
+			else
+				PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
+		}
+		PlayerPrefs.Save();
+		Session session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
+		return session;
+	}
+
+	protected static string HoursAgo(double hours)
+	{
+		return DateTime.UtcNow.AddHours(-hours).ToString();
+	}
+
+	// Economy's statics outlive a start (another game's init may leave some unset): what a test saves before it runs
+	// as another game and puts back after.
+	protected static Dictionary<FieldInfo, object> SaveEconomy()
+	{
+		Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
+		foreach (FieldInfo field in typeof(Economy).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (!field.IsLiteral && !field.IsInitOnly)
+				saved[field] = Copy(field.GetValue(null));
+		}
+		return saved;
+	}
+
+	protected static void RestoreEconomy(Dictionary<FieldInfo, object> saved)
+	{
+		foreach (KeyValuePair<FieldInfo, object> value in saved)
+			value.Key.SetValue(null, Copy(value.Value));
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+			return array.Clone();
+		if (value is System.Collections.IList && value.GetType().IsGenericType)
+			return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	protected static void EnterMachine(Session session, string machine)

@@ -10,15 +10,8 @@ using Xunit;
 
 // The store as a player uses it: opening it from the lobby and the game, buying (the billing stand-in answers
 // cancelled), restoring, and what a paid purchase grants (paid only here, in the tests).
-public class StoreTests : PlayerTests, IDisposable
+public class StoreTests : PlayerTests
 {
-	public new void Dispose()
-	{
-		StoreBilling.Answer = StoreBilling.Cancel;
-		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
-		base.Dispose();
-	}
-
 	// The store answers every purchase as paid, as a real store would after the player paid.
 	static void Paid()
 	{

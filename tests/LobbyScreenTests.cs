@@ -140,6 +140,20 @@ public class LobbyScreenTests : PlayerTests
 	}
 
 	[Fact]
+	public void EachMachineButtonShowsTheStarsOfItsBiggestWinAndATapShowsItsCollection()
+	{
+		// ReelsOne's biggest win, 250, is past two of its thresholds (100, 200, 300 ...); Stacked has none.
+		Session session = ReturningPlayer(1, 1000, DalneVexCollectionsManager.PREFS_DalneVexCollectionsData_KEY, "ReelsOne,250");
+		Assert.Equal(new bool[] { true, true, false }, System.Array.ConvertAll(new int[] { 0, 1, 2 }, i => Find<UISprite>("MachineDisplayRoot_ReelsOne/DalneVexCollection/Stars/Star" + i).enabled));
+		Assert.False(Find<UISprite>("MachineDisplayRoot_Stacked/DalneVexCollection/Stars/Star0").enabled);
+		Assert.True(session.Tap("MachineDisplayRoot_ReelsOne/DalneVexCollection/Box"));
+		session.Wait(0.5f);
+		Assert.Equal("250", session.Label("Windows/DalneVexCollectionInfoWindow/Best"));
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void TipsShowInTheLobbyAndTheGameFromTheirSets()
 	{
 		Session session = ReturningPlayer(1, 1000, 0);

@@ -1,6 +1,7 @@
 // The machine button prefab MachineStateManager spawns once per level: the root (MachineDisplayRoot, MachineButton,
 // a collider to tap, the machine's total winnings and price), the machine's logo sprite, the lock that shows the unlock level
-// and the machine's progressive jackpot.
+// the machine's progressive jackpot and its collected stars or diamonds (DalneVexCollectionsManager's biggest win), whose box
+// opens the collection's info window.
 using System.Linq;
 using EngineHost;
 using UnityEngine;
@@ -54,7 +55,10 @@ namespace Start
 			MachineLevelingDisplay leveling = MachineLevel(go);
 			leveling.displayRoot = root;
 
-			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, price, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
+			MachineDalneVexCollectionBar collection = Collection(go);
+			collection.displayRoot = root;
+
+			Inspector.Set(root, "childDisplayComponents", new MachineDisplay[] { button, winnings, price, sprite, locked, infoButton, ServiceUI.LockedSound(go, root), ServiceUI.Calendar(go, root), jackpot, leveling, collection }.Concat(MachineStateDisplays.Build(go, root, logo)).ToArray());
 			return go;
 		}
 
@@ -81,6 +85,31 @@ namespace Start
 			display.machineExpLabel = Label(go, "Experience");
 			display.machineExpSlider = go.AddComponent<UISlider>();
 			return display;
+		}
+
+		// Up to three stars, then up to three diamonds, for the machine's biggest win; tapping its box shows the thresholds.
+		static MachineDalneVexCollectionBar Collection(GameObject parent)
+		{
+			GameObject go = NGUITools.AddChild(parent);
+			go.name = "DalneVexCollection";
+			MachineDalneVexCollectionBar bar = go.AddComponent<MachineDalneVexCollectionBar>();
+			bar.starHolderGroup = NGUITools.AddChild(go);
+			bar.starHolderGroup.name = "Stars";
+			bar.diamondHolderGroup = NGUITools.AddChild(go);
+			bar.diamondHolderGroup.name = "Diamonds";
+			bar.stars = new UISprite[3];
+			bar.diamonds = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+			{
+				bar.stars[i] = NGUITools.AddChild(bar.starHolderGroup).AddComponent<UISprite>();
+				bar.stars[i].name = "Star" + i;
+				bar.diamonds[i] = NGUITools.AddChild(bar.diamondHolderGroup).AddComponent<UISprite>();
+				bar.diamonds[i].name = "Diamond" + i;
+			}
+			bar.bgBoxButton = NGUITools.AddChild(go);
+			bar.bgBoxButton.name = "Box";
+			bar.bgBoxButton.AddComponent<BoxCollider>();
+			return bar;
 		}
 
 		static UILabel Label(GameObject parent, string name)

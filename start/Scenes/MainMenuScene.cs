@@ -54,6 +54,9 @@ namespace Start
 			Inspector.Set(manager, "machineDisplayPrefab", ((GameObject)Resources.Load(MachineDisplayRootPrefab.Path)).GetComponent<MachineDisplayRoot>());
 			Inspector.Set(manager, "machineDisplayParent", machines);
 			LobbyScreens.Build(machines, windows);
+			// The biggest wins kept per machine (the stars on the machine buttons) and their info window, as in the game.
+			new GameObject("DalneVexCollectionsManager").AddComponent<DalneVexCollectionsManager>();
+			GameScene.CollectionInfoWindow(windows);
 			BonusSpinsPrefab.Build(controls);
 			TournamentPrefabs.Lobby();
 			ClubsScene.LobbyButton();

@@ -47,6 +47,7 @@ public class TournamentGamePanel : MonoBehaviour
 			NGUITools.SetActive(launchButtons[i].gameObject, used);
 			if (used)
 			{
+				launchButtons[i].name = machines[i];
 				launchButtons[i].init(this, i);
 				launchButtons[i].setLevel(machines[i]);
 			}

@@ -3,8 +3,8 @@
  * picks up the machine's tournament (checkTournamentStatus, also every frame of the tournament
  * HUD), has the HUD show it, and when the tournament's time is up shows the results. The payment
  * is the player's payout times the multipliers (the 2x tournament timed sale and the multiplier
- * wheel); clearAndCollect pays it and clears the finished tournament. Leaving a tournament with a
- * paying place is confirmed first (TournamentLeavePopUp).
+ * wheel); clearAndCollect pays it, clears the finished tournament and picks up the next round.
+ * Leaving a tournament with a paying place is confirmed first (TournamentLeavePopUp).
  */
 using System;
 using System.Collections;
@@ -109,7 +109,7 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
 	}
 
 	/// <summary>
-	/// Pays the tournament payment, clears the finished tournament and stops showing it.
+	/// Pays the tournament payment, clears the finished tournament and shows the machine's next round.
 	/// </summary>
 	public void clearAndCollect()
 	{
@@ -132,6 +132,7 @@ public class UIBYOCTournamentHandler : MonoSingleton<UIBYOCTournamentHandler>
 		currentTornament = null;
 		wheelMultiplier = 1m;
 		status = TournamentStatus.disabled;
+		checkTournamentStatus();
 	}
 
 	/// <summary>

@@ -54,7 +54,7 @@ public class TournamentTests : PlayerTests, IDisposable
 	}
 
 	[Fact]
-	public void ABotTournamentIsPlayedOnItsMachineAndItsPrizeCollectedOnce()
+	public void ABotTournamentIsPlayedOnItsMachineItsPrizeCollectedOnceAndTheNextRoundShown()
 	{
 		// Level 4: the spins do not reach the next level, whose popup would hold the window queue.
 		PutTournaments(LongerReelsOneTournament);
@@ -98,6 +98,11 @@ public class TournamentTests : PlayerTests, IDisposable
 		Assert.Equal(credits + prize, App.Player.credits);
 		Assert.Null(session.Label("TournamentResultsPopUp/Place"));
 		Assert.DoesNotContain(tournament, BYOCTournamentManager.Instance.getFinishedTourneys());
+		// The HUD goes on with the next round at once: its time, pool and the player's points afresh.
+		Assert.NotSame(tournament, UIBYOCTournamentHandler.Instance.currentTornament);
+		Assert.NotEqual("0:00:00", session.Label("TournamentStats/Time"));
+		Assert.StartsWith("100,0", session.Label("TournamentStats/PrizePool"));
+		Assert.Equal("0", session.Label("TournamentStats/Points"));
 
 		// After a restart the collected round is not there to claim again.
 		Session.Boot(Application.persistentDataPath, 3);
@@ -122,9 +127,8 @@ public class TournamentTests : PlayerTests, IDisposable
 
 		// The second machine's launch button opens it, playing the tournament (the first, tapped while it loads, does
 		// not); the HUD offers the other machine.
-		Transform machines = GameObject.Find("TournamentGamePanel(Clone)/Machines").transform;
-		Assert.True(EngineHost.Host.Tap(machines.GetChild(1).gameObject));
-		Assert.True(EngineHost.Host.Tap(machines.GetChild(0).gameObject));
+		Assert.True(session.Tap("TournamentGamePanel(Clone)/Machines/Stacked"));
+		Assert.True(session.Tap("TournamentGamePanel(Clone)/Machines/ReelsOne"));
 		session.Wait(2f);
 		Assert.Equal(GameScene.Name, Application.loadedLevelName);
 		Assert.Equal("Stacked", LevelManager.CurrentLevel.levelName);

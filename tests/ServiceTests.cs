@@ -443,17 +443,18 @@ public class ServiceTests : PlayerTests
 	[Fact]
 	public void TrackersStartAndTheCurrencyTrackerKeepsAndSendsTheCreditChanges()
 	{
-		Session session = ReturningPlayer(2, 600, 0);
+		// The credits tracker last sent its sums four minutes ago (the saved time, which it reads as the device's clock).
+		Session session = ReturningPlayer(2, 600, "CurrencyTrackerLastUpdate", HoursAgo(4 / 60.0));
 		Assert.Equal(5, App.Tracker.Trackers.Count);
 		AmplitudePlugin amplitude = App.Tracker.Trackers.OfType<AmplitudePlugin>().Single();
 		Assert.NotEmpty(amplitude.Recorded);
 		string file = Path.Combine(Application.persistentDataPath, "config_files", "CurrencyTracker.txt");
 		EnterMachine(session, "ReelsOne");
 		SpinAndWait(session);
-		// The first change is sent at once (the server answered: the sums start again) ...
-		Assert.True(PlayerPrefs.HasKey("CurrencyTrackerLastUpdate"));
+		// The spin's first change is sent to /api/events at once: the server's answer restarts the timer ...
+		Assert.True(DateTime.UtcNow - DateTime.Parse(PlayerPrefs.GetString("CurrencyTrackerLastUpdate")) < TimeSpan.FromMinutes(1));
 		Assert.True(File.Exists(file));
-		// ... later ones are kept until three minutes have passed.
+		// ... and later changes are kept until three minutes have passed.
 		SpinAndWait(session);
 		Assert.NotEqual("{}", File.ReadAllText(file).Trim());
 		Assert.Equal("", Errors());

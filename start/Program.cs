@@ -1,4 +1,5 @@
-// The start: plays the part of Unity's player. Boots the engine stand-in (--data DIR, --seed N, --game NAME, and
+// The start: plays the part of Unity's player. Boots the engine stand-in (--data DIR, --seed N, --game NAME,
+// --server DIR, the folder where the game server keeps what it holds, shared by the starts that name it, and
 // --tournaments FILE, BYOC tournament definitions for the game server), registers the scenes built in code and reads
 // typed commands: tap NAME-or-PATH, wait SECONDS, type TEXT (into the tapped text field),
 // key KEYCODE, deeplink LINK (as the platform hands one to the game), show, quit.
@@ -16,6 +17,8 @@ namespace Start
 		{
 			string data = Path.Combine(Path.GetTempPath(), "slots-data");
 			int seed = 1;
+			string server = null;
+			string tournaments = null;
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
 				if (args[i] == "--data")
@@ -30,17 +33,26 @@ namespace Start
 				{
 					ApplicationConfigPrefab.Game = (GlobalGameNames.GameNames)Enum.Parse(typeof(GlobalGameNames.GameNames), args[i + 1]);
 				}
+				else if (args[i] == "--server")
+				{
+					server = args[i + 1];
+				}
 				else if (args[i] == "--tournaments")
 				{
-					// As an operator does: the BYOC tournament definitions put on the game server before the game asks.
-					using (HttpClient client = new HttpClient())
-					{
-						StringContent body = new StringContent(File.ReadAllText(args[i + 1]), Encoding.UTF8, "application/json");
-						client.PutAsync(GameServer.Server.Start() + "/api/byoc_tournaments", body).Result.EnsureSuccessStatusCode();
-					}
+					tournaments = args[i + 1];
 				}
 			}
-			Session session = Session.Boot(data, seed);
+			if (tournaments != null)
+			{
+				// As an operator does: the BYOC tournament definitions put on the game server before the game asks.
+				GameServer.Server.Open(server);
+				using (HttpClient client = new HttpClient())
+				{
+					StringContent body = new StringContent(File.ReadAllText(tournaments), Encoding.UTF8, "application/json");
+					client.PutAsync(GameServer.Server.Start() + "/api/byoc_tournaments", body).Result.EnsureSuccessStatusCode();
+				}
+			}
+			Session session = Session.Boot(data, seed, server);
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{

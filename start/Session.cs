@@ -13,7 +13,8 @@ namespace Start
 	{
 		public const string FirstScene = "Boot";
 
-		public static Session Boot(string dataPath, int seed)
+		// A server folder (or null: the game server's memory, as it is) is read by the game server as a start of its own.
+		public static Session Boot(string dataPath, int seed, string serverPath = null)
 		{
 			Host.Reset(dataPath, seed);
 			// A fresh start's spin count to the next precog roll and its favoured spins (statics, which the earlier boots of this process counted down).
@@ -32,6 +33,7 @@ namespace Start
 			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
 			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");
 			Scenes.Register();
+			GameServer.Server.Open(serverPath);
 			ApplicationConfigPrefab.Register(GameServer.Server.Start());
 			Application.LoadLevel(FirstScene);
 			// Long enough for the splash to load the main menu and for the lobby to spawn its machine buttons.

@@ -33,19 +33,20 @@ public abstract class PlayerTests : IDisposable
 
 	static int seed;
 
-	// A returning player with this level, credits and experience (their saved data), in the lobby; the seed fixes the spins.
-	protected static Session ReturningPlayer(int level, decimal credits, decimal experience, int seed = 3)
+	// A returning player with this level, credits and experience (their saved data), in the lobby; the seed fixes the spins
+	// (the game server keeps what it holds in this folder, if one is named).
+	protected static Session ReturningPlayer(int level, decimal credits, decimal experience, int seed = 3, string server = null)
 	{
 		PlayerTests.seed = seed;
 		string data = StartTests.NewDataFolder();
-		Session.Boot(data, seed);
+		Session.Boot(data, seed, server);
 		PlayerPrefs.SetInt("player_level", level);
 		PlayerPrefs.SetString("player_credits", credits.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.SetString("player_experience", experience.ToString(CultureInfo.InvariantCulture));
 		// Today's periodic bonus is collected: the lobby opens no bonus window.
 		PlayerPrefs.SetString("player_last_daily_credits", DateTime.UtcNow.ToString());
 		PlayerPrefs.Save();
-		Session session = Session.Boot(data, seed);
+		Session session = Session.Boot(data, seed, server);
 		// The lobby spawns its machine buttons over its first frames.
 		session.Wait(3f);
 		return session;

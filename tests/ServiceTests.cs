@@ -345,7 +345,9 @@ public class ServiceTests : PlayerTests
 	[Fact]
 	public void ProgressSavedUnderTheSupportIdAndLinkCodeIsRestoredOnAnotherDevice()
 	{
-		Session session = ReturningPlayer(5, 4321, 0);
+		// The starts share a server folder: each start's game server reads what the earlier ones left there.
+		string server = StartTests.NewDataFolder();
+		Session session = ReturningPlayer(5, 4321, 0, 3, server);
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/SaveProgress"));
 		session.Wait(1f);
@@ -356,8 +358,8 @@ public class ServiceTests : PlayerTests
 		Assert.Equal("mailto:?subject=My%20Slots%20progress&body=" + WWW.EscapeURL("Support ID: " + support + "\nLink code: " + linkCode).Replace("+", "%20"), Host.OpenedURLs.Last());
 		Assert.True(session.Tap("SaveProgressPopUp/Close"));
 
-		// Another device: its new player is not known to the server until the restore popup first sends it.
-		session = Session.Boot(StartTests.NewDataFolder(), 3);
+		// Another device (another data folder): its new player is not known to the server until the restore popup first sends it.
+		session = Session.Boot(StartTests.NewDataFolder(), 3, server);
 		Assert.True(session.Tap("BonusWheelWindow/Close"));
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/RestoreProgress"));

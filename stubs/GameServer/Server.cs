@@ -1,4 +1,5 @@
-// Stand-in for the game server: a small HTTP server on 127.0.0.1 (a free port) that keeps the players, clubs and events sent to it, answers only the paths the game calls, and validates no purchase or subscription.
+// Stand-in for the game server: a small HTTP server on 127.0.0.1 (a free port) that keeps the players, clubs and events sent to it (in memory, or in
+// plain JSON files in a folder that the starts on this machine share), answers only the paths the game calls, and validates no purchase or subscription.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,7 @@ namespace GameServer
 		static string url;
 		static readonly Random random = new Random();
 		static int lastPlayerId;
+		static string folder;
 
 		static readonly Dictionary<string, Dictionary<string, object>> players = new Dictionary<string, Dictionary<string, object>>();
 		static readonly Dictionary<string, Dictionary<string, object>> clubs = new Dictionary<string, Dictionary<string, object>>();
@@ -43,6 +45,52 @@ namespace GameServer
 			return url;
 		}
 
+		// Keeps what the server holds in this folder from now on, reading what it holds there (a start of its own); null keeps
+		// it in memory only, as it is.
+		public static void Open(string folder)
+		{
+			lock (players)
+			{
+				Server.folder = folder;
+				if (folder == null)
+				{
+					return;
+				}
+				Directory.CreateDirectory(folder);
+				players.Clear();
+				foreach (KeyValuePair<string, object> pair in Read("players.json", new Dictionary<string, object>()))
+				{
+					players[pair.Key] = (Dictionary<string, object>)pair.Value;
+				}
+				clubs.Clear();
+				foreach (KeyValuePair<string, object> pair in Read("clubs.json", new Dictionary<string, object>()))
+				{
+					clubs[pair.Key] = (Dictionary<string, object>)pair.Value;
+				}
+				events.Clear();
+				events.AddRange(Read("events.json", new List<object>()));
+				tournaments = Read("tournaments.json", new List<object>());
+			}
+		}
+
+		static T Read<T>(string file, T none)
+		{
+			string path = Path.Combine(folder, file);
+			return File.Exists(path) ? (T)Json.Deserialize(File.ReadAllText(path)) : none;
+		}
+
+		// Writes what the server holds to its folder, if it has one.
+		static void Save()
+		{
+			if (folder != null)
+			{
+				File.WriteAllText(Path.Combine(folder, "players.json"), Json.Serialize(players));
+				File.WriteAllText(Path.Combine(folder, "clubs.json"), Json.Serialize(clubs));
+				File.WriteAllText(Path.Combine(folder, "events.json"), Json.Serialize(events));
+				File.WriteAllText(Path.Combine(folder, "tournaments.json"), Json.Serialize(tournaments));
+			}
+		}
+
 		static void Serve()
 		{
 			while (true)
@@ -56,7 +104,12 @@ namespace GameServer
 					body = reader.ReadToEnd();
 				}
 				Dictionary<string, object> data = Json.Deserialize(body) as Dictionary<string, object> ?? new Dictionary<string, object>();
-				Dictionary<string, object> answer = Answer(method, request.Url.AbsolutePath.TrimEnd('/'), data);
+				Dictionary<string, object> answer;
+				lock (players)
+				{
+					answer = Answer(method, request.Url.AbsolutePath.TrimEnd('/'), data);
+					Save();
+				}
 				HttpListenerResponse response = context.Response;
 				if (answer == null)
 				{
@@ -85,7 +138,11 @@ namespace GameServer
 			case "players POST":
 				if (id == null)
 				{
-					lastPlayerId++;
+					do
+					{
+						lastPlayerId++;
+					}
+					while (players.ContainsKey(lastPlayerId.ToString()));
 					return NewPlayer(lastPlayerId.ToString(), data);
 				}
 				return id == "import" ? Import(data) : null;
@@ -134,13 +191,15 @@ namespace GameServer
 		}
 
 		// Keeps what is sent; the id, support id and link code stay the server's. An id the server
-		// does not know (a server started since) is kept as a new player under that id.
+		// does not know (another server's) is kept as a player under that id with the codes the client sends.
 		static Dictionary<string, object> UpdatePlayer(string id, Dictionary<string, object> data)
 		{
 			Dictionary<string, object> player;
 			if (!players.TryGetValue(id, out player))
 			{
-				player = NewPlayer(id, data);
+				player = new Dictionary<string, object>(data);
+				player["id"] = id;
+				players[id] = player;
 			}
 			foreach (KeyValuePair<string, object> pair in data)
 			{

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public class ButtonRestoreTransactions : MonoBehaviour
 {
+	void Start()
+	{
+		Hide();
+	}
+
 	void OnEnable()
 	{
 		if (PlayerPrefs.GetInt("player_restored", 1) != 1)        

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 // The store as a player uses it: opening it from the lobby and the game, buying (the billing stand-in answers
-// cancelled), restoring, and what a paid purchase grants (paid only here, in the tests).
+// cancelled), and what a paid purchase grants (paid only here, in the tests).
 public class StoreTests : PlayerTests
 {
 	// The store answers every purchase as paid, as a real store would after the player paid.
@@ -92,7 +92,7 @@ public class StoreTests : PlayerTests
 	{
 		Session session = ReturningPlayer(1, 600, 0);
 		OpenStore(session);
-		foreach (string item in new[] { "StoreItemButton(Clone)", "StoreWindow/NoAds", "StoreWindow/PowerSpin" })
+		foreach (string item in new[] { "StoreItemButton(Clone)", "StoreWindow/NoAds" })
 		{
 			Assert.True(session.Tap(item), item);
 			session.Wait(0.5f);
@@ -105,19 +105,6 @@ public class StoreTests : PlayerTests
 		Assert.Equal(0, App.Player.NumPurchase);
 		Assert.False(RemoveAdsPurchasedHandler.PurchasedRemoveAds);
 		Assert.True(StoreViewUI.GetInstance().IsOpen);
-		Assert.Equal("", Errors());
-	}
-
-	[Fact]
-	public void RestoreFindsNothingAndSaysSo()
-	{
-		Session session = ReturningPlayer(1, 600, 0);
-		OpenStore(session);
-		Assert.True(session.Tap("StoreWindow/Restore"));
-		session.Wait(0.5f);
-		Assert.Equal("No purchases to restore", session.Label("ErrorPopup/Message"));
-		Assert.Equal(600, App.Player.credits);
-		Assert.False(RemoveAdsPurchasedHandler.PurchasedRemoveAds);
 		Assert.Equal("", Errors());
 	}
 

@@ -1,6 +1,6 @@
 // The store: the button that opens it (lobby and game), the StoreRoot prefab that StoreRoot loads on first use (the
-// store view, its credits packages, close, restore and no-ads buttons), and the persistent purchase handlers with the
-// windows a purchase answers with (failed, receipt, notice). Art is blank.
+// store view, its credits packages, close, restore and no-ads buttons, and power spins in the PowerSpin game), and the
+// persistent purchase handlers with the windows a purchase answers with (failed, receipt, notice). Art is blank.
 using EngineHost;
 using UnityEngine;
 using static Start.Parts;
@@ -140,7 +140,11 @@ namespace Start
 			SubscriptionButton subscriptionButton = subscription.AddComponent<SubscriptionButton>();
 			Inspector.Set(subscriptionButton, "countdownLabel", Label(subscription, "Countdown"));
 			Inspector.Set(subscriptionButton, "buttonContainer", subscription);
-			Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
+			// Power spins are offered in the PowerSpin game only (InGamePurchasesSettings).
+			if (SlotsApp.getGame() == GlobalGameNames.GameNames.PowerSpin)
+			{
+				Inspector.Set(Button(window, "PowerSpin").AddComponent<SpecialPurchaseButton>(), "PackageName", "slots_powerspin6");
+			}
 			Upsell(window, templates);
 			window.SetActive(false);
 			return root;

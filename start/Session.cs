@@ -81,7 +81,7 @@ namespace Start
 					break;
 				case "reward":
 					string[] reward = value.Split(':');
-					DeeplinkComponent.CurrentReward = new System.Collections.Generic.List<ConsumableAmountPair> { new ConsumableAmountPair((Consumable)Enum.Parse(typeof(Consumable), reward[0], true), decimal.Parse(reward[1], System.Globalization.CultureInfo.InvariantCulture)) };
+					DeeplinkComponent.CurrentReward = new System.Collections.Generic.List<ConsumableAmountPair> { new ConsumableAmountPair((Consumable)Enum.Parse(typeof(Consumable), reward[0], true), decimal.Parse(reward[1], System.Globalization.CultureInfo.InvariantCulture), 1, ReceiptType.AWARD) };
 					break;
 			}
 			NotificationCenter.DefaultCenter.PostNotification(null, "OnDeeplinkNotification");

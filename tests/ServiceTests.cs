@@ -443,6 +443,21 @@ public class ServiceTests : PlayerTests
 	}
 
 	[Fact]
+	public void ARewardLinkAddsItsCreditsOnceAndShowsThem()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		session.Deeplink("reward=credits:5000");
+		session.Wait(2f);
+		Assert.Equal("YOU HAVE EARNED", session.Label("ItemsGrantedWindow/Title"));
+		Assert.Equal("+5000", session.Label("ItemsGrantedWindow/Credits/Amount"));
+		Assert.Equal("5,600", session.Label("TopBar/Credits"));
+		Assert.True(session.Tap("ItemsGrantedWindow/Collect"));
+		session.Wait(1f);
+		Assert.Equal(5600, App.Player.credits);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void TrackersStartAndTheCurrencyTrackerKeepsAndSendsTheCreditChanges()
 	{
 		// The credits tracker last sent its sums four minutes ago (the saved time, which it reads as the device's clock).

@@ -358,11 +358,34 @@ public class StoreTests : PlayerTests
 		Assert.Null(session.Label("SalesButton/Countdown"));
 		Assert.Null(SalesHandler.Instance.GetCurrentSale());
 
-		session = SalePlayer(2, 0);
+		session = SalePlayer(2, 0, new Sale { saleType = SaleType.non_purchasers_reminder, expirationTime = DateTime.UtcNow.AddMinutes(15) });
 		Assert.Equal(SaleType.non_purchasers_reminder, SalesHandler.Instance.GetCurrentSale().saleType);
 		Assert.True(session.Tap("reminder_first_purchase/Buy"));
 		session.Wait(1f);
 		Assert.True(StoreViewUI.GetInstance().IsOpen);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheGameOfTheWeekOpensItsGamesPageAndAPromoLinkShowsAPerksLimitedTimeOffer()
+	{
+		// A non-buyer may be offered the network's game of the week that the shipped knobs name.
+		Session session = SalePlayer(2, 0, new Sale { saleType = SaleType.game_of_the_week, expirationTime = DateTime.UtcNow.AddMinutes(15) });
+		Assert.Equal("Bingo Nights", session.Label("game_of_the_week/GameName"));
+		Assert.Equal("50,000 Coins", session.Label("game_of_the_week/Reward"));
+		Assert.True(session.Tap("game_of_the_week/Install"));
+		Assert.Equal("market://details?id=com.example.bingonights&referrer=utm_source%3Dgameoftheweek", Host.OpenedURLs.Last());
+
+		// A promo link names the sale by its number: 28 is the 2x XP perk, whose second button buys the perk's package.
+		session.Deeplink("promo=28");
+		session.Wait(2f);
+		Assert.Equal("2x XP", session.Label("limitedTimeOffersWindow/Title"));
+		Assert.EndsWith("purchase to unlock\n2x XP for 1 hour. Level up 2x quicker!", session.Label("limitedTimeOffersWindow/Description"));
+		Assert.StartsWith("for $", session.Label("limitedTimeOffersWindow/Price"));
+		Assert.StartsWith("LIMITED TIME OFFER!  14:", session.Label("limitedTimeOffersWindow/LineCountdown/Countdown"));
+		Assert.True(session.Tap("limitedTimeOffersWindow/BuyPerk"));
+		session.Wait(1f);
+		Assert.Equal("Purchase failed", session.Label("PurchaseFailedWindow/Message"));
 		Assert.Equal("", Errors());
 	}
 

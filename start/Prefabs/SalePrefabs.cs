@@ -97,16 +97,20 @@ namespace Start
 			manager.background = background.AddComponent<UIPanel>();
 			foreach (string field in new string[] { "dueForDalneVexSaleWindow", "vipMembersOnlySaleWindow", "betDalneVexBigSaleWindow", "specialDeliverySaleWindow", "skysTheLimitSaleWindow" })
 			{
-				Inspector.Set(manager, field, Window<SaleWindow>(root, field));
+				Inspector.Set(manager, field, SaleLabels(Window<SaleWindow>(root, field)));
 			}
-			Inspector.Set(manager, "limitedTimeOffersWindow", Window<LimitedTimeOfferWindow>(root, "limitedTimeOffersWindow"));
-			Inspector.Set(manager, "reminder_vip_sale", Window<ReminderVipSaleWindow>(root, "reminder_vip_sale"));
-			GameOfTheWeekWindow gameOfTheWeek = Window<GameOfTheWeekWindow>(root, "game_of_the_week");
+			Inspector.Set(manager, "limitedTimeOffersWindow", LimitedTimeOffer(Window<LimitedTimeOfferWindow>(root, "limitedTimeOffersWindow")));
+			Inspector.Set(manager, "reminder_vip_sale", SaleLabels(Window<ReminderVipSaleWindow>(root, "reminder_vip_sale")));
+			// The game of the week's button raises the global event the window listens to, which opens the game's page.
+			GameOfTheWeekWindow gameOfTheWeek = Window<GameOfTheWeekWindow>(root, "game_of_the_week", "Install", "installGameOfTheWeek");
 			Inspector.Set(gameOfTheWeek, "gameNameLabel", Label(gameOfTheWeek.gameObject, "GameName"));
 			Inspector.Set(gameOfTheWeek, "rewardLabel", Label(gameOfTheWeek.gameObject, "Reward"));
+			Inspector.Set(gameOfTheWeek, "assetIconTexture", Child(gameOfTheWeek.gameObject, "Icon").AddComponent<UITexture>());
+			Inspector.Set(gameOfTheWeek, "countDownLabel", Label(gameOfTheWeek.gameObject, "Countdown"));
 			Inspector.Set(manager, "game_of_the_week", gameOfTheWeek);
-			// The first-purchase reminder has no sale package: its button opens the store.
-			SaleWindow firstPurchase = Window<SaleWindow>(root, "reminder_first_purchase");
+			// The first-purchase reminder has no sale package: its countdown, and its button opens the store.
+			SaleWindow firstPurchase = Window<SaleWindow>(root, "reminder_first_purchase", "Buy", null);
+			Inspector.Set(firstPurchase, "countDownLabel", Label(firstPurchase.gameObject, "Countdown"));
 			GameObject openStore = firstPurchase.transform.Find("Buy").gameObject;
 			openStore.AddComponent<UIButton>();
 			openStore.AddComponent<ButtonOpenStore>();
@@ -117,21 +121,19 @@ namespace Start
 			return root;
 		}
 
-		// A sale window: its title, price, credits and countdown, the buy button (it raises the purchase event the
-		// window listens to) and the close button.
-		static T Window<T>(GameObject root, string name) where T : SaleWindow
+		// A sale window: its button, which raises the sale's purchase event that the window listens to, or another, global
+		// event when one is named (none when null: the caller gives the button its action), and the close button.
+		static T Window<T>(GameObject root, string name, string button = "Buy", string buttonEvent = SaleWindow.PurchaseSaleEvent) where T : SaleWindow
 		{
 			GameObject go = Child(root, name);
 			T window = Inspector.Serialized(go.AddComponent<T>());
-			Inspector.Set(window, "limitedTimeOfferLabel", Label(go, "Title"));
-			Inspector.Set(window, "saleDescriptionLabel", Label(go, "Price"));
-			Inspector.Set(window, "creditsQuantityLabel", Label(go, "Credits"));
-			Inspector.Set(window, "countDownLabel", Label(go, "Countdown"));
-			GameObject buy = Child(go, "Buy");
+			GameObject buy = Child(go, button);
 			buy.AddComponent<BoxCollider>();
-			if (name != "reminder_first_purchase")
+			if (buttonEvent != null)
 			{
-				Inspector.Set(buy.AddComponent<OnClickDispatchEvent>(), "eventName", SaleWindow.PurchaseSaleEvent);
+				OnClickDispatchEvent dispatch = buy.AddComponent<OnClickDispatchEvent>();
+				Inspector.Set(dispatch, "eventName", buttonEvent);
+				Inspector.Set(dispatch, "local", buttonEvent == SaleWindow.PurchaseSaleEvent);
 			}
 			Inspector.Set(window, "purchaseButtonOne", buy);
 			GameObject close = Child(go, "Close");
@@ -141,6 +143,47 @@ namespace Start
 			hide.target = go;
 			hide.state = false;
 			go.SetActive(false);
+			return window;
+		}
+
+		// The sale's labels that SaleWindow fills: its title, price, credits and countdown.
+		static T SaleLabels<T>(T window) where T : SaleWindow
+		{
+			Inspector.Set(window, "limitedTimeOfferLabel", Label(window.gameObject, "Title"));
+			Inspector.Set(window, "saleDescriptionLabel", Label(window.gameObject, "Price"));
+			Inspector.Set(window, "creditsQuantityLabel", Label(window.gameObject, "Credits"));
+			Inspector.Set(window, "countDownLabel", Label(window.gameObject, "Countdown"));
+			return window;
+		}
+
+		// The limited-time offer of a perk: its title ("unlock the" above the jackpot's), description, credits and price, a
+		// title object per perk, the badge or the line countdown as the perk has it, Buy (it opens the store) and BuyPerk
+		// (it buys the perk's package).
+		static LimitedTimeOfferWindow LimitedTimeOffer(LimitedTimeOfferWindow window)
+		{
+			GameObject go = window.gameObject;
+			Inspector.Set(window, "saleTitleLabel", Label(go, "Unlock"));
+			Inspector.Set(window, "saleTitleLabelTwo", Label(go, "Title"));
+			Inspector.Set(window, "saleDescriptionLabel", Label(go, "Description"));
+			Inspector.Set(window, "creditsAmountLabel", Label(go, "Credits"));
+			Inspector.Set(window, "priceLabel", Label(go, "Price"));
+			GameObject titles = Child(go, "Titles");
+			GameObject[] titleObject = new GameObject[10];
+			for (int i = 0; i < titleObject.Length; i++)
+			{
+				titleObject[i] = Child(titles, (SaleType.TimedSale1_Jackpot + i).ToString());
+			}
+			Inspector.Set(window, "titleObject", titleObject);
+			GameObject badge = Child(go, "BadgeCountdown");
+			Inspector.Set(window, "badgeCountdownGroup", badge);
+			Inspector.Set(window, "countDownLabel", Label(badge, "Countdown"));
+			GameObject line = Child(go, "LineCountdown");
+			Inspector.Set(window, "lineCountdownGroup", line);
+			window.lineCountdownLabel = Label(line, "Countdown");
+			GameObject buyPerk = Child(go, "BuyPerk");
+			buyPerk.AddComponent<BoxCollider>();
+			Inspector.Set(buyPerk.AddComponent<OnClickDispatchEvent>(), "eventName", LimitedTimeOfferWindow.PurchasePricePointEvent);
+			Inspector.Set(window, "purchaseButtonTwo", buyPerk);
 			return window;
 		}
 	}

@@ -1,4 +1,4 @@
-// The store: the button that opens it (lobby and game), the StoreRoot prefab that StoreRoot loads on first use (the
+// The store: the button that opens it (lobby and game), the StoreRoot prefab that StoreRoot loads at the start (the
 // store view, its credits packages, close, restore and no-ads buttons, and power spins in the PowerSpin game), and the
 // persistent purchase handlers with the windows a purchase answers with (failed, receipt, notice). Art is blank.
 using EngineHost;

@@ -11,6 +11,9 @@ namespace Start
 			GameObject app = new GameObject("App");
 			app.AddComponent<App>().achievements = LobbyScreens.Achievements();
 			StorePrefabs.Purchases();
+			// StoreRoot loads the store prefab at the start, so the store view is there (for the receipts of a deeplink's reward)
+			// before the store is first opened.
+			new GameObject("StoreRoot").AddComponent<StoreRoot>();
 
 			GameObject splash = new GameObject("Splash");
 			splash.AddComponent<UIPanel>();

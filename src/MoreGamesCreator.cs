@@ -1,9 +1,11 @@
 /*
  * The more games screen (the MoreGames_Contents prefab): it lays out one MoreGamesItem per network
- * game under its grid, and each time it is shown it checks again which games are installed.
+ * game under its grid, fetching the icons not yet kept, and each time it is shown it checks again which games are
+ * installed.
  */
 using System.Collections.Generic;
 using UnityEngine;
+using pririto.net;
 using pririto.plugins;
 
 public class MoreGamesCreator : MonoBehaviour
@@ -20,6 +22,11 @@ public class MoreGamesCreator : MonoBehaviour
 			GameObject go = NGUITools.AddChild(grid.gameObject, itemPrefab.gameObject);
 			MoreGamesItem item = go.GetComponent<MoreGamesItem>();
 			item.SetParams(game);
+			// An icon not yet kept comes from the network's host; the item takes it (and opens its game) once it is in.
+			if (!ImageRequest.ImageInLocal("networkgameicon" + game.GetAssetName()))
+			{
+				new ImageRequest("http://cdn.gamenetwork.example/network_games/" + game.GetAssetName(), "networkgameicon" + game.GetAssetName(), (file, texture) => item.SendMessage("LoadAsset"), false, false, true, false);
+			}
 			items.Add(item);
 		}
 		grid.Reposition();

@@ -32,6 +32,8 @@ namespace Start
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
 			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");
+			// The network's host of its games' icons (more games, game of the week), pointed at their placeholders in start/gamenetwork.
+			Host.Hosts["cdn.gamenetwork.example"] = Path.Combine(AppContext.BaseDirectory, "gamenetwork");
 			Scenes.Register();
 			GameServer.Server.Open(serverPath);
 			ApplicationConfigPrefab.Register(GameServer.Server.Start());

@@ -233,12 +233,8 @@ public class LobbyScreenTests : PlayerTests
 	[Fact]
 	public void MoreGamesListsTheNetworkAndOpensAStorePage()
 	{
+		// A fresh data folder: the games' icons come from the network's host (start/gamenetwork) once the screen is shown.
 		Session session = ReturningPlayer(1, 1000, 0);
-		// The icon of one game came down in an earlier session; a game opens only once its icon is there.
-		string images = System.IO.Path.Combine(Application.persistentDataPath, "images");
-		System.IO.Directory.CreateDirectory(images);
-		System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "networkgameiconbingonights"), new byte[] { 1 });
-
 		Assert.True(session.Tap("MoreGamesButton"));
 		session.Wait(0.5f);
 		GameObject[] items = System.Array.FindAll(EngineHost.Host.AllObjects, go => go.name == "MoreGamesItem(Clone)" && go.activeInHierarchy);
@@ -247,9 +243,8 @@ public class LobbyScreenTests : PlayerTests
 		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Play/Label"));
 
 		Assert.True(EngineHost.Host.Tap(items[1]));
-		Assert.Empty(EngineHost.Host.OpenedURLs);
 		Assert.True(EngineHost.Host.Tap(items[0]));
-		Assert.Equal(new string[] { "market://details?id=com.example.bingonights&referrer=utm_source%3Dnetworkbonus" }, EngineHost.Host.OpenedURLs);
+		Assert.Equal(new string[] { "market://details?id=com.example.solitairesun&referrer=utm_source%3Dnetworkbonus", "market://details?id=com.example.bingonights&referrer=utm_source%3Dnetworkbonus" }, EngineHost.Host.OpenedURLs);
 
 		Assert.True(session.Tap("MoreGames_Contents(Clone)/Back"));
 		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Title"));

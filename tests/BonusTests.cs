@@ -31,12 +31,14 @@ public class BonusTests : PlayerTests
 		decimal bonus = Number(session.Label("LoginBonusPopup/Amount"));
 		Assert.Equal(BonusCollect.CalculateBonus(), bonus);
 		Assert.True(bonus > 0);
-		// The lobby's bonus panel offers it too; its collect button runs the bonus flows and shows the same popup.
-		Assert.True(session.Tap("BonusCollect/CollectGroup/CollectBonus"));
 		Assert.True(session.Tap("LoginBonusPopup/Collect"));
 		Assert.Equal(1000 + bonus, App.Player.credits);
 		session.Wait(1f);
 		Assert.StartsWith("3:59:", session.Label("BonusCountdown/Soon/Time"));
+		// In the same visit the lobby's bonus panel shows its timer: its collect button is gone, the strip checked once.
+		Assert.StartsWith("3:59:", session.Label("BonusCollect/TimeGroup/Timer"));
+		Assert.False(session.Tap("CollectBonus"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BonusCollect_CurrentBonusLevel"));
 
 		// Before the next one is due the lobby offers nothing, and its collect button is gone.
 		BackToLobby(session);

@@ -173,6 +173,11 @@ public class DailyBonusTests : PlayerTests
 		Assert.True(session.Tap("DailyGoalsWindow/Collect"));
 		Assert.Null(session.Label("DailyGoalsWindow/Collect/Label"));
 		Assert.Equal(credits, App.Player.credits);
+		// The collect's bonus-machines window (and from level 5 its upsell) leads on to the bonus spins.
+		session.Wait(1f);
+		Assert.True(session.Tap("BonusMachines/Collect"));
+		session.Wait(3f);
+		Assert.True(session.Tap("PostBonusUpsell/Close"));
 
 		// The tenth spin on ReelsOne and a win complete the other two.
 		EnterMachine(session, "ReelsOne");

@@ -144,10 +144,14 @@ public class FeatureTests : PlayerTests
 	}
 
 	[Fact]
-	public void TheBonusMachinesWindowShowsEachMachinesBonusAndCollectsIntoTheBonusSpins()
+	public void ThePeriodicBonusShowsTheBonusMachinesWindowWhichCollectsIntoTheBonusSpins()
 	{
-		Session session = ReturningPlayer(1, 1000, 0);
-		Assert.True(session.Tap("BonusMachinesButton/BonusMachines"));
+		// The periodic bonus is due (the last five hours ago) and the wheel has no spin: the lobby opens the bonus popup.
+		Session session = ReturningPlayer(1, 1000, "player_last_daily_credits", HoursAgo(5), "player_last_wheel_spin", HoursAgo(1), "wheel_free_spin", 0);
+		// The lobby's bonus panel collects it: its collect button runs the bonus flows, then the popup pays.
+		Assert.True(session.Tap("BonusCollect/CollectGroup/CollectBonus"));
+		Assert.True(session.Tap("LoginBonusPopup/Collect"));
+		session.Wait(1f);
 		MachineLeveling leveling = (MachineLeveling)InstantiatorManager.GetInstanceOfType("MachineLeveling", false, null);
 		string first = LevelManager.Instance.levels[0].levelName;
 		Assert.Equal(first, Host.Find("BonusMachines/Machines/Machine0/Sprite").GetComponent<UISprite>().spriteName);
@@ -160,12 +164,16 @@ public class FeatureTests : PlayerTests
 		GameObject entry = Host.Find("BonusMachines/Machines/Machine" + LevelManager.Instance.GetLevelIndex(highlighted));
 		Assert.Equal(entry.transform.position, Host.Find("BonusMachines/Highlight").transform.position);
 
+		// Its collect shows the bonus just paid, then the bonus spins: five, on the machine chosen.
 		Assert.True(session.Tap("BonusMachines/Collect"));
 		Assert.Null(session.Label("BonusMachines/Total"));
 		Assert.Equal(Shown(total), session.Label("CreditsGainMessage/Amount"));
+		Assert.Equal(1000 + total, App.Player.credits);
 		session.Wait(2f);
 		Assert.Null(session.Label("CreditsGainMessage/Amount"));
 		Assert.True(Host.Find("BonusSpinsChooseMachine").activeSelf);
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("5", session.Label("BonusSpinCount/BonusSpinsLabel"));
 		Assert.Equal("", Errors());
 	}
 

@@ -1,6 +1,7 @@
-// The lobby's bonus-machines window (BonusMachinesManager): each machine's level and the bonus that level adds to the
-// periodic bonus, their total, and one machine highlighted (BonusMachineHighlighted); its collect shows the credits
-// gained (CreditsGainMessage), the upsell from the PURCHASE BUNDLES level, then the bonus spins window. Art is blank.
+// The lobby's bonus-machines window (BonusMachinesManager), shown on the periodic bonus's collect: each machine's
+// level and the bonus that level adds to the periodic bonus, their total, and one machine highlighted
+// (BonusMachineHighlighted); its collect shows the credits gained (CreditsGainMessage), the upsell from the PURCHASE
+// BUNDLES level, then the bonus spins window. Art is blank.
 using System;
 using UnityEngine;
 using static Start.Parts;
@@ -51,8 +52,9 @@ namespace Start
 			highlighted.machineLogoSprite = logo.AddComponent<SetUISpriteToMachineLogo>();
 
 			Message(Button(window, "Collect"), window, "Collect");
-			Message(Button(window, "Close"), window, "Close");
-			Button(new GameObject("BonusMachinesButton"), "BonusMachines").AddComponent<UIButtonActivate>().target = window;
+			// Shown by the periodic bonus's collect (BonusCollect's new flow, which holds the machines until the bonus spins
+			// window opens): its Collect is the way on.
+			GameObject.Find("Bonuses/BonusCollect").GetComponent<BonusCollect>().bonusSpinUI = window;
 		}
 
 		static void Message(GameObject button, GameObject target, string function)

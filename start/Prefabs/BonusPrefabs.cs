@@ -44,6 +44,8 @@ namespace Start
 			collect.countdownTimerLabel = Child(collect.TimeGroup, "Timer").AddComponent<CountdownTimerLabel>();
 			Inspector.Set(collect.countdownTimerLabel, "timerLabel", collect.countdownTimerLabel.gameObject.AddComponent<UILabel>());
 			collect.coinStacks = new GeneralCoinStack[0];
+			// After the popup's collect the panel sets its groups again (its timer until the bonus is due).
+			Message(loginBonus.transform.Find("Collect").gameObject, panel, "SetUpState");
 			panel.SetActive(true);
 
 			GameObject countdown = Child(lobby, "BonusCountdown");

@@ -50,6 +50,30 @@ public class FreeSpinTests : PlayerTests
 		Assert.Null(session.Label("FreeSpinStatusBar/SpinsRemaining"));
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void TheBetButtonsAndTheWayBackRefuseTapsWhileASpinOrFreeSpinsRun()
+	{
+		Session session = ReturningPlayer(70, 100000, 0, 4);
+		EnterMachine(session, "Casino");
+		string bet = session.Label("TotalBetLabel");
+		Assert.True(session.Tap("SpinButton"));
+		Assert.False(session.Tap("BetPlus"));
+		Assert.False(session.Tap("MaxBet"));
+		WaitForSpinEnd(session);
+		SpinUntilFreeSpins(session, 5);
+		int spins = SlotsEngine.Instance.machine.GetTokenCount(SlotMachine.SpinType.FREESPIN);
+
+		Assert.True(session.Tap("SpinEmButton"));
+		Assert.False(session.Tap("BetPlus"));
+		Assert.False(session.Tap("MaxBet"));
+		Assert.False(session.Tap("BackToMenu"));
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.Equal(bet, session.Label("TotalBetLabel"));
+		Assert.Equal((spins - 1).ToString(), session.Label("FreeSpinStatusBar/SpinsRemaining"));
+		Assert.Equal("", Errors());
+	}
 	// Waits until the spin and what it brought are over: no token left and the engine idle.
 	static void WaitForFeatureEnd(Session session)
 	{

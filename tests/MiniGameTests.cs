@@ -78,6 +78,20 @@ public class MiniGameTests : PlayerTests, IDisposable
 	}
 
 	[Fact]
+	public void TheControlsSlidOffTheScreenDuringAMiniGameReachNoTap()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		TriggerMiniGame(session);
+		Assert.False(session.Tap("SpinButton"));
+		Assert.False(session.Tap("BackToMenu"));
+		session.Wait(2f);
+		Assert.Equal(GameScene.Name, Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("MiniGameRoot"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void PressLuckPlaysThreeTurnsAndPaysTheirTotal()
 	{
 		Session session = ReturningPlayer(1, 600, 0);

@@ -176,7 +176,7 @@ public class ServiceTests : PlayerTests
 		session.Wait(1f);
 		Assert.True(FullScreenManager.isFullScreenView);
 		Assert.True(Active("Help/HelpContents(Clone)/Title"));
-		Assert.Equal(-300f, controls.localPosition.y);
+		Assert.Equal(-720f, controls.localPosition.y);
 		Assert.False(Active("LinesRoot"));
 		Assert.Equal(new Vector3(10f, -65f, 5f), Host.Find("ReelsBorder").transform.localPosition);
 

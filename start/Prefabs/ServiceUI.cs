@@ -90,10 +90,11 @@ namespace Start
 		{
 			GameObject controls = gameCamera.transform.Find("GameControlUI").gameObject;
 			TweenPosition hide = controls.AddComponent<TweenPosition>();
-			hide.from = new Vector3(0f, -300f, 0f);
+			hide.from = new Vector3(0f, -720f, 0f);
 			hide.enabled = false;
 			controls.AddComponent<HideSpinControlsTween>();
-			Button(controls, "FullScreenButton").AddComponent<ButtonFullScreenHelpToggle>();
+			// Not one of the controls it hides: it stays on the screen to bring them back.
+			Button(gameCamera, "FullScreenButton").AddComponent<ButtonFullScreenHelpToggle>();
 
 			GameObject go = Child(gameCamera, "FullScreen");
 			go.SetActive(false);

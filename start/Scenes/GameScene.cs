@@ -22,7 +22,8 @@ namespace Start
 			root.AddComponent<UIRoot>();
 			GameObject cameraObject = Child(root, "Camera");
 			cameraObject.tag = "MainCamera";
-			cameraObject.AddComponent<Camera>();
+			// NGUI's root makes the UI's units the screen's pixels: the camera sees half the 720-pixel height above and below.
+			cameraObject.AddComponent<Camera>().orthographicSize = 360f;
 			cameraObject.AddComponent<UICamera>();
 
 			BuildReels(cameraObject, prefabs);
@@ -155,6 +156,12 @@ namespace Start
 			autoSpin.showWhenOff = Child(auto, "Off").transform;
 			Inspector.Serialized(Button(controls, "BackToMenu").AddComponent<ButtonBackToMenu>());
 			StorePrefabs.StoreButton(controls, PurchasePoints.Store_Game_Button);
+			// The bet buttons refuse taps while a spin, free spins or respins run; the way back while free spins run.
+			foreach (string bet in new string[] { "BetPlus", "BetMinus", "MaxBet" })
+			{
+				controls.transform.Find(bet).gameObject.AddComponent<DisableButtonDuringSpins>().disableDuringFreeSpins = true;
+			}
+			controls.transform.Find("BackToMenu").gameObject.AddComponent<DisableButtonDuringFreespins>();
 
 			ui.bonusSpinCount = Child(controls, "BonusSpinCount");
 			ui.bonusSpinsRemainingLabel = Label(ui.bonusSpinCount, "BonusSpinsLabel");

@@ -82,6 +82,11 @@ namespace EngineHost
 			Collider collider = go.GetComponent<Collider>();
 			if (collider == null || !collider.enabled)
 				return false;
+			// A control the game has moved out of its camera's view is off the screen, out of a finger's reach.
+			Camera camera = go.GetComponentInParent<Camera>();
+			Vector3 view = camera != null ? camera.WorldToViewportPoint(go.transform.position) : new Vector3(0.5f, 0.5f, 0f);
+			if (view.x < 0f || view.x > 1f || view.y < 0f || view.y > 1f)
+				return false;
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -243,6 +243,7 @@ public class LevelManager : PersistentGameObject
 		}
 
 		Instance.levels = (LevelDefinition[])cachedLevels.Clone();
+		Instance.allMachines.Clear();
 		
 		
 		for (int levelCounter = 0; levelCounter < Instance.levels.Length; levelCounter++) 

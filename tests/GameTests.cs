@@ -37,7 +37,9 @@ public class GameTests : PlayerTests
 	[Fact]
 	public void EveryMachineLoadsAndSpins()
 	{
-		// Level 70 opens every machine of the lobby.
+		// Level 70 opens every machine of the lobby; eleven days on, the two still to come (start/Prefabs/LevelManagerPrefab.cs)
+		// are out too (the reset after each test puts the clock back).
+		DateTimeCheat.Days = 11;
 		Session session = ReturningPlayer(70, 1000000, 0);
 		LevelDefinition[] levels = LevelManager.Instance.levels;
 		Assert.Equal(Enum.GetValues(typeof(SlotMachine.MachineType)).Length, levels.Length);

@@ -53,23 +53,6 @@ public class LobbyScreenTests : PlayerTests
 	[Fact]
 	public void MachineButtonsShowTheirStateFromTheLevelData()
 	{
-		try
-		{
-			// Ten days earlier, the newest machine is eight days from its release.
-			DateTimeCheat.Days = -10;
-			Session before = ReturningPlayer(70, 1000, 0);
-			Assert.Equal(LevelManager.getLevelDefinition(newest).releaseDate, before.Label("MachineDisplayRoot_" + newest + "/ComingSoon/ReleaseDate"));
-			Assert.Null(before.Label("MachineDisplayRoot_" + newest + "/New/Label"));
-			Assert.Null(before.Label("MachineDisplayRoot_" + newest + "/VIPEarlyAccess/VIPLevel"));
-			Assert.True(before.Tap("MachineDisplayRoot_" + newest));
-			before.Wait(1f);
-			Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
-		}
-		finally
-		{
-			DateTimeCheat.Days = 0;
-		}
-
 		Session session = ReturningPlayer(1, 1000, 0);
 		Assert.Null(session.Label("MachineDisplayRoot_" + newest + "/ComingSoon/ReleaseDate"));
 		Assert.Equal("NEW!", session.Label("MachineDisplayRoot_" + newest + "/New/Label"));
@@ -117,25 +100,28 @@ public class LobbyScreenTests : PlayerTests
 	}
 
 	[Fact]
-	public void VIPsGetEarlyAccessAndOthersAreToldOfIt()
+	public void AMachineComingSoonStaysShutAndOneInItsVIPWeekOpensToVIPsOnly()
 	{
-		try
-		{
-			// Three days earlier, the newest machine is a day from its release: inside the week of VIP early access.
-			DateTimeCheat.Days = -3;
-			Session session = ReturningPlayer(70, 1000, 0);
-			Assert.Equal("3", session.Label("MachineDisplayRoot_" + newest + "/VIPEarlyAccess/VIPLevel"));
-			Assert.True(session.Tap("MachineDisplayRoot_" + newest));
-			Assert.True(Shown("Windows/VIPEarlyAccessInfoWindow"));
-			Assert.Equal(newest, Find<UISprite>("VIPEarlyAccessInfoWindow/Machine").spriteName);
-			Assert.True(session.Tap("VIPEarlyAccessInfoWindow/Close"));
-			Assert.False(Shown("Windows/VIPEarlyAccessInfoWindow"));
-			Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
-		}
-		finally
-		{
-			DateTimeCheat.Days = 0;
-		}
+		// The level data has Werewolf2 come out in ten days and TheFruit in three (the week of VIP early access).
+		Session session = ReturningPlayer(70, 1000, 0);
+		Assert.Equal(LevelManager.getLevelDefinition("Werewolf2").releaseDate, session.Label("MachineDisplayRoot_Werewolf2/ComingSoon/ReleaseDate"));
+		Assert.Null(session.Label("MachineDisplayRoot_Werewolf2/VIPEarlyAccess/VIPLevel"));
+		Assert.True(session.Tap("MachineDisplayRoot_Werewolf2"));
+		session.Wait(1f);
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+
+		Assert.Equal("3", session.Label("MachineDisplayRoot_TheFruit/VIPEarlyAccess/VIPLevel"));
+		Assert.Null(session.Label("MachineDisplayRoot_TheFruit/ComingSoon/ReleaseDate"));
+		Assert.True(session.Tap("MachineDisplayRoot_TheFruit"));
+		Assert.True(Shown("Windows/VIPEarlyAccessInfoWindow"));
+		Assert.Equal("TheFruit", Find<UISprite>("VIPEarlyAccessInfoWindow/Machine").spriteName);
+		Assert.True(session.Tap("VIPEarlyAccessInfoWindow/Close"));
+		Assert.False(Shown("Windows/VIPEarlyAccessInfoWindow"));
+		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+
+		// A VIP (level 3: 2,350 VIP points) plays it.
+		session = ReturningPlayer(70, 1000, "player_vip_points", 2350);
+		EnterMachine(session, "TheFruit");
 		Assert.Equal("", Errors());
 	}
 

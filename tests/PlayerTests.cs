@@ -25,9 +25,10 @@ public abstract class PlayerTests : IDisposable
 
 	public void Dispose()
 	{
-		// Purchases unpaid and the game SLOTS again, for the tests after one that changed them.
+		// Purchases unpaid, the game SLOTS and the game's clock today again, for the tests after one that changed them.
 		StoreBilling.Answer = StoreBilling.Cancel;
 		ApplicationConfigPrefab.Game = GlobalGameNames.GameNames.SLOTS;
+		DateTimeCheat.Days = 0;
 		Console.SetOut(console);
 	}
 

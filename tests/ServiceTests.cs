@@ -253,7 +253,8 @@ public class ServiceTests : PlayerTests
 		Assert.All(Posted(), p => Assert.Contains(p[1], new[] { ((int)NotificationType.BONUS_CREDITS).ToString(), ((int)NotificationType.HAPPY_HOUR).ToString() }));
 		Host.Pause(true);
 		string[][] posted = Posted().Skip(wheel).ToArray();
-		Assert.Equal(20, posted.Length);
+		// The daily reminders, and the releases of the two machines still to come (start/Prefabs/LevelManagerPrefab.cs).
+		Assert.Equal(22, posted.Length);
 		foreach (string[] post in posted)
 		{
 			Assert.Equal(((int)NotificationType.DAILY_REMINDER).ToString(), post[1]);

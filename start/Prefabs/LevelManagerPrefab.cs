@@ -63,6 +63,10 @@ namespace Start
 			// The newest machine came out two days before this start: the lobby shows it as new, and lends it for two days
 			// to a player below its level.
 			levels[levels.Count - 1].releaseDate = DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+			// Two machines are still to come, at noon: Werewolf2 in ten days (coming soon) and TheFruit in three, in the week of
+			// VIP early access.
+			levels.Find(level => level.machineType == SlotMachine.MachineType.Werewolf2).releaseDate = DateTime.Today.AddDays(10).AddHours(12).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+			levels.Find(level => level.machineType == SlotMachine.MachineType.TheFruit).releaseDate = DateTime.Today.AddDays(3).AddHours(12).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			levelManager.levels = levels.ToArray();
 			levelManager.sceneToLoad = "Slots_Game"; // SLCWrapper.LoadLevel sends any other name but a machine to the menu
 			levelManager.tweensToReverseOnLevelLoad = new UITweener[0];

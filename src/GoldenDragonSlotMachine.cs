@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// GoldenDragon: five reels of three rows paying all ways. A prize symbol on both the first and
+/// GoldenDragon: five reels of three rows paying on three lines. A prize symbol on both the first and
 /// the last reel wins a feature prize of 2 to 20 times the total bet. Three or more free-spin
 /// symbols give 10, 15 or 25 free spins; each free spin picks its win multiplier from
 /// freegameLineMultList (GoldenDragonUI shows the orbs).
@@ -30,7 +30,7 @@ public class GoldenDragonSlotMachine : SlotMachine
 		type = MachineType.GoldenDragon;
 		numberOfReels = 5;
 		numberOfRows = 3;
-		waysPay = true;
+		waysPay = false;
 		hitrateAvg = 0.5968M;
 
 		// trigger
@@ -43,9 +43,9 @@ public class GoldenDragonSlotMachine : SlotMachine
 
 		lineStrings = new int[][]
 		{
-			new int[] {0, 0, 0, 0, 0},      // ways
-			new int[] {1, 1, 1, 1, 1},      // ways
-			new int[] {2, 2, 2, 2, 2}       // ways
+			new int[] {0, 0, 0, 0, 0},
+			new int[] {1, 1, 1, 1, 1},
+			new int[] {2, 2, 2, 2, 2}
 		};
 
 		reelsData = new string[][]

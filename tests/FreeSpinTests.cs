@@ -444,6 +444,22 @@ public class FreeSpinTests : PlayerTests
 	}
 
 	[Fact]
+	public void GoldenDragonsPrizeShowsItsMultiplierOfTheBet()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0);
+		EnterMachine(session, "GoldenDragon");
+		decimal bet = Number(session.Label("TotalBetLabel"));
+		// The engine's debug switch puts the prize symbols on the first and the last reel.
+		SlotsEngine.Instance.debugForceMinigame = true;
+		Assert.True(session.Tap("SpinButton"));
+		SlotsEngine.Instance.debugForceMinigame = false;
+		WaitForSpinEnd(session);
+		Assert.Equal(10 * bet, SlotsEngine.Instance.machine.minigameCreditValue);
+		Assert.Equal("x10", session.Label("GoldenDragonMultiplierMessage/Multiplier"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void TheReelColumnsStandBehindEachReelOfTheMachine()
 	{
 		// The level list is kept from the first start of the test run, whose column prefab is gone with that world.

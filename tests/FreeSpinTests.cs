@@ -109,6 +109,28 @@ public class FreeSpinTests : PlayerTests
 		Assert.Equal(credits - bet + stats.TotalWon - won, App.Player.credits);
 		Assert.Equal("", Errors());
 	}
+
+	[Fact]
+	public void CasinosWinningStreakTurnsItsReelsWildAndLocksThem()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 5);
+		EnterMachine(session, "Casino");
+		CasinoSlotMachine machine = (CasinoSlotMachine)SlotsEngine.Instance.machine;
+		// With this seed the second spin wins in the streak that a stack of wilds on the last reel started.
+		Assert.True(SpinUntil(session, () => machine.winningStreak > 1, 3));
+		int reel = machine.numberOfReels - machine.winningStreak;
+		// The reel's symbols turn wild and their win boxes show the lock.
+		WaitUntil(session, () => WinBoxes.Instance.GetWinBoxHighlighter(reel, 0).isLocked, 5f, 0.1f);
+		for (int row = 0; row < machine.numberOfRows; row++)
+		{
+			WinBoxHighlighter box = WinBoxes.Instance.GetWinBoxHighlighter(reel, row);
+			Assert.True(box.isLocked);
+			Assert.True(box.reelSymbolLockEffect.lockEffectRoot.gameObject.activeInHierarchy);
+		}
+		WaitForFeatureEnd(session);
+		Assert.Equal("", Errors());
+	}
+
 	[Fact]
 	public void BonusSpinsFromTheLobbyArePlayedOnTheChosenMachineWithoutTheBet()
 	{

@@ -52,6 +52,12 @@ namespace Start
 			box.boxSprite = Child(go, "Box").AddComponent<UISprite>();
 			box.topSymbol = Symbol(go);
 			box.topSymbol.name = "TopSymbol";
+			// The lock over a held symbol (Casino's winning streak), hidden until a cell locks; its glow scrolls in step.
+			ReelSymbolLockEffect lockEffect = box.topSymbol.gameObject.AddComponent<ReelSymbolLockEffect>();
+			lockEffect.lockEffectRoot = Child(box.topSymbol.gameObject, "Lock").transform;
+			lockEffect.lockEffectRoot.gameObject.SetActive(false);
+			Inspector.Set(lockEffect, "synchronizeUVs", new TextureScrollUV[] { Child(lockEffect.lockEffectRoot.gameObject, "Glow").AddComponent<TextureScrollUV>() });
+			box.reelSymbolLockEffect = lockEffect;
 			return box;
 		}
 

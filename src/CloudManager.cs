@@ -111,7 +111,7 @@ public class CloudManager : MonoBehaviour {
 			Invoke("ScrollUp", 0.5f);
 			Invoke("ShowNextTurnUI", 0.5f);
 			Invoke("EnableCurrentRow",0.5f);
-		} else if (currentRow >= numberOfRows - 1) {
+		} else if (currentRow >= numberOfRows - 1 && !GameOver) {
 			GameOver = true;
 			stairway_GameUI.ShowResults();
 		}

@@ -1,4 +1,5 @@
 using System;
+using EngineHost;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -88,6 +89,35 @@ public class MiniGameTests : PlayerTests, IDisposable
 		session.Wait(2f);
 		Assert.Equal(GameScene.Name, Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("MiniGameRoot"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void AStairwayClimbEndingOnABlankInRowFivePaysItsTotalOnce()
+	{
+		Session session = ReturningPlayer(1, 600, 0);
+		EnterMachine(session, "ReelsOne");
+		decimal credits = App.Player.credits - Number(session.Label("TotalBetLabel"));
+		TriggerMiniGame(session);
+
+		// Rows 1-4 on a cloud with credits, row 5 on a blank one.
+		for (int row = 1; row <= 5; row++)
+		{
+			int cloud = 1;
+			while ((Host.Find("Clouds/" + row + "/" + cloud).GetComponent<CloudButton>().creditValue == 0) != (row == 5))
+			{
+				cloud++;
+			}
+			Assert.True(session.Tap("Clouds/" + row + "/" + cloud + "/Cloud"), "row " + row);
+			session.Wait(3f);
+		}
+		decimal won = Number(session.Label("Results/ResultsLabel"));
+		Assert.True(session.Tap("Results/Collect"));
+		WaitForSpinEnd(session);
+		SlotMachine machine = SlotsEngine.Instance.machine;
+		Assert.Equal(won, machine.minigameCreditValue);
+		Assert.Equal(credits + machine.finalCreditPayout, App.Player.credits);
+		Assert.Equal(1, PlayerPrefs.GetInt("totalPlaysMiniGame_ReelsOne"));
 		Assert.Equal("", Errors());
 	}
 

@@ -103,11 +103,22 @@ namespace Start
 			Host.Frame();
 		}
 
-		// The active windows (root children that are shown) and the text of every active label.
+		// The scene, the song that plays and the sound effects started since the last show, then the text of every
+		// active label.
 		public string Show()
 		{
 			StringBuilder text = new StringBuilder();
 			text.AppendLine("scene " + Application.loadedLevelName);
+			SoundManager sound = SoundManager.Instance;
+			if (sound.currentSong != null && !sound.musicMuted)
+			{
+				text.AppendLine("music " + sound.currentSong.name);
+			}
+			if (sound.startedSFX.Count > 0)
+			{
+				text.AppendLine("sounds " + string.Join(", ", sound.startedSFX.ConvertAll(clip => clip.name)));
+				sound.startedSFX.Clear();
+			}
 			foreach (GameObject go in Host.AllObjects)
 			{
 				UILabel label = go.GetComponent<UILabel>();

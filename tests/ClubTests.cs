@@ -46,6 +46,7 @@ public class ClubTests : PlayerTests
 		session.Wait(3f);
 		Assert.Equal(ClubsScene.Name, Application.loadedLevelName);
 		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));
+		Assert.Contains("music ClubsMusic", session.Show());
 		Assert.Equal("Ann", session.Label("Board/Members/001_ClubPlate/Name"));
 		// The clubs the game server keeps (other tests' too), ranked by their points: the player's where its rank says.
 		int rank = int.Parse(session.Label("Club/ClubGroup/ClubRank"));
@@ -63,6 +64,7 @@ public class ClubTests : PlayerTests
 		Assert.True(session.Tap("Club/Back"));
 		session.Wait(2f);
 		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		Assert.Contains("music MainMenuMusic", session.Show());
 		Assert.True(session.Tap("Clubs"));
 		session.Wait(3f);
 		Assert.Equal("Club " + App.Player.id, session.Label("Club/ClubGroup/ClubName"));

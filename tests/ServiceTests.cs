@@ -85,6 +85,36 @@ public class ServiceTests : PlayerTests
 		Assert.Equal("", Errors());
 	}
 
+	// The line of `show` that starts so (the song, the sounds), or null.
+	static string ShownLine(Session session, string start)
+	{
+		return session.Show().Split('\n').FirstOrDefault(line => line.StartsWith(start));
+	}
+
+	[Fact]
+	public void ShowListsTheSongOfTheSceneAndTheSoundsOfAWindowAndASpin()
+	{
+		Session session = Session.Boot(StartTests.NewDataFolder(), 3);
+		// The day's bonus wheel opened with its sound.
+		string shown = session.Show();
+		Assert.Contains("music MainMenuMusic", shown);
+		Assert.Contains("BonusWheelOpen", shown);
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal("music ReelsOneMusic", ShownLine(session, "music "));
+
+		// Only what started since the last show: the five reels' stops.
+		SpinAndWait(session);
+		string sounds = ShownLine(session, "sounds ");
+		Assert.StartsWith("sounds ReelStop, ReelStop, ReelStop, ReelStop, ReelStop", sounds);
+		Assert.DoesNotContain("BonusWheelOpen", sounds);
+		Assert.Null(ShownLine(session, "sounds "));
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		Assert.Equal("music MainMenuMusic", ShownLine(session, "music "));
+		Assert.Equal("", Errors());
+	}
+
 	[Fact]
 	public void SettingsTogglesChangeAndKeepTheirState()
 	{
@@ -142,6 +172,33 @@ public class ServiceTests : PlayerTests
 		Assert.Equal("Einstellungen", session.Label("SettingsButton/Label"));
 		EnterMachine(session, "ReelsOne");
 		Assert.Equal("Einstellungen", session.Label("SettingsButton/Label"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void TheLabelsThatNameTheGameTheCurrencyOrTheSupportAddressFollowALanguageChange()
+	{
+		Session session = Session.Boot(StartTests.NewDataFolder(), 3);
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
+		Assert.True(session.Tap("SettingsButton"));
+		session.Wait(0.5f);
+		Assert.Equal("SETTINGS", session.Label("Settings/Title"));
+		Assert.Equal("Questions? Write to us at [cc99ff]support@slots.example[-]", session.Label("Settings/Contact"));
+		Assert.True(session.Tap("Settings/Language"));
+		Assert.Equal("Choose one of 2 languages", session.Label("Languages/Title"));
+		Assert.True(session.Tap("Languages/Grid/Deutsch"));
+		session.Wait(0.5f);
+		Assert.Equal("EINSTELLUNGEN", session.Label("Settings/Title"));
+		Assert.Equal("Fragen? Schreib uns an [cc99ff]support@slots.example[-]", session.Label("Settings/Contact"));
+		Assert.True(session.Tap("Settings/Language"));
+		Assert.Equal("Wähle eine von 2 Sprachen", session.Label("Languages/Title"));
+		Assert.True(session.Tap("Languages/Grid/Deutsch"));
+		Assert.True(session.Tap("Settings/Close"));
+
+		Assert.True(session.Tap("QuitButton"));
+		session.Wait(0.5f);
+		Assert.Equal("Willst du Slots wirklich beenden?", session.Label("QuitConfirmPopup/Message"));
+		Assert.Equal("Deine Coins bleiben für deinen nächsten Besuch gespeichert.", session.Label("QuitConfirmPopup/Note"));
 		Assert.Equal("", Errors());
 	}
 

@@ -40,10 +40,10 @@ namespace Start
 			SlotsSounds sounds = Inspector.Serialized(go.AddComponent<SlotsSounds>());
 			sounds.soundManagerPrefab = new GameObject("SoundManager").AddComponent<SoundManager>();
 			// The win sounds are played as a random pick from each list, so each list holds a (blank) clip.
-			sounds.wins.tinyWinSound = new AudioClip[] { new AudioClip() };
-			sounds.wins.smallWinSound = new AudioClip[] { new AudioClip() };
-			sounds.wins.midWinSound = new AudioClip[] { new AudioClip() };
-			sounds.wins.dalneVexSound = new AudioClip[] { new AudioClip() };
+			sounds.wins.tinyWinSound = new AudioClip[] { new AudioClip { name = "TinyWin" } };
+			sounds.wins.smallWinSound = new AudioClip[] { new AudioClip { name = "SmallWin" } };
+			sounds.wins.midWinSound = new AudioClip[] { new AudioClip { name = "MidWin" } };
+			sounds.wins.dalneVexSound = new AudioClip[] { new AudioClip { name = "BigWin" } };
 			ServiceUI.Sounds(sounds);
 			return go;
 		}

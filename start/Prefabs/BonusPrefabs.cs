@@ -186,6 +186,7 @@ namespace Start
 		static void BonusWheelWindow(GameObject windows)
 		{
 			GameObject window = Window(windows, "BonusWheelWindow");
+			window.AddComponent<PlaySoundOnActivate>().sound = new AudioClip[] { new AudioClip { name = "BonusWheelOpen" } };
 			BonusWheelWindow wheel = Inspector.Serialized(window.AddComponent<BonusWheelWindow>());
 			wheel.wheelGroup = Child(window, "WheelGroup");
 			wheel.grid = Child(wheel.wheelGroup, "Wedges").AddComponent<UIRadialGrid>();

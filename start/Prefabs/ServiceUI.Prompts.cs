@@ -39,7 +39,14 @@ namespace Start
 			Inspector.Serialized(Button(services, "QuitButton", "Quit").AddComponent<QuitConfirmButton>());
 			GameObject popup = Window(windows, "QuitConfirmPopup");
 			popup.AddComponent<QuitConfirmPopup>();
-			Text(popup, "Message", "QuitQuestion");
+			UILocalizeBasedOnGame question = Text(popup, "Message", "QuitQuestion").gameObject.AddComponent<UILocalizeBasedOnGame>();
+			question.GameNames = new GlobalGameNames.GameNames[] { GlobalGameNames.GameNames.SLOTS };
+			question.keys = new string[] { "quit_game" };
+			question.defaultText = new string[] { string.Empty };
+			question.keyParams = new string[] { "Slots" };
+			OnLocalizeReplaceStringAll note = Text(popup, "Note", "quit_note").gameObject.AddComponent<OnLocalizeReplaceStringAll>();
+			Inspector.Set(note, "oldValue", "{credits}");
+			Inspector.Set(note, "newValue", "(credits)");
 			Button(popup, "Quit", "Quit").AddComponent<QuitGameButton>();
 			Message(Button(popup, "Cancel", "Cancel"), popup, "OnCancelPressed");
 		}

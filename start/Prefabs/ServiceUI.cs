@@ -28,7 +28,8 @@ namespace Start
 			services.AddComponent<HighRollerManager>();
 
 			GameObject settings = Window(windows, "Settings");
-			Text(settings, "Title", "Settings");
+			Text(settings, "Title", "Settings").gameObject.AddComponent<OnLocalizeChangeTextCase>().changeCaseTo = OnLocalizeChangeTextCase.CaseTypes.Upper;
+			Text(settings, "Contact", "contact_us").gameObject.AddComponent<BindKeyAfterLocalize>();
 			ToggleableButton sound = Toggle(settings, "Sound", null, null);
 			Inspector.Set(sound, "isSavedState", true);
 			Inspector.Set(sound, "savedStateKey", "AudioPlaybackEnabled");
@@ -41,6 +42,9 @@ namespace Start
 			ShowOnHighRoller(highRoller, Text(highRoller, "Disabled", "Off").gameObject, false);
 
 			GameObject languages = Window(windows, "Languages");
+			UILocalizeParams title = Label(languages, "Title").gameObject.AddComponent<UILocalizeParams>();
+			title.Key = "choose_language";
+			title.Params = new string[] { "2" };
 			GameObject grid = Child(languages, "Grid");
 			grid.AddComponent<UIGrid>();
 			LanguageRadioButtons radio = grid.AddComponent<LanguageRadioButtons>();
@@ -128,13 +132,15 @@ namespace Start
 			return go;
 		}
 
-		// The sound bank's clips and its SoundManager's music (the lobby's, and the music that picks it for the scene).
+		// The sound bank's clips (buttons, popups, the reels' stops) and its SoundManager's music (the lobby's, and the music
+		// that picks it for the scene).
 		public static void Sounds(SlotsSounds sounds)
 		{
 			sounds.general.buttonClick = Clip("ButtonClick");
 			sounds.general.buttonBackClick = Clip("ButtonBackClick");
 			sounds.general.popupOpen = Clip("PopupOpen");
 			sounds.general.popupClose = Clip("PopupClose");
+			sounds.reels.stop.sounds = new AudioClip[] { Clip("ReelStop") };
 			sounds.soundManagerPrefab.soundConnections.Add(new SoundConnection("MainMenu", Clip("MainMenuMusic")));
 			sounds.soundManagerPrefab.gameObject.AddComponent<SoundMusicManager>();
 		}

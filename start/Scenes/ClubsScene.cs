@@ -74,6 +74,8 @@ namespace Start
 
 			GameObject group = Inactive(root, "ClubGroup");
 			club.clubGroup = group;
+			// The clubs' own music, from when the club shows (the lobby's plays while it loads).
+			group.AddComponent<PlayMusic>().loopingMusicTrack = new AudioClip { name = "ClubsMusic" };
 			club.clubNameLabel = Label(group, "ClubName");
 			club.idLabel = Label(group, "Id");
 			club.rankLabel = Label(group, "Rank");

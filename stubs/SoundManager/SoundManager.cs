@@ -1,5 +1,6 @@
 // Stand-in for SoundManagerPro's SoundManager: plays nothing audible; keeps the volume, mute, pause, crossfade and current-song state,
-// the level sound connections and the last sound effect played.
+// the level sound connections, the last sound effect played and the effects started (heard: the volume above 0) since the
+// host last took them.
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -15,6 +16,7 @@ public class SoundManager : MonoBehaviour
 	public float crossDuration;
 	public AudioClip currentSong;
 	public AudioClip lastSFX;
+	public List<AudioClip> startedSFX = new List<AudioClip>();
 	public List<SoundConnection> soundConnections = new List<SoundConnection>();
 
 	// The one in the scene (made on demand, kept across scene loads, gone with its world).
@@ -40,6 +42,7 @@ public class SoundManager : MonoBehaviour
 			volume = instance.volume;
 			musicMuted = instance.musicMuted;
 			paused = instance.paused;
+			startedSFX = instance.startedSFX;
 			Destroy(instance.gameObject);
 		}
 		instance = this;
@@ -128,6 +131,10 @@ public class SoundManager : MonoBehaviour
 		if (clip != null)
 		{
 			Instance.lastSFX = clip;
+			if (Instance.volume > 0f)
+			{
+				Instance.startedSFX.Add(clip);
+			}
 		}
 		return null;
 	}

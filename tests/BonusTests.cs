@@ -90,10 +90,11 @@ public class BonusTests : PlayerTests
 		int today = ((int)DateTime.Now.DayOfWeek + 6) % 7;
 		for (int day = 0; day < 7; day++)
 		{
-			// Each day holds the "-----" key, which has no text.
-			Assert.Equal("", session.Label("HappyHourCalendar/Days/calendarDay_" + day + "/Detail"));
+			// Each day holds the "-----" key under its name.
+			Assert.Equal("-----", session.Label("HappyHourCalendar/Days/calendarDay_" + day + "/Detail"));
 			Assert.Equal(day == today, Host.Find("HappyHourCalendar/Days/calendarDay_" + day + "/Today").activeSelf);
 		}
+		Assert.Equal("Monday", session.Label("HappyHourCalendar/Days/calendarDay_0/DayLabel"));
 		Assert.Null(SpecialsManager.GetCurrentHappyHour());
 		Assert.False(SpecialsManager.IsActive(SpecialsManager.double_xp));
 		Assert.True(session.Tap("HappyHourCalendar/Close"));

@@ -51,6 +51,7 @@ public class ClubTests : PlayerTests
 		// The clubs the game server keeps (other tests' too), ranked by their points: the player's where its rank says.
 		int rank = int.Parse(session.Label("Club/ClubGroup/ClubRank"));
 		Assert.Equal("Club " + App.Player.id, session.Label("YourRank/" + (rank - 1).ToString("000") + "_ClubRankPlate/Name"));
+		Assert.Equal("You are 1st with 0 points", session.Label("Club/ClubGroup/Rank"));
 
 		decimal bonus = Number(session.Label("WelcomeBonus/Amount").TrimStart('+'));
 		decimal credits = App.Player.credits;

@@ -166,6 +166,8 @@ public class DailyBonusTests : PlayerTests
 		Assert.True(session.Tap("LoginBonusPopup/Collect"));
 		session.Wait(1f);
 		Assert.True(Host.Find("DailyGoalsWindow/Goal0/Done").activeSelf);
+		Assert.Equal("Collect your bonus", session.Label("DailyGoalsWindow/Goal0/Description"));
+		Assert.Equal("Spin 10 times on Reels One", session.Label("DailyGoalsWindow/Goal1/Description"));
 		Assert.False(Host.Find("DailyGoalsWindow/Goal1/Done").activeSelf);
 		Assert.Equal("Continue", session.Label("DailyGoalsWindow/Collect/Label"));
 		Assert.StartsWith("22:59:", session.Label("DailyGoalsWindow/Time"));

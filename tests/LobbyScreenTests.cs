@@ -32,7 +32,7 @@ public class LobbyScreenTests : PlayerTests
 		Session session = ReturningPlayer(1, 1000, 0);
 		Assert.True(session.Tap("MachineDisplayRoot_Stacked/Info"));
 		Assert.True(Shown("TransitionUI (instanced)/MenuToGame/MachineStats(Clone)/Exit"));
-		Assert.Equal("• reel_stacked_info", session.Label("MenuToGame/MachineStats(Clone)/Features/Reels"));
+		Assert.Equal("• Stacks of wilds on the middle reels.", session.Label("MenuToGame/MachineStats(Clone)/Features/Reels"));
 		Assert.True(session.Tap("MenuToGame/MachineStats(Clone)/Exit"));
 		Assert.False(Shown("TransitionUI (instanced)/MenuToGame"));
 		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);

@@ -214,7 +214,7 @@ public class MiniGameTests : PlayerTests, IDisposable
 			decimal won = SlotsEngine.Instance.machine.minigameCreditValue;
 			Assert.Contains(won, values);
 			Assert.Equal(round % 5, PlayerPrefs.GetInt("Wheel_ItemsFound"));
-			Assert.Equal("next_mega_wheel: " + round % 5 + "/5", session.Label("MegaProgress/ProgressLabel"));
+			Assert.Equal("Next mega wheel: " + round % 5 + "/5", session.Label("MegaProgress/ProgressLabel"));
 			Assert.True(session.Tap("MegaProgress/Close"));
 			session.Wait(1f);
 			Assert.Equal(Shown(won), session.Label("WinWindow/AmountLabel"));

@@ -460,6 +460,7 @@ public class ServiceTests : PlayerTests
 		int thanks = RatingsFlow.Instance.ThankYouCreditsAmount;
 		Assert.True(thanks > 0);
 		Assert.Equal(thanks.ToString(), session.Label("RatingsFlow/ReceiptAmount"));
+		Assert.Equal("Thanks for your feedback! Enjoy " + thanks + " Coins on us!", session.Label("RatingsFlow/ReceiptThankYou"));
 		decimal credits = App.Player.credits;
 		Assert.True(session.Tap("ImprovementReceipt/Collect"));
 		session.Wait(1f);

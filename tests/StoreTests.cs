@@ -199,7 +199,7 @@ public class StoreTests : PlayerTests
 		Assert.Equal(2, PlayerPrefs.GetInt("player_no_ads", 0));
 		Assert.Equal(2, App.Player.no_ads);
 		Assert.False(Host.Find("AdsUI/RemoveAds").activeInHierarchy);
-		Assert.Equal("remove_ads_thank_you", session.Label("ErrorPopup/Message"));
+		Assert.Equal("Thank you! Ads are now removed.", session.Label("ErrorPopup/Message"));
 		Assert.Equal(600, App.Player.credits);
 
 		OpenStore(session);

@@ -21,9 +21,7 @@ namespace Start
 			GameObject services = new GameObject("Services");
 			GameObject templates = Child(services, "Templates");
 			templates.SetActive(false);
-			Localization localization = services.AddComponent<Localization>();
-			localization.startingLanguage = "English";
-			localization.languages = new TextAsset[] { Resources.Load<TextAsset>("Localization/English"), Resources.Load<TextAsset>("Localization/Deutsch") };
+			Languages(services);
 			services.AddComponent<SoundStateManager>();
 			services.AddComponent<HighRollerManager>();
 
@@ -250,6 +248,14 @@ namespace Start
 				Text(go, "Label", key);
 			}
 			return go;
+		}
+
+		// The languages a scene hands Localization (the lobby, the game and the clubs).
+		public static void Languages(GameObject go)
+		{
+			Localization localization = go.AddComponent<Localization>();
+			localization.startingLanguage = "English";
+			localization.languages = new TextAsset[] { Resources.Load<TextAsset>("Localization/English"), Resources.Load<TextAsset>("Localization/Deutsch") };
 		}
 
 		// A label that shows the localized text of its key.

@@ -53,6 +53,7 @@ namespace Start
 			prefabs.SetActive(false);
 			// The window queue (which a scene load clears) and the backgrounds it dims with.
 			GameObject windows = new GameObject("Windows");
+			ServiceUI.Languages(new GameObject("Localization"));
 			OtherWindowsManager windowsManager = windows.AddComponent<OtherWindowsManager>();
 			foreach (string background in new string[] { "backgroundFull", "backgroundBanner", "backgroundGame", "backgroundClickStop" })
 			{

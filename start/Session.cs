@@ -23,6 +23,9 @@ namespace Start
 			SlotsRNGGod.earlySessionSpins = 0;
 			// The biggest wins kept per machine, which the first collections manager of a start reads from the saved data.
 			DalneVexCollectionsManager.isReady = false;
+			// The start of each new machine's two-day loan, which the first lobby of a start reads from the saved data.
+			MachineNewTemporaryUnlock.machineNameToTemporaryTestTime.Clear();
+			typeof(MachineNewTemporaryUnlock).GetField("dataLoaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 			// The multiplier wheel's statics, which its managers' OnDestroy clears (the reset calls none): the bound feature of a wheel
 			// left open, and the handlers of the managers gone with the old world.
 			typeof(MultiplierWheelManager).GetField("boundFeatureCallbacks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

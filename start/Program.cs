@@ -70,7 +70,10 @@ namespace Start
 						session.Type(arg);
 						break;
 					case "deeplink":
-						session.Deeplink(arg);
+						if (!session.Deeplink(arg))
+						{
+							Console.WriteLine("cannot read link: " + arg);
+						}
 						break;
 					case "turn":
 						session.Turn();

@@ -65,8 +65,9 @@ namespace Start
 		}
 
 		// Hands the game a deeplink as the platform does when one opens the app ("update", "scene=MACHINE",
-		// "modifier=unlock|house_prize|tournaments", "promo=SALETYPE" or "reward=CONSUMABLE:AMOUNT"), and tells it.
-		public void Deeplink(string link)
+		// "modifier=unlock|house_prize|tournaments", "promo=SALETYPE" or "reward=CONSUMABLE:AMOUNT"), and tells it;
+		// false for a reward it can't read, which the game is not handed.
+		public bool Deeplink(string link)
 		{
 			string[] pair = link.Split(new[] { '=' }, 2);
 			string value = pair.Length > 1 ? pair[1] : null;
@@ -85,12 +86,20 @@ namespace Start
 					DeeplinkComponent.Promo = value;
 					break;
 				case "reward":
-					string[] reward = value.Split(':');
-					DeeplinkComponent.CurrentReward = new System.Collections.Generic.List<ConsumableAmountPair> { new ConsumableAmountPair((Consumable)Enum.Parse(typeof(Consumable), reward[0], true), decimal.Parse(reward[1], System.Globalization.CultureInfo.InvariantCulture), 1, ReceiptType.AWARD) };
+					string[] reward = (value ?? string.Empty).Split(':');
+					Consumable consumable;
+					decimal amount;
+					if (reward.Length != 2 || !Enum.TryParse(reward[0], true, out consumable) || !Enum.IsDefined(typeof(Consumable), consumable)
+						|| !decimal.TryParse(reward[1], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out amount))
+					{
+						return false;
+					}
+					DeeplinkComponent.CurrentReward = new System.Collections.Generic.List<ConsumableAmountPair> { new ConsumableAmountPair(consumable, amount, 1, ReceiptType.AWARD) };
 					break;
 			}
 			NotificationCenter.DefaultCenter.PostNotification(null, "OnDeeplinkNotification");
 			Host.Frame();
+			return true;
 		}
 
 		// The player turns the device (portrait and landscape).

@@ -84,6 +84,22 @@ public class FeatureTests : PlayerTests
 	}
 
 	[Fact]
+	public void TheFairyTaleAndUmbrellaGamesStartAndSpinWithoutErrors()
+	{
+		// FairyTale's lobby reads its tournaments' definitions (one list ends in a comma); Umbrella loads the theme of its folder.
+		foreach (GlobalGameNames.GameNames game in new[] { GlobalGameNames.GameNames.FairyTale, GlobalGameNames.GameNames.Umbrella })
+		{
+			AsGame(game, () =>
+			{
+				Session session = ReturningPlayer(1, 600, 0);
+				EnterMachine(session, "ReelsOne");
+				SpinAndWait(session);
+				Assert.Equal("", Errors());
+			});
+		}
+	}
+
+	[Fact]
 	public void InAGameWhoseEconomyGivesTheSecretGiftItIsTeasedAndOpensOnItsLevel()
 	{
 		// A game whose economy sets a secret-gift level (the Romance economy: first at 5, then 10).

@@ -505,7 +505,10 @@ public class ServiceTests : PlayerTests
 	public void ARewardLinkAddsItsCreditsOnceAndShowsThem()
 	{
 		Session session = ReturningPlayer(1, 600, 0);
-		session.Deeplink("reward=credits:5000");
+		// A reward the start can't read is not handed on: play goes on.
+		Assert.False(session.Deeplink("reward=credits:5k"));
+		Assert.False(session.Deeplink("reward=coins:100"));
+		Assert.True(session.Deeplink("reward=credits:5000"));
 		session.Wait(2f);
 		Assert.Equal("YOU HAVE EARNED", session.Label("ItemsGrantedWindow/Title"));
 		Assert.Equal("+5000", session.Label("ItemsGrantedWindow/Credits/Amount"));

@@ -9,8 +9,10 @@ namespace Start
 	{
 		public static void Register()
 		{
-			// Game.Awake loads the theme named after SlotsApp.getGame() (SLOTS, or the start's --game) from the game's folder.
+			// Game.Awake loads the theme named after SlotsApp.getGame() (SLOTS, or the start's --game) from the game's folder;
+			// the Umbrella game, and GameColorTheme when none is loaded yet, the one named after that folder.
 			Host.RegisterPrefab("game/Slots/ColorTheme_" + ApplicationConfigPrefab.Game, LobbyScreens.ColorTheme);
+			Host.RegisterPrefab("game/Slots/ColorTheme_Slots", LobbyScreens.ColorTheme);
 			Host.RegisterPrefab("prefabs/Monolith", Monolith);
 			Host.RegisterPrefab("game/Slots/TransitionUI_Slots", TransitionUIPrefab.Build);
 			Host.RegisterPrefab("game/Slots/SlotsSounds_Slots", SlotsSounds);

@@ -1,4 +1,4 @@
-// Stand-in for MiniJSON's MiniJSON.Json: Deserialize (parsing by System.Text.Json) gives Dictionary<string, object>, List<object>, string,
+// Stand-in for MiniJSON's MiniJSON.Json: Deserialize (parsing by System.Text.Json; a trailing comma in a list or object is skipped) gives Dictionary<string, object>, List<object>, string,
 // int (long when too big, double for fractions), bool or null; Serialize writes dictionaries, lists, strings, numbers, bools and null.
 using System;
 using System.Collections;
@@ -20,7 +20,7 @@ namespace MiniJSON
 			}
 			try
 			{
-				using (JsonDocument document = JsonDocument.Parse(json))
+				using (JsonDocument document = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true }))
 				{
 					return ToObject(document.RootElement);
 				}

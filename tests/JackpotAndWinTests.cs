@@ -149,6 +149,12 @@ public class JackpotAndWinTests : PlayerTests, IDisposable
 	public void FromLevelSixTheBetPromptOffersTiersOfTheCreditsAndATapSetsThatBet()
 	{
 		Session session = ReturningPlayer(10, 100000, 0);
+		// A tap elsewhere (here leaving the machine) closes it.
+		EnterMachine(session, "ReelsOne");
+		Assert.NotNull(session.Label("BetPrompt/FourBets/bgOne/Bet"));
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		Assert.Null(session.Label("BetPrompt/FourBets/bgOne/Bet"));
 		EnterMachine(session, "BlazingSevens");
 		// Four bets, rising with the share of the credits (5, 15, 35 and 70 %), each with the jackpot at that bet.
 		decimal[] tiers = new[] { "bgOne", "bgTwo", "bgThree", "bgFour" }.Select(name => Number(session.Label("BetPrompt/FourBets/" + name + "/Bet"))).ToArray();

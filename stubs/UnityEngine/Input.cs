@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Input: keys the host presses are down for one frame; no mouse or touch.
+// Stand-in for Unity's UnityEngine.Input: keys the host presses are down for one frame, and a tap of the host is one
+// touch for the next frame (on the object tapped, which UICamera.hoveredObject gives); no mouse.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +9,10 @@ namespace UnityEngine
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static HashSet<KeyCode> up = new HashSet<KeyCode>();
+		static int taps;
+		static GameObject tapped;
+		static int touches;
+		internal static GameObject touched;
 
 		public static Vector3 mousePosition
 		{
@@ -16,7 +21,7 @@ namespace UnityEngine
 
 		public static int touchCount
 		{
-			get { return 0; }
+			get { return touches; }
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -66,8 +71,18 @@ namespace UnityEngine
 			pressed.Add(key);
 		}
 
+		internal static void Touch(GameObject go)
+		{
+			taps = 1;
+			tapped = go;
+		}
+
 		internal static void NextFrame()
 		{
+			touches = taps;
+			touched = tapped;
+			taps = 0;
+			tapped = null;
 			up = down;
 			down = pressed;
 			pressed = new HashSet<KeyCode>();
@@ -78,6 +93,8 @@ namespace UnityEngine
 			pressed.Clear();
 			down.Clear();
 			up.Clear();
+			taps = touches = 0;
+			tapped = touched = null;
 		}
 	}
 }

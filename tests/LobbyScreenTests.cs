@@ -135,7 +135,14 @@ public class LobbyScreenTests : PlayerTests
 		Assert.True(session.Tap("MachineDisplayRoot_ReelsOne/DalneVexCollection/Box"));
 		session.Wait(0.5f);
 		Assert.Equal("250", session.Label("Windows/DalneVexCollectionInfoWindow/Best"));
+		Assert.Equal("Reels One", session.Label("Windows/DalneVexCollectionInfoWindow/Machine"));
 		Assert.Equal(MainMenuScene.Name, Application.loadedLevelName);
+		// Closed, it shows the next box's own machine.
+		Assert.True(session.Tap("DalneVexCollectionInfoWindow/Close"));
+		Assert.True(session.Tap("MachineDisplayRoot_Stacked/DalneVexCollection/Box"));
+		session.Wait(0.5f);
+		Assert.Equal("No Collection Wins! Get Spinning!", session.Label("Windows/DalneVexCollectionInfoWindow/Best"));
+		Assert.Equal("Stacked", session.Label("Windows/DalneVexCollectionInfoWindow/Machine"));
 		Assert.Equal("", Errors());
 	}
 

@@ -35,6 +35,12 @@ namespace Start
 		// The machines that place jackpot symbols of their own (AddJackpotSymbols) have the progressive jackpot.
 		static readonly List<SlotMachine.MachineType> JackpotMachines = new List<SlotMachine.MachineType> { SlotMachine.MachineType.BlazingSevens, SlotMachine.MachineType.DoubleDiamond, SlotMachine.MachineType.Pits };
 
+		// Each machine's name (displayName: the collection window and the daily goals show it), as the language files have it.
+		static readonly string[] Names = { "Reels One", "Stacked", "Tumble", "Blazing Sevens", "Five Star", "Knight", "Pyramid", "Starburst",
+			"Atlantis City", "Birthday Party", "Plato", "Werewolf", "Casino", "Chicken", "Fortunate Wheel", "Ways One", "Mystery Stacks",
+			"Age 1", "Age 2", "Age 3", "Age 4", "Wealth God", "Golden Dragon", "Flaming Phoenix", "Thunder Buffalo", "Super Woman",
+			"Woman Deluxe", "Double Diamond", "Pits", "Adam & Eve", "Werewolf 2", "Melty Reels", "Phoenix Deluxe", "The Fruit", "Casino Deluxe" };
+
 		static UnityEngine.Object Build()
 		{
 			GameObject go = new GameObject("LevelManager_Slots");
@@ -48,6 +54,7 @@ namespace Start
 				LevelDefinition level = ScriptableObject.CreateInstance<LevelDefinition>();
 				level.name = type.ToString();
 				level.levelName = type.ToString();
+				level.displayName = Names[levels.Count];
 				level.machineType = type;
 				level.reelColumnBGPrefab = column;
 				level.unlockLevel = UnlockLevel(levels.Count);

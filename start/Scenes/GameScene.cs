@@ -424,6 +424,9 @@ namespace Start
 			info.machineNameLabel = Label(window, "Machine");
 			info.howToGetStuffLabel = Label(window, "HowTo");
 			info.biggestDalneVex = Label(window, "Biggest");
+			UIButtonActivate close = Button(window, "Close").AddComponent<UIButtonActivate>();
+			close.target = window;
+			close.state = false;
 			GameObject display = Child(window, "Collection");
 			display.SetActive(false);
 			DalneVexCollectionDisplay collection = display.AddComponent<DalneVexCollectionDisplay>();

@@ -1,7 +1,7 @@
 /*
  * The more games screen (the MoreGames_Contents prefab): it lays out one MoreGamesItem per network
- * game under its grid, fetching the icons not yet kept, and each time it is shown it checks again which games are
- * installed.
+ * game under its grid, named after the game's asset name, fetching the icons not yet kept, and each time it is shown it
+ * checks again which games are installed.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +20,7 @@ public class MoreGamesCreator : MonoBehaviour
 		foreach (InstalledAppsPlugin.GameApp game in InstalledAppsPlugin.GetNetworkGames())
 		{
 			GameObject go = NGUITools.AddChild(grid.gameObject, itemPrefab.gameObject);
+			go.name = game.GetAssetName();
 			MoreGamesItem item = go.GetComponent<MoreGamesItem>();
 			item.SetParams(game);
 			// An icon not yet kept comes from the network's host; the item takes it (and opens its game) once it is in.

@@ -230,17 +230,17 @@ public class LobbyScreenTests : PlayerTests
 		Session session = ReturningPlayer(1, 1000, 0);
 		Assert.True(session.Tap("MoreGamesButton"));
 		session.Wait(0.5f);
-		GameObject[] items = System.Array.FindAll(EngineHost.Host.AllObjects, go => go.name == "MoreGamesItem(Clone)" && go.activeInHierarchy);
-		Assert.Equal(new string[] { "Bingo Nights", "Solitaire Sun", "Poker Harbour" }, System.Array.ConvertAll(items, go => go.GetComponent<MoreGamesItem>().gameTitle.text));
-		Assert.Equal("Install", session.Label("Grid/MoreGamesItem(Clone)/Install/Label"));
-		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Play/Label"));
+		// Each game by its asset name.
+		Assert.Equal(new string[] { "Bingo Nights", "Solitaire Sun", "Poker Harbour" }, System.Array.ConvertAll(new string[] { "bingonights", "solitairesun", "pokerharbour" }, name => session.Label("Grid/" + name + "/Title")));
+		Assert.Equal("Install", session.Label("Grid/solitairesun/Install/Label"));
+		Assert.Null(session.Label("Grid/solitairesun/Play/Label"));
 
-		Assert.True(EngineHost.Host.Tap(items[1]));
-		Assert.True(EngineHost.Host.Tap(items[0]));
+		Assert.True(session.Tap("Grid/solitairesun"));
+		Assert.True(session.Tap("Grid/bingonights"));
 		Assert.Equal(new string[] { "market://details?id=com.example.solitairesun&referrer=utm_source%3Dnetworkbonus", "market://details?id=com.example.bingonights&referrer=utm_source%3Dnetworkbonus" }, EngineHost.Host.OpenedURLs);
 
 		Assert.True(session.Tap("MoreGames_Contents(Clone)/Back"));
-		Assert.Null(session.Label("Grid/MoreGamesItem(Clone)/Title"));
+		Assert.Null(session.Label("Grid/bingonights/Title"));
 		Assert.Equal("", Errors());
 	}
 

@@ -32,6 +32,9 @@ namespace Start
 			MultiplierWheelManager.ShowMultiplierWheel = delegate
 			{
 			};
+			// The machines' progressive jackpots, which throttle their recalculation by the frame count of the old world.
+			JackPots.jackpotTable.Clear();
+			Game.jackpot = null;
 			Host.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 			// The CDN host that LoadRemoteAsset names, pointed at the machines' bundles in start/cdn.
 			Host.Hosts["cdn.slots-content.example"] = Path.Combine(AppContext.BaseDirectory, "cdn");

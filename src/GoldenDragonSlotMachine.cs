@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// GoldenDragon: five reels of three rows paying on three lines. A prize symbol on both the first and
+/// GoldenDragon: five reels of three rows paying on twenty lines. A prize symbol on both the first and
 /// the last reel wins a feature prize of 2 to 20 times the total bet. Three or more free-spin
 /// symbols give 10, 15 or 25 free spins; each free spin picks its win multiplier from
 /// freegameLineMultList (GoldenDragonUI shows the orbs).
@@ -31,7 +31,7 @@ public class GoldenDragonSlotMachine : SlotMachine
 		numberOfReels = 5;
 		numberOfRows = 3;
 		waysPay = false;
-		hitrateAvg = 0.5968M;
+		hitrateAvg = 0.3334M;
 
 		// trigger
 		freespinSymbolsToTrigger = 3;
@@ -43,9 +43,26 @@ public class GoldenDragonSlotMachine : SlotMachine
 
 		lineStrings = new int[][]
 		{
-			new int[] {0, 0, 0, 0, 0},
 			new int[] {1, 1, 1, 1, 1},
-			new int[] {2, 2, 2, 2, 2}
+			new int[] {0, 0, 0, 0, 0},
+			new int[] {2, 2, 2, 2, 2},
+			new int[] {0, 1, 2, 1, 0},
+			new int[] {2, 1, 0, 1, 2},
+			new int[] {0, 0, 1, 2, 2},
+			new int[] {2, 2, 1, 0, 0},
+			new int[] {1, 0, 0, 0, 1},
+			new int[] {1, 2, 2, 2, 1},
+			new int[] {0, 1, 1, 1, 0},
+			new int[] {2, 1, 1, 1, 2},
+			new int[] {1, 0, 1, 2, 1},
+			new int[] {1, 2, 1, 0, 1},
+			new int[] {0, 1, 0, 1, 0},
+			new int[] {2, 1, 2, 1, 2},
+			new int[] {1, 1, 0, 1, 1},
+			new int[] {1, 1, 2, 1, 1},
+			new int[] {0, 0, 2, 0, 0},
+			new int[] {2, 2, 0, 2, 2},
+			new int[] {0, 2, 0, 2, 0}
 		};
 
 		reelsData = new string[][]
@@ -92,14 +109,14 @@ public class GoldenDragonSlotMachine : SlotMachine
 			}
 		};
 
-		payoutData.Add("03", new int[] {1, 3, 5, 40});
-		payoutData.Add("04", new int[] {1, 3, 5, 40});
-		payoutData.Add("05", new int[] {0, 3, 8, 40});
-		payoutData.Add("06", new int[] {0, 3, 8, 40});
-		payoutData.Add("07", new int[] {0, 5, 15, 100});
-		payoutData.Add("08", new int[] {0, 5, 15, 100});
-		payoutData.Add("09", new int[] {0, 5, 15, 250});
-		payoutData.Add("10", new int[] {0, 5, 15, 250});
+		payoutData.Add("03", new int[] {0, 9, 15, 120});
+		payoutData.Add("04", new int[] {0, 9, 15, 120});
+		payoutData.Add("05", new int[] {0, 9, 24, 120});
+		payoutData.Add("06", new int[] {0, 9, 24, 120});
+		payoutData.Add("07", new int[] {0, 15, 45, 300});
+		payoutData.Add("08", new int[] {0, 15, 45, 300});
+		payoutData.Add("09", new int[] {0, 15, 45, 750});
+		payoutData.Add("10", new int[] {0, 15, 45, 750});
 		payoutData.Add("wi", new int[4]);
 		payoutData.Add("bo", new int[] {0, 15, 30, 75});
 		payoutData.Add("mg", new int[4]);
@@ -119,11 +136,6 @@ public class GoldenDragonSlotMachine : SlotMachine
 
 		freespinSymbolInfo = "Trigger Freespins\n* 3/4/5 symbols trigger 10/15/25 spins\n* each spin gets a multiplier";
 		minigameSymbolInfo = "Feature Prize\n* symbol on reels 1 and 5 wins 2x to 20x the bet";
-	}
-
-	public override decimal betBaseMult
-	{
-		get { return 30M; }
 	}
 
 	protected override decimal scatterPayoutMult

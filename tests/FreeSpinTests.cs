@@ -477,7 +477,10 @@ public class FreeSpinTests : PlayerTests
 		SlotsEngine.Instance.debugForceMinigame = false;
 		WaitForSpinEnd(session);
 		Assert.Equal(10 * bet, SlotsEngine.Instance.machine.minigameCreditValue);
-		Assert.Equal("x10", session.Label("GoldenDragonMultiplierMessage/Multiplier"));
+		Assert.Equal("x10", session.Label("GoldenDragonMultiplierMessage/Effect/Multiplier"));
+		// The next spin takes it away.
+		Assert.True(session.Tap("SpinButton"));
+		Assert.Null(session.Label("GoldenDragonMultiplierMessage/Effect/Multiplier"));
 		Assert.Equal("", Errors());
 	}
 

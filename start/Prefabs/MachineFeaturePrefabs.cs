@@ -42,7 +42,8 @@ namespace Start
 			effect.hotStreakRoot = Child(go, "HotStreak").transform;
 		}
 
-		// The free games' line multipliers as orbs around a centre orb, and the "xN" of the feature prize.
+		// The free games' line multipliers as orbs around a centre orb, and the "xN" of the feature prize: its effect shows
+		// when the win cycler shows the prize and hides when the next spin starts.
 		static void GoldenDragon(GameObject holder)
 		{
 			GameObject go = Inactive(holder, "GoldenDragonUI");
@@ -63,8 +64,9 @@ namespace Start
 
 			GameObject message = Child(go, "GoldenDragonMultiplierMessage");
 			GoldenDragonMultiplierMessage prize = message.AddComponent<GoldenDragonMultiplierMessage>();
-			prize.multiplierLabel = Label(message, "Multiplier");
-			prize.effectRoot = Child(message, "Effect");
+			prize.effectRoot = Inactive(message, "Effect");
+			prize.effectRoot.AddComponent<HideOnSpinStart>().hideType = HideOnSpinStart.HideType.HideByActive;
+			prize.multiplierLabel = Label(prize.effectRoot, "Multiplier");
 		}
 
 		static GoldenDragonOrb Orb(GameObject parent, string name)

@@ -1,6 +1,6 @@
 /// <summary>
-/// ThunderBuffalo: five reels of three rows paying all ways, 25 credits a spin. Three free-spin
-/// symbols anywhere give ten free spins (the base rules); no secondary feature.
+/// ThunderBuffalo: five reels of three rows paying on twenty lines. Three free-spin symbols anywhere
+/// give ten free spins (the base rules), in which each wild in view doubles the spin's win.
 /// </summary>
 public class ThunderBuffaloSlotMachine : SlotMachine
 {
@@ -13,8 +13,8 @@ public class ThunderBuffaloSlotMachine : SlotMachine
 		type = MachineType.ThunderBuffalo;
 		numberOfReels = 5;
 		numberOfRows = 3;
-		waysPay = true;
-		hitrateAvg = 0.4968M;
+		waysPay = false;
+		hitrateAvg = 0.3266M;
 
 		freespinSymbolsToTrigger = 3;
 		freespinHitrate = 60.25M;
@@ -25,9 +25,26 @@ public class ThunderBuffaloSlotMachine : SlotMachine
 
 		lineStrings = new int[][]
 		{
-			new int[] {0, 0, 0, 0, 0},      // ways
-			new int[] {1, 1, 1, 1, 1},      // ways
-			new int[] {2, 2, 2, 2, 2}       // ways
+			new int[] {1, 1, 1, 1, 1},
+			new int[] {0, 0, 0, 0, 0},
+			new int[] {2, 2, 2, 2, 2},
+			new int[] {0, 1, 2, 1, 0},
+			new int[] {2, 1, 0, 1, 2},
+			new int[] {0, 0, 1, 2, 2},
+			new int[] {2, 2, 1, 0, 0},
+			new int[] {1, 0, 0, 0, 1},
+			new int[] {1, 2, 2, 2, 1},
+			new int[] {0, 1, 1, 1, 0},
+			new int[] {2, 1, 1, 1, 2},
+			new int[] {1, 0, 1, 2, 1},
+			new int[] {1, 2, 1, 0, 1},
+			new int[] {0, 1, 0, 1, 0},
+			new int[] {2, 1, 2, 1, 2},
+			new int[] {1, 1, 0, 1, 1},
+			new int[] {1, 1, 2, 1, 1},
+			new int[] {0, 0, 2, 0, 0},
+			new int[] {2, 2, 0, 2, 2},
+			new int[] {0, 2, 0, 2, 0}
 		};
 
 		reelsData = new string[][]
@@ -59,16 +76,16 @@ public class ThunderBuffaloSlotMachine : SlotMachine
 			}
 		};
 
-		payoutData.Add("01", new int[] {0, 5, 15, 50});
-		payoutData.Add("02", new int[] {0, 5, 15, 50});
-		payoutData.Add("03", new int[] {0, 5, 15, 50});
-		payoutData.Add("04", new int[] {0, 5, 15, 50});
-		payoutData.Add("05", new int[] {0, 10, 25, 100});
-		payoutData.Add("06", new int[] {0, 15, 50, 160});
-		payoutData.Add("07", new int[] {0, 20, 65, 210});
-		payoutData.Add("08", new int[] {0, 25, 80, 260});
-		payoutData.Add("09", new int[] {0, 40, 130, 390});
-		payoutData.Add("10", new int[] {0, 50, 260, 520});
+		payoutData.Add("01", new int[] {0, 12, 40, 125});
+		payoutData.Add("02", new int[] {0, 12, 40, 125});
+		payoutData.Add("03", new int[] {0, 12, 40, 125});
+		payoutData.Add("04", new int[] {0, 12, 40, 125});
+		payoutData.Add("05", new int[] {0, 25, 60, 250});
+		payoutData.Add("06", new int[] {0, 40, 125, 400});
+		payoutData.Add("07", new int[] {0, 50, 160, 525});
+		payoutData.Add("08", new int[] {0, 60, 200, 650});
+		payoutData.Add("09", new int[] {0, 100, 325, 975});
+		payoutData.Add("10", new int[] {0, 125, 650, 1300});
 		payoutData.Add("wi", new int[4]);
 		payoutData.Add("bo", new int[] {0, 50, 160, 520});
 
@@ -86,13 +103,21 @@ public class ThunderBuffaloSlotMachine : SlotMachine
 		minigameSymbolInfo = "no secondary feature";
 	}
 
-	public override decimal betBaseMult
-	{
-		get { return 25M; }
-	}
-
 	protected override decimal scatterPayoutMult
 	{
 		get { return 1M; }
+	}
+
+	protected override void SetMultiplier()
+	{
+		base.SetMultiplier();
+
+		if (spinType == SpinType.FREESPIN)
+		{
+			for (int i = 0; i < numWildSymbols; i++)
+			{
+				IncreaseMultiplier(2M);
+			}
+		}
 	}
 }

@@ -485,6 +485,29 @@ public class FreeSpinTests : PlayerTests
 	}
 
 	[Fact]
+	public void ThunderBuffalosWildsDoubleAFreeSpinsWin()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+		EnterMachine(session, "ThunderBuffalo");
+		SpinUntilFreeSpins(session, 5);
+		SlotMachine machine = SlotsEngine.Instance.machine;
+		// The engine's debug switch stops the middle line on five 05 with a wild on the second reel.
+		SlotsEngine.Instance.debugFixedResults = new string[] { "05", "wi", "05", "05", "05" };
+		SlotsEngine.Instance.debugForceFixed = true;
+		Assert.True(session.Tap("SpinEmButton"));
+		WaitUntil(session, () => machine.spinType == SlotMachine.SpinType.FREESPIN, 5f, 0.1f);
+		SlotsEngine.Instance.debugForceFixed = false;
+		decimal win = machine.lineCreditValues.Sum() + machine.freespinHitCreditValue;
+		int wilds = machine.numWildSymbols;
+		Assert.True(win > 0 && wilds > 0);
+		// Each wild in view doubles the spin's win, which the status bar counts up.
+		string shown = Shown(win * (1 << wilds));
+		WaitUntil(session, () => session.Label("FreeSpinStatusBar/TotalWon") == shown, 10f, 0.25f);
+		Assert.Equal(shown, session.Label("FreeSpinStatusBar/TotalWon"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void TheReelColumnsStandBehindEachReelOfTheMachine()
 	{
 		// The level list is kept from the first start of the test run, whose column prefab is gone with that world.

@@ -477,7 +477,33 @@ public class FreeSpinTests : PlayerTests
 		SlotsEngine.Instance.debugForceMinigame = false;
 		WaitForSpinEnd(session);
 		Assert.Equal(10 * bet, SlotsEngine.Instance.machine.minigameCreditValue);
-		Assert.Equal("x10", session.Label("GoldenDragonMultiplierMessage/Multiplier"));
+		Assert.Equal("x10", session.Label("GoldenDragonMultiplierMessage/Effect/Multiplier"));
+		// The next spin takes it away.
+		Assert.True(session.Tap("SpinButton"));
+		Assert.Null(session.Label("GoldenDragonMultiplierMessage/Effect/Multiplier"));
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
+	public void ThunderBuffalosWildsDoubleAFreeSpinsWin()
+	{
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+		EnterMachine(session, "ThunderBuffalo");
+		SpinUntilFreeSpins(session, 5);
+		SlotMachine machine = SlotsEngine.Instance.machine;
+		// The engine's debug switch stops the middle line on five 05 with a wild on the second reel.
+		SlotsEngine.Instance.debugFixedResults = new string[] { "05", "wi", "05", "05", "05" };
+		SlotsEngine.Instance.debugForceFixed = true;
+		Assert.True(session.Tap("SpinEmButton"));
+		WaitUntil(session, () => machine.spinType == SlotMachine.SpinType.FREESPIN, 5f, 0.1f);
+		SlotsEngine.Instance.debugForceFixed = false;
+		decimal win = machine.lineCreditValues.Sum() + machine.freespinHitCreditValue;
+		int wilds = machine.numWildSymbols;
+		Assert.True(win > 0 && wilds > 0);
+		// Each wild in view doubles the spin's win, which the status bar counts up.
+		string shown = Shown(win * (1 << wilds));
+		WaitUntil(session, () => session.Label("FreeSpinStatusBar/TotalWon") == shown, 10f, 0.25f);
+		Assert.Equal(shown, session.Label("FreeSpinStatusBar/TotalWon"));
 		Assert.Equal("", Errors());
 	}
 

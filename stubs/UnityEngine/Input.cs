@@ -9,9 +9,7 @@ namespace UnityEngine
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static HashSet<KeyCode> up = new HashSet<KeyCode>();
-		static int taps;
 		static GameObject tapped;
-		static int touches;
 		internal static GameObject touched;
 
 		public static Vector3 mousePosition
@@ -21,7 +19,7 @@ namespace UnityEngine
 
 		public static int touchCount
 		{
-			get { return touches; }
+			get { return touched != null ? 1 : 0; }
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -73,15 +71,12 @@ namespace UnityEngine
 
 		internal static void Touch(GameObject go)
 		{
-			taps = 1;
 			tapped = go;
 		}
 
 		internal static void NextFrame()
 		{
-			touches = taps;
 			touched = tapped;
-			taps = 0;
 			tapped = null;
 			up = down;
 			down = pressed;
@@ -93,7 +88,6 @@ namespace UnityEngine
 			pressed.Clear();
 			down.Clear();
 			up.Clear();
-			taps = touches = 0;
 			tapped = touched = null;
 		}
 	}

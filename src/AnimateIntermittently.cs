@@ -6,7 +6,7 @@ public class AnimateIntermittently : MonoBehaviour {
 	public float intermittentTime = 5.0f;
 	// Use this for initialization
 	void Start () {		
-		InvokeRepeating("playAnimation", intermittentTime, intermittentTime);
+		InvokeRepeating("playAnimation", startDelay, intermittentTime);
 	}
 	
 	// Update is called once per frame

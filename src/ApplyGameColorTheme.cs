@@ -75,7 +75,7 @@ public class ApplyGameColorTheme : MonoBehaviour
             {
                 Color color = textSettings.color;
                 color = new Color(color.r * colorMultiply , color.g * colorMultiply, color.b * colorMultiply, this.preserveAlpha ? lbl.alpha : color.a) ;
-                lbl.color = color * colorMultiply ;
+                lbl.color = color;
                 lbl.effectColor = (textSettings.effectColor * colorMultiply);
                 lbl.effectDistance = textSettings.effectDistance;
                 lbl.effectStyle = textSettings.effect;
@@ -207,7 +207,7 @@ public class ApplyGameColorTheme : MonoBehaviour
 			Color baseColor = this.currentTheme.GetColor(applyColor);
             baseColor = new Color(baseColor.r * colorMultiply, baseColor.g * colorMultiply, baseColor.b * colorMultiply, this.preserveAlpha ? 1.0f : baseColor.a);
 			Color disabledColor = baseColor * 0.5f;
-            disabledColor = new Color(disabledColor.r * colorMultiply, disabledColor.g * colorMultiply, disabledColor.b * colorMultiply, this.preserveAlpha ? 1.0f : disabledColor.a);
+            disabledColor = new Color(disabledColor.r, disabledColor.g, disabledColor.b, this.preserveAlpha ? 1.0f : disabledColor.a);
 
 			button.defaultColor = baseColor;
 			button.disabledColor = disabledColor;

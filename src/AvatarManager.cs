@@ -107,7 +107,7 @@ public class AvatarManager : MonoBehaviour
 	{
 		playerAvatar = SpriteName;
 
-		if(string.IsNullOrEmpty(ClubManager.ServerUserFbid) && !string.IsNullOrEmpty(App.Player.Properties.offline_fb_id))
+		if(string.IsNullOrEmpty(ClubManager.ServerUserFbid) && App.Player != null && !string.IsNullOrEmpty(App.Player.Properties.offline_fb_id))
 		{
 			ClubManager.ServerUserFbid = App.Player.Properties.offline_fb_id;
 		}

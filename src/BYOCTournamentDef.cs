@@ -69,9 +69,9 @@ public class BYOCTournamentDef
     if (i < defobj.Count)
     {
       IList bpw = (IList) defobj[i++];
-      foreach (int weight in bpw)
+      foreach (object weight in bpw)
       {
-        botProfileWeights.Add(weight);
+        botProfileWeights.Add(int.Parse(weight.ToString()));
       }
     }
     if (i < defobj.Count)

@@ -96,7 +96,7 @@ public class BetPopupList : MonoBehaviour
         }
 
         int ind = betPopupList.GetSelectedIndex();
-        if (ind < -1)
+        if (ind < 0)
         {
             Debug.LogError("Selection not found in bet list: " + item);
             return;

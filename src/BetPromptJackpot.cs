@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class BetPromptJackpot : MonoBehaviour {
     private bool initialized = false;
+    private bool started = false;
     
     /*
      * apparently it helps having 2 seperate labels of each for correct positioning
@@ -11,8 +12,17 @@ public class BetPromptJackpot : MonoBehaviour {
 
 	private void Start () 
     {
+        started = true;
         CalculateJackpot();
 	}
+
+    private void OnEnable()
+    {
+        if (started)
+        {
+            CalculateJackpot();
+        }
+    }
 
     private void CalculateJackpot()
     {
@@ -35,6 +45,12 @@ public class BetPromptJackpot : MonoBehaviour {
 
                     if (currentJackpot > 0)
                     {
+                        NGUITools.SetActive(JackpotLabel[i].gameObject.transform.parent.gameObject, true);
+                        NGUITools.SetActive(JackpotLabel[i].gameObject, true);
+                        if (NoJackpotLabel[i])
+                        {
+                            NGUITools.SetActive(NoJackpotLabel[i].gameObject, false);
+                        }
                         JackpotLabel[i].text = "$" + currentJackpot.ToString("#,##0");
                     }
                     else

@@ -31,6 +31,10 @@ public class BetPromptUIHandler : MonoBehaviour {
         /* Colors refresh for the button skeleton */
         RefreshColorTheme();
         EnableBetPanelClone();
+        if (BetButtonGO)
+        {
+            NGUITools.SetLayer(BetButtonGO, MonolithLayer);
+        }
     }
 
     /* This has to be here because Mobile's buggs. 

@@ -128,8 +128,8 @@ public class BonusCollectCountdown : MonoBehaviour
 		}
 		else
 		{
-			// Credits games never show the collect group; they always show the countdown.
-			return false;
+			// Credits games show the collect group once the collection interval has elapsed.
+			return GetTimeUntilNextBonus().TotalSeconds < 0.0f;
 		}
 	}
 

@@ -172,6 +172,7 @@ public class BonusMachineLevelupMiniDisplay : FrameSkipper
 
             foreach (string curMachine in machinesToHighlight)
             {
+                foundMachine = false;
 
                 for (int l = 0; l < levelManager.levels.Length; l++)
                 {

@@ -23,7 +23,18 @@ public class BonusMachinesManager : MonoBehaviour {
 	
 	public bool activateOnEnable = false;
 	
+	private Material[] createdMaterials;
+	
 	void Start () {
+	}
+	
+	void OnDestroy()
+	{
+		if (createdMaterials == null) return;
+		for (int i = 0; i < createdMaterials.Length; i++)
+		{
+			if (createdMaterials[i] != null) Destroy(createdMaterials[i]);
+		}
 	}
 	
 	void OnEnable()
@@ -41,6 +52,10 @@ public class BonusMachinesManager : MonoBehaviour {
 		
 		if (levelManager && ml != null)
 		{
+			if (createdMaterials == null || createdMaterials.Length != machinesTexture.Length)
+			{
+				createdMaterials = new Material[machinesTexture.Length];
+			}
 			
 			for (int l = 0; l < machinesLevel.Length; l++) 
 			{
@@ -51,7 +66,11 @@ public class BonusMachinesManager : MonoBehaviour {
 				if (machinesTexture.Length > 0 && machinesTexture[l])
 				{
 					Material mat;
-					if (machinesTexture[l].material == null)
+					if (createdMaterials[l] != null && machinesTexture[l].material == createdMaterials[l])
+					{
+						mat = createdMaterials[l];
+					}
+					else if (machinesTexture[l].material == null)
 					{
                         mat = new Material(Shader.Find("Unlit/Transparent Colored"));
 					}
@@ -59,6 +78,7 @@ public class BonusMachinesManager : MonoBehaviour {
 					{
 					   mat = new Material(machinesTexture[l].material);
 					}
+					createdMaterials[l] = mat;
 					machinesTexture[l].material = mat;
 					machinesTexture[l].mainTexture = loadTexture(levelManager.levels[l].levelName);
 				}

@@ -93,7 +93,7 @@ public class BonusStarsBar : MonoBehaviour
 
 		for (int i=0; i<stars.Length; i++)
 		{
-            NGUITools.SetActive(stars[i], false);
+            NGUITools.SetActive(stars[i], i < visibleStars);
 		}
 	}
 

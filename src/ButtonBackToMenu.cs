@@ -133,7 +133,7 @@ public class ButtonBackToMenu : MonoBehaviour
 		{
 			// We need to resize these grids as the video moves around		
 			Vector3 toOldScale = go.transform.localScale;
-			go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount.x, go.transform.localScale.x * scaleAmount.y, go.transform.localScale.x * scaleAmount.z);
+			go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount.x, go.transform.localScale.y * scaleAmount.y, go.transform.localScale.z * scaleAmount.z);
 			TweenScale tweenScale = TweenScale.Begin(go, delay - (delay / 12f), toOldScale);
 			tweenScale.method = easeType;
 			tweenScale.eventReceiver = SymbolPositions2D.Instance.gameObject;
@@ -147,7 +147,7 @@ public class ButtonBackToMenu : MonoBehaviour
 			}
 			// We need to resize these grids as the video moves around		
 			Vector3 toOldScale = go.transform.localScale;
-			go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount2nd.x, go.transform.localScale.x * scaleAmount2nd.y, go.transform.localScale.x * scaleAmount2nd.z);
+			go.transform.localScale = new Vector3(go.transform.localScale.x * scaleAmount2nd.x, go.transform.localScale.y * scaleAmount2nd.y, go.transform.localScale.z * scaleAmount2nd.z);
 			TweenScale.Begin(go, delay, toOldScale).method = easeType;
 		}	
 

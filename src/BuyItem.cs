@@ -28,6 +28,7 @@ public class BuyItem : MonoBehaviour
 	bool[] occupiedPositions = new bool[4];
 
 	int _CreditsAmount, _KeysAmount, _EggsAmount, _PowerupsAmount;
+	int _BaseCreditsAmount, _BaseKeysAmount, _BaseEggsAmount, _BasePowerupsAmount;
 
 	float _Price;
 	float _Multiplier = 1f;
@@ -49,6 +50,7 @@ public class BuyItem : MonoBehaviour
 		get { return _CreditsAmount; }
 		private set
 		{
+			_BaseCreditsAmount = value;
 			var multipliedAmount = (float)value * Multiplier;
 			_CreditsAmount = (int)multipliedAmount;
 
@@ -75,8 +77,14 @@ public class BuyItem : MonoBehaviour
 		get { return _KeysAmount; }
 		private set
 		{
+			_BaseKeysAmount = value;
 			var multipliedAmount = (float)value * Multiplier;
 			_KeysAmount = (int)multipliedAmount;
+			if (null == _KeysLabel)
+			{
+				return;
+			}
+
 			if (_KeysAmount <= 0)
 			{
 				NGUITools.SetActive(GetAppropriateTransform(_KeysLabel).gameObject, false);
@@ -95,6 +103,7 @@ public class BuyItem : MonoBehaviour
 		get { return _EggsAmount; }
 		private set
 		{
+			_BaseEggsAmount = value;
 			var multipliedAmount = (float)value * Multiplier;
 			_EggsAmount = (int)multipliedAmount;
 			if (null == _EggsLabel)
@@ -120,6 +129,7 @@ public class BuyItem : MonoBehaviour
 		get { return _PowerupsAmount; }
 		private set
 		{
+			_BasePowerupsAmount = value;
 			var multipliedAmount = (float)value * Multiplier;
 			_PowerupsAmount = (int)multipliedAmount;
 			if (null == _PowerupsLabel)
@@ -278,10 +288,10 @@ public class BuyItem : MonoBehaviour
 
 	void RefreshMultiplier()
 	{
-		CreditsAmount = CreditsAmount;
-		KeysAmount = KeysAmount;
-		EggsAmount = EggsAmount;
-		PowerupsAmount = PowerupsAmount;
+		CreditsAmount = _BaseCreditsAmount;
+		KeysAmount = _BaseKeysAmount;
+		EggsAmount = _BaseEggsAmount;
+		PowerupsAmount = _BasePowerupsAmount;
 	}
 
 }

@@ -148,11 +148,12 @@ public static Action<CarouselRecycler> RegisterForCarousel = delegate(CarouselRe
 		// Each active slot, in creation order, takes the item at the front of the dump.
 		foreach (CarouselNode node in activeNodes)
 		{
+			if (dumpObjects.Count == 0) break;
 			doActualAddNode(node, 0);
 
 		}
 		// time to auto-center on a pre-determined object
-		if (carousel.savedRotation == null || (carousel.savedRotation.SavedIndex == -1) && autoCenterOnStart)
+		if ((carousel.savedRotation == null || carousel.savedRotation.SavedIndex == -1) && autoCenterOnStart)
 		{
 			centerOnNode	(originalDumpObjectIndex[autoCenterOnStartIndex]);
 		}

@@ -54,7 +54,8 @@ public class CenterOnChildSpritePadding : MonoBehaviour
 
 
 
-        Vector3 offsetpos = transform.localPosition;
+        Vector3 basepos = transform.localPosition + new Vector3(0f, offset.localPosition.y, 0f);
+        Vector3 offsetpos = Vector3.zero;
         float yOffset = 0f;
 
         if (centerVertical)
@@ -63,7 +64,7 @@ public class CenterOnChildSpritePadding : MonoBehaviour
             offsetpos = new Vector3(offsetpos.x, yOffset, offsetpos.z);
         }
 
-        Vector3 newPos = new Vector3(offsetpos.x, -yOffset, offsetpos.z);
+        Vector3 newPos = new Vector3(basepos.x, basepos.y - yOffset, basepos.z);
 
         offset.localPosition = offsetpos;
         transform.localPosition = newPos;

@@ -17,8 +17,8 @@ public class ChartboostPlugin
 	/// </summary>
 	private static bool initialized = false;
 	/// <summary>
-	/// Shared by both placements and never cleared: the overloads without an action leave it as is,
-	/// so an earlier action runs again on the next close.
+	/// Shared by both placements: the overloads without an action clear it, so an earlier action
+	/// does not run again on the next close.
 	/// </summary>
 	private static Action callback;
 
@@ -75,7 +75,7 @@ public class ChartboostPlugin
 
 	public static void showPrestitial()
 	{
-		if(!initialized) return; showZone("prestitial");
+		if(!initialized) return; callback = null; showZone("prestitial");
 	}
 
 	public static void showPrestitial(Action callbackFunc)
@@ -86,7 +86,7 @@ public class ChartboostPlugin
 	
 	public static void showInterstitial()
 	{
-		if(!initialized) return; showZone("interstitial");
+		if(!initialized) return; callback = null; showZone("interstitial");
 	}
 	
 	public static void showInterstitial(Action callbackFunc)

@@ -52,11 +52,13 @@ public class ChooseBonusReward : MonoBehaviour
 	
 	public void CollectReward()
 	{
+		SetCollidersActive(false);
 		GiveReward(true);		
 	}
 	
 	public void CollectIncrease()
 	{
+		SetCollidersActive(false);
 		GiveIncrease(true);
 	}
 	

@@ -103,7 +103,8 @@ public class CloudManager : MonoBehaviour {
 		
 		currentRow++;
 		
-		if (currentRow + clearedRows >= topRow) {
+		bool reachedTop = currentRow + clearedRows >= topRow;
+		if (reachedTop) {
 			stairway_GameUI.ShowFinalWin();
 			GameOver = true;
 			clearedRows = 0;
@@ -117,7 +118,7 @@ public class CloudManager : MonoBehaviour {
 		}
 		
 		if (GameOver) {
-			clearedRows += currentRow-1;
+			if (!reachedTop) clearedRows += currentRow-1;
 			PlayerPrefs.SetInt("Stairway_ClearedRows", clearedRows);
 		}
 	}

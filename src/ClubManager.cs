@@ -102,6 +102,8 @@ public static class ClubManager
 	/// "contribution" whenever above zero.
 	/// </summary>
 	private static int contributionToSync = 0;
+	// number of queued commendation ids carried by the latest request that included any
+	private static int commendationsInFlight = 0;
 
 	// sever clock, differs from client clock
 	private static TimeSpan _serverOffsetTime = new TimeSpan(0, 0, 0);
@@ -311,26 +313,30 @@ public static class ClubManager
 		Action<string, Dictionary<string, object>> responseCallback = onRequestResponse;
 		
 		// Including a contribution also swaps the response handler, so only requests that carried
-		// the points zero the queue.
+		// the points deduct them from the queue.
 		if (contributionToSync > 0) {
-			options.Add("contribution", contributionToSync);
-			responseCallback = onContributedWithServer;
+			int contributionSent = contributionToSync;
+			options.Add("contribution", contributionSent);
+			responseCallback = (m, d) => onContributedWithServer(m, d, contributionSent);
 		}
 		
 		if (_commendedIdsToSync != null && _commendedIdsToSync.Count > 0) {
-			options.Add("commendable_ids", _commendedIdsToSync);
+			commendationsInFlight = _commendedIdsToSync.Count;
+			options.Add("commendable_ids", new List<string>(_commendedIdsToSync));
 		}
 		
 		App.ApiRequester.DoPut(url, options, responseCallback, 10, true, false);
 	}
 
 	/// <summary>
-	/// The queue is zeroed after the full response handling, whether the response succeeded or not.
+	/// The points carried by the request are removed from the queue only when the response succeeded.
 	/// </summary>
-	static void onContributedWithServer(string method, Dictionary<string, object> clubData)
+	static void onContributedWithServer(string method, Dictionary<string, object> clubData, int contributionSent)
 	{
+		if (clubData != null && clubData.ContainsKey("success") && (bool)clubData["success"]) {
+			contributionToSync = Math.Max(contributionToSync - contributionSent, 0);
+		}
 		onRequestResponse(method, clubData);
-		contributionToSync = 0;
 	}
 
 	/// <summary>
@@ -438,10 +444,10 @@ public static class ClubManager
 		int lastRankedOnDay = int.Parse(lastRankedOnArgs[2]);
 		
 		if (rankedOnYear != lastRankedOnYear || rankedOnMonth != lastRankedOnMonth || rankedOnDay != lastRankedOnDay) {
-			// Yesterday is only recognised when year and month match and the day is exactly one
-			// more than the stored day; any other change counts as a gap, which resets yesterday's
+			// Yesterday is only recognised when the new date is exactly one calendar day after the
+			// stored date; any other change counts as a gap, which resets yesterday's
 			// collected record.
-			bool lastDateWasYesterday = rankedOnYear == lastRankedOnYear && rankedOnMonth == lastRankedOnMonth && rankedOnDay == lastRankedOnDay + 1;
+			bool lastDateWasYesterday = lastRankedOnYear > 0 && new DateTime(rankedOnYear, rankedOnMonth, rankedOnDay) == new DateTime(lastRankedOnYear, lastRankedOnMonth, lastRankedOnDay).AddDays(1);
 			// The totals parsed above must already be set here, because rollover seeds the
 			// collected rank and MVP records from them.
 			rollover(lastDateWasYesterday);
@@ -467,8 +473,9 @@ public static class ClubManager
 		
 		// reset commendations
 		if (_commendedIdsToSync != null && _commendedIdsToSync.Count > 0) {
-			_commendedIdsToSync.Clear();
+			_commendedIdsToSync.RemoveRange(0, Math.Min(commendationsInFlight, _commendedIdsToSync.Count));
 		}
+		commendationsInFlight = 0;
 		
 		// Leaderboard Data
 		_clubRank = int.Parse(clubData["leaderboard_rank"].ToString());

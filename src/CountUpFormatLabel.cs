@@ -57,6 +57,7 @@ public class CountUpFormatLabel : MonoBehaviour
 
         UpdateCoinLabel(newStartValue);
         startValue = newStartValue;
+        mStartValue = (float) newStartValue;
 
         StartCoroutine (waitSetText (target));
     }

@@ -8,7 +8,7 @@ public class CurrencyStatViewCluster : MonoBehaviour
 {
 	[Serializable]
 	public class UISetup{
-		CurrencyStatView currencyStatViewPrefab;
+		[SerializeField] CurrencyStatView currencyStatViewPrefab;
 	}
 	
 	[SerializeField] UISetup UI;

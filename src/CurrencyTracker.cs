@@ -5,8 +5,8 @@
  * credits. trackEvent first updates these weighted helpers, then add folds the amount into the
  * running sum, saves it and calls sync. sync posts both maps to the server only when no post is
  * pending, something was added, the requester reports a connection and more than minutesToUpdate
- * minutes have passed since lastUpdate. The response callback then clears the sums and restarts
- * the timer.
+ * minutes have passed since lastUpdate. The response callback then removes the posted sums and
+ * restarts the timer.
  */
 using System.Collections.Generic;
 using System;
@@ -29,6 +29,7 @@ public class CurrencyTracker : Tracker
 	private DataStoring dataStoring;
 	private DateTime lastUpdate;
 	private bool synching;
+	private Dictionary<string, object> sentTracking;
 	private string lastEconomyVersion = string.Empty;
 	/// <summary>
 	/// Stays 0.0 until initEconomyVersion is called, and while it has that value sync leaves the
@@ -396,7 +397,8 @@ public class CurrencyTracker : Tracker
 		var options = new Dictionary<string, object>();
 
 		options.Add("user_public_id", App.Player.id);
-		options.Add("data", tracking);
+		sentTracking = new Dictionary<string, object>(tracking);
+		options.Add("data", sentTracking);
 		options.Add("bucket", App.Player.playerBucket);
 		if (ECONOMY_VERSION != "0.0") options.Add("economy", ECONOMY_VERSION);
 		options.Add("purchaser", FeatureLocker.PlayerIsPurchaser);
@@ -436,9 +438,24 @@ public class CurrencyTracker : Tracker
 		count = 0;
 		lastUpdate = DateTime.UtcNow;
 		PlayerPrefs.SetString("CurrencyTrackerLastUpdate", lastUpdate.ToString());
-		tracking.Clear();
+		if (sentTracking != null)
+		{
+			foreach (KeyValuePair<string, object> sent in sentTracking)
+			{
+				if (!tracking.ContainsKey(sent.Key)) continue;
+				if (ReferenceEquals(tracking[sent.Key], sent.Value))
+				{
+					tracking.Remove(sent.Key);
+				}
+				else
+				{
+					tracking[sent.Key] = decimal.Parse(tracking[sent.Key].ToString(), NumberStyles.Currency) - decimal.Parse(sent.Value.ToString(), NumberStyles.Currency);
+				}
+			}
+			sentTracking = null;
+		}
 		try {
-			// A failed save is only logged; the in-memory map is already empty.
+			// A failed save is only logged; the in-memory map already holds only the unsent sums.
 			dataStoring.SaveData(tracking, fileName);
 		} catch (Exception e) {
 			Debug.LogException(e);

@@ -44,9 +44,9 @@ public class DailyTreasureButton : FrameSkipper
 
 	private void OnCarouselRegister(CarouselRecycler carouselInstance)
 	{
-		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 		if(carouselInstance.carouselID == "default")
 		{
+			CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 			carouselRecycler = carouselInstance;
 		}
 	}
@@ -55,7 +55,8 @@ public class DailyTreasureButton : FrameSkipper
 	{
 		isRegistered = false;
 		UIEventListener.Get(button).onClick -= ButtonClicked;
-		// We can't really unregister since we need it later.
+		// Stop listening for carousel registration as well.
+		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 	}
 	
 	private void ButtonClicked(GameObject sender)

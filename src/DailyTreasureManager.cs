@@ -153,10 +153,11 @@ public class DailyTreasureManager : FrameSkipper
 
 	private void OnCarouselRegister(CarouselRecycler carouselInstance)
 	{
-		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
-
 		if (carouselInstance.carouselID == "default")
+		{
+			CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 			carouselRecycler = carouselInstance;
+		}
 	}
 
 	void OnDataReady()
@@ -200,6 +201,7 @@ public class DailyTreasureManager : FrameSkipper
 	
 	void OnDestroy()
 	{
+		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 		Unregister();
 	}
 

@@ -26,12 +26,12 @@ public class DalneVexCollectionDataItem
 		prettyName = in_prettyName;
 		machineName = in_name;
 
-		levelThresholds.Add(Decimal.Parse(lvl0, System.Globalization.NumberStyles.Any));
-		levelThresholds.Add(Decimal.Parse(lvl1, System.Globalization.NumberStyles.Any));
-		levelThresholds.Add(Decimal.Parse(lvl2, System.Globalization.NumberStyles.Any));
-		levelThresholds.Add(Decimal.Parse(lvl3, System.Globalization.NumberStyles.Any));
-		levelThresholds.Add(Decimal.Parse(lvl4, System.Globalization.NumberStyles.Any));
-		levelThresholds.Add(Decimal.Parse(lvl5, System.Globalization.NumberStyles.Any));
+		levelThresholds.Add(Decimal.Parse(lvl0, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+		levelThresholds.Add(Decimal.Parse(lvl1, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+		levelThresholds.Add(Decimal.Parse(lvl2, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+		levelThresholds.Add(Decimal.Parse(lvl3, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+		levelThresholds.Add(Decimal.Parse(lvl4, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
+		levelThresholds.Add(Decimal.Parse(lvl5, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture));
 	}
 	
 }

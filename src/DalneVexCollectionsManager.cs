@@ -52,7 +52,7 @@ public class DalneVexCollectionsManager : MonoBehaviour
 			for ( int i = 0; i < splitRawData.Length; i += 2 )
 			{
 				// put the values in the map
-				decimal res = decimal.Parse( splitRawData[i+1], System.Globalization.NumberStyles.Any );
+				decimal res = decimal.Parse( splitRawData[i+1], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture );
 				if ( !machineNameToCollectedNumber.ContainsKey( splitRawData[i] ) )
 				{
 					machineNameToCollectedNumber.Add( splitRawData[i], res );
@@ -172,7 +172,7 @@ public class DalneVexCollectionsManager : MonoBehaviour
 		string data = string.Empty;
 		foreach ( var i in collectionDataList )
 		{
-			data += i.machineName + "," + i.levelThresholds[0] + "," + i.levelThresholds[1] + "," + i.levelThresholds[2] + "," + i.levelThresholds[3] + "," + i.levelThresholds[4] + "," + i.levelThresholds[5] + ",";
+			data += i.machineName + "," + i.levelThresholds[0].ToString( System.Globalization.CultureInfo.InvariantCulture ) + "," + i.levelThresholds[1].ToString( System.Globalization.CultureInfo.InvariantCulture ) + "," + i.levelThresholds[2].ToString( System.Globalization.CultureInfo.InvariantCulture ) + "," + i.levelThresholds[3].ToString( System.Globalization.CultureInfo.InvariantCulture ) + "," + i.levelThresholds[4].ToString( System.Globalization.CultureInfo.InvariantCulture ) + "," + i.levelThresholds[5].ToString( System.Globalization.CultureInfo.InvariantCulture ) + ",";
 		}
 		data = data.TrimEnd( new char[]{ ',' } );
 		UnityEngine.PlayerPrefs.SetString( PREFS_DalneVexCollectionsGeneratedData_KEY, data );
@@ -204,7 +204,7 @@ public class DalneVexCollectionsManager : MonoBehaviour
 		string finalData = string.Empty;
 		foreach ( KeyValuePair<string, decimal> k in  machineNameToCollectedNumber )
 		{
-			finalData += k.Key + "," + k.Value.ToString( ) + ",";
+			finalData += k.Key + "," + k.Value.ToString( System.Globalization.CultureInfo.InvariantCulture ) + ",";
 		}
 		finalData = finalData.TrimEnd( new char[]{ ',' } );
 		PlayerPrefs.SetString( PREFS_DalneVexCollectionsData_KEY, finalData );
@@ -285,7 +285,7 @@ public class DalneVexCollectionsManager : MonoBehaviour
 		int iMax = nums.Count;
 		for ( index = 0; index < iMax; index++ )
 		{
-			if ( amount <= nums[index] )
+			if ( amount < nums[index] )
 			{
 				break;
 			}

@@ -11,6 +11,9 @@ public class DarkenReelsOnActivate : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MonoSingleton<WinBoxes>.Instance.Undarken();
+		if (unDarkenOnDeactivate)
+		{
+			MonoSingleton<WinBoxes>.Instance.Undarken();
+		}
 	}
 }

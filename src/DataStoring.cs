@@ -103,7 +103,7 @@ public class DataStoring
 			return 0;
 		}
 
-		string filePath = Application.dataPath + this.resourcesPath + fileName + this.dataExtension;
+		string filePath = Application.dataPath + this.resourcesPath + "/" + fileName + this.dataExtension;
 		return writeDataToFile(stringify(data), filePath);
 	}
 	#endregion

@@ -21,10 +21,10 @@ public class DebugBackend : MonoBehaviour
     public Vector2 scrollPosition;
 
     /// <summary>
-    /// Captured at construction, so a later resolution change does not resize the area, although
+    /// Captured in Awake, so a later resolution change does not resize the area, although
     /// its offset uses the live Screen values.
     /// </summary>
-    private Vector2 windowSize = new Vector2(Screen.width, Screen.height);
+    private Vector2 windowSize;
 
     public bool activate = false;
 
@@ -35,6 +35,7 @@ public class DebugBackend : MonoBehaviour
 
     void Awake()
     {
+        windowSize = new Vector2(Screen.width, Screen.height);
         labelStyle.normal.textColor = Color.green;
         // A blank texture at half the screen width and 80 percent of its height, used as the
         // background of the horizontal group below.

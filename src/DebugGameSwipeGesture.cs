@@ -45,6 +45,7 @@ public class DebugGameSwipeGesture : MonoBehaviour {
 		
 		if(GetGestureDragAmount()>minimumDragMagnitude) {
 			OnRelease();
+			draggedAmountSincePressed = Vector2.zero;
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class DisplayCreditsWithDecimal : MonoBehaviour 
 {
@@ -20,7 +21,8 @@ public class DisplayCreditsWithDecimal : MonoBehaviour
 			label = gameObject.GetComponent(typeof(UILabel)) as UILabel;
 		}
 		int label2int = 0;
-		bool convert = int.TryParse(label.text, out label2int);
+		bool convert = int.TryParse(label.text, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out label2int)
+			|| int.TryParse(label.text, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out label2int);
 		if (convert)
 		{
 			if (useDecimal)

@@ -63,7 +63,7 @@ public class DragPanelScrollArrows : MonoBehaviour
         showLeft(false);
         showRight(true);
 
-        centerOnChild.Recenter();
+        if (centerOnChild) centerOnChild.Recenter();
 	}
 	
     public void Update()
@@ -175,6 +175,7 @@ public class DragPanelScrollArrows : MonoBehaviour
 
     void onChangeAspect()
     {
+        if (!centerOnChild) return;
         UICenterOnTarget tTarget = centerOnChild.gameObject.GetComponent<UICenterOnTarget> ();
         if (centerOnChild.transform.childCount/2 > 0) {
             tTarget.RecenterOnGameObject(centerOnChild.transform.GetChild(centerOnChild.transform.childCount / 2).gameObject);

@@ -1996,6 +1996,7 @@ public class Economy
         //start small
         bets.Add(.25m);
 
+        rubyMults.Clear();
         rubyMults.Add(2);
         rubySymbolsPerSpinPercent = 30;
 
@@ -2224,6 +2225,7 @@ public class Economy
         bets.Add(1);
 
         rubyPerSpin = 1;
+        xpNeeded = 0;
 
         initialCredits = 5000;
         levelCreditBonus = 0;

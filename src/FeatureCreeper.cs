@@ -76,6 +76,7 @@ public class FeatureCreeper : MonoBehaviour {
 		launchOptions = feature.launchOptions;
 
 		if (launchOptions) {
+			UnregisterLaunch();
 			RegisterLaunch();
 		}
 	}

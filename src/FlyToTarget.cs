@@ -114,7 +114,10 @@ public class FlyToTarget : MonoBehaviour
 	private IEnumerator yieldFly(float delay)
 	{
 		yield return new WaitForSeconds(delay);
+		float savedDelay = flyDelay;
+		flyDelay = 0f;
 		Fly(targets);
+		flyDelay = savedDelay;
 	}
 
 	private void SetFlyPath(Transform[] transforms)

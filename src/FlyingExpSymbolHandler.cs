@@ -36,11 +36,11 @@ public class FlyingExpSymbolHandler : MonoBehaviour
 		                                   reel,
 		                                   pos,
 		                                   flytoTransform,
-		                                   string.Empty,		// no message to send when it reaches the target
-		                                   null,
-		                                   0.62f,
-		                                   true,
-		                                   GoEaseType.QuadIn);
+		                                   showAmount,		// amount to show on the flying symbol
+		                                   sendReachedEventTo,
+		                                   flyTime,
+		                                   useMidPoint,
+		                                   easeType);
 	}
 	
 	//--------------------------------

@@ -4,6 +4,7 @@ using System.Collections;
 public class FullScreenHelpInstantiator : MonoSingleton<FullScreenHelpInstantiator> 
 {	
 	private FullScreenHelpContents helpContents;
+	private bool helpWanted = false;
 	public UIPanel loadingScreen = null;
 	
 	void Start () 
@@ -15,6 +16,7 @@ public class FullScreenHelpInstantiator : MonoSingleton<FullScreenHelpInstantiat
 	
 	public void ShowHelp()
 	{
+		helpWanted = true;
 		if (helpContents)
 		{
 			ShowHelp(true);
@@ -29,6 +31,7 @@ public class FullScreenHelpInstantiator : MonoSingleton<FullScreenHelpInstantiat
 	
 	public void HideHelp()
 	{
+		helpWanted = false;
 		ShowHelp(false);
 	}
 	
@@ -63,7 +66,7 @@ public class FullScreenHelpInstantiator : MonoSingleton<FullScreenHelpInstantiat
 		helpContents = go.GetComponent<FullScreenHelpContents>();
 
 		ShowLoadScreen(false);		
-		ShowHelp(true);
+		ShowHelp(helpWanted);
 
 		LoadTimer.Instance.StopTimer("Load FullScreenHelp");
 	}

@@ -18,8 +18,9 @@ public class GameBackgroundSwitcher : MonoBehaviour
 		}
 		else
 		{
-			foreach (Transform transform2 in base.transform)
+			for (int i = base.transform.childCount - 1; i >= 0; i--)
 			{
+				Transform transform2 = base.transform.GetChild(i);
 				NGUITools.DestroyImmediate(transform2.gameObject);
 			}
 		}

@@ -230,16 +230,16 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 		NotificationCenter.DefaultCenter.RemoveObserver(this, "OnPlayerCreditsCountingUp");
 		NotificationCenter.DefaultCenter.RemoveObserver(this, "OnServerSync");
 		NotificationCenter.DefaultCenter.RemoveObserver(this, "ShowOutOfCredits");
+		NotificationCenter.DefaultCenter.RemoveObserver(this, "OnMachinesCreated");
 
 		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 	}
 
 	private void OnCarouselRegister(CarouselRecycler carouselInstance)
 	{
-		CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
-
 		if (carouselInstance.carouselID == "default")
 		{
+			CarouselRecycler.RegisterForCarousel -= OnCarouselRegister;
 			carouselRecycler = carouselInstance;
 		}
 	}
@@ -750,7 +750,7 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 	public void PlayMiniGame(string specificMiniGameName)
 	{
 		miniGameLevelName = specificMiniGameName;
-		PlayMiniGame(0, false);
+		PlayMiniGame(0, true);
 	}
 
 
@@ -801,8 +801,6 @@ public class GameControlUI : MonoSingleton<GameControlUI>
 	{
 		// at this point going to StairWay Additive
 		Application.LoadLevelAdditive(miniGameLevelName);
-
-		DailyGoalsManager.sendEvent(GoalType.Play, 7, 1M);
 	}
 
 	public string GetMiniGame()

@@ -95,7 +95,7 @@ public class GameCurrencyTheme : ScriptableObject {
 	}
 
 	public string GetCurrencySpriteSuffix() {
-		switch (App.StoreConfig.CurrencyTheme.mainCurrencyType) {
+		switch (mainCurrencyType) {
 		case StoreCurrencySprites.Credits:
 			return string.Empty;
 		case StoreCurrencySprites.Coins:

@@ -179,7 +179,7 @@ public class GameTask
 		
 		foreach(object i in parameters)
 		{
-			txt += i.GetType().ToString() + " ";
+			txt += (i == null ? "null" : i.GetType().ToString()) + " ";
 		}
 		
 		return txt;

@@ -75,6 +75,8 @@ public class GeneralCoinStack : MonoBehaviour
 
     void CheckCashOutTarget()
     {
+        if (myCashOutTarget != null) return;      //already cloned on an earlier enable
+
         //if we don't have a cash out target assigned, try to find it via particle
         if (cashOutTarget == null)
         {
@@ -101,17 +103,20 @@ public class GeneralCoinStack : MonoBehaviour
             cashOutTarget = myCashOutTarget.transform;
             originalCashOutTargetPosition = myCashOutTarget.transform;
         }
-        cashOutTarget.localScale = mCoinPrefab.transform.localScale * 0.7f;
+        if (cashOutTarget != null)
+            cashOutTarget.localScale = mCoinPrefab.transform.localScale * 0.7f;
     }
     public void CreatePool()
     {
         if (gameObject.transform.childCount > 0)      //this only applies when the sprites are pre-placed.  I think its rare and for debug only
         {
+            GCSM = NGUITools.FindInParents<GeneralCoinStackManager>(gameObject);
             for (int childCount = 0 ; childCount < gameObject.transform.childCount ; childCount++)
             {
                 coins[childCount] = gameObject.transform.GetChild(childCount).GetComponent<FlyingCoin>();
                 coins[childCount].Init(this);
             }
+            initialized = true;
         }
         else
         {

@@ -71,6 +71,7 @@ public class GeneralCoinStackManager : MonoBehaviour
 
         keepDefaultCoins = true;
         BuildStacks((decimal)defaultCoins, 1.7f);
+        keepDefaultCoins = false;
     }
 
     public void PlayStackAnimation(decimal amt)

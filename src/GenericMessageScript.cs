@@ -31,5 +31,10 @@ public class GenericMessageScript : MonoBehaviour
 			int.TryParse(argumentValue, out iparse);
 			eventReceiver.SendMessage(methodName, iparse, messageOptions);
 		}
+		
+		if(!argumentIsFloat && !argumentIsInt)
+		{
+			eventReceiver.SendMessage(methodName, argumentValue, messageOptions);
+		}
 	}
 }

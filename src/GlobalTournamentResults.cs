@@ -39,6 +39,7 @@ public class GlobalTournamentResults : MonoSingleton<GlobalTournamentResults>
 
         while (tournamentClaimList.Count > finishedList.Count)
 		{
+            NGUITools.Destroy(tournamentClaimList[0].gameObject);
             tournamentClaimList.RemoveAt(0);
 		}
 

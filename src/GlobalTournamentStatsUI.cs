@@ -301,7 +301,7 @@ public class GlobalTournamentStatsUI : FrameSkipper
 	{
 		// Only the first eight machines are considered. Unavailable ones and the machine being
 		// played are skipped, so fewer logos may show. Pooled logos are reused by index, and
-		// pooled logos beyond machineCount are not reset here.
+		// pooled logos beyond machineCount are hidden here.
 		int numLogos = Math.Min(currentTournament.machineList.Count, 8);
 		//place machines on the table
 		InGameLoadLevel logoObj;
@@ -319,9 +319,14 @@ public class GlobalTournamentStatsUI : FrameSkipper
 			else
 			{
 				logoObj = miniLogos[machineCount];
+				NGUITools.SetActive(logoObj.gameObject, true);
 			}
 			logoObj.SetLevel(machSlug);
 			machineCount ++;
+		}
+		for (int j = machineCount; j < miniLogos.Count; j++)
+		{
+			NGUITools.SetActive(miniLogos[j].gameObject, false);
 		}
 		logoTable.Reposition();
 	}

@@ -93,7 +93,10 @@ public class InstantiatorManager : PersistentGameObject
 			
 			for (int i = 0; i < callbackCount; i ++)
 			{
-				compIdToCallbackHash[typeId][i](comp);	
+				if(compIdToCallbackHash[typeId][i] != null)
+				{
+					compIdToCallbackHash[typeId][i](comp);
+				}
 			}
 			
 			// When this is false the list stays, and every later supply of this id calls it again.
@@ -157,7 +160,7 @@ public class InstantiatorManager : PersistentGameObject
 		int i = 0;
 		
 		
-		string[] paths = GetLoadPaths(typeId);
+		string[] paths = (string[])GetLoadPaths(typeId).Clone();
 		
 		loadAttemptsStrings = string.Empty;
 		
@@ -263,7 +266,10 @@ public class InstantiatorManager : PersistentGameObject
 				
 				for (int i = 0; i < callbackCount; i ++)
 				{
-					compIdToCallbackHash[typeId][i](compScratch);	
+					if(compIdToCallbackHash[typeId][i] != null)
+					{
+						compIdToCallbackHash[typeId][i](compScratch);
+					}
 				}
 				
 				if(deleteCallbacksAfterUse) 

@@ -12,7 +12,7 @@ public class LabelHeightAlignment : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		label = gameObject.GetComponent<UILabel>();
-		cachedLineNumber = label.text.Length;
+		cachedLineNumber = label.text.Split('\n').Length;
 		cachedPosition = transform.localPosition;
 	}
 
@@ -21,7 +21,7 @@ public class LabelHeightAlignment : MonoBehaviour {
 		label = gameObject.GetComponent<UILabel>();
 		if(!label.multiLine || label.lineWidth > 1)
 			return;
-		int lineDifference = cachedLineNumber-label.text.Length;
+		int lineDifference = cachedLineNumber-label.text.Split('\n').Length;
 		transform.localPosition = cachedPosition;
 		transform.Translate(0f,(heightOffsetPerLine*lineDifference),0f);
 		lastKnownLabelLength = label.text.Length;

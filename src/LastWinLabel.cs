@@ -6,6 +6,7 @@ public class LastWinLabel : MonoSingleton<LastWinLabel>
 {
 	private UILabel lastWinLabel;
 	private TweenColor tweenColor;
+	private IEnumerator lastWinRoutine;
 	public Color winFontHighlightColor = new Color(1f, 0.8f, 0.3f);
 	private Color winFontNormalColor = new Color(0.5f, 0.6f, 1f);
 
@@ -24,11 +25,12 @@ public class LastWinLabel : MonoSingleton<LastWinLabel>
 	{
 		if (val > 0)
 		{
-			StartCoroutine(UpdateLastWinDelayed(val));
+			lastWinRoutine = UpdateLastWinDelayed(val);
+			StartCoroutine(lastWinRoutine);
 		}
 		else
 		{
-			StopCoroutine(UpdateLastWinDelayed(val));
+			if (lastWinRoutine != null) StopCoroutine(lastWinRoutine);
 			if (tweenColor) 
 			{
               	tweenColor.Reset();

@@ -15,7 +15,7 @@ public class Level5GiftAward : MonoBehaviour
 	public void Start()
 	{
 		awardAmount = Economy.level5GiftAmount;
-		if (App.Player.level > 5 && !allowAtAnyLevel)
+		if (App.Player.level > awardLevel && !allowAtAnyLevel)
 		{
 			NGUITools.SetActive(gameObject, false);
 			return;

@@ -77,9 +77,10 @@ public class LevelAtlasLoader : MonoBehaviour
 			downloadOnly = levelDefinitionToLoad.downloadOnly;
 		}
 
-		if (LevelManager.CurrentLevel.symbolsAtlas && !LevelManager.CurrentLevel.downloadOnly)
+		LevelDefinition levelToLoad = levelDefinitionToLoad != null ? levelDefinitionToLoad : LevelManager.CurrentLevel;
+		if (levelToLoad.symbolsAtlas && !downloadOnly)
 		{
-			symbolsReplacementAtlas = LevelManager.CurrentLevel.symbolsAtlas.gameObject;
+			symbolsReplacementAtlas = levelToLoad.symbolsAtlas.gameObject;
 		}
 		else
 		{
@@ -89,12 +90,12 @@ public class LevelAtlasLoader : MonoBehaviour
 		if (!symbolsReplacementAtlas)
 		{
 			Debug.LogError("Could not load atlas " + levelName + "_symbols");
-			return true;
+			return false;
 		}
 
 		UIAtlas symbolAtlas = symbolsReplacementAtlas.GetComponent(typeof(UIAtlas)) as UIAtlas;
 
-		if (LevelManager.CurrentLevel.downloadOnly)
+		if (downloadOnly)
 		{
 			Shader spriteShader = Resources.Load("Shaders/Unlit - Transparent Colored", typeof(Shader)) as Shader;
 			if (spriteShader && symbolAtlas != null && null != symbolAtlas.spriteMaterial)

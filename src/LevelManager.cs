@@ -248,6 +248,7 @@ public class LevelManager : PersistentGameObject
 		
 		for (int levelCounter = 0; levelCounter < Instance.levels.Length; levelCounter++) 
 		{
+			if (Instance.levels[levelCounter] == null) continue;
 			Instance.levels[levelCounter].SetupTimeDate();
 			
 			//temp add for Download machines
@@ -691,7 +692,8 @@ public class LevelManager : PersistentGameObject
 		if (levelDefinition != null)
 		{
 			int idx = GetLevelIndex(levelDefinition.levelName);
-			levels[idx] = levelDefinition;
+			if (ContainsLevel(levelDefinition.levelName))
+				levels[idx] = levelDefinition;
 		}
 		else
 		{

@@ -26,6 +26,7 @@ public class LevelupPopup : MonoBehaviour
     public GameObject bannerGroup;
     public ParticleSystem[] flareTrail;
     public ParticleSystem flashOut;
+    private bool collected = false;
     
     private void OnEnable()
     {
@@ -58,6 +59,7 @@ public class LevelupPopup : MonoBehaviour
             windowBGFadeTween.Play(true);
         }
         
+        collected = false;
         if(collectButton)
         {
             collectButton.isEnabled = true;
@@ -113,6 +115,12 @@ public class LevelupPopup : MonoBehaviour
     
     private void onCollectButtonClicked(GameObject sender)
     {
+        if(collected)
+        {
+            return;
+        }
+        collected = true;
+        
         if(rewardsCluster)
         {
             rewardsCluster.CashOutStacks();
@@ -130,15 +138,18 @@ public class LevelupPopup : MonoBehaviour
         
         PlayerScore scoreForAdding = PlayerScore.Instance;
         
-        bool animTime = !rewardsCluster.IsShowingCoinStacks;
-        scoreForAdding.AddCredits( rewardsCluster.currentReward, 1.3f, false, animTime );
+        if(rewardsCluster)
+        {
+            bool animTime = !rewardsCluster.IsShowingCoinStacks;
+            scoreForAdding.AddCredits( rewardsCluster.currentReward, 1.3f, false, animTime );
+        }
 
         if(particles)
         {
             particles.Stop();
         }
         
-        if(rewardsCluster.coinStackManager == null && !alternateCloseAnimation)
+        if((rewardsCluster == null || rewardsCluster.coinStackManager == null) && !alternateCloseAnimation)
         {
             CancelInvoke("Deactivate");
             Invoke("Deactivate", windowScaleTween.duration);

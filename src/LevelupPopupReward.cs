@@ -71,6 +71,8 @@ public class LevelupPopupReward : MonoBehaviour
         {
             if(value <= 0)
             {
+                _PowerupsAmt = 0;
+                
                 if(null != powerupAmt)
                 {
                     NGUITools.SetActive(powerupAmt.gameObject, false);

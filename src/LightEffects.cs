@@ -386,7 +386,7 @@ public class LightEffects : BaseLightEffects
 			this.Idle2();
 		}
 
-		yield return StartCoroutine(this.IdleCountDownLoop(idleAnimChange ? idleStateDuration1 : idleStateDuration2));
+		yield return StartCoroutine(this.IdleCountDownLoop(idleAnimChange ? idleStateDuration2 : idleStateDuration1));
 	}
 
 	/// <summary>

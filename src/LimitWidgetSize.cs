@@ -32,7 +32,9 @@ public class LimitWidgetSize : MonoBehaviour
 	}
 
 	void Start () {
-		LimitWidget ();
+		if(limitOnStart) {
+			LimitWidget ();
+		}
 	}
 
 	void LimitWidget () {

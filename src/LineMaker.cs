@@ -26,6 +26,8 @@ public class LineMaker : MonoBehaviour
 	public float alphaValue{get;set;}
 	public bool useEndPoint;
 	Transform lineStartingDot;
+	bool isFadingOut;
+	int visibleRequest;
 
 	public int guiLayer = 16;
 	int screenHeight;
@@ -65,7 +67,7 @@ public class LineMaker : MonoBehaviour
 					StartCoroutine(moveLineDotParticle());
 				}
 			}
-			else
+			else if(!isFadingOut)
 			{
 				return;
 			}
@@ -78,6 +80,8 @@ public class LineMaker : MonoBehaviour
 	
 		if(gameObject.activeSelf && gameObject.activeInHierarchy)
 		{
+			isFadingOut = !trueOrFalse;
+			visibleRequest++;
 			StartCoroutine(IsVisible(trueOrFalse));
 		}
 	}
@@ -106,8 +110,10 @@ public class LineMaker : MonoBehaviour
 		screenWidth = Screen.width;
 		screenHeight = Screen.height;
 		VectorLine.SetCamera3D(Camera.main);
-		mWidth = thickness * (screenHeight / 129);
-		if(useEndPoint)
+		mWidth = thickness * (screenHeight / 129f);
+		if(points.Length <= 0)
+			lineStartingDot = null;
+		else if(useEndPoint)
 			lineStartingDot = points[points.Length - 1];
 		else
 			lineStartingDot = points[0]; 
@@ -124,9 +130,12 @@ public class LineMaker : MonoBehaviour
 			{
 				screenWidth = Screen.width;
 				screenHeight = Screen.height;
-				mWidth = thickness * (screenHeight / 129); 
-				myLine.lineWidth = mWidth;
-				myLine.Draw3D();
+				mWidth = thickness * (screenHeight / 129f); 
+				if(myLine != null)
+				{
+					myLine.lineWidth = mWidth;
+					myLine.Draw3D();
+				}
 			}
 		}
 	}
@@ -155,7 +164,7 @@ public class LineMaker : MonoBehaviour
 			mThickness = thickness;
 			screenHeight = Screen.height;
 			screenWidth = Screen.width;
-			mWidth = thickness * (screenHeight / 129); 
+			mWidth = thickness * (screenHeight / 129f); 
 			myLine = new VectorLine("MyLine", linePoints, color, lineMaterial, mWidth, lineType, joins);
 			myLine.vectorObject.transform.parent = transform;
 	
@@ -185,6 +194,8 @@ public class LineMaker : MonoBehaviour
 
 	void UpdateAlpha(float currentValue)
 	{
+		if(myLine == null)
+			return;
 		Color currentColor = new Color(color.r, color.g, color.b,currentValue);
 		myLine.SetColor(currentColor);
 	}
@@ -199,15 +210,17 @@ public class LineMaker : MonoBehaviour
 				UpdateAlpha(alphaValue);
 			});
 
+		Go.killAllTweensWithTarget(this);
 		Go.to (this, fadeDuration, logoConfig);
 	}
 
 	IEnumerator IsVisible(bool isActive)
 	{
+		int request = visibleRequest;
 		TweenAlpha(isActive);
 		yield return new WaitForSeconds(fadeDuration);
 
-		if(!isActive)
+		if(!isActive && request == visibleRequest)
 		{
 			gameObject.SetActive(false);
 		}

@@ -69,7 +69,7 @@ public class LinesManager : MonoSingleton<LinesManager>
 			linesRoot = GameObject.FindGameObjectWithTag("Lines");
 		if (!linesRoot)
 			Debug.LogError("Unable to find lines root, should be tagged with 'Lines' or connected in the inspector.", this.gameObject);
-		pointsRoot = NGUITools.AddChild(linesRoot.transform.parent.gameObject, new GameObject());
+		pointsRoot = NGUITools.AddChild(linesRoot.transform.parent.gameObject);
 		pointsRoot.name = "Points Root";
 	}
 

@@ -14,7 +14,9 @@ public class LockScreenOrientationButton : MonoBehaviour {
 		if (null == UISavedLayoutsManager.Instance) {
 			return;
 		}
-		previousOrientation = Screen.orientation;
+		if (!unlockInstead) {
+			previousOrientation = Screen.orientation;
+		}
 		if (unlockInstead) {
 			Screen.orientation = previousOrientation;
 		}

@@ -33,7 +33,12 @@ public class MachineTotalWinnings : MachineDisplay {
 						
 					PlayerPrefs.DeleteKey(key);
 
-					App.Player.Properties.AddWinningToMachine(levelDef.levelName, total);
+					decimal migrated = total;
+					if (App.Player.Properties.MachineTotals.ContainsKey(levelDef.levelName)) {
+						total += App.Player.Properties.MachineTotals[levelDef.levelName];
+					}
+
+					App.Player.Properties.AddWinningToMachine(levelDef.levelName, migrated);
 				} else if (App.Player.Properties.MachineTotals.ContainsKey(levelDef.levelName)) {
 					total = App.Player.Properties.MachineTotals[levelDef.levelName];
 				}
@@ -194,7 +199,10 @@ public class MachineVIPEarlyUnlock : MachineDisplay {
 					{
 						vipEarlyUnlocked.Add(displayRoot.MachineName, machineDate);
 					}
-					vipEarlyLocked.Add(displayRoot.MachineName);
+					if(!vipEarlyLocked.Contains(displayRoot.MachineName))
+					{
+						vipEarlyLocked.Add(displayRoot.MachineName);
+					}
 					
 					// Forces reevaluation of locked state.
 					displayRoot.UpdateMachineDisplays(UpdateCondition.OnClickedLocked);

@@ -118,6 +118,7 @@ public class MachineFeatureInfo : MonoBehaviour
 			minigameString = "• " + Localization.Localize("minigame_match_info");
 			break;
 		case LevelManager.MiniGame.Scratch:
+			minigameString = "• " + Localization.Localize("minigame_scratch_info");
 			break;
 		case LevelManager.MiniGame.Stairway:
 			minigameString = "• " + Localization.Localize("minigame_stairway_info");

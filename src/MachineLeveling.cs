@@ -474,7 +474,7 @@ public class MachineLeveling : MonoBehaviour
 		levelUp = false;
 		difference = levelInfos[machineName].xp - levelInfos[machineName].econXPNeeded;
 		//The magic is done in the while loop below - it loops around in case you earned 100,000 XP and skip lots of levels 
-		while (difference > 0)
+		while (difference >= 0)
 		{
 			displayExp = -1/100f;//-0.01%
 			levelInfos[machineName].xp = difference;
@@ -514,7 +514,7 @@ public class MachineLeveling : MonoBehaviour
 	{
 		machineSliderEffect.StartEffect();
 		float updateExpSpeed = Mathf.Max(Mathf.Abs(levelInfos[machineName].xp - displayExp),1);
-		while (displayExp < levelInfos[machineName].xp)
+		while (displayExp != levelInfos[machineName].xp)
 		{
 			displayExp = Mathf.MoveTowards(displayExp, levelInfos[machineName].xp, Time.deltaTime * updateExpSpeed);
 			expLabel.text = string.Format("{0:F2}%", Mathf.Min(ExperiencePercentToDisplay(machineName) * 100, 100));

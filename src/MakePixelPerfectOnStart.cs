@@ -41,6 +41,11 @@ public class MakePixelPerfectOnStart : MonoBehaviour
 		else
 		{
 			this.PixelPerfect();
+
+			if(eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			{
+				eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 

@@ -270,7 +270,7 @@ public class MenuFlatDraggable : MonoSingleton<MenuFlatDraggable>,MenuInterface
 		}
 		
 		int x = 0;
-		float delayPerDot = Mathf.Min(totalDotsDuration/diff,minDotDuration);
+		float delayPerDot = Mathf.Max(totalDotsDuration/Mathf.Max(diff,1),minDotDuration);
 		
 		for(i=0; i<menuItems.Length; i++)
 		{

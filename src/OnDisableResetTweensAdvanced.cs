@@ -117,7 +117,10 @@ public class OnDisableResetTweensAdvanced : MonoBehaviour
         if (col != null && col.delay > 0)
         {
             UIWidget wid = col.transform.GetComponent<UIWidget>();
-            wid.color = col.from;
+            if (wid != null)
+            {
+                wid.color = col.from;
+            }
         }
 
         TweenAlpha alp = UIT.GetComponent<TweenAlpha>();

@@ -63,8 +63,10 @@ public class OnLocalizeChangeTextCase : MonoBehaviour
 	string ToTitleCase(string stringToConvert)
 	{
 		if (stringToConvert.Length == 0) return stringToConvert;
-		string firstCap = stringToConvert[0].ToString();
-		return stringToConvert.Length > 0 ? firstCap.ToUpper() + stringToConvert.Substring(1) : stringToConvert;
+		char[] chars = stringToConvert.ToCharArray();
+		for (int i = 0; i < chars.Length; i++)
+			if (i == 0 || char.IsWhiteSpace(chars[i - 1])) chars[i] = char.ToUpper(chars[i]);
+		return new string(chars);
 	}
 	#endregion
 }

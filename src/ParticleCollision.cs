@@ -12,15 +12,16 @@ public class ParticleCollision : MonoBehaviour
 	}
 	public void Update ()
 	{
-		if(particleSystem.particleCount > 0){
+		if(particleSystem.particleCount > 0 || lastParticleCount > 0){
 			
 			if(particleSystem.particleCount < lastParticleCount){ // at least one particle just died
 				if(!playTween){
 					Debug.LogError(gameObject.name+"'s playTween is null! ", gameObject);
 						}
-
+				else{
 				playTween.Reset();
 				playTween.Play(true);
+				}
 			}
 			
 			lastParticleCount = particleSystem.particleCount;

@@ -27,10 +27,11 @@ public class ParticleFireAtHeight : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if ( transform.position.y > triggerY ) 
+		if ( !triggered && transform.position.y > triggerY ) 
 		{
 			if ( randomDelayValue > 0 ) 
 			{
+				triggered = true;
 				Invoke( "Poof", randomDelayValue );
 			}
 			else 

@@ -32,7 +32,7 @@ public class PaytableFactory : MonoBehaviour {
 		for (int m=numSymbols-startRange, i=invertedEndRange; i<m; i++) {
 
 			if(i+1 < numSymbols - maxItemsToShow){
-				break;
+				continue;
 			}								
 			GameObject child = NGUITools.AddChild(gameObject, prefab.gameObject);
 			if(!reverseSort){

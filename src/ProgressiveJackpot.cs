@@ -35,7 +35,7 @@ public class ProgressiveJackpot
 	/// </summary>
 	public  int       Seed             = 1234567;
 
-	private DateTime DAWN_OF_TIME = DateTime.Parse("06/01/2013 12:00:00");
+	private DateTime DAWN_OF_TIME = new DateTime(2013, 6, 1, 12, 0, 0);
 
 	private decimal   _totalValue;
 	private decimal   _baseValue;
@@ -247,15 +247,15 @@ public class ProgressiveJackpot
                 }
                 else
                 {
-                    // The gap is measured from the last unfloored timestamp, and draws are added
+                    // The gap is measured from the last counted whole second, and draws are added
                     // only once at least two whole seconds have passed; for example, 2.7 seconds
-                    // adds two draws and the 0.7 is not carried over.
+                    // adds two draws and the 0.7 is carried over.
                     double seconds = Math.Floor(currentTimeSpan.TotalSeconds - _lastCalculationSeconds);
 
                     // only recalculate values if more than 1 second has passed
                     if(seconds > 1)
                     {
-                        _lastCalculationSeconds = currentTimeSpan.TotalSeconds;
+                        _lastCalculationSeconds += seconds;
 
                         int rateMax = RATE[1] + 1;
 

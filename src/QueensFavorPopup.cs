@@ -4,6 +4,7 @@ public class QueensFavorPopup : MonoBehaviour {
 	public TweenTransform tween;
 
 	public void Show(){
+		CancelInvoke("TurnOff");
 		TurnOn();
 
 		if(tween!=null)

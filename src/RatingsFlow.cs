@@ -129,7 +129,8 @@ public class RatingsFlow : MonoBehaviour {
 		get {
 			string savedDate = PlayerPrefs.GetString("ratings_last_prompted", string.Empty);
 			if (string.IsNullOrEmpty(savedDate)) return DateTime.UtcNow.AddDays(-(DaysBetweenPrompts * 5)); // set for ages ago
-			DateTime time = DateTime.Parse(savedDate);
+			DateTime time;
+			if (!DateTime.TryParse(savedDate, out time)) return DateTime.UtcNow.AddDays(-(DaysBetweenPrompts * 5));
 			return time;
 		} set {
 			PlayerPrefs.SetString("ratings_last_prompted", value.ToString());
@@ -141,7 +142,8 @@ public class RatingsFlow : MonoBehaviour {
 		get {
 			string savedDate = PlayerPrefs.GetString("inviter_last_prompted", string.Empty);
 			if (string.IsNullOrEmpty(savedDate)) return DateTime.UtcNow.AddDays(-(DaysBetweenPrompts * 5)); // set for ages ago
-			DateTime time = DateTime.Parse(savedDate);
+			DateTime time;
+			if (!DateTime.TryParse(savedDate, out time)) return DateTime.UtcNow.AddDays(-(DaysBetweenPrompts * 5));
 			return time;
 		} set {
 			PlayerPrefs.SetString("inviter_last_prompted", value.ToString());

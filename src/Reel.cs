@@ -866,7 +866,7 @@ public class Reel : MonoBehaviour
 					ShowMotionBlur(true);
 					ShowSymbolStrip(true, false);
 
-					this.spinFinishTime = extraTime;
+					this.spinFinishTime = Time.time + extraTime;
 						
 					base.Invoke("switchOutBlurLongerSpin", extraTime);
 					

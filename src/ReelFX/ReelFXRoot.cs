@@ -205,7 +205,10 @@ namespace ReelFX
             if(reelNumber > -1)
             {
                 T fx = GetReelFX<T>(reelNumber);
-                fx.Stop();
+                if(fx)
+                {
+                    fx.Stop();
+                }
             }
             else
             {

@@ -141,7 +141,7 @@ public class ReelSymbol : MonoBehaviour
 		if (label)
 		{
 			// should have something here if symbols have been initialized, which means a call to ShowLabel() has already been made
-			NGUITools.SetActive(label.gameObject, string.IsNullOrEmpty(label.text));
+			NGUITools.SetActive(label.gameObject, !string.IsNullOrEmpty(label.text));
 		}
 
 		// Raised only after the sprite, frame and label are updated, so listeners see the finished

@@ -1007,7 +1007,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 			if( (slotsEngine.machine.spinType == SlotMachine.SpinType.RESPIN ||
 				slotsEngine.machine.spinType == SlotMachine.SpinType.FREESPIN) &&
 				(slotsEngine.machine.NextToken() != SlotMachine.SpinType.RESPIN &&
-				slotsEngine.machine.spinType != SlotMachine.SpinType.FREESPIN))
+				slotsEngine.machine.NextToken() != SlotMachine.SpinType.FREESPIN))
 			{
 				expandingWildHandler.HideAllEnergyBG();
 			}
@@ -1557,7 +1557,7 @@ public class ReelsManager : MonoSingleton<ReelsManager>
 
 		#region highlight wilds
 		if (slotsEngine.machine.type == SlotMachine.MachineType.SuperWoman ||
-			slotsEngine.machine.type == SlotMachine.MachineType.SuperWoman)
+			slotsEngine.machine.type == SlotMachine.MachineType.WomanDeluxe)
 		{
 			for (int reel = 0; reel < slotsEngine.machine.numberOfReels; reel++)
 			{

@@ -11,6 +11,7 @@ public class RestoreProgressPopUp : MonoBehaviour
 
 	private string supportId = string.Empty;
 	private string linkCode = string.Empty;
+	private bool overlayAdded = false;
 
 	public void Awake()
 	{
@@ -46,6 +47,7 @@ public class RestoreProgressPopUp : MonoBehaviour
 		linkCodeLabel.text  = Localization.Localize("link_code");
 
 		SlotsEngine.Instance.AddOverlay();
+		overlayAdded = true;
 	}
 
 	public void OnSupportIdInput(string input)
@@ -88,7 +90,11 @@ public class RestoreProgressPopUp : MonoBehaviour
 
 	public void OnDisable()
 	{
-		SlotsEngine.Instance.RemoveOverlay();
+		if (overlayAdded)
+		{
+			overlayAdded = false;
+			SlotsEngine.Instance.RemoveOverlay();
+		}
 	}
 
 	private void OnDestroy()

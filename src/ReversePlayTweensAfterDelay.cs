@@ -130,6 +130,7 @@ public class ReversePlayTweensAfterDelay : MonoBehaviour {
 				tweener.eventReceiver = null;
 			}
 			tweener.Play( true );
+			tweener.Reset();
 		}
 	}
 }

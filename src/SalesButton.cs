@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SalesButton : MonoBehaviour
 {
-	const string format = "00:{0:00}:{1:00}";
+	const string format = "{0:00}:{1:00}:{2:00}";
 	[SerializeField] UILabel countdownLabel;
 	[SerializeField] UILabel saleLabel;
 	bool updateSaleLabel;
@@ -31,7 +31,7 @@ public class SalesButton : MonoBehaviour
 			&& countdownLabel != null)
 		{
 			diff = SalesHandler.Instance.GetCurrentSale().RemainingTime;
-			countdownLabel.text = string.Format(format, diff.Minutes, diff.Seconds);
+			countdownLabel.text = string.Format(format, (int)diff.TotalHours, diff.Minutes, diff.Seconds);
 
 			if (updateSaleLabel)
 				saleLabel.text = SalesHandler.Instance.GetCurrentSale().saleType == SaleType.subscription 

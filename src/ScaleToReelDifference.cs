@@ -41,6 +41,10 @@ public class ScaleToReelDifference : MonoBehaviour {
 	}
 	
 	void Update () {
+		if (viewportTopLeft == null || viewportBottomRight == null)
+		{
+			return;
+		}
 		if (viewportTopLeft.hasChanged || viewportBottomRight.hasChanged)
 		{
 			// Dividing the reel effect's world Y scale by the parent's world Y scale gives the

@@ -38,6 +38,13 @@ public class ScaledUpsell : MonoBehaviour
 		{
 			CreateButtons();	
 		}
+		else
+		{
+			foreach(StoreItemButton b in actualButtons){
+				UIEventListener.Get(b.gameObject).onClick -= StoreItemButtonClicked;
+				UIEventListener.Get(b.gameObject).onClick += StoreItemButtonClicked;
+			}
+		}
 		
 		PopulateButtons();
 	}

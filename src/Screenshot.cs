@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -17,6 +18,17 @@ public class ScreenShot : MonoBehaviour
 		
 		Application.CaptureScreenshot(path, superSize);
 		
-		if(panel) NGUITools.SetActive(panel.gameObject, true);
+		if(panel)
+		{
+			ScreenShot host = new GameObject("ScreenShot").AddComponent<ScreenShot>();
+			host.StartCoroutine(Reactivate(panel.gameObject, host.gameObject));
+		}
+	}
+	
+	private static IEnumerator Reactivate(GameObject go, GameObject host)
+	{
+		yield return null;
+		NGUITools.SetActive(go, true);
+		Destroy(host);
 	}
 }

@@ -20,6 +20,7 @@ public class SetTextureBasedOnLevel : MonoBehaviour
     public WhenToApply whenToApply = WhenToApply.OnAwake;
 	public Vector2 textureUVOffset = new Vector2(0, 0);
 	public Vector2 textureUVScale = new Vector2(1, 1);
+	private Material instanceMaterial;
 	
 	void Awake()
 	{
@@ -66,6 +67,7 @@ public class SetTextureBasedOnLevel : MonoBehaviour
 				// returns that copy, so the texture change does not touch the original material
 				// asset.
 				Material newInstanceMaterial = Instantiate(renderer.sharedMaterial) as Material;
+				instanceMaterial = newInstanceMaterial;
 				renderer.material = newInstanceMaterial;
 				renderer.sharedMaterial.mainTexture = tex;
 			}
@@ -101,6 +103,11 @@ public class SetTextureBasedOnLevel : MonoBehaviour
 		{
 			renderer.sharedMaterial.mainTexture = null;
 			renderer.material = null;
+		}
+		if (instanceMaterial != null)
+		{
+			Destroy(instanceMaterial);
+			instanceMaterial = null;
 		}
 		// Forces a garbage collection after the texture references are released.
 		System.GC.Collect();  

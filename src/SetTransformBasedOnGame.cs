@@ -58,9 +58,8 @@ public class SetTransformBasedOnGame : MonoBehaviour
     private void ApplyTransform(TransformSetting scaleSetting)
     {
         transform.localPosition = scaleSetting.position;
-        // Rotation is set in world space from the stored Euler angles, while position and scale
-        // are local.
-        transform.rotation = Quaternion.Euler(scaleSetting.rotation);
+        // Rotation is set in local space from the stored Euler angles, like position and scale.
+        transform.localRotation = Quaternion.Euler(scaleSetting.rotation);
         if (applyScale)
         {
             transform.localScale = scaleSetting.scale;

@@ -12,6 +12,7 @@ public class SetUITextureToMachineLogo : MonoBehaviour
     public bool setToCurrentMachineOnEnable;
 
     private UITexture texture;
+    private Material instanceMaterial;
 
     private void Awake()
     {
@@ -91,6 +92,11 @@ public class SetUITextureToMachineLogo : MonoBehaviour
 
             tex.material = newInstanceMaterial;
             tex.mainTexture = logo;
+            if (instanceMaterial != null && instanceMaterial != newInstanceMaterial)
+            {
+                Destroy(instanceMaterial);
+            }
+            instanceMaterial = newInstanceMaterial;
         }
     }
 }

@@ -61,6 +61,10 @@ public class ShowOnWin : MonoBehaviour
         {
             Show();
         }
+        else
+        {
+            Hide();
+        }
     }
 
     private void Hide()
@@ -94,11 +98,11 @@ public class ShowOnWin : MonoBehaviour
         }
         else if (showType == ShowType.ShowByFadeAlpha)
         {
-            TweenAlpha.Begin(gameObject, fadeTime, alpha);
+            TweenAlpha.Begin(target.gameObject, fadeTime, alpha);
         }
         else if (showType == ShowType.ShowByActive)
         {
-            NGUITools.SetActive(gameObject, state);
+            NGUITools.SetActive(target.gameObject, state);
         }
     }
 }

@@ -948,7 +948,7 @@ public abstract class SlotMachine {
 		}
 		sampleStatResult += finalCreditPayout;
 		if (NextToken() == SpinType.NONE && spinType != SpinType.BONUS && sampleStatSpend > 0) {
-			for (int i=1; i<sampleStatThresholds.Length; i++) {
+			for (int i=0; i<sampleStatThresholds.Length; i++) {
 				if (sampleStatThresholds[i] <= sampleStatResult/sampleStatSpend) {
 					sampleStatCounts[i]++;
 				} else {

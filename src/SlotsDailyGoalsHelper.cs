@@ -216,6 +216,10 @@ public class SlotsDailyGoalsHelper : DailyGoalHelper
                   levels.Add(definition);
               }
           }
+          if (levels.Count == 0)
+          {
+              return string.Empty;
+          }
           int index = UnityEngine.Random.Range(0, levels.Count);
           string machineName = levels[index].levelName;
 		  

@@ -158,7 +158,7 @@ public class SlotsSounds : MonoSingleton<SlotsSounds>
 		public AudioClip[] sounds;
 		public bool random = false;
 		
-		int currentIndex = 0;
+		int currentIndex = -1;
 		
 		public void PlayNext(string cappedID = "UI", int reelNumber = -1)
 		{
@@ -351,6 +351,7 @@ public class SlotsSounds : MonoSingleton<SlotsSounds>
 		reels.stop.Reset();
 		reels.stairwayStop.Reset();
 		reels.scatterStop.Reset();
+		reels.tumbleStop.Reset();
 	}
 	
 	public void OnSoundOnOffPressed(bool isChecked)

@@ -186,6 +186,7 @@ public class SpecialSymbolAnimation : MonoBehaviour
 		textGlowSpriteTweener.Play(true);
 		
 		symbolGlowTweener.Reset();
+		symbolGlowTweener.from = glowColor;
 		symbolGlowTweener.Play(true);
 	}
 	

@@ -102,6 +102,8 @@ public class SpinnableWheelManager : MonoBehaviour
 		{
 			return;
 		}
+		wedgeValues = wedgeData;
+		InitializeWedgeColorPresets(wedgeData);
 		UpdateWheelWedges(wedgeData, textFormat);
 	}
 

@@ -47,7 +47,7 @@ public class StoreRoot : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.request.isDone && !this.initialized)
+		if (this.request != null && this.request.isDone && !this.initialized)
 		{
 			this.initialized = true;
 			GameObject gameObject = UnityEngine.Object.Instantiate(this.request.asset) as GameObject;

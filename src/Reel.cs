@@ -1095,7 +1095,7 @@ public class Reel : MonoBehaviour
 	
 	public float GetReelHeight(bool includePeripherierySymbols = false)
 	{
-		return GetSymbolScale() * MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.numberOfRows * GetSymbolStrip(true).symbolsRoot.transform.lossyScale.y;
+		return GetSymbolScale() * (MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.numberOfRows + (includePeripherierySymbols ? 2 : 0)) * GetSymbolStrip(true).symbolsRoot.transform.lossyScale.y;
 	}
 
 	public float GetSymbolScale()

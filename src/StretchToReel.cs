@@ -56,7 +56,7 @@ public class StretchToReel : MonoBehaviour
 
     private void Stretch()
     {
-        float height = targetReel.GetReelHeight(false);
+        float height = targetReel.GetReelHeight(includePeripherierySymbols);
         float width = targetReel.GetReelWidth();
 
         float stretchHeight = height / this.transform.parent.lossyScale.y;
@@ -65,7 +65,10 @@ public class StretchToReel : MonoBehaviour
         stretchHeight += padding.y * 2;
         stretchWidth += padding.x * 2;
 
-        this.transform.localScale = new Vector3(stretchWidth, stretchHeight, this.transform.localScale.z);
+        this.transform.localScale = new Vector3(
+            stretchToDimensions == Dimensions.Vertical ? this.transform.localScale.x : stretchWidth,
+            stretchToDimensions == Dimensions.Horizontal ? this.transform.localScale.y : stretchHeight,
+            this.transform.localScale.z);
     }
 
     public void SetTargetReel(int reelNumber)

@@ -42,6 +42,8 @@ public class SubscriptionButton : MonoBehaviour
         {
             countdownLabel.text = Localization.Localize("SUBSCRIBE \nAND SAVE!", "SUBSCRIBE\nAND SAVE!");
             ShowButton(true);
+            buttonContainer.GetComponent<Collider>().enabled = true;
+            colliderDisabled = false;
         }
         else {
             UpdateCountdown();
@@ -50,9 +52,9 @@ public class SubscriptionButton : MonoBehaviour
     void Update()
     {
         currentFrame ++;
-        if (currentFrame % framesToSkip == 0 && SubscriptionHandler.Instance.CurrentSubscription != null)
+        if (currentFrame % framesToSkip == 0)
         {
-            UpdateCountdown();
+            CheckIn();
             currentFrame = 0;
         }
     }

@@ -75,7 +75,7 @@ public class SubscriptionWindow : MonoBehaviour
         }
         if (priceLabel)
         {
-			priceLabel.text = "$" + SubscriptionHandler.Instance.GetSubscriptionPrice().ToString("##.##");
+			priceLabel.text = "$" + SubscriptionHandler.Instance.GetSubscriptionPrice().ToString("0.00");
 		}
         if (NeverSubscribed)
         {

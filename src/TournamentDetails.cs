@@ -18,6 +18,7 @@ public class TournamentDetails : MonoBehaviour
     public UILabel[] creditLabels = new UILabel[4];
     public UILabel[] xpLabels = new UILabel[4];
     private bool free;
+    private Material createdMat;
 
     public GameObject tournamentPanelUI; // Window the player uses to select tournament types
 
@@ -114,7 +115,7 @@ public class TournamentDetails : MonoBehaviour
         for (int i = 0; i < displayCount; i++)
         {
             creditLabels[i].text = (i < prizePerRank.Length ? prizePerRank[i].ToString("#,##0") : string.Empty);
-            xpLabels[i].text = (i < prizePerRank.Length ? expPerRank[i].ToString("#,##0") : string.Empty);
+            xpLabels[i].text = (i < expPerRank.Length ? expPerRank[i].ToString("#,##0") : string.Empty);
         }
     }
 
@@ -139,6 +140,9 @@ public class TournamentDetails : MonoBehaviour
                 tmpNewMat = new Material(this.textureIcon.material);
 
             this.textureIcon.material = tmpNewMat;
+            if (createdMat != null)
+                Destroy(createdMat);
+            createdMat = tmpNewMat;
             this.textureIcon.mainTexture = tempTex;
         }
     }

@@ -23,7 +23,7 @@ public class TournamentModeMoveObject : MonoBehaviour
     void Awake()
     {
         originalPosition = gameObject.transform.localPosition;
-        originalRotation = gameObject.transform.rotation.eulerAngles;
+        originalRotation = gameObject.transform.localRotation.eulerAngles;
         originalScale = gameObject.transform.localScale;
         NotificationCenter.DefaultCenter.AddObserver(this, "TournamentMoveObject");
     }

@@ -26,6 +26,7 @@ public class TournamentPlate : MonoBehaviour
     public TournamentDetails TD;
     private bool free;
     private LevelDefinition levelDef;
+    private Material createdMaterial;
 
     private bool isComingSoon
     {
@@ -132,10 +133,12 @@ public class TournamentPlate : MonoBehaviour
     private IEnumerator ShowTip(string message)
     {
         NGUITools.SetActive(this.tip, true);
-        this.iconTexture.alpha = 0.5f;
+        if (this.iconTexture)
+            this.iconTexture.alpha = 0.5f;
         this.tipLabel.text = message;
         yield return new WaitForSeconds(2);
-        this.iconTexture.alpha = 1f;
+        if (this.iconTexture)
+            this.iconTexture.alpha = 1f;
         NGUITools.SetActive(this.tip, false);
     }
 
@@ -158,6 +161,7 @@ public class TournamentPlate : MonoBehaviour
                 Debug.LogError("No Game Logo defined in : " + def.levelName);
             }
 
+            Material oldMat = this.createdMaterial;
             Material tmpNewMat;
             if (this.iconTexture.material == null)
                 tmpNewMat = new Material(Shader.Find("Unlit/Transparent Colored"));
@@ -165,9 +169,18 @@ public class TournamentPlate : MonoBehaviour
                 tmpNewMat = new Material(this.iconTexture.material);
 
             this.iconTexture.material = tmpNewMat;
+            this.createdMaterial = tmpNewMat;
+            if (oldMat != null)
+                Destroy(oldMat);
 
             this.iconTexture.mainTexture = tempTex;
         }
+    }
+
+    private void OnDestroy()
+    {
+        if (this.createdMaterial != null)
+            Destroy(this.createdMaterial);
     }
 
     public void SetLevelDefinition(LevelDefinition def)

@@ -112,7 +112,7 @@ public class TransitionUI : MonoSingleton<TransitionUI>
             }
         }
 
-		NGUITools.SetActiveSelf(machineStatsCluster.gameObject, false);
+		if (machineStatsCluster) NGUITools.SetActiveSelf(machineStatsCluster.gameObject, false);
 		NGUITools.SetActiveSelf(camera.gameObject, false);
 		
         if (portraitMachineStatsPrefab)

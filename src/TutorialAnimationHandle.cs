@@ -65,7 +65,7 @@ public class TutorialAnimationHandle : MonoBehaviour
 
 	private void RepositionPointB()
 	{
-		Vector3 point = new Vector3(pointA.transform.localPosition.x + (xOffset / transform.localScale.x), 
+		Vector3 point = new Vector3((pointA.transform.localPosition.x + xOffset) / transform.localScale.x, 
 									(pointA.transform.localPosition.y > 0 ? baseLineTop.transform.localPosition.y : baseLineBottom.transform.localPosition.y + yOffset)  / transform.localScale.y, 
 									0 );
 		starPosition.to = point;

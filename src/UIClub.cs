@@ -362,7 +362,8 @@ public class UIClub : MonoBehaviour
 			
 			if (ClubManager.rankedClubUsers == null || ClubManager.rankedClubUsers.Count <= ii)
 			{
-				break;
+				NGUITools.SetActive(MVPs[ii].gameObject, false);
+				continue;
 			}
 			
 			// we have to update each one, so we dont get left behind hanging

@@ -150,10 +150,15 @@ public class UIClubsBoard : MonoBehaviour
         playerAvatarSprite.spriteName = AvatarManager.Instance.PlayerAvatar;
 
         //last thing in this function!  We repopulate the board last
+        while (ClubManager.rankedClubUsers != null && plateList.Count < ClubManager.rankedClubUsers.Count)
+            plateList.Add(NGUITools.AddChild(Grid.gameObject, clubPlate).GetComponent<UIClubPlate>());
+
         for (int i = 0; i < plateList.Count; ++i)
         {
-            if (ClubManager.rankedClubUsers.Count <= i)
-                break;
+            bool hasUser = i < ClubManager.rankedClubUsers.Count;
+            plateList[i].gameObject.SetActive(hasUser);
+            if (!hasUser)
+                continue;
 
             Dictionary<string, object> sData = ClubManager.rankedClubUsers[i];
 

@@ -36,8 +36,9 @@ public class UIClubsDailyReport : MonoBehaviour {
 
         if ((!UIClub.UserIsClubsNoob && ClubManager.hasRolledOver) || AllowedDevices.CompanyDevice())
         {
-            if (plateList.Count <= 0)
-                CreatePlates(ClubManager.rankedClubUsers.Count > 10 ? 10 : ClubManager.rankedClubUsers.Count);
+            int plateCount = ClubManager.rankedClubUsers.Count > 10 ? 10 : ClubManager.rankedClubUsers.Count;
+            if (plateList.Count < plateCount)
+                CreatePlates(plateCount - plateList.Count);
             else
                 RefreshDisplay();
 
@@ -70,11 +71,15 @@ public class UIClubsDailyReport : MonoBehaviour {
         for (int i = 0; i < plateList.Count; ++i)
         {
             if (ClubManager.rankedClubUsers.Count <= i)
-                break;
+            {
+                NGUITools.SetActive(plateList[i].gameObject, false);
+                continue;
+            }
 
             Dictionary<string, object> sData = ClubManager.rankedClubUsers[i];
 
             UIClubPlate uiClubPlate = plateList[i];
+            NGUITools.SetActive(uiClubPlate.gameObject, true);
 
             if ((bool)sData["me"] == false)
             {

@@ -75,6 +75,9 @@ public class UIJackpot : FrameSkipper
 		jackpotLabel.text = string.Empty;
 		// Random.Range with int arguments excludes the upper bound, so this gives 10 to 59.
 		framesToSkip = UnityEngine.Random.Range(10, 60);
+		if (factorInBetMultiplier && jackPot != null) {
+			framesToSkip = 3;
+		}
 	}
 
 	void OnEnable () {

@@ -23,7 +23,7 @@ public class UIRootSelectiveListener : MonoBehaviour
     public UIRoot uiroot;
     public UIRootListener[] listeners = new UIRootListener[0];
 
-    void Awake()
+    void OnEnable()
     {
         uiroot.OnScaleChange += OnScaleChange;
     }

@@ -25,7 +25,7 @@ public class UISavedLayoutParent : UISavedLayout
             this.transform.parent = landscapeParent;
         }
 
-        if (SendRepositionMessage)
+        if (SendRepositionMessage && this.transform.parent != null)
         {
             UITable table = this.transform.parent.GetComponent<UITable>();
             if (table != null)

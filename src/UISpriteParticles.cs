@@ -16,11 +16,16 @@ public class UISpriteParticles : MonoBehaviour
     void SpawnParticles(UISprite sprite, Texture2D tex)
     {
         int count = 0;
-        for (int x = 0; x < tex.width; x++)
+        Rect rect = sprite.GetAtlasSprite().outer;
+        int xMin = Mathf.RoundToInt(rect.xMin);
+        int yMin = tex.height - Mathf.RoundToInt(rect.yMax);
+        int w = Mathf.RoundToInt(rect.width);
+        int h = Mathf.RoundToInt(rect.height);
+        for (int x = 0; x < w; x++)
         {
-            for (int y = 0; y < tex.height; y++) 
+            for (int y = 0; y < h; y++) 
             {
-                Color color = tex.GetPixel(x, y);
+                Color color = tex.GetPixel(xMin + x, yMin + y);
 
                 if (color.a > 0)
                 {

@@ -34,8 +34,9 @@ public class UITableFillArea : MonoBehaviour {
         float height = Area.y - heightSum;
         height = Mathf.Max(0, height);
 
-        float padWidth = width / table.children.Count;
-        float padHeight = height / table.children.Count;
+        int count = Mathf.Max(1, table.children.Count);
+        float padWidth = width / count;
+        float padHeight = height / count;
         table.padding = new Vector2(padWidth, padHeight);
         table.Reposition();
 	}

@@ -307,6 +307,7 @@ public class UITutorialManager : MonoSingleton<UITutorialManager>
 	{
 		if(go == null)
 		{
+			isFocused = false;
 			return;
 		}	
 		

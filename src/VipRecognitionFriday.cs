@@ -186,7 +186,7 @@ public class VipRecognitionFriday : MonoBehaviour
                 GrantFridayAward();
             return ScheduleFutureGiftAndNotification();
         }
-        else if (!GiftStillApplies(gift))
+        else if (!GiftStillApplies(gift) || DateTime.Parse(gift["target_date"] as string).Date < DateTime.Now.Date)
         {
             return ScheduleFutureGiftAndNotification();
         }

@@ -43,6 +43,10 @@ public class WheelWedgeData : MonoBehaviour
 			{
 				amountLabel.enabled = false;
 			}
+			else
+			{
+				amountLabel.enabled = true;
+			}
 		}
 		else
 		{

@@ -24,7 +24,7 @@ public class WorldToScreenSpaceAnchor : MonoBehaviour
     {
         get {
             if (screenCamera == null) {
-                screenCamera = this.FindCameraInHierarchy(this.transform.root);
+                screenCamera = this.FindCameraInHierarchy(this.transform);
             }
             if (screenCamera == null) {
                 Debug.LogError("screenCamera is null", this.gameObject);
@@ -108,7 +108,7 @@ public class WorldToScreenSpaceAnchor : MonoBehaviour
     /// <param name="t">The transform.</param>
     private Camera FindCameraInHierarchy(Transform t)
     {
-        Camera con = this.transform.GetComponentInParent<Camera>();
+        Camera con = t != null ? t.GetComponentInParent<Camera>() : null;
         if (con == null) {
             Debug.LogError("Could not find camera");
         }

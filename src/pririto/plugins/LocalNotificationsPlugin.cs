@@ -381,7 +381,8 @@ namespace pririto.plugins
 			
 			Dictionary<string,object> eventData = new Dictionary<string, object>();
 			eventData.Add("AllNotificationsChanged",true);
-			App.Tracker.track(Events.NOTIFICATAION_ALL, eventData, true);
+			if (App.Tracker != null)
+				App.Tracker.track(Events.NOTIFICATAION_ALL, eventData, true);
 		}
 		
 		public static void DisableNotifications()
@@ -405,7 +406,8 @@ namespace pririto.plugins
 			
 			Dictionary<string,object> eventData = new Dictionary<string, object>();
 			eventData.Add("AllNotificationsChanged",false);
-			App.Tracker.track(Events.NOTIFICATAION_ALL, eventData, true);
+			if (App.Tracker != null)
+				App.Tracker.track(Events.NOTIFICATAION_ALL, eventData, true);
 			
 			Clear();
 		}

@@ -281,9 +281,9 @@ namespace tormeMex
 		/// </summary>
 		public void Init(string persistentDataPath, string environmentKey, string collectServerURL, string secretKey, string userID = null, string engageServerURL = null)
 		{
-			settingsFile = "{persistent_path}/GASettings.ini".Replace("{persistent_path}", Application.persistentDataPath);
-			dataDir = "{persistent_path}/data/".Replace("{persistent_path}", Application.persistentDataPath);
-			engageDir = "{persistent_path}/engage/".Replace("{persistent_path}", Application.persistentDataPath);
+			settingsFile = "{persistent_path}/GASettings.ini".Replace("{persistent_path}", persistentDataPath);
+			dataDir = "{persistent_path}/data/".Replace("{persistent_path}", persistentDataPath);
+			engageDir = "{persistent_path}/engage/".Replace("{persistent_path}", persistentDataPath);
 
 			if(DD_RESET_TEST)
 			{
@@ -737,6 +737,8 @@ namespace tormeMex
 			if(File.Exists(fileInfo.FullName))
 			{
 				FileStream fs = File.OpenRead(fileInfo.FullName);
+				try
+				{
 				byte[] headerBytes = new byte[4];
 				
 				//
@@ -780,7 +782,11 @@ namespace tormeMex
 						eventData.Add(eventRecord);
 					}
 				}
-				fs.Close();
+				}
+				finally
+				{
+					fs.Close();
+				}
 			}
 			
 			if (DD_DEBUG_EVENT_LOG)
@@ -947,7 +953,7 @@ namespace tormeMex
 					while (!complete && timeout < DD_REQUEST_TIMEOUT)
 					{
 						yield return new WaitForSeconds(DD_ENGAGE_POLLING_FREQUENCY);
-						timeout += DD_REQUEST_POLLING_FREQUENCY;
+						timeout += DD_ENGAGE_POLLING_FREQUENCY;
 						complete = engageRequest.IsDone();
 					}
 
@@ -981,7 +987,7 @@ namespace tormeMex
 						}	
 						else
 						{
-							Debug.Log(string.Format("Engage FAILED UNEXPECTEDLY - Error StatusCode", engageRequest.httpState.response.StatusCode.ToString()));
+							Debug.Log(string.Format("Engage FAILED UNEXPECTEDLY - Error StatusCode {0}", engageRequest.httpState.response.StatusCode.ToString()));
 							yield return null;
 							
 							callback(string.Format("{{\"statusCode\":{0}}}", (int)engageRequest.httpState.response.StatusCode));
@@ -999,6 +1005,7 @@ namespace tormeMex
 							connectionError = true;
 							currentlyProcessingEngage = false;
 							callback(engageRequest.httpState.response != null ? string.Format("{{\"statusCode\":{0}}}", (int)engageRequest.httpState.response.StatusCode) : "{}");
+							engageRequest.Dispose();
 							yield break;
 						}
 						
@@ -1047,8 +1054,8 @@ namespace tormeMex
 			else
 			{
 				connectionAttemptsThisSession++;
-				connectionError = true;
-				currentlyProcessing = false;
+				if (connectionAttemptsThisSession >= DD_MAX_EVENT_REQUESTS)
+					connectionError = true;
 				
 				string cachedResponse = GetEngageFile (decisionPoint);
 				if (cachedResponse != null)
@@ -1142,6 +1149,7 @@ namespace tormeMex
 						else
 						{
 							userIdFetch.Dispose();
+							currentlyProcessing = false;
 							yield break;
 						}
 					}
@@ -1159,6 +1167,7 @@ namespace tormeMex
 						}
 
 						userIdFetch.Dispose();
+						currentlyProcessing = false;
 						yield break;
 					}
 				}
@@ -1298,6 +1307,7 @@ namespace tormeMex
 				{
 					Log(string.Format("Cannot Upload, UserID not set."));
 					connectionAttemptsThisSession++;
+					currentlyProcessing = false;
 
 					yield break;
 				}

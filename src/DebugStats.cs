@@ -12,7 +12,7 @@ public class DebugStats : MonoBehaviour
 	private float[] totalSpent;
 
 	private Vector2 scrollPosition = new Vector2();
-	private Vector2 windowSize = new Vector2(Screen.width, Screen.height);
+	private Vector2 windowSize;
 
 
 	// Use this for initialization

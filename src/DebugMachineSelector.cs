@@ -12,13 +12,14 @@ public class DebugMachineSelector : MonoBehaviour
 
     public Vector2 scrollPosition;
 
-    private Vector2 windowSize = new Vector2(Screen.width, Screen.height);
+    private Vector2 windowSize;
 
     public bool activate = false;
     public GUISkin guiSkin;
 
     void Awake()
     {
+        windowSize = new Vector2(Screen.width, Screen.height);
         labelStyle.normal.textColor = Color.green;
         backgroundStyle.normal.background = new Texture2D((int)(Screen.width * 0.5), (int)(Screen.height * 0.8));
     }

@@ -6,6 +6,7 @@ using pririto.plugins;
 public class SaveProgressPopUp : MonoBehaviour 
 {
 	[SerializeField]private UILabel linkCodeInfoLabel;
+	private bool overlayAdded = false;
 
 	public void Awake()
 	{
@@ -29,6 +30,7 @@ public class SaveProgressPopUp : MonoBehaviour
 		updateProgressInformation();
 
 		SlotsEngine.Instance.AddOverlay();
+		overlayAdded = true;
 	}
 
 	public void updateProgressInformation(bool isNewInformation = false)
@@ -53,7 +55,11 @@ public class SaveProgressPopUp : MonoBehaviour
 	
 	public void OnDisable()
 	{
-		SlotsEngine.Instance.RemoveOverlay();
+		if (overlayAdded)
+		{
+			overlayAdded = false;
+			SlotsEngine.Instance.RemoveOverlay();
+		}
 	}
 
 	private void OnDestroy()

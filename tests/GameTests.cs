@@ -145,6 +145,9 @@ public class GameTests : PlayerTests
 		decimal credits = App.Player.credits;
 		Assert.True(session.Tap("Collect"));
 		Assert.Equal(credits + reward, App.Player.credits);
+		// A second tap on Collect while the popup closes grants no second reward.
+		Assert.True(session.Tap("Collect"));
+		Assert.Equal(credits + reward, App.Player.credits);
 		session.Wait(3f);
 		Assert.Null(session.Label("LevelupPopup/LevelLabel"));
 		Assert.Equal(Shown(App.Player.credits), session.Label("CreditsLabel"));

@@ -142,6 +142,24 @@ public class JackpotAndWinTests : PlayerTests, IDisposable
 		session = Session.Boot(data, 3);
 		session.Wait(3f);
 		Assert.Equal("2", session.Label("MachineDisplayRoot_ReelsOne/MachineLevel/Level"));
+
+		// A spin whose experience lands exactly on level 2's 1,000 levels it up to 3, the bar starting over.
+		EnterMachine(session, "ReelsOne");
+		bet = Number(session.Label("TotalBetLabel"));
+		Assert.True(session.Tap("BackToMenu"));
+		session.Wait(4f);
+		int gain = (int)Math.Min(bet, (int)(1000 * Economy.machineXPThrottle));
+		PlayerPrefs.SetString("player_machine_scores", "{\"ReelsOne\":{\"level\":2,\"xp\":" + (1000 - gain) + "}}");
+		PlayerPrefs.Save();
+		session = Session.Boot(data, 3);
+		session.Wait(3f);
+		EnterMachine(session, "ReelsOne");
+		Assert.Equal(bet, Number(session.Label("TotalBetLabel")));
+		Assert.True(session.Tap("SpinButton"));
+		WaitUntil(session, () => session.Label("GameControlUI/MachineLevel/Level") == "3", 8f, 0.25f);
+		Assert.Equal("3", session.Label("GameControlUI/MachineLevel/Level"));
+		session.Wait(2f);
+		Assert.Equal("0.00%", session.Label("GameControlUI/MachineLevel/Experience"));
 		Assert.Equal("", Errors());
 	}
 

@@ -121,6 +121,32 @@ public class MiniGameTests : PlayerTests, IDisposable
 		Assert.Equal("", Errors());
 	}
 
+	// Two rows below the top: the climb reaches it and pays the final bonus, and the next climb starts at the bottom again.
+	[Fact]
+	public void AStairwayClimbReachingTheTopStartsTheNextClimbAtTheBottom()
+	{
+		Session session = ReturningPlayer(1, 600, "Stairway_ClearedRows", 48);
+		EnterMachine(session, "ReelsOne");
+		TriggerMiniGame(session);
+		for (int row = 1; row <= 2; row++)
+		{
+			int cloud = 1;
+			while (Host.Find("Clouds/" + row + "/" + cloud).GetComponent<CloudButton>().creditValue == 0)
+			{
+				cloud++;
+			}
+			Assert.True(session.Tap("Clouds/" + row + "/" + cloud + "/Cloud"), "row " + row);
+			session.Wait(4f);
+		}
+		Assert.NotNull(session.Label("FinalWin/BonusLabel"));
+		Assert.True(session.Tap("Results/Collect"));
+		WaitForSpinEnd(session);
+		Assert.Equal(0, PlayerPrefs.GetInt("Stairway_ClearedRows"));
+		TriggerMiniGame(session);
+		Assert.Equal(0f, GameObject.Find("DragPanel").transform.localPosition.y);
+		Assert.Equal("", Errors());
+	}
+
 	[Fact]
 	public void PressLuckPlaysThreeTurnsAndPaysTheirTotal()
 	{

@@ -80,6 +80,16 @@ public class DailyBonusTests : PlayerTests
 		session.Wait(3f);
 		Assert.Null(session.Label("VIPGiftPopup/Credits"));
 		Assert.Equal(56000, App.Player.credits);
+
+		// The player missed the gift's Friday three days ago: the lobby schedules a gift for a Friday to come.
+		gift["target_date"] = DateTime.Now.AddDays(-3).ToString();
+		PlayerPrefs.SetString("player_scheduled_friday_gift", Json.Serialize(gift));
+		PlayerPrefs.SetString("player_last_daily_credits", HoursAgo(20 * 24));
+		PlayerPrefs.Save();
+		session = Session.Boot(Application.persistentDataPath, 3);
+		session.Wait(3f);
+		gift = Json.Deserialize(PlayerPrefs.GetString("player_scheduled_friday_gift")) as Dictionary<string, object>;
+		Assert.True(DateTime.Parse((string)gift["target_date"]) > DateTime.Now, "the missed gift is rescheduled");
 		Assert.Equal("", Errors());
 	}
 

@@ -37,7 +37,7 @@ using System.Text.RegularExpressions;
           NGUITools.SetActive(errorMessageLabel.gameObject, false);
       }
 
-      public void OnClickUpdateMail(Com.QuanoVan.Util.Events.EpixEvents.IEventObject obj)
+      public void OnClickUpdateMail(Com.EpixCode.Util.Events.EpixEvents.IEventObject obj)
       {
           if (userEmail.Length == 0)
           {
@@ -75,7 +75,7 @@ using System.Text.RegularExpressions;
 
       private void OnDestroy()
       {
-        EventExtension.RemoveGlobalEventListener(this, "OnClickUpdateMail", new System.Action<Com.QuanoVan.Util.Events.EpixEvents.EventObject>(OnClickUpdateMail));
+        EventExtension.RemoveGlobalEventListener(this, "OnClickUpdateMail", new System.Action<Com.EpixCode.Util.Events.EpixEvents.EventObject>(OnClickUpdateMail));
       }
       #endregion
   }

@@ -7,7 +7,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Com.QuanoVan.Util.Events.EpixEvents;
+using Com.EpixCode.Util.Events.EpixEvents;
 
 public static class EventExtension
 {

@@ -2,9 +2,9 @@
  * The event EventExtension hands to listeners: the object that dispatched it, its name and its
  * parameters (none are passed by the game's dispatches).
  */
-namespace Com.QuanoVan.Util.Events.EpixEvents
+namespace Com.EpixCode.Util.Events.EpixEvents
 {
-	public class EventObject : Com.QuanoVan.Util.Events.EpixEvents.IEventObject, Com.EpixCode.Util.Events.EpixEvents.IEventObject
+	public class EventObject : Com.EpixCode.Util.Events.EpixEvents.IEventObject
 	{
 		private object dispatcher;
 		private string eventName;

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 7 in the lobby and the slots game scene: the progressive jackpot, the win celebrations, machine leveling,
+// In the lobby and the slots game scene: the progressive jackpot, the win celebrations, machine leveling,
 // the bet prompt and the low-credit flows.
 public class JackpotAndWinTests : PlayerTests, IDisposable
 {

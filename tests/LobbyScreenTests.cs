@@ -2,7 +2,7 @@ using Start;
 using UnityEngine;
 using Xunit;
 
-// The lobby's own screens (issue 13), reached as a player does from the start.
+// The lobby's own screens, reached as a player does from the start.
 public class LobbyScreenTests : PlayerTests
 {
 	// The start's level data has the newest machine come out two days before the start.

@@ -260,7 +260,7 @@ namespace Start
 			Inspector.Set(ratings, "ReceiptAmount", Label(window, "ReceiptAmount"));
 		}
 
-		// Issue 7's parts: the jackpot's win window and its save on leaving, the win celebrations, machine leveling,
+		// The jackpot's win window and its save on leaving, the win celebrations, machine leveling,
 		// the bet prompt and the low-credit flows.
 		static void BuildJackpotAndWins(GameObject cameraObject, GameObject prefabs)
 		{

@@ -31,29 +31,26 @@ public partial class Age3SlotMachine : SlotMachine
 		// Weighted pick: each weight is subtracted until the remaining draw fits, so i ends on the
 		// code whose weight range holds the draw. For example, weights 3, 5 and a draw of 6 give i
 		// = 1.
-		int num = RandomSet.singleInRange(1, weightsTotal);
-		short[] array = stopWeights[currentReelData];
+		int draw = RandomSet.singleInRange(1, weightsTotal);
+		short[] weights = stopWeights[currentReelData];
 		int i;
-		for (i = 0; num > array[i]; num -= array[i], i++)
+		for (i = 0; draw > weights[i]; draw -= weights[i], i++)
 		{
 		}
 		// The code packs stops as stops[0]*500 + stops[1]*20 + stops[2]; for example, 1234 gives
 		// 2, then the remainder 234 gives 11 and 14.
 		stops[0] = i / 500;
 		i -= stops[0] * 20 * 25;
-		int[] array2 = stops;
-		int num2 = 2;
-		int num3;
-		stops[1] = (num3 = i / 20);
-		array2[num2] = i - num3 * 20;
+		stops[1] = i / 20;
+		stops[2] = i - stops[1] * 20;
 		for (int j = 0; j < numberOfReels; j++)
 		{
-			string[] array3 = reelsData[j + currentReelData * numberOfReels];
+			string[] strip = reelsData[j + currentReelData * numberOfReels];
 			for (int k = 0; k < numberOfRows; k++)
 			{
 				// Row k shows the strip entry k places past the stop, wrapping around the end of
 				// the strip.
-				slotResults[j, k] = array3[(k + stops[j]) % array3.Length];
+				slotResults[j, k] = strip[(k + stops[j]) % strip.Length];
 				if (slotResults[j, k] == SlotMachine.SYMBOL_SCATTER)
 				{
 					numScatterSymbols++;
@@ -89,47 +86,47 @@ public partial class Age3SlotMachine : SlotMachine
 	/// </summary>
 	protected override decimal GetLineValue(int[] line, int[] winningSymbols)
 	{
-		decimal d = 0m;
-		string text = slotResults[0, line[0]];
+		decimal lineValue = 0m;
+		string symbol = slotResults[0, line[0]];
 		for (int i = 0; i < numberOfReels; i++)
 		{
 			winningSymbols[i] = -1;
 		}
-		if (!IsLineSymbol(text) && !IsWild(text))
+		if (!IsLineSymbol(symbol) && !IsWild(symbol))
 		{
 			return 0m;
 		}
 		int j = 1;
-		int num = 0;
-		if (IsWild(text))
+		int wildCount = 0;
+		if (IsWild(symbol))
 		{
-			text = SlotMachine.SYMBOL_WILD;
-			num++;
+			symbol = SlotMachine.SYMBOL_WILD;
+			wildCount++;
 		}
 		for (; j < numberOfReels; j++)
 		{
-			string text2 = slotResults[j, line[j]];
-			if (!IsLineSymbol(text2) && !IsWild(text2))
+			string reelSymbol = slotResults[j, line[j]];
+			if (!IsLineSymbol(reelSymbol) && !IsWild(reelSymbol))
 			{
 				break;
 			}
-			if (IsWild(text2))
+			if (IsWild(reelSymbol))
 			{
-				num++;
+				wildCount++;
 			}
-			else if (text2 == text || IsWild(text))
+			else if (reelSymbol == symbol || IsWild(symbol))
 			{
-				text = text2;
+				symbol = reelSymbol;
 			}
 			else
 			{
-				// Two different symbols of the same family keep the run going and switch text to
+				// Two different symbols of the same family keep the run going and switch symbol to
 				// the family name, so the payout is looked up under that key.
-				if (!(symbolFamilies[text2] == symbolFamilies[text]))
+				if (!(symbolFamilies[reelSymbol] == symbolFamilies[symbol]))
 				{
 					break;
 				}
-				text = symbolFamilies[text];
+				symbol = symbolFamilies[symbol];
 			}
 		}
 		if (j > 1)
@@ -137,18 +134,18 @@ public partial class Age3SlotMachine : SlotMachine
 			// The key is the symbol with one wild code appended per wild in the run, falling back
 			// to the plain symbol when that key is absent. The run length j selects payout entry j
 			// - 1.
-			string text3 = text;
-			for (int k = 0; k < num; k++)
+			string payoutKey = symbol;
+			for (int k = 0; k < wildCount; k++)
 			{
-				text3 += SlotMachine.SYMBOL_WILD;
+				payoutKey += SlotMachine.SYMBOL_WILD;
 			}
-			if (!payoutData.ContainsKey(text3))
+			if (!payoutData.ContainsKey(payoutKey))
 			{
-				text3 = text;
+				payoutKey = symbol;
 			}
-			d = payoutData[text3][j - 1] * spinBetLevel;
+			lineValue = payoutData[payoutKey][j - 1] * spinBetLevel;
 		}
-		if (d > 0m)
+		if (lineValue > 0m)
 		{
 			for (int l = 0; l < j; l++)
 			{
@@ -156,50 +153,50 @@ public partial class Age3SlotMachine : SlotMachine
 				winningSymbols[l] = line[l];
 			}
 		}
-		if (d > 0m)
+		if (lineValue > 0m)
 		{
-			return d;
+			return lineValue;
 		}
 		j = 0;
-		num = 0;
+		wildCount = 0;
 		for (int m = 0; m < numberOfReels; m++)
 		{
-			string text4 = slotResults[m, line[m]];
-			if (IsWild(text4))
+			string reelSymbol = slotResults[m, line[m]];
+			if (IsWild(reelSymbol))
 			{
-				num++;
+				wildCount++;
 				j++;
 			}
-			else if (text4 == floatingSymbol)
+			else if (reelSymbol == floatingSymbol)
 			{
 				j++;
 			}
 		}
 		if (j > 0)
 		{
-			string text5 = floatingSymbol;
-			for (int n = 0; n < num; n++)
+			string payoutKey = floatingSymbol;
+			for (int n = 0; n < wildCount; n++)
 			{
-				text5 += SlotMachine.SYMBOL_WILD;
+				payoutKey += SlotMachine.SYMBOL_WILD;
 			}
-			if (!payoutData.ContainsKey(text5))
+			if (!payoutData.ContainsKey(payoutKey))
 			{
-				text5 = floatingSymbol;
+				payoutKey = floatingSymbol;
 			}
-			d = payoutData[text5][j - 1] * spinBetLevel;
+			lineValue = payoutData[payoutKey][j - 1] * spinBetLevel;
 		}
-		if (d > 0m)
+		if (lineValue > 0m)
 		{
-			for (int num2 = 0; num2 < numberOfReels; num2++)
+			for (int reel = 0; reel < numberOfReels; reel++)
 			{
-				if (slotResults[num2, line[num2]] == floatingSymbol || IsWild(slotResults[num2, line[num2]]))
+				if (slotResults[reel, line[reel]] == floatingSymbol || IsWild(slotResults[reel, line[reel]]))
 				{
-					slotWinningSymbols[num2, line[num2]] = true;
-					winningSymbols[num2] = line[num2];
+					slotWinningSymbols[reel, line[reel]] = true;
+					winningSymbols[reel] = line[reel];
 				}
 			}
 		}
-		return d;
+		return lineValue;
 	}
 
 	public override void AddFreespinScatter()

@@ -237,7 +237,7 @@ public class Game : MonoBehaviour
 	{
 		get
 		{
-			int num = (!SpecialsManager.IsActive(SpecialsManager.extra_bonus_spins)) ? 1 : 2;
+			int spinsMultiplier = (!SpecialsManager.IsActive(SpecialsManager.extra_bonus_spins)) ? 1 : 2;
 			if (SlotsApp.getGame() == GlobalGameNames.GameNames.dice_02)
 			{
 				return 0;
@@ -258,7 +258,7 @@ public class Game : MonoBehaviour
 			{
 				return 0;
 			}
-			return 5 * num;
+			return 5 * spinsMultiplier;
 		}
 	}
 
@@ -427,20 +427,20 @@ public class Game : MonoBehaviour
 	{
 		Game.tournamentSpins--;
 		Game.tournamentPlayers.Sort();
-		int num = Game.tournamentPlayers.IndexOf(Game.tournamentPlayer);
-		int num2 = (num >= Game.tournamentMinPlace) ? num : 0;
-		for (int i = num2; i < Game.tournamentTotalPlayers; i++)
+		int playerPlace = Game.tournamentPlayers.IndexOf(Game.tournamentPlayer);
+		int firstOpponent = (playerPlace >= Game.tournamentMinPlace) ? playerPlace : 0;
+		for (int i = firstOpponent; i < Game.tournamentTotalPlayers; i++)
 		{
 			Game.TourneyPlayer tourneyPlayer = Game.tournamentPlayers[i];
 			if (tourneyPlayer.id >= 0)
 			{
-				decimal num3 = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.RunOpponentTournamentSpin();
-				if (num < Game.tournamentMinPlace - 1 || tourneyPlayer.score + num3 < Game.tournamentPlayer.score)
+				decimal opponentWin = MonoSingletonSelfGenerating<SlotsEngine>.Instance.machine.RunOpponentTournamentSpin();
+				if (playerPlace < Game.tournamentMinPlace - 1 || tourneyPlayer.score + opponentWin < Game.tournamentPlayer.score)
 				{
-					tourneyPlayer.score += num3;
+					tourneyPlayer.score += opponentWin;
 					if (tourneyPlayer.score > Game.tournamentPlayer.score)
 					{
-						num++;
+						playerPlace++;
 					}
 				}
 			}
@@ -450,30 +450,30 @@ public class Game : MonoBehaviour
 		if (Game.tournamentSpins == 0)
 		{
 			MonoSingletonSelfGenerating<SlotsEngine>.Instance.CancelAutoAndPending();
-			num = Game.tournamentPlayers.IndexOf(Game.tournamentPlayer);
+			playerPlace = Game.tournamentPlayers.IndexOf(Game.tournamentPlayer);
 			Game.tournamentMode = false;
 			NotificationCenter.DefaultCenter.PostNotification(null, "TournamentMoveObject");
 			TournamentManager.Instance.tournamentWin.SetIcon("Sprite_Logo");
-			TournamentManager.Instance.tournamentWin.SetInfo((decimal)((int)Game.getTournamentPayout(num)), num + 1, Game.getTournamentExp(num));
+			TournamentManager.Instance.tournamentWin.SetInfo((decimal)((int)Game.getTournamentPayout(playerPlace)), playerPlace + 1, Game.getTournamentExp(playerPlace));
 			TournamentManager.Instance.ShowTournamentWinnings(true);
-			PlayerScore.Instance.AddCredits(Game.getTournamentPayout(num), 0f, false, true);
-			App.Tracker.track(Events.TOURNAMENT_WIN + " " + Math.Truncate(Game.tournamentBuyin).ToString(), "Amount", Game.getTournamentPayout(num));
-			PlayerScore.Instance.AddExp(Game.getTournamentExp(num));
+			PlayerScore.Instance.AddCredits(Game.getTournamentPayout(playerPlace), 0f, false, true);
+			App.Tracker.track(Events.TOURNAMENT_WIN + " " + Math.Truncate(Game.tournamentBuyin).ToString(), "Amount", Game.getTournamentPayout(playerPlace));
+			PlayerScore.Instance.AddExp(Game.getTournamentExp(playerPlace));
 			UnityEngine.Debug.Log(string.Concat(new object[]
 			{
 				"TOURNEY: complete.  Won ",
-				Game.getTournamentPayout(num),
+				Game.getTournamentPayout(playerPlace),
 				" credits, and ",
-				Game.getTournamentExp(num),
+				Game.getTournamentExp(playerPlace),
 				" exp"
 			}));
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
 			dictionary.Add("name", Game.tournamentName);
 			dictionary.Add("date", DateTime.Now);
-			dictionary.Add("rank", num + 1);
-			dictionary.Add("exp", Game.getTournamentExp(num));
-			UnityEngine.Debug.LogWarning("PAYOUT value (" + Game.getTournamentPayout(num).ToString() + ") type of " + Game.getTournamentPayout(num).GetType().ToString());
-			decimal payout = Game.getTournamentPayout(num);
+			dictionary.Add("rank", playerPlace + 1);
+			dictionary.Add("exp", Game.getTournamentExp(playerPlace));
+			UnityEngine.Debug.LogWarning("PAYOUT value (" + Game.getTournamentPayout(playerPlace).ToString() + ") type of " + Game.getTournamentPayout(playerPlace).GetType().ToString());
+			decimal payout = Game.getTournamentPayout(playerPlace);
 			dictionary.Add("payout", payout);
 			UnityEngine.Debug.LogWarning("PAYOUT value type of " + dictionary["payout"].GetType().ToString());
 			SlotsApp.Data.tournamentHistory.Add(dictionary);
@@ -484,26 +484,26 @@ public class Game : MonoBehaviour
 	
 	public static decimal getTournamentPayout(int index)
 	{
-		decimal num = (!SpecialsManager.IsActive(SpecialsManager.half_price_tournament)) ? 1m : 2m;
+		decimal payoutMultiplier = (!SpecialsManager.IsActive(SpecialsManager.half_price_tournament)) ? 1m : 2m;
 		if (index < Game.tournamentPayoutMults.Length)
 		{
-			return Game.tournamentPayoutMults[index] * Game.tournamentBuyin * num;
+			return Game.tournamentPayoutMults[index] * Game.tournamentBuyin * payoutMultiplier;
 		}
 		return 0m;
 	}
 	
 	public static decimal getTournamentExp(int index)
 	{
-		decimal num = (!SpecialsManager.IsActive(SpecialsManager.double_xp_tournament)) ? 1m : 2m;
+		decimal expMultiplier = (!SpecialsManager.IsActive(SpecialsManager.double_xp_tournament)) ? 1m : 2m;
 		if (SpecialsManager.IsActive(SpecialsManager.ten_xp_top_tournament) && index < 5)
 		{
-			num = 10m;
+			expMultiplier = 10m;
 		}
 		if (index < Game.tournamentExpMults.Length)
 		{
-			return Game.tournamentExpMults[index] * Game.tournamentBuyin * num;
+			return Game.tournamentExpMults[index] * Game.tournamentBuyin * expMultiplier;
 		}
-		return Game.tournamentBuyin * num;
+		return Game.tournamentBuyin * expMultiplier;
 	}
 	
 	private static void updateTourneyTable()
@@ -512,19 +512,18 @@ public class Game : MonoBehaviour
 		{
 			return;
 		}
-		int num = 8;
-		int[] array = new int[num];
-		decimal[] array2 = new decimal[num];
+		int boardSize = 8;
+		int[] positions = new int[boardSize];
+		decimal[] chipAmounts = new decimal[boardSize];
 		string text = "TOURNEY: Spin #" + (40 - Game.tournamentSpins) + "\n";
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < boardSize; i++)
 		{
 			Game.TourneyPlayer tourneyPlayer = Game.tournamentPlayers[i];
-			array[i] = tourneyPlayer.id + 1;
-			array2[i] = tourneyPlayer.score;
-			string text2 = text;
+			positions[i] = tourneyPlayer.id + 1;
+			chipAmounts[i] = tourneyPlayer.score;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				tourneyPlayer.id,
 				") ",
 				tourneyPlayer.score,
@@ -533,7 +532,7 @@ public class Game : MonoBehaviour
 		}
 		UnityEngine.Debug.Log(text);
 		UnityEngine.Debug.Log(">-- Player index: " + Game.tournamentPlayers.IndexOf(Game.tournamentPlayer) + " --<");
-		Game.tournamentBoard.SetEveryPositionAndChips(array, array2, Game.tournamentPlayers.IndexOf(Game.tournamentPlayer) + 1, (int)Game.tournamentPlayer.score);
+		Game.tournamentBoard.SetEveryPositionAndChips(positions, chipAmounts, Game.tournamentPlayers.IndexOf(Game.tournamentPlayer) + 1, (int)Game.tournamentPlayer.score);
 		Game.tournamentBoard.SetHands(Math.Min(40 - Game.tournamentSpins, 40));
 	}
 

@@ -400,9 +400,9 @@ public class VipHandler : DefaultHandler
 		{
 			return 1f;
 		}
-		float num = GetPointsEarnedThisLevel();
-		float num2 = GetTotalPointsToEarnThisLevel(level);
-		return num / num2;
+		float pointsEarned = GetPointsEarnedThisLevel();
+		float pointsToEarn = GetTotalPointsToEarnThisLevel(level);
+		return pointsEarned / pointsToEarn;
 	}
 
 	public int GetPointsEarnedThisLevel(int totalPlayerPoints = -1)
@@ -412,9 +412,8 @@ public class VipHandler : DefaultHandler
 			totalPlayerPoints = TotalPlayerPoints;
 		}
 		int vIPLevel = GetVIPLevel(totalPlayerPoints);
-		int num = ((vIPLevel > 0) ? GetRequiredPointsByIndex(vIPLevel - 1) : 0);
-		int num2 = Mathf.Max(totalPlayerPoints - num, 0);
-		return num2;
+		int levelStartPoints = ((vIPLevel > 0) ? GetRequiredPointsByIndex(vIPLevel - 1) : 0);
+		return Mathf.Max(totalPlayerPoints - levelStartPoints, 0);
 	}
 
 	public int GetTotalPointsToEarnThisLevel(int level = -1)
@@ -424,9 +423,8 @@ public class VipHandler : DefaultHandler
 			level = GetVIPLevel();
 		}
 		int requiredPointsByIndex = GetRequiredPointsByIndex(level);
-		int num = ((level > 0) ? GetRequiredPointsByIndex(level - 1) : 0);
-		int num2 = requiredPointsByIndex - num;
-		return num2;
+		int levelStartPoints = ((level > 0) ? GetRequiredPointsByIndex(level - 1) : 0);
+		return requiredPointsByIndex - levelStartPoints;
 	}
 
 	public bool IsMaxLevel()
@@ -441,36 +439,36 @@ public class VipHandler : DefaultHandler
 
 	public static int GetVIPLevelOld(float playerTotalPurchased)
 	{
-		float num = ((PlayerPrefs.GetInt("player_got_free_item", 0) > 0) ? 1.99f : 0f);
-		float num2 = playerTotalPurchased + num;
-		int num3 = (int)Mathf.Ceil(num2);
-		int num4 = 0;
+		float freeItemDollars = ((PlayerPrefs.GetInt("player_got_free_item", 0) > 0) ? 1.99f : 0f);
+		float totalDollars = playerTotalPurchased + freeItemDollars;
+		int dollars = (int)Mathf.Ceil(totalDollars);
+		int level = 0;
 		foreach (Dictionary<string, int> item in GetOldVipValues())
 		{
-			if (num3 >= item["dollars_required"])
+			if (dollars >= item["dollars_required"])
 			{
-				num4++;
+				level++;
 				continue;
 			}
 			break;
 		}
-		return num4;
+		return level;
 	}
 
 	public int GetVIPLevel(int fromPoints = -1)
 	{
-		int num = ((fromPoints != -1) ? fromPoints : TotalPlayerPoints);
-		int num2 = 0;
+		int points = ((fromPoints != -1) ? fromPoints : TotalPlayerPoints);
+		int level = 0;
 		foreach (Dictionary<string, int> item in GetVIPConfiguration())
 		{
-			if (num >= item["req_points"])
+			if (points >= item["req_points"])
 			{
-				num2++;
+				level++;
 				continue;
 			}
 			break;
 		}
-		return num2;
+		return level;
 	}
 
 	public static List<Dictionary<string, int>> GetVIPConfiguration()

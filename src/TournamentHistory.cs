@@ -79,8 +79,7 @@ public class TournamentHistory : MonoBehaviour
             for (int i = 0; i < historyList.Count; i++)
             {
                 var holder = historyList[i].gameObject;
-                holder.transform.parent = null;
-                Destroy(holder);
+                NGUITools.Destroy(holder);
             }
             historyList.Clear();
         }

@@ -133,8 +133,7 @@ public class TournamentPanel : MonoBehaviour
             for (int i = 0; i < this.plates.Count; i++)
             {
                 var plate = this.plates[i].gameObject;
-                plate.transform.parent = null;
-                Destroy(plate);
+                NGUITools.Destroy(plate);
             }
             this.plates.Clear();
         }

@@ -69,11 +69,11 @@ public class ChoiceCarousel : MonoBehaviour
 	{ 
 		int	i = stopNumber;
 		
-		items[i] = newItem;
 		if ( items != null && items[i] != null )
 		{
 			NGUITools.Destroy(items[i]);
 		}
+		items[i] = newItem;
 		items[i] = NGUITools.AddChild(itemRoot.gameObject, itemPrefab);
 		items[i].transform.localRotation = Quaternion.Euler(-axis.x * (stopAngleIncrement * i), -axis.y * (stopAngleIncrement * i), -axis.z * (stopAngleIncrement * i));
 		items[i].transform.Translate(-radius * axis2.x, -radius * axis2.y, -radius * axis2.z);

@@ -377,8 +377,8 @@ public class MachineStateManager : MonoSingleton<MachineStateManager>
 	void UpdateAndRefreshAllMachines(UpdateCondition condition)
 	{
 		// Order matters. Fresh payloads go out first, then the temporary and sale unlocks are
-		// applied on top. OnHighRollerChange runs last and hands every machine not flagged for
-		// high rollers a fresh payload again.
+		// applied on top. While high roller mode is on, OnHighRollerChange runs last and hands
+		// every machine not flagged for high rollers a fresh payload again, as at population.
 		var machineStates = GetMachineStates();
 		foreach (var machine in machineStates)
 		{
@@ -387,7 +387,10 @@ public class MachineStateManager : MonoSingleton<MachineStateManager>
 		UnlockTemporaryMachines();
 		UnlockAllMachines();
 
-		OnHighRollerChange(null);
+		if(HighRollerManager.isEnabled)
+		{
+			OnHighRollerChange(null);
+		}
 	}
 	#endregion
 	

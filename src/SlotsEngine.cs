@@ -1272,7 +1272,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 		{
 			return 0;
 		}
-		return currentGameEvent.softCurrencies[spinCurrencyId];
+		return currentGameEvent.softCurrencies[hardCurrencyId];
 	}
 
 	public decimal GetGameEventSpinCurrency()

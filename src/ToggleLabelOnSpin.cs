@@ -44,22 +44,22 @@ public class ToggleLabelOnSpin : MonoBehaviour
 	{
 		if (MonoSingleton<ReelsManager>.Instance.GetSpinState() != ReelsManager.SpinState.Idle)
 		{
-			if (visibleWhenSpinning)
+			if (!visibleWhenSpinning)
 			{
 				label.enabled = false;				
 			}
-			else if (visibleWhenNormal)
+			else if (!visibleWhenNormal)
 			{
 				label.enabled = true;
 			}
 		}
 		else
 		{
-			if (visibleWhenSpinning)
+			if (!visibleWhenSpinning)
 			{
 				label.enabled = true;
 			}
-			else if (visibleWhenNormal)
+			else if (!visibleWhenNormal)
 			{
 				label.enabled = false;
 			}

@@ -114,10 +114,9 @@ public class UICenterableGrid : MonoBehaviour {
 	
 	void GrabObjects ()
 	{
+		children.Clear();
 		if (transform.childCount > 0)
 		{
-			children.Clear();
-			
 			for (int i = 0; i < transform.childCount; ++i)
 			{
 				Transform t = transform.GetChild(i);

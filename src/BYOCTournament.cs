@@ -154,12 +154,12 @@ public class BYOCTournament
       //For all the bots...
       for (int i=0; i<botList.Count; i++)
       {
-        //If its a normal behavior, see how much it gets
-        if (botList[i].behavior < (int) BYOCBot.Behaviors.Doppel5x)
+        //If it still plays, see how much it gets
+        if (botList[i].behavior != (int) BYOCBot.Behaviors.Inactive)
         {
           incPrize(botList[i].runBot(botDropOutChance, baselineBetLevel, playerScore));
         }
-        else //Otherwise, its setup to be removed
+        else //Otherwise it dropped out, and is setup to be removed
         {
           if (botToRemove == null || botToRemove.score > botList[i].score)
             botToRemove = botList[i];

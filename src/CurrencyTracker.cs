@@ -5,8 +5,8 @@
  * credits. trackEvent first updates these weighted helpers, then add folds the amount into the
  * running sum, saves it and calls sync. sync posts both maps to the server only when no post is
  * pending, something was added, the requester reports a connection and more than minutesToUpdate
- * minutes have passed since lastUpdate. The response callback then removes the posted sums and
- * restarts the timer.
+ * minutes have passed since lastUpdate. An answer then removes the posted sums and restarts the
+ * timer; a failed post keeps them, and its aggregates, for the next sync.
  */
 using System.Collections.Generic;
 using System;
@@ -231,9 +231,10 @@ public class CurrencyTracker : Tracker
 
 	/// <summary>
 	/// Created on the first weighted event, kept only in memory, and handed to the payload by sync,
-	/// which then drops it.
+	/// which then drops it (a failed post folds it back in).
 	/// </summary>
 	Dictionary<string,Dictionary<string,object>> weightedEvents;
+	Dictionary<string,Dictionary<string,object>> sentWeightedEvents;
 	/// <summary>
 	/// Tracks the weighted properties
 	/// </summary>
@@ -402,11 +403,12 @@ public class CurrencyTracker : Tracker
 		options.Add("bucket", App.Player.playerBucket);
 		if (ECONOMY_VERSION != "0.0") options.Add("economy", ECONOMY_VERSION);
 		options.Add("purchaser", FeatureLocker.PlayerIsPurchaser);
+		sentWeightedEvents = weightedEvents;
 		if (weightedEvents != null)
 		{
 			options.Add("weighted_data", weightedEvents);
 			// Dropped right after being put in the payload, so the next weighted event starts
-			// fresh aggregates.
+			// fresh aggregates; a failed post puts them back.
 			weightedEvents = null;
 		}
 		App.ApiRequester.DoPost("/api/events", options, onRequestResponse, 10, false, false);
@@ -425,6 +427,20 @@ public class CurrencyTracker : Tracker
 	{
 		// unlock synching
 		synching = false;
+
+		// a failed post (no answer) keeps the sums and aggregates for the next sync
+		if (response == null)
+		{
+			sentTracking = null;
+			if (sentWeightedEvents != null)
+			{
+				foreach (KeyValuePair<string, Dictionary<string, object>> sent in sentWeightedEvents)
+				{
+					trackWeighted(sent.Key, (int)sent.Value["weight"], sent.Value.ContainsKey("amount") ? (int)sent.Value["amount"] : 0, sent.Value.ContainsKey("f_amount") ? (decimal)sent.Value["f_amount"] : 0m, sent.Value.ContainsKey("amount"), sent.Value.ContainsKey("f_amount"));
+				}
+			}
+			return;
+		}
 
 		// reset control variables
 		cleanup();

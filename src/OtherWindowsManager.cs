@@ -534,7 +534,10 @@ public class OtherWindowsManager : AbstractWindowsManager
 	private void RemoveFromQueue(GameObject window)
     {
         WindowAttributes attribute = FindWindowAttributeFromObject(window);
-        queuedWindows.Remove(attribute);
+        if (queuedWindows.Remove(attribute))
+        {
+            m_listCount--;
+        }
 	}
 	
 	private WindowAttributes FindWindowAttributeFromObject(GameObject window)

@@ -52,8 +52,8 @@ public class PlayerProperties
     public int SeasonGift = 1;
 
 	/// <summary>
-	/// Stays at DateTime.MinValue only if UnixTimeZero equals it, which is the one case where
-	/// SetLastMoreGamesFromDiff fills it from the server.
+	/// Stays at UnixTimeZero until a collection, or until SetLastMoreGamesFromDiff fills it from the
+	/// server.
 	/// </summary>
 	public DateTime last_more_games_bonus = pririto.storage.JsonDictionary.UnixTimeZero;
 
@@ -700,13 +700,13 @@ public class PlayerProperties
     }
 
 	/// <summary>
-	/// Acts only while the timestamp is still DateTime.MinValue; after that, server values for this
-	/// key are ignored.
+	/// Acts only while the timestamp is still UnixTimeZero; after that, server values for this key
+	/// are ignored.
 	/// </summary>
 	private void SetLastMoreGamesFromDiff( IDictionary diff ){
 		var key_exist = diff.Contains(last_more_games_key);
 
-		if (last_more_games_bonus == DateTime.MinValue) {
+		if (last_more_games_bonus == pririto.storage.JsonDictionary.UnixTimeZero) {
 
 			if (key_exist) {
 				last_more_games_bonus = DateTime.Parse (diff [last_more_games_key].ToString ());

@@ -366,7 +366,7 @@ public class SlotsEngine : MonoSingletonSelfGenerating<SlotsEngine>
 			return;
 		}
 		// -1 because of the 0-99 from getting 100
-		if (RandomSet.singleInRange(0, 99) < machine.betBaseMult)
+		if (RandomSet.singleInRange(0, 99) < Economy.rubySymbolsPerSpinPercent)
 		{
 			machine.AddGameFeatureSymbol(SlotMachine.SYMBOL_XP);
 		}

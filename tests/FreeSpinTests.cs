@@ -344,6 +344,26 @@ public class FreeSpinTests : PlayerTests
 	}
 
 	[Fact]
+	public void DoubleDiamondsNudgedReelsScrollTheirEffectsTheirOwnWay()
+	{
+		// A symbol that nudges its reel down stands on the top row (the last reel is not nudged down), or one that nudges
+		// it up on the bottom row: each nudged reel's effect scrolls its own way before the respin moves them.
+		Session session = ReturningPlayer(70, 1000000, 0, 2);
+		EnterMachine(session, "DoubleDiamond");
+		SlotMachine machine = SlotsEngine.Instance.machine;
+		Assert.True(SpinUntil(session, () => machine.reelNudgeSteps.Contains(-1) && machine.reelNudgeSteps.Last() != -1, 20));
+		int[] steps = (int[])machine.reelNudgeSteps.Clone();
+		WaitUntil(session, () => machine.spinType == SlotMachine.SpinType.RESPIN, 20f, 0.1f);
+		for (int reel = 0; reel < steps.Length; reel++)
+		{
+			if (steps[reel] != 0)
+				Assert.Equal(steps[reel], Math.Sign(ReelsManager.Instance.reelFX.GetReelFX<ReelFX.ReelFXTypeNudge>(reel).scrollUVs.scrollSpeed.y));
+		}
+		WaitForFeatureEnd(session);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void WomanDeluxesWildsExpandOverTheSecondAndFourthReelsInFreeSpins()
 	{
 		Session session = ReturningPlayer(70, 1000000, 0, 2);

@@ -353,6 +353,14 @@ public class JackpotAndWinTests : PlayerTests, IDisposable
 		Assert.Equal("5", session.Label("TotalBetLabel"));
 		Assert.Equal(experience + 20, App.Player.experience);
 		Assert.Equal(Shown(App.Player.experience), session.Label("GameControlUI/XPLabel"));
+		// Each spin on every line draws the symbol at the economy's 30 in 100: here three of the next twelve.
+		int rubySpins = 0;
+		for (int spin = 0; spin < 12; spin++)
+		{
+			SpinAndWait(session);
+			rubySpins += machine.numRubySymbols > 0 ? 1 : 0;
+		}
+		Assert.Equal(3, rubySpins);
 		Assert.Equal("", Errors());
 	}
 }

@@ -32,6 +32,25 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void AWindowGoneFromTheQueueBeforeItsTurnLeavesTheNextToShow()
+	{
+		// A new player's lobby opens the bonus wheel; two windows queue behind it and the first is gone before its turn.
+		Session session = Session.Boot(StartTests.NewDataFolder(), 1);
+		session.Wait(3f);
+		GameObject gone = NGUITools.AddChild(OtherWindowsManager.Instance.gameObject);
+		GameObject next = NGUITools.AddChild(OtherWindowsManager.Instance.gameObject);
+		gone.SetActive(false);
+		next.SetActive(false);
+		OtherWindowsManager.Instance.ShowWindow(gone);
+		OtherWindowsManager.Instance.ShowWindow(next);
+		session.Wait(0.5f);
+		Object.Destroy(gone);
+		Assert.True(session.Tap("BonusWheelWindow/Close"));
+		session.Wait(1f);
+		Assert.True(next.activeSelf);
+	}
+
+	[Fact]
 	public void MachinesOpenOnceThePlayerHasTheirLevel()
 	{
 		string data = StartTests.NewDataFolder();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using EngineHost;
@@ -406,6 +407,9 @@ public class ServiceTests : PlayerTests
 		// The starts share a server folder: each start's game server reads what the earlier ones left there.
 		string server = StartTests.NewDataFolder();
 		Session session = ReturningPlayer(5, 4321, 0, 3, server);
+		// The player has collected the network bonus (as its window does).
+		MoreGamesBonusManager.CanCollect = false;
+		DateTime collected = App.Player.Properties.last_more_games_bonus;
 		Assert.True(session.Tap("SettingsButton"));
 		Assert.True(session.Tap("Settings/SaveProgress"));
 		session.Wait(1f);
@@ -435,6 +439,7 @@ public class ServiceTests : PlayerTests
 		Restore(session, support, linkCode);
 		Assert.Equal(5, App.Player.level);
 		Assert.Equal(4321m, App.Player.credits);
+		Assert.Equal(collected.ToString(), App.Player.Properties.last_more_games_bonus.ToString());
 		Assert.True(Active("Windows/SuccessProgressPopup"));
 		Assert.True(session.Tap("SuccessProgressPopup/OK"));
 		session.Wait(0.5f);
@@ -522,16 +527,39 @@ public class ServiceTests : PlayerTests
 	[Fact]
 	public void TrackersStartAndTheCurrencyTrackerKeepsAndSendsTheCreditChanges()
 	{
-		// The credits tracker last sent its sums four minutes ago (the saved time, which it reads as the device's clock).
-		Session session = ReturningPlayer(2, 600, "CurrencyTrackerLastUpdate", HoursAgo(4 / 60.0));
+		// The credits tracker last sent its sums four minutes ago (the saved time, which it reads as the device's clock);
+		// the game server keeps what it is sent in a folder.
+		string server = StartTests.NewDataFolder();
+		ReturningPlayer(2, 600, "CurrencyTrackerLastUpdate", HoursAgo(4 / 60.0));
+		Session session = Session.Boot(Application.persistentDataPath, 3, server);
+		session.Wait(3f);
 		Assert.Equal(5, App.Tracker.Trackers.Count);
 		AmplitudePlugin amplitude = App.Tracker.Trackers.OfType<AmplitudePlugin>().Single();
 		Assert.NotEmpty(amplitude.Recorded);
 		string file = Path.Combine(Application.persistentDataPath, "config_files", "CurrencyTracker.txt");
 		EnterMachine(session, "ReelsOne");
+		// While the server fails (it answers an error), each spin's first change is posted and fails: the sums stay
+		// saved and the timer runs on from four minutes ago.
+		System.Reflection.PropertyInfo requester = typeof(App).GetProperty("ApiRequester");
+		object working = requester.GetValue(null);
+		requester.SetValue(null, new pririto.net.JsonApiRequester(GameServer.Server.Start() + "/failing", false));
+		int wins = 0;
+		for (int spin = 0; spin < 2; spin++)
+		{
+			decimal credits = App.Player.credits;
+			SpinAndWait(session);
+			wins += App.Player.credits > credits - Number(session.Label("TotalBetLabel")) ? 1 : 0;
+		}
+		Assert.True(DateTime.UtcNow - DateTime.Parse(PlayerPrefs.GetString("CurrencyTrackerLastUpdate")) > TimeSpan.FromMinutes(3));
+		Assert.NotEqual("{}", File.ReadAllText(file).Trim());
+		requester.SetValue(null, working);
 		SpinAndWait(session);
-		// The spin's first change is sent to /api/events at once: the server's answer restarts the timer ...
+		// The next spin's first change is sent to /api/events at once, with the failed posts' win ratios: the server's
+		// answer restarts the timer ...
 		Assert.True(DateTime.UtcNow - DateTime.Parse(PlayerPrefs.GetString("CurrencyTrackerLastUpdate")) < TimeSpan.FromMinutes(1));
+		List<object> events = (List<object>)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(server, "events.json")));
+		Dictionary<string, object> weighted = (Dictionary<string, object>)((Dictionary<string, object>)events.Last())["weighted_data"];
+		Assert.Equal(wins, weighted.Values.Sum(ratio => Convert.ToInt32(((Dictionary<string, object>)ratio)["weight"])));
 		Assert.True(File.Exists(file));
 		// ... and later changes are kept until three minutes have passed.
 		SpinAndWait(session);

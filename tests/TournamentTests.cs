@@ -172,6 +172,22 @@ public class TournamentTests : PlayerTests, IDisposable
 	}
 
 	[Fact]
+	public void BotsThatBetAMultipleOfThePlayersBetOrKeepPacePlayAndStayInTheField()
+	{
+		// Bots of profiles 4 to 6 only (five or ten times the player's bet, or keeping pace), playing each second and
+		// never dropping out.
+		PutTournaments("[\"High Cup\",600,0,[\"ReelsOne\"],100000,20,20,1,0,600,1,1,1,[0,0,0,1,1,1],1]");
+		Session session = ReturningPlayer(1, 5000, 0);
+		WaitUntil(session, () => BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne") != null, 10);
+		BYOCTournament tournament = BYOCTournamentManager.Instance.getTournamentForMachine("ReelsOne");
+		WaitUntil(session, () => tournament.prize > 100000, 10);
+		Assert.True(tournament.prize > 100000);
+		// Every bot that joined (the player is the field's other one) is still in it.
+		Assert.Equal(tournament.totalPlayers - 1, tournament.botList.Count);
+		Assert.Equal("", Errors());
+	}
+
+	[Fact]
 	public void AClassicTournamentIsPlayedForFortySpinsPaysItsPlaceAndIsListedInTheHistory()
 	{
 		Session session = ReturningPlayer(4, 5000, 0, 4);

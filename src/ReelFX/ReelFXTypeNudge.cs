@@ -30,7 +30,7 @@ namespace ReelFX
 
             for(int i = 0; i < SlotsEngine.Instance.machine.numberOfReels; i++)
             {
-                if(SlotsEngine.Instance.machine.reelNudgeSteps[i] < 0)
+                if(SlotsEngine.Instance.machine.reelNudgeSteps[reelNumber] < 0)
                 {
                     scrollUVs.scrollSpeed = new Vector2(scrollUVs.scrollSpeed.x, Mathf.Abs(scrollUVs.scrollSpeed.y) * -1f);
                 }

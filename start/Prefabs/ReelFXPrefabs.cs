@@ -79,6 +79,7 @@ namespace Start
 			GameObject scroll = Child(fx.gameObject, "Scroll");
 			scroll.AddComponent<UITexture>();
 			fx.scrollUVs = scroll.AddComponent<UITextureScrollUV>();
+			fx.scrollUVs.scrollSpeed = new Vector2(0f, 1f);
 			return fx.gameObject;
 		}
 	}

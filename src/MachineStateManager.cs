@@ -4,9 +4,9 @@
  * change. InitializeAndGenerateButtons registers observers and runs the spawning coroutine. Once
  * the buttons exist, that coroutine starts downloads, enables launching and applies sale and event
  * unlocks. Later refreshes rebuild payloads with GeneratePayload, push them to every root through
- * TellRootsToUpdate, and then apply forced unlocks and the high roller rule on top. Clicks come
- * back through HandleUnlockedMachineClicked, which launches the level and then blocks further
- * clicks.
+ * TellRootsToUpdate, and then apply forced unlocks and, while that mode is on, the high roller
+ * rule on top. Clicks come back through HandleUnlockedMachineClicked, which launches the level
+ * and then blocks further clicks.
  */
 using System.Collections.Generic;
 using UnityEngine;
